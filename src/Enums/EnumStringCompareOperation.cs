@@ -1,0 +1,19 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Enums;
+
+/// <summary>
+/// Same values as EnumCompareOperation, including Iso13399 at 13399, outside the 0 to 6 ordinal
+/// run.
+/// </summary>
+public enum EnumStringCompareOperation : int
+{
+    None = 0b_0000_0000_0000,
+    Equal = 0b_0000_0000_0001,
+    NotEqual = 0b_0000_0000_0010,
+    Contains = 0b_0000_0000_0011,
+    NotContains = 0b_0000_0000_0100,
+    IsContained = 0b_0000_0000_0101,
+    IsNotContained = 0b_0000_0000_0110,
+    Iso13399 = 13399,
+    NullValue = 0b1_0000_0000,
+    AnyValue = 0b1_0000_0001
+}

@@ -1,0 +1,137 @@
+using System;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+
+/// <summary>
+/// Base for background operations; each one gets a new id from the generator and registers itself
+/// with the operation manager when constructed.
+/// </summary>
+public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T : class, IApiObject
+{
+    private T _result;
+
+    public event Action SwitchChanged;
+    public event Action PercentChanged;
+    public event Action<IPublisher> SubscribeToChanged;
+    public event Action UnsubscribeEventsChanged;
+    public event Action ResultChanged;
+
+    protected AsyncOperation(ObjectType objectType, ISubscriptionsManager subscriptionsManager,
+        IObjectIdMapper objectIdMapper, IFullMdmRegistry registry) : base(subscriptionsManager, objectIdMapper,
+        registry)
+    {
+        // The id is drawn per object type, so each construction takes the next id for that type.
+        Id = new ApiObjectIdentifier(objectType, registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator
+            .GetNextObjectId((int) objectType));
+        // Registering in the constructor means the operation is added to the manager before the
+        // derived constructor body runs.
+        Registry.OperationManager.AddOperation(this);
+    }
+
+    public ApiObjectIdentifier Id { get; }
+
+    public AsyncOperationState OperationState => throw new System.NotImplementedException();
+
+    public bool IsRunning => throw new System.NotImplementedException();
+
+    public bool IsDone => throw new System.NotImplementedException();
+
+    private int _current;
+
+    protected int Max { get; set; }
+
+    public int Percent
+    {
+        get
+        {
+            if (Max == 0)
+            {
+                return 0;
+            }
+
+            // Integer percentage, e.g. Current 30 of Max 120 gives 25; Max of zero gives 0 rather
+            // than dividing by zero.
+            return (int)(100d * _current / Max);
+        }
+    }
+
+    public void Start()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public abstract void Execute();
+
+    public void Abort()
+    {
+        // Only sets the flag; running work has to check Aborted itself.
+        Aborted = true;
+    }
+
+    public void RethrowException()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void Wait()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    /// <summary>
+    /// Текущее значение элемента прогресса.
+    /// </summary>
+    public int Current
+    {
+        get => _current;
+        set
+        {
+            // PercentChanged fires only when the whole-number percent changes, while SwitchChanged
+            // fires on every assignment.
+            var old = Percent;
+            _current = value;
+            if (old != Percent)
+            {
+                OnPercentChanged();
+            }
+
+            OnSwitch();
+        }
+    }
+
+    private void OnPercentChanged()
+    {
+        PercentChanged?.Invoke();
+    }
+
+    public void OnSwitch()
+    {
+        SwitchChanged?.Invoke();
+    }
+
+    protected void OnSubscribeToChanged(IPublisher obj)
+    {
+        SubscribeToChanged?.Invoke(obj);
+    }
+
+    protected void OnUnsubscribeEventsChanged()
+    {
+        UnsubscribeEventsChanged?.Invoke();
+    }
+
+    public bool Aborted { get; private set; }
+
+    public T Result
+    {
+        get => _result;
+        protected set
+        {
+            // ResultChanged fires on every assignment, even when the value is the same.
+            _result = value;
+            ResultChanged?.Invoke();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.SpecClasses;
+
+/// <summary>
+/// Typed view over a GUID proxy; Value reads the proxy on each access and caches nothing.
+/// </summary>
+public class GuidPropertyValueData : PropertyValueData, IGuidPropertyValueData
+{
+    private readonly GuidPropertyValueProxy _proxy;
+
+    public GuidPropertyValueData(GuidPropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature) 
+        : base(proxy, needUseProxy, hash, signature)
+    {
+        _proxy = proxy;
+    }
+
+    public Guid Value => _proxy.Value;
+}

@@ -1,0 +1,27 @@
+using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+
+namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.SpecClasses;
+
+/// <summary>
+/// Table view exposing cell values as rows of abstract values, together with the column data.
+/// </summary>
+public class TablePropertyValueData : PropertyValueData, ITablePropertyValueData
+{
+    private readonly TablePropertyValueProxy _proxy;
+
+    public TablePropertyValueData(TablePropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature) 
+        : base(proxy, needUseProxy, hash, signature)
+    {
+        _proxy = proxy;
+    }
+
+    public IAbstractValue[][] Value => _proxy.Value;
+
+    /// <summary>
+    /// Casting through object reinterprets the proxy's column array and throws at runtime if its
+    /// element type is incompatible.
+    /// </summary>
+    public ITablePropertyValueColumnData[] ColumnDatas => (ITablePropertyValueColumnData[])(object)_proxy.Columns;
+}

@@ -1,0 +1,38 @@
+// This file was generated automatically
+
+using System;
+using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
+using System.Reflection;
+using WrapperEnums = Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+using Impl = Welletec.Polynom.Wrapper.FullMdm.Implementation;
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Интерфейс, представляющий статистическую величину.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+    public partial interface IStatisticItem: IApiObject
+    {
+
+        /// <summary>
+        /// Возвращает количество элементов, по которым собирается статистическая величина.
+        /// </summary>
+        [MetaMemberType(MemberTypes.Attribute)]
+        int Count { get; }
+        /// <summary>
+        /// Возвращает описание статистической величины.
+        /// </summary>
+        [MetaMemberType(MemberTypes.Attribute)]
+        string Message { get; }
+        /// <summary>
+        /// **Указано только в целях объектной модели как обвертки. Следует использовать [IApiEntity.Model](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity.Model) для работы с его методами.**<br/>
+        /// Метод уже определен в [IApiEntity](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity) и переопределять или вызывать его нет необходимости.<br/>
+        /// Наследовать и расширять данный интерфейс также не следует. Можно добавлять интерфейс в уже существующую реализацию<br/>
+        /// </summary>
+        Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem WrapperStatisticItem { get; }
+    }
+}

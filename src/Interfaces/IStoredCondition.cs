@@ -1,0 +1,41 @@
+// This file was generated automatically
+
+using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
+using System.Reflection;
+using WrapperEnums = Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+using Impl = Welletec.Polynom.Wrapper.FullMdm.Implementation;
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Интерфейс, представляющий сохраненное условие.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+    public partial interface IStoredCondition: IAbleToHaveChangeableName, IAbleToHaveName, IDeleteableApiObject
+    {
+        /// <summary>
+        /// Возвращает пользовательские настройки сохраненного условия.
+        /// </summary>
+        [MetaMemberType(MemberTypes.Role)]
+        IUserOptions UserOptions { get; }
+        /// <summary>
+        /// Возвращает или устанавливает логическое условие для сохраненного условия.
+        /// </summary>
+        ICondition Condition { get; set; }
+        /// <summary>
+        /// Возвращает или устанавливает область видимости сохраннего условия.
+        /// </summary>
+        [MetaMemberType(MemberTypes.Role)]
+        IPropertyOwnerScope OwnerScope { get; set; }
+
+        /// <summary>
+        /// **Указано только в целях объектной модели как обвертки. Следует использовать [IApiEntity.Model](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity.Model) для работы с его методами.**<br/>
+        /// Метод уже определен в [IApiEntity](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity) и переопределять или вызывать его нет необходимости.<br/>
+        /// Наследовать и расширять данный интерфейс также не следует. Можно добавлять интерфейс в уже существующую реализацию<br/>
+        /// </summary>
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.IStoredCondition WrapperStoredCondition { get; }
+    }
+}

@@ -1,0 +1,37 @@
+// This file was generated automatically
+
+using System.Xml.Serialization;
+using System.Runtime.CompilerServices;
+using System.Reflection;
+using WrapperEnums = Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+using Impl = Welletec.Polynom.Wrapper.FullMdm.Implementation;
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Интерфейс, представляющий ячейку таблицы.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
+    public partial interface ITableCell: IApiObject
+    {
+        /// <summary>
+        /// Возвращает столбец, к которому относится данная ячейка.
+        /// </summary>
+        [MetaMemberType(MemberTypes.RoleDefault)]
+        ITableColumn Column { get; }
+        /// <summary>
+        /// Возвращает значение свойства, хранящегося в данной ячейке.
+        /// </summary>
+        [MetaMemberType(MemberTypes.RoleDefault)]
+        IPropertyValue PropertyValue { get; }
+        /// <summary>
+        /// **Указано только в целях объектной модели как обвертки. Следует использовать [IApiEntity.Model](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity.Model) для работы с его методами.**<br/>
+        /// Метод уже определен в [IApiEntity](xref:Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IApiEntity) и переопределять или вызывать его нет необходимости.<br/>
+        /// Наследовать и расширять данный интерфейс также не следует. Можно добавлять интерфейс в уже существующую реализацию<br/>
+        /// </summary>
+        Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableCell WrapperTableCell { get; }
+
+    }
+}

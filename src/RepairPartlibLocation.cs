@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Welletec.Polynom.Wrapper.FullMdm
+{
+    /// <summary>
+    /// Вспомогательные методы для ремонта значений параметра location из библиотеки
+    /// </summary>
+    internal static partial class RepairPartlibLocation
+    {
+
+        /// <summary>
+        /// Проверка и при необходимости корректировка трейлинг пробела
+        /// </summary>
+        /// <param name="aLocation">Строка с текущим значением</param>
+        /// <returns>false - значение корректировать не нужно, true - был выполнен ремонт</returns>
+        private static bool NOVA_21698(ref string aLocation)
+        {
+
+            List<string> vParams = new List<string>();
+
+            // сохраняем исходное значение
+            string vLocationStored = aLocation;
+
+            // находим открывающую скобку
+            int vBracketPos = aLocation.IndexOf("[");
+
+            // разбиваем параметры на части в списке
+            GetLocParams(aLocation, vBracketPos, vParams);
+
+            // извлекаем начальную часть строки aLocation
+            string vLocPath = string.Empty;
+            string vLocMacro = string.Empty;
+
+            // cPart is checked before cShortLoc, so a value containing both is treated as cPart.
+            if (aLocation.IndexOf(cPart) > -1)
+            {
+                // Assumes the path starts at index 5, right after the macro, and runs up to the
+                // bracket.
+                vLocPath = aLocation.Substring(5, vBracketPos - 5);
+                vLocMacro = cPart;
+            }
+            else if (aLocation.IndexOf(cShortLoc) > -1)
+            {
+                // Assumes the path starts at index 9 in the short form.
+                vLocPath = aLocation.Substring(9, vBracketPos - 9);
+                vLocMacro = cShortLoc;
+            }
+
+            // пробегаем по всем параметрам
+            for (int i = 0; i <= vParams.Count - 1; i++)
+            {
+               
+                // Only a single trailing space is removed, and the shortened value is kept only
+                // when it appears in description21698. Any other value keeps its space.
+                if (vParams[i][vParams[i].Length - 1] == ' ')
+                {
+                    string vNew = vParams[i].Remove(vParams[i].Length - 1);
+                    // производим проверку
+                    if (description21698.Contains(vNew))
+                    {
+                        // значение необходимо отремонтировать
+                        vParams[i] = vNew;
+                    }
+                }
+            }
+
+            // восстанавливаем искомый параметр
+             string vListString = string.Empty;
+            // соединяем все исправленные параметры
+            for (int i = 0; i <= vParams.Count - 2; i++)
+            {
+                 vListString = vListString + vParams[i] + ";";
+            }
+
+            // The last parameter is added without a trailing ';'. For example, parameters "A",
+            // "B", "C" rebuild as "[A;B;C]".
+            aLocation = vLocMacro + vLocPath + "[" + vListString + vParams[vParams.Count - 1] + "]";
+
+            // Reports a repair only when the rebuilt string differs from the stored one.
+            return vLocationStored != aLocation;
+
+        }
+
+
+        /// <summary>
+        /// Проверка и при необходимости корректировка отсутствия приводного положения в карточке соединителя угловаго по ГОСТ 8509-93: Уголки стальные равнополочные. Сортамент
+        /// </summary>
+        /// <param name="aLocation">Строка с текущим значением</param>
+        /// <returns>false - значение корректировать не нужно, true - был выполнен ремонт</returns>
+        private static bool NOVA_23191(ref string aLocation)
+        {
+
+            List<string> vParams = new List<string>();
+
+            // сохраняем исходное значение
+            string vLocationStored = aLocation;
+
+            // находим открывающую скобку
+            int vBracketPos = aLocation.IndexOf("[");
+
+            // разбиваем параметры на части в списке
+            GetLocParams(aLocation, vBracketPos, vParams);
+
+            // извлекаем начальную часть строки aLocation
+            string vLocPath = string.Empty;
+            string vLocMacro = string.Empty;
+
+            if (aLocation.IndexOf(cPart) > -1)
+            {
+                vLocPath = aLocation.Substring(5, vBracketPos - 5);
+                vLocMacro = cPart;
+            }
+            else if (aLocation.IndexOf(cShortLoc) > -1)
+            {
+                vLocPath = aLocation.Substring(9, vBracketPos - 9);
+                vLocMacro = cShortLoc;
+            }
+
+            // The front view is inserted only when the first parameter is a detail-level value. A
+            // value that already starts with "Спереди" returns false, so running this again
+            // changes nothing.
+            if (vParams[0] != "Расширенный" && vParams[0] != "Упрощенный") return false;
+
+            // добавляем
+            vParams.Insert(0, "Спереди");
+
+
+            // восстанавливаем искомый параметр
+            string vListString = string.Empty;
+            // соединяем все исправленные параметры
+            for (int i = 0; i <= vParams.Count - 2; i++)
+            {
+                vListString = vListString + vParams[i] + ";";
+            }
+
+            // The same rebuild as in NOVA_21698. For example, "Упрощенный;X" becomes
+            // "[Спереди;Упрощенный;X]".
+            aLocation = vLocMacro + vLocPath + "[" + vListString + vParams[vParams.Count - 1] + "]";
+
+            return vLocationStored != aLocation;
+
+        }
+
+
+
+    }
+}
