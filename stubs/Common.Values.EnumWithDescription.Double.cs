@@ -1,0 +1,6 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Common.Values.EnumWithDescription.Double.
+
+namespace Welletec.Polynom.Common.Values.EnumWithDescription.Double
+{
+    public interface IEnumDoubleItem { }
+}

@@ -1,0 +1,7 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Common.Values.
+
+namespace Welletec.Polynom.Common.Values
+{
+    public interface IAbstractValue { }
+    public class ValueHash { }
+}

@@ -1,0 +1,7 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Engine.Common.Interfaces.
+
+namespace Welletec.Polynom.Engine.Common.Interfaces
+{
+    public interface IIdentificable { }
+    public enum ObjectState { Active, Created }
+}

@@ -1,0 +1,7 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds.
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds
+{
+    public interface IAbleToHaveClassId { }
+    public interface IAbleToHaveUniqueId { }
+}

@@ -1,0 +1,13 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.
+
+namespace Welletec.Polynom.Wrapper.Properties
+{
+    public enum ApplicabilityKind { Allowed, Forbidden, PartiallyAllowed }
+    public enum CompatibilityDirection { Backward, Forward, None }
+    public enum LinkDefDirection { Backward, Both, Equal, Forward, None }
+    public enum LinkDefinitionEndMultiplicity { All, None, One, OneOrMany, ZeroOrMany, ZeroOrOne }
+    public enum MailAuthenticationMechanism { NoAuthentication, PasswordWithSasl, PasswordWithoutProtected }
+    public enum MailBodyEncoding { KOI8R, None, Utf8, Windows1251 }
+    [Flags] public enum MailSecureSocketOptions { Auto = 1, None = 0, SslOnConnect = 2, StartTls = 4, StartTlsWhenAvailable = 8 }
+    public enum NotificationTypes { Email, None }
+}

@@ -1,0 +1,6 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands.
+
+namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands
+{
+    public interface IBusinessProcessCommand { }
+}
