@@ -118,7 +118,8 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 
         /// <summary>
         /// All names are read before the change; the catalog is passed to the function as the
-        /// formula appointer.
+        /// formula appointer it was dispatched from (a viewpoint catalog is not one by type, so it
+        /// is cast back).
         /// </summary>
         public IAppointedFormula LogAddingAppointedFormula(Func<IFormulaTargetQualifier, IFormulaAppointer, IFormula, IAppointedFormula> addingFunc,
             IFormulaTargetQualifier formulaTargetQualifier, IViewpointCatalog viewpointCatalog, IFormula formula)
@@ -130,7 +131,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             var referenceId = viewpointCatalog.Reference.Id;
             try
             {
-                var appointedFormula = addingFunc(formulaTargetQualifier, viewpointCatalog, formula);
+                var appointedFormula = addingFunc(formulaTargetQualifier, (IFormulaAppointer)viewpointCatalog, formula);
                 _logger.AddEventRecord(EventKind.AddingAppointedFormula, [catalogName, formulaName, targetName, contractName],
                     viewpointCatalog.ObjectId, viewpointCatalog.TypeId, referenceId);
                 return appointedFormula;
@@ -153,7 +154,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             var referenceId = viewpointCatalog.Reference.Id;
             try
             {
-                removingAction(formulaTargetQualifier, viewpointCatalog, formula);
+                removingAction(formulaTargetQualifier, (IFormulaAppointer)viewpointCatalog, formula);
                 _logger.AddEventRecord(EventKind.RemovingAppointedFormula, [catalogName, formulaName, targetName, contractName],
                     viewpointCatalog.ObjectId, viewpointCatalog.TypeId, referenceId);
             }
