@@ -6,7 +6,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ManualExtensions;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Filters;

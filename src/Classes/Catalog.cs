@@ -13,7 +13,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;

@@ -8,7 +8,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using ISystemComponentModelINotifyPropertyChanged = System.ComponentModel.INotifyPropertyChanged;
 using IIFullMdmObjectIdMapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectIdMapper;

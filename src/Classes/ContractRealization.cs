@@ -2,11 +2,8 @@ using System;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Ide;
 using ApiObject = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.ApiObject;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal;
 using Welletec.Polynom.Common.Subscriptions;
 using IContractRealization = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractRealization;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

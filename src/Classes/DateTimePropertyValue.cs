@@ -7,11 +7,8 @@ using Welletec.Polynom.Tools;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Ide;
 using ApiObject = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.ApiObject;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using IDateTimePropertyValue = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue;
@@ -21,7 +18,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Voc;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties.Internal;
 using Facade = Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal.FacadeCall;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

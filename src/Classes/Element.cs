@@ -38,7 +38,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using Welletec.Polynom.Wrapper.FullMdm.Extensions;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-    using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecClasses;
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
     using Welletec.Polynom.Wrapper.FullMdm.Resources;
 

@@ -10,7 +10,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Events;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;

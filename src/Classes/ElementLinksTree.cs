@@ -3,7 +3,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Events;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView;

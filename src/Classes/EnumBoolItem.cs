@@ -13,7 +13,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.StorageMembers.MemberMsgEvents.Identification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.StorageMembers.MemberMsgEvents.MemberDefaults;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.StorageMembers.MemberMsgEvents.Variability;
-using Welletec.Polynom.Wrapper.FullMdm.Classes.ApiEntities;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Default;

@@ -16,7 +16,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Serialize;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;

@@ -12,9 +12,7 @@ using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Internal;
 using Welletec.Polynom.Common.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Boundaries;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
-using Welletec.Polynom.Wrapper.FullMdm.Serialize;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -11,7 +11,6 @@ using Welletec.Polynom.Wrapper.EventLogRecords;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.WrapExpansions;
 using Welletec.Polynom.Engine.Common;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Common.SpecificationsGeneration;

@@ -1,6 +1,5 @@
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Exceptions.External;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

@@ -4,7 +4,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 

@@ -9,8 +9,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Helpers;
-using Welletec.Polynom.Wrapper.FullMdm.EventLog;
-using Welletec.Polynom.Wrapper.FullMdm.ExceptionsInternal;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;

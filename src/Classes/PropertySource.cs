@@ -1,7 +1,6 @@
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

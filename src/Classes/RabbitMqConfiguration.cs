@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Event;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model.AccessControl;

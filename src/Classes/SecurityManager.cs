@@ -49,7 +49,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
     using Welletec.Polynom.Wrapper.FullMdm.Enums;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Constants;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
     using Welletec.Polynom.Wrapper.FullMdm.Helpers;
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;

@@ -29,7 +29,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
     using Welletec.Polynom.Wrapper.FullMdm.Enums;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Constants;
     using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;

@@ -22,9 +22,6 @@ using Welletec.Polynom.Api.Wrapper.Common.Manual;
 using Welletec.Polynom.Logging;
 using Welletec.Polynom.Properties.Errors.Helpers;
 using Welletec.Polynom.Properties.Service.Internal.PropertiesManagement;
-using Welletec.Polynom.Wrapper.FullMdm.Enums.Conversion;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Converters;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.DataTransferObjects;
 using Welletec.Polynom.Wrapper.Properties;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

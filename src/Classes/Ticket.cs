@@ -28,7 +28,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Impl.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 
 

@@ -4,7 +4,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System;
 

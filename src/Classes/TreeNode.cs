@@ -9,7 +9,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Linq;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Enums.Converting;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

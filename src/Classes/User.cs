@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using SecurityModel = Welletec.Polynom.Wrapper.Security.Extensions.Model;
-using Welletec.Polynom.Wrapper.FullMdm.Enums.Converting;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 

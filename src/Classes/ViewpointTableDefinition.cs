@@ -5,15 +5,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Events;
-using Welletec.Polynom.Wrapper.FullMdm.Events;
 using System;
 using Welletec.Polynom.Common.Subscriptions;
 using SubscriptionInfo = Welletec.Polynom.Common.Subscriptions.SubscriptionInfo;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Geometry;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.EventLogRecords;
-using Welletec.Polynom.Wrapper.FullMdm.Interfaces.Events.EventLogRecords;
-using Welletec.Polynom.Wrapper.FullMdm.EventLogRecords;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

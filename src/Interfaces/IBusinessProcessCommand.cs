@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.ExtensionsImplementation;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 

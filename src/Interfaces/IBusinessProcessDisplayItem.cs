@@ -6,7 +6,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses;
 using System.Linq.Expressions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Model.BusinessProcesses;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 

@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.FullMdm.Classes;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-using Welletec.Polynom.Wrapper.FullMdm.ExtensionsImplementation;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 

@@ -2,7 +2,6 @@ using System;
 using Welletec.Polynom.Wrapper.Extensions.Properties;
 using Welletec.Polynom.Wrapper.Extensions.Properties.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;

@@ -1,10 +1,6 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Implementations;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,4 @@
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Implementations;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using System.ComponentModel;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;

@@ -1,11 +1,7 @@
 using Welletec.Polynom.Wrapper.Common.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Implementations;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using Welletec.Polynom.Wrapper.Common.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Implementations;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using System;
 using System.ComponentModel;
 using Welletec.Polynom.Common.Subscriptions;

@@ -5,7 +5,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.SpecInterfaces.Models;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ProcessManagementSystem;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 using Welletec.Polynom.Engine.Core.Entity;

@@ -8,7 +8,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 /// through exhaustive switches that throw on anything unmapped, while option flags are rebuilt bit
 /// by bit from the known flags.
 /// </summary>
-public static class EnumConverter
+public static partial class EnumConverter
 {
     public static EnumDoubleCompareOperation ToEnumDoubleCompareOperation(
         EnumDoubleComparisonOperation coreElementEnumDoubleCompareOperation)

@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
     /// <summary>
     /// Методы расширения для конвертации перечислений.
     /// </summary>
-    public static class EnumConverter
+    public static partial class EnumConverter
     {
         /// <summary>
         /// Получить <see cref="ElementLinksTreeOptions"/> из <see cref="CoreElementLinksTreeOptions"/>.

@@ -21,7 +21,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
     /// values with ArgumentOutOfRangeException. The flag-based methods keep only the flags they
     /// test and ignore all other bits.
     /// </summary>
-    public static class EnumConverter
+    public static partial class EnumConverter
     {
         /// <summary>
         /// Maps each direction to the member with the same name. Any other numeric value, such as

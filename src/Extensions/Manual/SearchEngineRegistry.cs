@@ -1,6 +1,5 @@
 using CoreLevel = Welletec.Polynom.Engine.Core;
 using Welletec.Polynom.Common.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Hypertext;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
@@ -14,7 +13,6 @@ using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Engine.Orm.Interfaces;
 using Welletec.Polynom.Engine.Runtimemodel.Entity;
 using System.IO;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.Model.Schema;
 using Welletec.Polynom.Engine.Common.Events;
 using Welletec.Polynom.Engine.Common.Extensions;
 

@@ -6,7 +6,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 using ObjectState = Welletec.Polynom.Engine.Common.Interfaces.ObjectState;
 
-using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 {

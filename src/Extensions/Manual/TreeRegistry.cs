@@ -5,7 +5,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.EntityVersions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.Tree;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;

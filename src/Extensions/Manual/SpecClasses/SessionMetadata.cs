@@ -1,6 +1,5 @@
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Attributes;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using GenerationOptions = Welletec.Polynom.Wrapper.FullMdm.Extensions.Attributes.GenerationOptions;
 
