@@ -17,7 +17,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using ISystemComponentModelINotifyPropertyChanged = System.ComponentModel.INotifyPropertyChanged;
-using IIFullMdmObjectIdMapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectIdMapper;
+using IIFullMdmObjectIdMapper = Welletec.Polynom.Wrapper.FullMdm.IObjectIdMapper;
 using IIBaseCatalog = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseCatalog;
 using IIAbleToHaveId = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToHaveId;
 using IIApiObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject;

@@ -12,7 +12,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using ISystemComponentModelINotifyPropertyChanged = System.ComponentModel.INotifyPropertyChanged;
-using IIFullMdmObjectIdMapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectIdMapper;
+using IIFullMdmObjectIdMapper = Welletec.Polynom.Wrapper.FullMdm.IObjectIdMapper;
 using IIApiObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

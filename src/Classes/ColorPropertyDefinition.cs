@@ -13,17 +13,13 @@ using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
-using FullMdm;
 using IBaseGroupMember = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseGroupMember;
 using IColorPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition;
 using IColorPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyValue;
 using IComparingConditionDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition;
 using IComparingConditionDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd;
-using IObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObject;
-using IObjectGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectGroup;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 using IPropertyValueData = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IPropertyValueData;
-using NetCoreEntityServerLibrary;
 #nullable enable
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

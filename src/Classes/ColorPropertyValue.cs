@@ -12,17 +12,13 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
-using FullMdm;
 using Color = System.Drawing.Color;
 using ColorPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Classes.ColorPropertyDefinition;
 using ColorPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Classes.ColorPropertyValue;
 using IColorPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyDefinition;
 using IColorPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IColorPropertyValue;
-using IObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObject;
-using IObjectGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectGroup;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 using IPropertyValueData = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IPropertyValueData;
-using NetCoreEntityServerLibrary;
 #nullable enable
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -10,17 +10,13 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
-using FullMdm;
 using IAbleToHaveName = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToHaveName;
 using IBaseGroupMember = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IBaseGroupMember;
 using IComparingCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingCondition;
 using IComparingConditionDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinition;
 using IComparingConditionDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IComparingConditionDefinitionEnd;
-using IObject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObject;
-using IObjectGroup = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IObjectGroup;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition;
 using IPropertyValueData = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IPropertyValueData;
-using NetCoreEntityServerLibrary;
 #nullable enable
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

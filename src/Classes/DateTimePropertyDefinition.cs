@@ -8,7 +8,7 @@ using WrapperExternalEnums = Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using IDateTimePropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyDefinition;
-using PropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.PropertyDefinition;
+using PropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Classes.PropertyDefinition;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;
 using ICodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject;
 using IAbsoluteCodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject;
@@ -26,7 +26,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-using Facade = Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal.FacadeCall;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

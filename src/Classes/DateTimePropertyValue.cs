@@ -13,12 +13,11 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using IDateTimePropertyValue = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyValue;
 using IPropertyValue = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue;
-using PropertyValue = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.PropertyValue;
+using PropertyValue = Welletec.Polynom.Wrapper.FullMdm.Classes.PropertyValue;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Voc;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-using Facade = Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal.FacadeCall;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

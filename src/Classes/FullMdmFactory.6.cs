@@ -4,6 +4,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using System.Diagnostics.CodeAnalysis;
 using IPropertyValueData = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces.IPropertyValueData;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.SpecClasses;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Engine.Common.Interfaces;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 /// <summary>

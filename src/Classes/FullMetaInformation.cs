@@ -1,3 +1,9 @@
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 /// <summary>
 /// Реализация FullMetaInformation на основе базового класса API.

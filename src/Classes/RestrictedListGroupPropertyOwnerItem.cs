@@ -11,7 +11,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
-using ApiErrorCode = Welletec.Polynom.Wrapper.FullMdm.Enums.ApiErrorCode;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -1,6 +1,12 @@
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     using Welletec.Polynom.Wrapper.FullMdm.Resources;
+    using Welletec.Polynom.Common.Subscriptions;
+    using Welletec.Polynom.Wrapper.FullMdm.Enums;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+    using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+    using IRestrictedListRoleItem = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListRoleItem;
 
     [GenerationOptionsAttribute(GenerationOptions.ShouldBeGenerated)]
     internal sealed class RestrictedListRole : ApiObject, IRestrictedListRole

@@ -2,6 +2,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
     using Welletec.Polynom.Api.Service.Internal.EventLog;
     using Welletec.Polynom.Wrapper.FullMdm.Resources;
+    using Welletec.Polynom.Common.Subscriptions;
+    using Welletec.Polynom.Wrapper.FullMdm.Enums;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+    using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+    using Welletec.Polynom.Wrapper.Common.Extensions.Model;
     using ISecurityRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
     using ISecurityUser = Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser;
     using ISecurityPosition = Welletec.Polynom.Wrapper.Security.Extensions.Model.IPosition;

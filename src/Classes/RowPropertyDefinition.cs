@@ -1,5 +1,11 @@
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
+    using Welletec.Polynom.Common.Subscriptions;
+    using Welletec.Polynom.Wrapper.FullMdm.Enums;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+    using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+    using Welletec.Polynom.Wrapper.Common.Extensions.Model;
     using IRowPropertyDefinitionModel = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.IRowPropertyDefinition;
     using IRowPropertyDefinitionItemModel = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.IRowPropertyDefinitionItem;
     using IPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;

@@ -1,5 +1,10 @@
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
+    using Welletec.Polynom.Common.Subscriptions;
+    using Welletec.Polynom.Wrapper.FullMdm.Enums;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+    using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
     using IRowPropertyDefinitionItemModel = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.IRowPropertyDefinitionItem;
     using IDeleteable = Welletec.Polynom.Wrapper.Common.Extensions.Model.IDeleteable;
     using IAbleToHaveId = Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId;

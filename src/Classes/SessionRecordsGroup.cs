@@ -7,7 +7,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using ModelBase.Exceptions.Manual;
 using EventLogRecords = Welletec.Polynom.Wrapper.EventLogRecords;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -14,7 +14,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowPro
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
-using ModelBase.Exceptions.Manual;
 using System;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Api.Service.Internal.Session;

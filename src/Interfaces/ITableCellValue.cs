@@ -7,7 +7,6 @@ using WrapperEnums = Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Impl = Welletec.Polynom.Wrapper.FullMdm.Implementation;
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {
     /// <summary>

@@ -40,7 +40,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// Признак корректного состояния сессии
 		/// </summary>
 		[GenerationOptions(GenerationOptions.UseServerRealization)]
-		[Attributes.MetaMemberType(MemberTypes.Role)]
+		[MetaMemberType(MemberTypes.Role)]
 		public bool IsActive => ObjectState == ObjectState.Active;
 
 		/// <summary>
@@ -66,7 +66,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// <summary>
 		/// Текущий язык пользователя, отображаемый пользователю в интерфейсе.
 		/// </summary>
-		[Attributes.MetaMemberType(MemberTypes.Role)]
+		[MetaMemberType(MemberTypes.Role)]
 		[GenerationOptions(GenerationOptions.UseServerRealization)]
 		public string Language
         {

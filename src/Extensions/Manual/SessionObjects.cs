@@ -49,8 +49,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 	using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 	using WrapperProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 	using WrapperMeasurements = Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-	using GenerationOptionsAttribute = Welletec.Polynom.Wrapper.FullMdm.Extensions.GenerationOptionsAttribute;
-	using Point = Welletec.Polynom.Wrapper.FullMdm.Classes.Point;
+	using GenerationOptionsAttribute = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.GenerationOptionsAttribute;
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	internal partial class SessionObjects : ApiObject, ISessionObjects

@@ -1,7 +1,7 @@
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using GenerationOptions = Welletec.Polynom.Wrapper.FullMdm.Extensions.Attributes.GenerationOptions;
+using GenerationOptions = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.GenerationOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.SpecClasses;
 

@@ -1,0 +1,9 @@
+namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
+{
+    /// <summary>
+    /// Scope whose content is computed when read.
+    /// </summary>
+    public interface IDynamicPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+}
