@@ -7,6 +7,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using System.Collections.Generic;
     using System.Linq;
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+    using Welletec.Polynom.Wrapper.FullMdm.Enums;
     using EnumConverter = Extensions.Manual.EnumConverter;
 
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]

@@ -3,6 +3,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Common.Interfaces;

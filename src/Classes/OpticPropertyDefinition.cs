@@ -3,6 +3,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Catalogization.Enums;
 using Welletec.Polynom.Common.Codification.Enums;
 using Welletec.Polynom.Wrapper.Properties.Enums;

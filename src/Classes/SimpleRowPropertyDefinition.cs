@@ -6,6 +6,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System;
 using System.Linq;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Engine.Runtimemodel.Extensions.Model.Ownership;
 using WrapperPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;
 using WrapperRowPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.IRowPropertyDefinition;

@@ -49,7 +49,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 	using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 	using WrapperProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 	using WrapperMeasurements = Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
-	using GenerationOptionsAttribute = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.GenerationOptionsAttribute;
 
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
 	internal partial class SessionObjects : ApiObject, ISessionObjects

@@ -13,6 +13,10 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
+public interface IBinaryPropertyValueData : IRawPropertyValueData
+{
+}
+
 public interface IBooleanPropertyValueData : IPropertyValueData
 {
     bool Value { get; }
@@ -99,6 +103,10 @@ public interface IEnumWithDescriptionPropertyValueData : IPropertyValueData
 public interface IGuidPropertyValueData : IPropertyValueData
 {
     Guid Value { get; }
+}
+
+public interface IImagePropertyValueData : IRawPropertyValueData
+{
 }
 
 public interface IIntegerPropertyValueData : IPropertyValueData
