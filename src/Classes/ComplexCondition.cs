@@ -12,6 +12,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using System;
 using ModelCore = Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using ISearchConditionTargetQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISearchConditionTargetQualifier;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using DoubleValueKind = Welletec.Polynom.Common.Values.Double.DoubleValueKind;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

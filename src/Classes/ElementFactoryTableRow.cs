@@ -16,6 +16,11 @@ using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Classifications;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using IPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue;
+using IPropertyQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyQualifier;
+using IElementFactoryTableRow = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTableRow;
+using IViewpointFactoryTable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IViewpointFactoryTable;
+using IElementFactoryTable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElementFactoryTable;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {// Code generation rules:

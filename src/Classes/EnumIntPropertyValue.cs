@@ -30,6 +30,7 @@ using WrappedWithDescription = Welletec.Polynom.Wrapper.Properties.Extensions.Mo
 using WrappedOwnership = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Storage.Model;
 using Welletec.Polynom.Wrapper.Tickets.Model;
+using IEnumWithDescriptionItem = Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -18,6 +18,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using IEnumWithDescriptionPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionPropertyDefinition;
+using IEnumWithDescriptionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using IEnumWithDescriptionPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionPropertyValue;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

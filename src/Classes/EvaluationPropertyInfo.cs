@@ -9,6 +9,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using IEvaluationPropertyInfo = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEvaluationPropertyInfo;
+using IAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -42,6 +42,7 @@ using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ICon
 using Protection = Welletec.Polynom.Wrapper.FullMdm.Enums.Protection;
 using PropertyCollectionOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyCollectionOptions;
 using ObjectStorageType = Welletec.Polynom.Wrapper.FullMdm.Enums.ObjectStorageType;
+using IPropertyOwnerScope = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyOwnerScope;
 using WrapperEventArgsHelper = Welletec.Polynom.Wrapper.Common.Extensions.Events.WrapperEventArgsHelper<
     Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IFile,
     Welletec.Polynom.Wrapper.Common.Extensions.Model.IWrapperModelObject>;

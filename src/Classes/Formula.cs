@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Helpers;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Resources;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using IProperty = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -39,6 +39,7 @@ using ILinkDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinit
 using ILinkDefinitionEnd = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ILinkDefinitionEnd;
 using IOverlappedAppointedConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOverlappedAppointedConcept;
 using IStatisticItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStatisticItem;
+using CompatibilityDirection = Welletec.Polynom.Wrapper.FullMdm.Enums.CompatibilityDirection;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

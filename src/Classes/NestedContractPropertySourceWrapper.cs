@@ -16,6 +16,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Properties.Extensions.Model.Contracts.INestedContractPropertySourceWrapper;
 using wrapperFormulaTargetQualifier = Wrapper.Properties.Extensions.Model.Formulas.IFormulaTargetQualifier;
 using wrapperSearchConditionTargetQualifier = Wrapper.Properties.Extensions.Model.Search.ISearchConditionTargetQualifier;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using INestedContractPropertySourceWrapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INestedContractPropertySourceWrapper;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 
 

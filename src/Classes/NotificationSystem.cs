@@ -13,6 +13,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Notifications;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Properties.Extensions.Model.Notifications.INotificationSystem;
+using INotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INotificationSystem;
+using IMailNotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMailNotificationSystem;
 
 
 

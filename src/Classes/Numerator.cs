@@ -13,6 +13,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Common.Extensions.Model.Numerators.INumerator;
+using INumerator = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumerator;
+using INumeratorOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumeratorOwner;
 
 
 

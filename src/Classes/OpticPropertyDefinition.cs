@@ -32,6 +32,7 @@ using wrapperAbleToHaveId = Wrapper.Common.Extensions.Model.IAbleToHaveId;
 using wrapperAbleToHaveChangeableName = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName;
 using wrapperAbleToHaveName = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
 using wrapperAbleToHaveDescription = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription;
+using IOpticPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition;
 
 
 

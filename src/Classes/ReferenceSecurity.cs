@@ -16,6 +16,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Security;
+using IReferenceRight = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReferenceRight;
+using IReferenceSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReferenceSecurity;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

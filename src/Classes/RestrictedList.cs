@@ -21,6 +21,13 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model.Security;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.Statistic;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Accounts;
+using IStatisticItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStatisticItem;
+using IRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
+using IGroupPropertyOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupPropertyOwner;
+using IAbleToHaveChangeableName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName;
+using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
+using IAbleToHaveDescription = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription;
+using ICodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

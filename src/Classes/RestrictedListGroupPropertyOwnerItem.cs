@@ -11,6 +11,9 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedListGroupPropertyOwnerItem;
+using IGroupPropertyOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupPropertyOwner;
+using IRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

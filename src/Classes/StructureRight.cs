@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -5,6 +5,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
+using IStructureItemWithSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStructureItemWithSecurity;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

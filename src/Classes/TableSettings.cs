@@ -12,6 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using System;
     using System.Collections.ObjectModel;
     using System.Linq;
+    using ITableColumnDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITableColumnDefinition;
 
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     internal abstract class TableSettings : ApiObject, ITableSettings

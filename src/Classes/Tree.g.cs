@@ -8,6 +8,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using PolynomWrapper = Welletec.Polynom.Wrapper;
+using ITree = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITree;
+using TreeFilterOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

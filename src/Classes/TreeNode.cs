@@ -9,6 +9,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using System.Linq;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using ITree = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITree;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

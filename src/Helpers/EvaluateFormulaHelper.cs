@@ -10,6 +10,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Helpers
     using System.Linq;
     using DbCommon = Welletec.Polynom.Engine.Common;
     using DbModel = Welletec.Polynom.Engine.Runtimemodel.Interfaces;
+    using IFormulaAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.IFormulaAppointer;
+    using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
 
     /// <summary>
     /// Collects the property owners affected by the formulas a formula appointer assigns, walking

@@ -4,6 +4,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using ClassificationItemCopyingOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationItemCopyingOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {

@@ -2,6 +2,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView;
+using FavoritesTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.FavoritesTreeOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {

@@ -16,6 +16,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
     using Welletec.Polynom.Common.Subscriptions;
+    using ITable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable;
 
     /// <summary>
     /// Fills the owners table row by row and exposes the table as Result as soon as the operation

@@ -14,6 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
     using Welletec.Polynom.Common.Subscriptions;
+    using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 
     /// <summary>
     /// Re-evaluates one formula on every owner that uses it, whether through appointers or as an

@@ -8,6 +8,7 @@ using System;
 using WrapperEnumConverter = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumConverter;
 using ISimpleCondition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition;
 using WrapperSimpleCondition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ISimpleCondition;
+using ISearchConditionTargetQualifier = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISearchConditionTargetQualifier;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 {

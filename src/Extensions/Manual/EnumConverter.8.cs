@@ -6,6 +6,7 @@ using CorePropertyMixedComparisonType = Welletec.Polynom.Wrapper.Common.Extensio
 using CorePropDefClassificationTreeOptions =
     Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.TreeView.PropDefClassificationTreeOptions;
 using CorePropertyCollectionOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.OwnerPropertiesOptions;
+using PropDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 public static partial class EnumConverter

@@ -18,6 +18,7 @@ using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
 using System;
 using System.Linq;
 using Welletec.Polynom.Engine.Concurrency.Interfaces;
+using IStorage = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IStorage;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual

@@ -1,6 +1,7 @@
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using IConceptAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 

@@ -26,6 +26,8 @@ using IConcept = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IConcept;
 using ClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions;
 using ConceptClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ConceptClassificationTreeOptions;
 using PropDefClassificationTreeOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.PropDefClassificationTreeOptions;
+using ITree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.ITree;
+using ILinkable = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkable;
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 
 /// <summary>

@@ -10,6 +10,12 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using IEnumWithDescriptionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionItem;
+using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
+using IEnumBoolItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolItem;
+using IEnumDoubleItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoubleItem;
+using IEnumIntItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntItem;
+using IEnumStringItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
