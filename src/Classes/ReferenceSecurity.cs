@@ -18,6 +18,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Security;
 using IReferenceRight = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReferenceRight;
 using IReferenceSecurity = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IReferenceSecurity;
+using IWrapperReferenceSecurity = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceSecurity;
+using IWrapperReferenceRight = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.IReferenceRight;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

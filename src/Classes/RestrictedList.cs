@@ -28,6 +28,9 @@ using IAbleToHaveChangeableName = Welletec.Polynom.Wrapper.Common.Extensions.Mod
 using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
 using IAbleToHaveDescription = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription;
 using ICodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject;
+using IWrapperRestrictedList = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedList;
+using IWrapperGroupPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.IGroupPropertyOwner;
+using IWrapperRestrictedListRoleItem = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListRoleItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

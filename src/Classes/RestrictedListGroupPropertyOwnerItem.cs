@@ -14,6 +14,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedListGroupPropertyOwnerItem;
 using IGroupPropertyOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupPropertyOwner;
 using IRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
+using IWrapperRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {
