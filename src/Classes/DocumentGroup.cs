@@ -8,6 +8,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using System.Linq;
     using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
     using Welletec.Polynom.Wrapper.FullMdm.Enums;
+    using Welletec.Polynom.Wrapper.FullMdm.Extensions;
     using EnumConverter = Extensions.Manual.EnumConverter;
 
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]

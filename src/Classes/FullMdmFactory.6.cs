@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.SpecClasses;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Engine.Common.Interfaces;
+using IAbleToHaveId = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAbleToHaveId;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 /// <summary>

@@ -6,6 +6,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 

@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Core.Entity.Subscriptions;
 

@@ -22,6 +22,7 @@ using FormulaFormulaAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.M
 using ClassIdsAbleToHaveClassId = Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds.IAbleToHaveClassId;
 using AppointingConceptAppointer = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing.IConceptAppointer;
 using StandardReferencesReferenceEntry = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReferenceEntry;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumConverter;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;

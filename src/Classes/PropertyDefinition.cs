@@ -22,6 +22,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Definitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using IContractPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractPropertySource;
+using ITablePropertyRow = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyRow;
+using ITablePropertyValueColumn = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn;
+using IProperty = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -12,6 +12,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyValuesExtensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.SecondaryConversions;
 using Ownership = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumConverter;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -6,6 +6,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
+using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

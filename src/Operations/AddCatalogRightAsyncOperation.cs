@@ -10,6 +10,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using IBaseCatalog = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog;
 
     /// <summary>
     /// Adds a right on a catalog. The child structure securities below it are tracked as progress

@@ -17,6 +17,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
     using Welletec.Polynom.Common.Subscriptions;
     using ITable = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITable;
+    using ITableRow = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ITableRow;
+    using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+    using IAbleToHaveName = Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
+    using IPropertyQualifier = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier;
 
     /// <summary>
     /// Fills the owners table row by row and exposes the table as Result as soon as the operation

@@ -17,6 +17,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
     using Welletec.Polynom.Common.Subscriptions;
     using Welletec.Polynom.Api.Service.Internal.EventLog;
+    using IBaseGroup = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup;
+    using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+    using IElement = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
+    using IDocument = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
+    using IViewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
 
     /// <summary>
     /// Re-evaluates formulas on every owner reached from one formula appointer; an abort stops the

@@ -15,6 +15,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
     using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
     using Welletec.Polynom.Common.Subscriptions;
     using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+    using IPropertyOwner = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyOwner;
+    using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
+    using IElement = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
+    using IDocument = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
+    using IViewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
 
     /// <summary>
     /// Re-evaluates one formula on every owner that uses it, whether through appointers or as an

@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ConceptGroups;
 using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
+using IBaseCatalog = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseCatalog;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

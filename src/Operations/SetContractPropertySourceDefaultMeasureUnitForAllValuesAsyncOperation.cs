@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Frameworks;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using System;
 using System.Collections.Generic;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 {

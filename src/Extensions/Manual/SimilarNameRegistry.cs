@@ -14,6 +14,9 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using PropertiesDocument = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.IDocument;
 using PropertiesElement = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IElement;
 using PropertiesViewpoint = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.IViewpoint;
+using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
+using IStringPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties.IStringPropertyDefinition;
+using IConceptPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing.IConceptPropertySource;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 

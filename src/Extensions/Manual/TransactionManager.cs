@@ -26,6 +26,9 @@ using Documents = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 using StandardReferences = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Viewpoints = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 using BaseProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties;
+using IConcept = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept;
+using IPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;
+using IContractPropertySource = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractPropertySource;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 {
