@@ -9,6 +9,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using static Welletec.Polynom.Wrapper.FullMdm.Helpers.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -19,7 +19,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// their members differently. Only this direction, into Security.UserStatus, is defined
         /// here.
         /// </summary>
-        public static Security.UserStatus FromUserStatus(Enums.UserStatus coreElementUserStatus)
+        public static Security.UserStatus FromUserStatus(this Enums.UserStatus coreElementUserStatus)
         {
             switch (coreElementUserStatus)
             {
@@ -43,7 +43,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// reaches the converter. A caller that stores the result must keep the type next to it,
         /// because the same int means different operations for different types.
         /// </summary>
-        public static int GetModelCompareOperation(int coreOperation,
+        public static int GetModelCompareOperation(this int coreOperation,
             PropertyDefinitionMixedComparisonType type) {
             // Any comparison type not listed here, including new members added later, falls to the
             // last arm. Its value is returned unchanged, with no error. That is only correct while
@@ -68,7 +68,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// *ComparisonOperation enums rather than the *CompareOperation ones. A type added to one
         /// method needs a matching arm here, or round trips for it pass numbers through unmapped.
         /// </summary>
-        public static int GetApiCompareOperation(int coreOperation,
+        public static int GetApiCompareOperation(this int coreOperation,
             PropertyDefinitionMixedComparisonType type) {
             return type switch
             {
@@ -90,7 +90,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// *CompareOptions enums. Options go through their own converters because their numbers
         /// need not match the operation numbers for the same type.
         /// </summary>
-        public static int GetModelCompareOptions(int coreOperation,
+        public static int GetModelCompareOptions(this int coreOperation,
             PropertyDefinitionMixedComparisonType type) {
             // Unlisted comparison types return the options int unchanged, as in the operation
             // methods.
@@ -113,7 +113,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the reverse of GetModelCompareOptions and has the same pass-through for unlisted
         /// types.
         /// </summary>
-        public static int GetApiCompareOptions(int coreOperation,
+        public static int GetApiCompareOptions(this int coreOperation,
             PropertyDefinitionMixedComparisonType type) {
             return type switch
             {
@@ -135,7 +135,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// covers more kinds, such as Rtf, Set, Integer and the Enum variants. Unlike the
         /// mixed-type overload, an unknown PropertyType throws instead of passing through.
         /// </summary>
-        public static int GetApiCompareOperation(int operation, PropertyType propertyType)
+        public static int GetApiCompareOperation(this int operation, PropertyType propertyType)
         {
             // Each case must cast to the core enum that belongs to that property type. A wrong
             // cast still compiles and silently maps to a different operation.
@@ -210,7 +210,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This mirrors GetApiCompareOperation for options. Keep the two switches in step when a
         /// property type is added, or operations and options for that type will diverge.
         /// </summary>
-        public static int GetApiCompareOptions(int coreOptions, PropertyType propertyType)
+        public static int GetApiCompareOptions(this int coreOptions, PropertyType propertyType)
         {
             switch (propertyType)
             {
@@ -281,7 +281,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// one. The alias is needed because both types share a name. FromColorTheme is the inverse,
         /// and both must list the same members.
         /// </summary>
-        public static ColorTheme ToColorTheme(Security.ColorTheme coreElementColorTheme)
+        public static ColorTheme ToColorTheme(this Security.ColorTheme coreElementColorTheme)
         {
             switch (coreElementColorTheme)
             {
@@ -298,7 +298,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             }
         }
 
-        public static Security.ColorTheme FromColorTheme(ColorTheme coreElementColorTheme)
+        public static Security.ColorTheme FromColorTheme(this ColorTheme coreElementColorTheme)
         {
             switch (coreElementColorTheme)
             {
@@ -318,7 +318,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Blue, Green and Pink are the only highlights mapped. Any other value throws, in this
         /// method and in FromColorHighlight.
         /// </summary>
-        public static ColorHighlight ToColorHighlight(Security.ColorHighlight coreElementColorHighlight)
+        public static ColorHighlight ToColorHighlight(this Security.ColorHighlight coreElementColorHighlight)
         {
             switch (coreElementColorHighlight)
             {
@@ -339,7 +339,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// back should return the original value.
         /// </summary>
         public static Security.ColorHighlight FromColorHighlight(
-            ColorHighlight coreElementColorHighlight)
+            this ColorHighlight coreElementColorHighlight)
         {
             switch (coreElementColorHighlight)
             {
@@ -359,7 +359,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// List, Table and Tile are mapped by name in both directions. Adding a mode on one side
         /// only makes the conversion throw for it.
         /// </summary>
-        public static GroupDisplayMode ToGroupDisplayMode(Security.GroupDisplayMode
+        public static GroupDisplayMode ToGroupDisplayMode(this Security.GroupDisplayMode
             coreElementGroupDisplayMode)
         {
             switch (coreElementGroupDisplayMode)
@@ -380,7 +380,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the inverse of ToGroupDisplayMode and throws on the same unmapped values.
         /// </summary>
         public static Security.GroupDisplayMode FromGroupDisplayMode(
-            GroupDisplayMode coreElementGroupDisplayMode)
+            this GroupDisplayMode coreElementGroupDisplayMode)
         {
             switch (coreElementGroupDisplayMode)
             {
@@ -399,7 +399,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Always, Never and OnRequest are the only values mapped. Any other value throws.
         /// </summary>
-        public static ApplyColor ToApplyColor(Security.ApplyColor coreElementApplyColor)
+        public static ApplyColor ToApplyColor(this Security.ApplyColor coreElementApplyColor)
         {
             switch (coreElementApplyColor)
             {
@@ -418,7 +418,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// This is the inverse of ToApplyColor, so the two member lists must stay identical.
         /// </summary>
-        public static Security.ApplyColor FromApplyColor(ApplyColor coreElementApplyColor)
+        public static Security.ApplyColor FromApplyColor(this ApplyColor coreElementApplyColor)
         {
             switch (coreElementApplyColor)
             {

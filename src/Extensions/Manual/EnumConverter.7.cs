@@ -85,7 +85,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Получить <see cref="EventRecordTypes"/> из <see cref="EventRecordType"/>.
         /// </summary>
         /// <param name="coreElementEventRecordType">Элемент типа <see cref="EventRecordType"/>.</param>
-        public static EventRecordTypes FromEventRecordType(EventRecordType coreElementEventRecordType)
+        public static EventRecordTypes FromEventRecordType(this EventRecordType coreElementEventRecordType)
         {
             // This is the inverse of ToEventRecordType. Each case here needs a matching case
             // there, or a round trip will throw.
@@ -108,7 +108,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementFavoritesTreeOptions">Элемент типа <see cref="CoreElementFavoritesTreeOptions"/></param>
         public static FavoritesTreeOptions ToFavoritesTreeOptions(
-            CoreElementFavoritesTreeOptions coreElementFavoritesTreeOptions)
+            this CoreElementFavoritesTreeOptions coreElementFavoritesTreeOptions)
         {
             // Starts from None. Bits of the input that are not checked below are left out of the
             // result.
@@ -146,7 +146,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementFormulaTreeOptions">Элемент типа <see cref="FormulaTreeViewOptions"/></param>
         public static FormulaTreeOptions ToFormulaTreeOptions(
-            FormulaTreeViewOptions coreElementFormulaTreeOptions)
+            this FormulaTreeViewOptions coreElementFormulaTreeOptions)
         {
             // Starts from None. Only the bit tested below affects the result.
             var result = FormulaTreeOptions.None;
@@ -224,7 +224,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementLinkEndMultiplicity">Элемент типа <see cref="LinkDefinitionEndMultiplicity"/></param>
         public static LinkEndMultiplicity ToLinkEndMultiplicity(
-            LinkDefinitionEndMultiplicity coreElementLinkEndMultiplicity)
+            this LinkDefinitionEndMultiplicity coreElementLinkEndMultiplicity)
         {
             // Each multiplicity maps by name to the member of the same name. None is a real case
             // here and does not throw.
@@ -253,7 +253,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementLinkEndMultiplicity">Элемент типа <see cref="LinkEndMultiplicity"/>.</param>
         public static LinkDefinitionEndMultiplicity FromLinkEndMultiplicity(
-            LinkEndMultiplicity coreElementLinkEndMultiplicity)
+            this LinkEndMultiplicity coreElementLinkEndMultiplicity)
         {
             // This is the inverse of ToLinkEndMultiplicity. The two switches must list the same
             // five members for round trips to succeed.
@@ -329,7 +329,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailAuthenticationMechanism">Элемент типа <see cref="CorePropertiesEnums.MailAuthenticationMechanism"/></param>
         public static MailAuthenticationMechanism ToMailAuthenticationMechanism(
-            CorePropertiesEnums.MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
+            this CorePropertiesEnums.MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
         {
             // Authentication mechanisms are single choices, so an unlisted value throws instead of
             // picking one.
@@ -354,7 +354,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailAuthenticationMechanism">Элемент типа <see cref="MailAuthenticationMechanism"/>.</param>
         public static CorePropertiesEnums.MailAuthenticationMechanism FromMailAuthenticationMechanism(
-            MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
+            this MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
         {
             // This is the inverse of ToMailAuthenticationMechanism. Both switches must cover the
             // same three members.
@@ -378,7 +378,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailBodyEncoding">Элемент типа <see cref="CorePropertiesEnums.MailBodyEncoding"/></param>
         public static MailBodyEncoding ToMailBodyEncoding(
-            CorePropertiesEnums.MailBodyEncoding coreElementMailBodyEncoding)
+            this CorePropertiesEnums.MailBodyEncoding coreElementMailBodyEncoding)
         {
             // None is a listed case and passes through as None. Only values outside the four
             // listed ones throw.
@@ -405,7 +405,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailBodyEncoding">Элемент типа <see cref="MailBodyEncoding"/>.</param>
         public static CorePropertiesEnums.MailBodyEncoding FromMailBodyEncoding(
-            MailBodyEncoding coreElementMailBodyEncoding)
+            this MailBodyEncoding coreElementMailBodyEncoding)
         {
             // This is the inverse of ToMailBodyEncoding, member for member by name.
             switch (coreElementMailBodyEncoding)
@@ -430,7 +430,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailSecureSocketOptions">Элемент типа <see cref="CorePropertiesEnums.MailSecureSocketOptions"/></param>
         public static MailSecureSocketOptions ToMailSecureSocketOptions(
-            CorePropertiesEnums.MailSecureSocketOptions coreElementMailSecureSocketOptions)
+            this CorePropertiesEnums.MailSecureSocketOptions coreElementMailSecureSocketOptions)
         {
             // These are single exclusive modes, not flags. Combined or cast values outside the
             // five listed throw.
@@ -459,7 +459,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementMailSecureSocketOptions">Элемент типа <see cref="MailSecureSocketOptions"/>.</param>
         public static CorePropertiesEnums.MailSecureSocketOptions FromMailSecureSocketOptions(
-            MailSecureSocketOptions coreElementMailSecureSocketOptions)
+            this MailSecureSocketOptions coreElementMailSecureSocketOptions)
         {
             // This is the inverse of ToMailSecureSocketOptions. Keep the five cases matching in
             // both directions.
@@ -487,7 +487,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementNotificationTypes">Элемент типа <see cref="CorePropertiesEnums.NotificationTypes"/></param>
         public static NotificationTypes ToNotificationTypes(
-            CorePropertiesEnums.NotificationTypes coreElementNotificationTypes)
+            this CorePropertiesEnums.NotificationTypes coreElementNotificationTypes)
         {
             // Starts from None. An input without Email, including zero, gives None.
             var result = NotificationTypes.None;
@@ -503,7 +503,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// </summary>
         /// <param name="coreElementNotificationTypes">Элемент типа <see cref="NotificationTypes"/>.</param>
         public static CorePropertiesEnums.NotificationTypes FromNotificationTypes(
-            NotificationTypes coreElementNotificationTypes)
+            this NotificationTypes coreElementNotificationTypes)
         {
             // default(...) is the zero value of the target enum, so an input without Email
             // converts to zero.
@@ -519,7 +519,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Получить <see cref="ObjectStorageType"/> из <see cref="CoreElementEnums.CoreObjectStorageType"/>.
         /// </summary>
         /// <param name="coreElementObjectStorageType">Элемент типа <see cref="CoreElementEnums.CoreObjectStorageType"/></param>
-        public static ObjectStorageType ToObjectStorageType(CoreElementEnums.CoreObjectStorageType coreElementObjectStorageType)
+        public static ObjectStorageType ToObjectStorageType(this CoreElementEnums.CoreObjectStorageType coreElementObjectStorageType)
         {
             // Storage kinds are single values. An unlisted or cast value throws instead of being
             // mapped to Persistent.
@@ -542,7 +542,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Получить <see cref="CoreElementEnums.CoreObjectStorageType"/> из <see cref="ObjectStorageType"/>.
         /// </summary>
         /// <param name="coreElementObjectStorageType">Элемент типа <see cref="ObjectStorageType"/>.</param>
-        public static CoreElementEnums.CoreObjectStorageType FromObjectStorageType(ObjectStorageType coreElementObjectStorageType)
+        public static CoreElementEnums.CoreObjectStorageType FromObjectStorageType(this ObjectStorageType coreElementObjectStorageType)
         {
             // This is the inverse of ToObjectStorageType. The three cases must stay in step with
             // that method.
@@ -564,7 +564,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Получить <see cref="OrderType"/> из <see cref="CoreOrderType"/>.
         /// </summary>
         /// <param name="coreElementOrderType">Элемент типа <see cref="CoreOrderType"/></param>
-        public static OrderType ToOrderType(CoreOrderType coreElementOrderType)
+        public static OrderType ToOrderType(this CoreOrderType coreElementOrderType)
         {
             // None is a listed value here and maps to None. Only values outside None, Asc and Desc
             // throw.
@@ -587,7 +587,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Получить <see cref="CoreOrderType"/> из <see cref="OrderType"/>.
         /// </summary>
         /// <param name="coreElementOrderType">Элемент типа <see cref="OrderType"/>.</param>
-        public static CoreOrderType FromOrderType(OrderType coreElementOrderType)
+        public static CoreOrderType FromOrderType(this OrderType coreElementOrderType)
         {
             // This is the inverse of ToOrderType, member for member by name.
             switch (coreElementOrderType)

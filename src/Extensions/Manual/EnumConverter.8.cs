@@ -139,7 +139,7 @@ public static partial class EnumConverter
     /// methods, or a value converted one way will lose it on the way back.
     /// </summary>
     public static CorePropertyCollectionOptions 
-        FromPropertyCollectionOptions(PropertyCollectionOptions coreElementPropertyCollectionOptions)
+        FromPropertyCollectionOptions(this PropertyCollectionOptions coreElementPropertyCollectionOptions)
     {
         CorePropertyCollectionOptions propertyCollectionOptions = CorePropertyCollectionOptions.None;
         // Same rule as in the other direction: each flag is tested with HasFlag, so a multi-bit
@@ -279,7 +279,7 @@ public static partial class EnumConverter
     /// otherwise a value converts one way and throws on the way back.
     /// </summary>
     public static CorePropertyMixedComparisonType 
-        FromPropertyMixedComparisonType(PropertyMixedComparisonType coreElementPropertyMixedComparisonType)
+        FromPropertyMixedComparisonType(this PropertyMixedComparisonType coreElementPropertyMixedComparisonType)
     {
         switch (coreElementPropertyMixedComparisonType)
         {

@@ -76,7 +76,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// starts from None, so a core value with none of the tested flags yields None. Core bits
         /// without a test here are dropped rather than rejected.
         /// </summary>
-        public static GateElement.ScopeTreeOptions ToScopeTreeOptions(CoreScopeTreeOptions coreElementScopeTreeOptions)
+        public static GateElement.ScopeTreeOptions ToScopeTreeOptions(this CoreScopeTreeOptions coreElementScopeTreeOptions)
         {
             GateElement.ScopeTreeOptions scopeTreeOptions = GateElement.ScopeTreeOptions.None;
             if (coreElementScopeTreeOptions.HasFlag(CoreScopeTreeOptions.IncludeChildren))
@@ -115,7 +115,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             return scopeTreeOptions;
         }
 
-        public static GateElement.ScopeTreeKind ToScopeTreeKind(CoreScopeTreeKind coreElementScopeTreeKind)
+        public static GateElement.ScopeTreeKind ToScopeTreeKind(this CoreScopeTreeKind coreElementScopeTreeKind)
         {
             switch (coreElementScopeTreeKind)
             {
@@ -159,7 +159,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Converts a core session result to the gate result. Only Opened, Closed and Failed are
         /// accepted, and anything else throws ArgumentOutOfRangeException.
         /// </summary>
-        public static GateElement.SessionRecordsGroupResult ToSessionRecordsGroupResult(CoreSessionResult coreElementSessionRecordsGroupResult)
+        public static GateElement.SessionRecordsGroupResult ToSessionRecordsGroupResult(this CoreSessionResult coreElementSessionRecordsGroupResult)
         {
             switch (coreElementSessionRecordsGroupResult)
             {
@@ -197,7 +197,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a core ticket message type to the gate type. None is a valid member here and maps
         /// to None rather than being treated as an error.
         /// </summary>
-        public static GateElement.TicketMessageType ToTicketMessageType(CoreTicketMessageType coreElementTicketMessageType)
+        public static GateElement.TicketMessageType ToTicketMessageType(this CoreTicketMessageType coreElementTicketMessageType)
         {
             switch (coreElementTicketMessageType)
             {
@@ -377,7 +377,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// passes through. The member name Commited is spelled the same on both sides and must stay
         /// matched.
         /// </summary>
-        public static GateElement.TransactionRecordsGroupResult ToTransactionRecordsGroupResult(CoreTransactionResult coreElementTransactionRecordsGroupResult)
+        public static GateElement.TransactionRecordsGroupResult ToTransactionRecordsGroupResult(this CoreTransactionResult coreElementTransactionRecordsGroupResult)
         {
             switch (coreElementTransactionRecordsGroupResult)
             {
@@ -395,7 +395,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Reverse of ToTransactionRecordsGroupResult over Undefined, Commited and RolledBack.
         /// </summary>
-        public static CoreTransactionResult FromTransactionRecordsGroupResult(GateElement.TransactionRecordsGroupResult coreElementTransactionRecordsGroupResult)
+        public static CoreTransactionResult FromTransactionRecordsGroupResult(this GateElement.TransactionRecordsGroupResult coreElementTransactionRecordsGroupResult)
         {
             switch (coreElementTransactionRecordsGroupResult)
             {
@@ -415,7 +415,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// ClassIdentifier, and every other flag maps by name. Core bits with no test here are
         /// silently dropped.
         /// </summary>
-        public static GateElement.TreeFilterOptions ToTreeFilterOptions(CoreTreeFilterOptions coreElementTreeFilterOptions)
+        public static GateElement.TreeFilterOptions ToTreeFilterOptions(this CoreTreeFilterOptions coreElementTreeFilterOptions)
         {
             GateElement.TreeFilterOptions treeFilterOptions = GateElement.TreeFilterOptions.None;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.Name))
@@ -437,7 +437,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Mirror of ToTreeFilterOptions. Gate ClassIdentifier maps back to core ClassId, and
         /// untested bits are dropped rather than rejected. A None input returns None.
         /// </summary>
-        public static CoreTreeFilterOptions FromTreeFilterOptions(GateElement.TreeFilterOptions coreElementTreeFilterOptions)
+        public static CoreTreeFilterOptions FromTreeFilterOptions(this GateElement.TreeFilterOptions coreElementTreeFilterOptions)
         {
             CoreTreeFilterOptions treeFilterOptions = CoreTreeFilterOptions.None;
             if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
@@ -459,7 +459,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Converts a core user status to the gate status. Only Normal, Blocked and Dismissed are
         /// accepted, and anything else throws ArgumentOutOfRangeException.
         /// </summary>
-        public static GateElement.UserStatus ToUserStatus(CoreUserStatus coreElementUserStatus)
+        public static GateElement.UserStatus ToUserStatus(this CoreUserStatus coreElementUserStatus)
         {
             switch (coreElementUserStatus)
             {

@@ -70,7 +70,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps three applicability levels one to one. There is no fallback value: anything outside
         /// Forbidden, PartiallyAllowed and Allowed throws.
         /// </summary>
-        public static Applicability ToApplicability(ApplicabilityKind coreElementApplicability)
+        public static Applicability ToApplicability(this ApplicabilityKind coreElementApplicability)
         {
             switch (coreElementApplicability)
             {
@@ -90,7 +90,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToApplicability, with the same three members and the same throwing behaviour
         /// for anything else.
         /// </summary>
-        public static ApplicabilityKind FromApplicability(Applicability coreElementApplicability)
+        public static ApplicabilityKind FromApplicability(this Applicability coreElementApplicability)
         {
             switch (coreElementApplicability)
             {
@@ -110,7 +110,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps the yes/no/ask answer by name. AskUser is kept as a separate value rather than
         /// folded into Yes or No, and any other value throws.
         /// </summary>
-        public static CanDoEnum ToCanDoEnum(CoreCanDoEnum coreElementCanDoEnum)
+        public static CanDoEnum ToCanDoEnum(this CoreCanDoEnum coreElementCanDoEnum)
         {
             switch (coreElementCanDoEnum)
             {
@@ -128,7 +128,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Inverse of ToCanDoEnum. Unknown values throw rather than defaulting to No.
         /// </summary>
-        public static CoreCanDoEnum FromCanDoEnum(CanDoEnum coreElementCanDoEnum)
+        public static CoreCanDoEnum FromCanDoEnum(this CanDoEnum coreElementCanDoEnum)
         {
             switch (coreElementCanDoEnum)
             {
@@ -206,7 +206,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToClassificationCopyingOptions. A new flag must be added to both methods, or
         /// values will lose it when they pass from one layer to the other and back.
         /// </summary>
-        public static CopyingOptions FromClassificationCopyingOptions(ClassificationCopyingOptions coreElementClassificationCopyingOptions)
+        public static CopyingOptions FromClassificationCopyingOptions(this ClassificationCopyingOptions coreElementClassificationCopyingOptions)
         {
             // This side is started from zero rather than a named member, so an empty input gives
             // the zero value of CopyingOptions.
@@ -326,7 +326,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToClassificationItemCopyingOptions. Both methods must list the same flags, so
         /// that a value converted there and back keeps all its bits.
         /// </summary>
-        public static CoreCopyingOptions FromClassificationItemCopyingOptions(ClassificationItemCopyingOptions coreElementClassificationItemCopyingOptions)
+        public static CoreCopyingOptions FromClassificationItemCopyingOptions(this ClassificationItemCopyingOptions coreElementClassificationItemCopyingOptions)
         {
             // An empty input yields zero. No flag is added by default.
             CoreCopyingOptions res = (CoreCopyingOptions) 0;
@@ -389,7 +389,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// not checked below is dropped without error, unlike the switch-based converters, which
         /// throw.
         /// </summary>
-        public static CoreClassificationTreeOptions ToClassificationTreeOptions(ClassificationTreeOptions coreOptions)
+        public static CoreClassificationTreeOptions ToClassificationTreeOptions(this ClassificationTreeOptions coreOptions)
         {
             // Each HasFlag check is true only when every bit of the tested flag is present. If a
             // flag were defined as zero, its check would pass for every input.
