@@ -89,4 +89,53 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner;
         #endregion
     }
+
+    /// <summary>
+    /// Scope of all standard references.
+    /// </summary>
+    public interface IAllStandardReferencesScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope that is the union of two scopes.
+    /// </summary>
+    public interface IUnionPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope that is one scope less another.
+    /// </summary>
+    public interface IExceptPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope that is the intersection of two scopes.
+    /// </summary>
+    public interface IIntersectPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope of the objects linked with another scope.
+    /// </summary>
+    public interface ILinkedWithPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope whose content is computed when read.
+    /// </summary>
+    public interface IDynamicPropertyOwnerScope : IPropertyOwnerScope
+    {
+    }
+
+    /// <summary>
+    /// Scope of a full-text search expression.
+    /// </summary>
+    public interface IFullTextSearchScope : IPropertyOwnerScope
+    {
+    }
 }
