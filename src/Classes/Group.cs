@@ -71,32 +71,32 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		/// <summary>
         /// Документы, прикрепленные к владельцу документа
         /// </summary>
-        public IModelCollection<IOwnedDocument> AllDocuments => _allDocumentsMember ?? (_allDocumentsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Documents.IOwnedDocument,  IOwnedDocument>(WrapperGroup.AllDocuments, this, "AllDocuments")).Collection;
+        public IModelCollection<IOwnedDocument> AllDocuments => (_allDocumentsMember ?? (_allDocumentsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Documents.IOwnedDocument,  IOwnedDocument>(WrapperGroup.AllDocuments, this, "AllDocuments"))).Collection;
 
         /// <summary>
         /// Документы, прикрепленные напрямую к владельцу документа 
         /// </summary>
-        public IModelCollection<IDocument> Documents => _documentsMember ?? (_documentsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Documents.IDocument,  IDocument>(WrapperGroup.Documents, this, "Documents")).Collection;
+        public IModelCollection<IDocument> Documents => (_documentsMember ?? (_documentsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Documents.IDocument,  IDocument>(WrapperGroup.Documents, this, "Documents"))).Collection;
 
         /// <summary>
         /// Все договора, в которых участвует данная сущность (непосредственно, или через связи).
         /// </summary>
-        public IModelCollection<IContract> RealizedContracts => _realizedContractsMember ?? (_realizedContractsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Contracts.IContract,  IContract>(WrapperGroup.RealizedContracts, this, "RealizedContracts")).Collection;
+        public IModelCollection<IContract> RealizedContracts => (_realizedContractsMember ?? (_realizedContractsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Contracts.IContract,  IContract>(WrapperGroup.RealizedContracts, this, "RealizedContracts"))).Collection;
 
         /// <summary>
         /// Коллекция договоров, в которые вовлечен этот владелец свойств.
         /// </summary>
-        public IModelCollection<IContract> AllContracts => _allContractsMember ?? (_allContractsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Contracts.IContract,  IContract>(WrapperGroup.AllContracts, this, "AllContracts")).Collection;
+        public IModelCollection<IContract> AllContracts => (_allContractsMember ?? (_allContractsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Contracts.IContract,  IContract>(WrapperGroup.AllContracts, this, "AllContracts"))).Collection;
 
         /// <summary>
         /// Унаследованные понятия.
         /// </summary>
-        public IModelCollection<IConcept> InheritedConcepts => _inheritedConceptsMember ?? (_inheritedConceptsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Concepts.IConcept,  IConcept>(WrapperGroup.InheritedConcepts, this, "InheritedConcepts")).Collection;
+        public IModelCollection<IConcept> InheritedConcepts => (_inheritedConceptsMember ?? (_inheritedConceptsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Concepts.IConcept,  IConcept>(WrapperGroup.InheritedConcepts, this, "InheritedConcepts"))).Collection;
 
         /// <summary>
         /// Автоматически назначенные через скрытые связи понятия.
         /// </summary>
-        public IModelCollection<IConcept> AutoAppointedConcepts => _autoAppointedConceptsMember ?? (_autoAppointedConceptsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Concepts.IConcept,  IConcept>(WrapperGroup.AutoAppointedConcepts, this, "AutoAppointedConcepts")).Collection;
+        public IModelCollection<IConcept> AutoAppointedConcepts => (_autoAppointedConceptsMember ?? (_autoAppointedConceptsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Concepts.IConcept,  IConcept>(WrapperGroup.AutoAppointedConcepts, this, "AutoAppointedConcepts"))).Collection;
 				
         /// <summary>
         /// Родительская группа.
@@ -111,12 +111,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		/// <summary>
         /// Дочерние группы.
         /// </summary>
-        public IModelCollection<IGroup> Groups => _groupsMember ?? (_groupsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.StandardReferences.IGroup,  IGroup>(WrapperGroup.Groups, this, "Groups")).Collection;
+        public IModelCollection<IGroup> Groups => (_groupsMember ?? (_groupsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.StandardReferences.IGroup,  IGroup>(WrapperGroup.Groups, this, "Groups"))).Collection;
 
         /// <summary>
         /// Концы описаний связей.
         /// </summary>
-        public IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds => _linkDefinitionEndsMember ?? (_linkDefinitionEndsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd,  ILinkDefinitionEnd>(WrapperGroup.LinkDefinitionEnds, this, "LinkDefinitionEnds")).Collection;
+        public IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds => (_linkDefinitionEndsMember ?? (_linkDefinitionEndsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Links.ILinkDefinitionEnd,  ILinkDefinitionEnd>(WrapperGroup.LinkDefinitionEnds, this, "LinkDefinitionEnds"))).Collection;
 
         /// <summary>
         /// Свойства, принадлежащие данному владельцу.Подчиненное свойство содержится неявно в видимом родительском, т.к. его значением является составное значение.
@@ -126,12 +126,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// <summary>
         /// Скоупы свойств, привязанные к владельцу.
         /// </summary>
-        public IModelCollection<IPropertyOwnerScope> Scopes => _scopesMember ?? (_scopesMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope,  IPropertyOwnerScope>(WrapperGroup.Scopes, this, "Scopes")).Collection;
+        public IModelCollection<IPropertyOwnerScope> Scopes => (_scopesMember ?? (_scopesMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope,  IPropertyOwnerScope>(WrapperGroup.Scopes, this, "Scopes"))).Collection;
 
         /// <summary>
         /// Элементы в составе группы
         /// </summary>
-        public IModelCollection<IElement> Elements => _elementsMember ?? ( _elementsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.StandardReferences.IElement, IElement>(WrapperGroup.Elements, this, "Elements")).Collection;
+        public IModelCollection<IElement> Elements => (_elementsMember ?? ( _elementsMember = _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.StandardReferences.IElement, IElement>(WrapperGroup.Elements, this, "Elements"))).Collection;
 
         /// <summary>
         /// Фабрика элементов, к которой относится данная группа

@@ -65,7 +65,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The collection wrapper is created on first access and then reused. Later reads return
         /// the same collection over the wrapped sub-groups.
         /// </summary>
-        public IModelCollection<IPropDefGroup> PropDefGroups => _propDefGroupsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup, IPropDefGroup>( WrapperPropDefGroup.PropDefGroups, this, nameof(PropDefGroups)).Collection;
+        public IModelCollection<IPropDefGroup> PropDefGroups => (_propDefGroupsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup, IPropDefGroup>( WrapperPropDefGroup.PropDefGroups, this, nameof(PropDefGroups))).Collection;
 
 		/// <summary>
 		/// A new wrapper is created through the factory on every read. The as cast gives null when
@@ -78,7 +78,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The definitions collection is created lazily and cached in the same way as the
         /// sub-groups.
         /// </summary>
-        public IModelCollection<IPropertyDefinition> PropertyDefinitions => _propertyDefinitionsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, IPropertyDefinition>( WrapperPropDefGroup.PropertyDefinitions, this, nameof(PropertyDefinitions)).Collection;
+        public IModelCollection<IPropertyDefinition> PropertyDefinitions => (_propertyDefinitionsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, IPropertyDefinition>( WrapperPropDefGroup.PropertyDefinitions, this, nameof(PropertyDefinitions))).Collection;
 
         /// <inheritdoc cref="IApiObject.WrapperObject" />
         public Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup WrapperPropDefGroup { get; }
