@@ -3,16 +3,12 @@ using Welletec.Polynom.Engine.Tools.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Properties;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Ide;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal;
 using WrapperExternalEnums = Welletec.Polynom.Wrapper.Common.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Exceptions;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using IDateTimePropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.IDateTimePropertyDefinition;
-using PropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.PropertyDefinition;
+using PropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Classes.PropertyDefinition;
 using IPropertyDefinition = Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition;
 using ICodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.ICodeableApiObject;
 using IAbsoluteCodeableApiObject = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification.IAbsoluteCodeableApiObject;
@@ -25,13 +21,11 @@ using IAbleToHaveDescription = Welletec.Polynom.Wrapper.Common.Extensions.Model.
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Voc;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal.ExternalEnums;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
-using Facade = Welletec.Polynom.Wrapper.FullMdm.Extensions.Internal.FacadeCall;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

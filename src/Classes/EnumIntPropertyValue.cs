@@ -11,7 +11,6 @@ using Welletec.Polynom.Wrapper.EventLogRecords;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.WrapExpansions;
 using Welletec.Polynom.Engine.Common;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Common.SpecificationsGeneration;
@@ -31,6 +30,7 @@ using WrappedWithDescription = Welletec.Polynom.Wrapper.Properties.Extensions.Mo
 using WrappedOwnership = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Storage.Model;
 using Welletec.Polynom.Wrapper.Tickets.Model;
+using IEnumWithDescriptionItem = Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

@@ -12,16 +12,14 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Values.String;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote.Core;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using IEnumWithDescriptionPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionPropertyDefinition;
+using IEnumWithDescriptionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -6,15 +6,12 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Values.String;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote.Core;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using IEnumWithDescriptionPropertyValue = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionPropertyValue;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

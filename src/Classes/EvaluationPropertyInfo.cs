@@ -4,15 +4,14 @@ using Welletec.Polynom.Tools;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Local.Interfaces;
-using Welletec.Polynom.Wrapper.FullMdm.Api.Service.Remote.Core;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using IEvaluationPropertyInfo = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEvaluationPropertyInfo;
+using IAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -5,9 +5,9 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Members;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Core.Entity.Subscriptions;
 

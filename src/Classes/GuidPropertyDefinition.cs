@@ -2,12 +2,11 @@ using System;
 using Welletec.Polynom.Wrapper.Common.Extensions.Collections;
 using Welletec.Polynom.Wrapper.Common.Extensions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Services;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecImplementations;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Common.Subscriptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;

@@ -1,9 +1,9 @@
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ServiceInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Common.Interfaces;
@@ -16,6 +16,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Properties.Extensions.Model.Contracts.INestedContractPropertySourceWrapper;
 using wrapperFormulaTargetQualifier = Wrapper.Properties.Extensions.Model.Formulas.IFormulaTargetQualifier;
 using wrapperSearchConditionTargetQualifier = Wrapper.Properties.Extensions.Model.Search.ISearchConditionTargetQualifier;
+using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
+using IAppointedFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IAppointedFormula;
+using IFormulaAppointer = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormulaAppointer;
+using IFormula = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula;
+using INestedContractPropertySourceWrapper = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INestedContractPropertySourceWrapper;
+using IContractPropertySource = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContractPropertySource;
 
 
 

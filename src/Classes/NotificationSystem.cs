@@ -1,9 +1,9 @@
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ServiceInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Common.Interfaces;
@@ -13,6 +13,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Notifications;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Properties.Extensions.Model.Notifications.INotificationSystem;
+using INotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INotificationSystem;
+using IMailNotificationSystem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMailNotificationSystem;
 
 
 

@@ -1,9 +1,9 @@
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ServiceInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Common.Interfaces;
@@ -13,6 +13,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 using wrapper = Wrapper.Common.Extensions.Model.Numerators.INumerator;
+using INumerator = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumerator;
+using INumeratorOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.INumeratorOwner;
 
 
 

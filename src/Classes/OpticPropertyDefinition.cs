@@ -1,9 +1,9 @@
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.ServiceInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Catalogization.Enums;
 using Welletec.Polynom.Common.Codification.Enums;
 using Welletec.Polynom.Wrapper.Properties.Enums;
@@ -32,6 +32,7 @@ using wrapperAbleToHaveId = Wrapper.Common.Extensions.Model.IAbleToHaveId;
 using wrapperAbleToHaveChangeableName = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveChangeableName;
 using wrapperAbleToHaveName = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveName;
 using wrapperAbleToHaveDescription = Wrapper.Common.Extensions.Model.Presentation.IAbleToHaveDescription;
+using IOpticPropertyDefinition = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IOpticPropertyDefinition;
 
 
 

@@ -11,7 +11,10 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
-using ApiErrorCode = Welletec.Polynom.Wrapper.FullMdm.Enums.ApiErrorCode;
+using IRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedListGroupPropertyOwnerItem;
+using IGroupPropertyOwner = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IGroupPropertyOwner;
+using IRestrictedList = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IRestrictedList;
+using IWrapperRestrictedListGroupPropertyOwnerItem = Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.IRestrictedListGroupPropertyOwnerItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -14,7 +14,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowPro
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
-using ModelBase.Exceptions.Manual;
 using System;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Api.Service.Internal.Session;
@@ -22,9 +21,6 @@ using Welletec.Polynom.Api.Wrapper.Common.Manual;
 using Welletec.Polynom.Logging;
 using Welletec.Polynom.Properties.Errors.Helpers;
 using Welletec.Polynom.Properties.Service.Internal.PropertiesManagement;
-using Welletec.Polynom.Wrapper.FullMdm.Enums.Conversion;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.Converters;
-using Welletec.Polynom.Wrapper.FullMdm.Extensions.DataTransferObjects;
 using Welletec.Polynom.Wrapper.Properties;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes

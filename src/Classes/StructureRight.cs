@@ -5,6 +5,8 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using ISecurityAccessSubject = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISecurityAccessSubject;
+using IRole = Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 {

@@ -6,9 +6,9 @@ using System.Runtime.CompilerServices;
 using System.Reflection;
 using WrapperEnums = Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
+using MemberTypes = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.MemberTypes;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
-using Impl = Welletec.Polynom.Wrapper.FullMdm.Implementation;
 namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 {
     /// <summary>

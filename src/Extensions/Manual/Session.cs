@@ -6,7 +6,6 @@ using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 
 using ObjectState = Welletec.Polynom.Engine.Common.Interfaces.ObjectState;
 
-using Welletec.Polynom.Wrapper.FullMdm.Attributes;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 {
@@ -41,7 +40,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// Признак корректного состояния сессии
 		/// </summary>
 		[GenerationOptions(GenerationOptions.UseServerRealization)]
-		[Attributes.MetaMemberType(MemberTypes.Role)]
+		[MetaMemberType(MemberTypes.Role)]
 		public bool IsActive => ObjectState == ObjectState.Active;
 
 		/// <summary>
@@ -67,7 +66,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// <summary>
 		/// Текущий язык пользователя, отображаемый пользователю в интерфейсе.
 		/// </summary>
-		[Attributes.MetaMemberType(MemberTypes.Role)]
+		[MetaMemberType(MemberTypes.Role)]
 		[GenerationOptions(GenerationOptions.UseServerRealization)]
 		public string Language
         {

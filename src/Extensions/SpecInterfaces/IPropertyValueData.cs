@@ -10,8 +10,18 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using IEnumWithDescriptionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionItem;
+using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
+using IEnumBoolItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolItem;
+using IEnumDoubleItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoubleItem;
+using IEnumIntItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntItem;
+using IEnumStringItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+
+public interface IBinaryPropertyValueData : IRawPropertyValueData
+{
+}
 
 public interface IBooleanPropertyValueData : IPropertyValueData
 {
@@ -99,6 +109,10 @@ public interface IEnumWithDescriptionPropertyValueData : IPropertyValueData
 public interface IGuidPropertyValueData : IPropertyValueData
 {
     Guid Value { get; }
+}
+
+public interface IImagePropertyValueData : IRawPropertyValueData
+{
 }
 
 public interface IIntegerPropertyValueData : IPropertyValueData
