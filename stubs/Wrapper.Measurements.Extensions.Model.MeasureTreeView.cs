@@ -1,6 +1,20 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+
 namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView
 {
-    public class MeasureClassificationTree { }
+    // The tree of measure entities and their units, taken from the measurements registry.
+    public class MeasureClassificationTree : Tree
+    {
+        private readonly IMeasurementsModelRegistry _registry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+
+        public MeasureClassificationTree(IMeasurementsModelRegistry registry, ISubscriptionsManager subscriptionsManager)
+        {
+            _registry = registry;
+            _subscriptionsManager = subscriptionsManager;
+        }
+    }
 }
