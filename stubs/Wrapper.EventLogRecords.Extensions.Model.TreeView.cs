@@ -1,6 +1,48 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
 {
-    public class EventLogTree { }
+    // The tree of the event log: session groups, their transaction groups and records.
+    public class EventLogTree : Tree
+    {
+        private readonly IEventLogRecordsModelRegistry _registry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+        private readonly IPropertiesModelRegistry _propertiesModelRegistry;
+
+        public EventLogTree(IEventLogRecordsModelRegistry registry, ISubscriptionsManager subscriptionsManager, IPropertiesModelRegistry propertiesModelRegistry)
+        {
+            _registry = registry;
+            _subscriptionsManager = subscriptionsManager;
+            _propertiesModelRegistry = propertiesModelRegistry;
+            EventLogFilter = new EventLogTreeViewFilter();
+        }
+
+        public EventLogTreeViewFilter EventLogFilter { get; }
+    }
+
+    // Holds the filter the tree is shown with; Filter applies the given information.
+    public class EventLogTreeViewFilter
+    {
+        public EventLogTreeViewFilterInformation FilterInfo { get; private set; } = new EventLogTreeViewFilterInformation();
+
+        public DateTime? From => FilterInfo.From;
+
+        public DateTime? To => FilterInfo.To;
+
+        public void Filter(EventLogTreeViewFilterInformation filterInfo)
+        {
+            FilterInfo = filterInfo ?? new EventLogTreeViewFilterInformation();
+        }
+    }
+
+    public class EventLogTreeViewFilterInformation
+    {
+        public string Text { get; set; }
+        public DateTime? From { get; set; }
+        public DateTime? To { get; set; }
+    }
 }

@@ -1,12 +1,281 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.
 
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
-    public interface IEventLogRecordsModelRegistry { }
-    public interface IEventLogRoot { }
-    public interface IEventRecord { }
-    public interface IRecordsGroup { }
-    public interface ISessionRecordsGroup { }
-    public interface ITimedRecordsGroup { }
-    public interface ITransactionRecordsGroup { }
+    public interface IEventRecord : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    {
+        string Message { get; }
+        EventRecordTypes Type { get; }
+        DateTime DateTime { get; }
+        int LoggedObjectId { get; }
+        int LoggedTypeId { get; }
+        IModelObject LoggedObject { get; }
+        IModelObject Reference { get; }
+    }
+
+    public interface IRecordWithUser
+    {
+        IUser User { get; }
+    }
+
+    public interface IRecordWithResult
+    {
+        TransactionResultTypes Result { get; }
+    }
+
+    public interface IRecordsGroup : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    {
+        IModelCollection<ITimedRecordsGroup> Children { get; }
+        IModelCollection<IEventRecord> EventRecords { get; }
+    }
+
+    public interface ITimedRecordsGroup : IRecordsGroup
+    {
+        DateTime OpeningDateTime { get; }
+        DateTime ClosingDateTime { get; }
+    }
+
+    public interface ISessionRecordsGroup : ITimedRecordsGroup, IRecordWithUser, IDeleteable
+    {
+        string ModuleName { get; }
+        string MachineName { get; }
+        SessionResultTypes SessionResult { get; }
+        IModelCollection<ITransactionRecordsGroup> TransactionRecordsGroups { get; }
+    }
+
+    public interface ITransactionRecordsGroup : ITimedRecordsGroup, IRecordWithUser, IRecordWithResult, IDeleteable
+    {
+        string Name { get; }
+        TransactionResultTypes TransactionResult { get; }
+        IModelCollection<ITransactionRecordsGroup> TransactionRecordsGroups { get; }
+    }
+
+    public interface IEventLogRoot : IRecordsGroup
+    {
+        int AutoClearHistoryStorageTimeInDays { get; set; }
+        bool IsLoggingEnabledGlobal { get; set; }
+        bool IsAutoClearEnabled { get; set; }
+        void ClearLog();
+        IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message);
+        IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message, DateTime startDateTime, DateTime finishDateTime);
+    }
+
+    // The records registry: the event loggers write their groups and records into it.
+    public interface IEventLogRecordsModelRegistry
+    {
+        IEventLogRoot EventLogRoot { get; }
+        IModelObject GetObject(CoreObjectIdentifier identifier);
+        void Update();
+        ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, int userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result);
+        ITransactionRecordsGroup CreateTransactionRecordsGroup(ITimedRecordsGroup parent, DateTime openingDateTime, DateTime closingDateTime, TransactionResultTypes result);
+        IEventRecord CreateEventRecord(ITimedRecordsGroup parent, string message, DateTime dateTime, int loggedObjectId, int loggedTypeId, EventRecordTypes type, Guid referenceId);
+    }
+
+    public enum EventKind
+    {
+        AccessControlConceptRightAdded, AccessControlConceptRightAddingFailed,
+        AccessControlConceptRightOverridingAllowed, AccessControlConceptRightOverridingAllowingFailed,
+        AccessControlConceptRightOverridingDenied, AccessControlConceptRightOverridingDenyingFailed,
+        AccessControlConceptRightRemoved, AccessControlConceptRightRemovingFailed, AccessControlConceptRightSetting,
+        AccessControlConceptRightSettingFailed, AccessControlRightAdded, AccessControlRightAdding,
+        AccessControlRightAddingFailed, AccessControlRightRemoved, AccessControlRightRemoving,
+        AccessControlRightRemovingFailed, AccessControlRightSetting, AccessControlRightSettingFailed,
+        AddAppointedConceptForLinkDefinition, AddAppointedConceptForLinkDefinitionWithError, AddDynamicProperty,
+        AddDynamicPropertyException, AddOwnContractFinishedWithError, AddOwnContractStarted,
+        AddViewViewpointGroupConceptRight, AddViewViewpointGroupConceptRightError, AddViewpointFactoryTableError,
+        AddViewpointFactoryTableRowError, AddedDinamicProperty, AddedExtraPlacement, AddedOwnContract,
+        AddingAppointedFormula, AddingAppointedFormulaWithException,
+        AddingDynamicPropertyQualifierNameContractNameForObjectIdObjectTypeIdObjectName,
+        AddingGroupToConceptNotSucceed, AddingGroupToConceptSucceed, AppointFormulaFinishedWithError,
+        AppointFormulaStarted, AppointedConceptAdd, AppointedConceptAddWithException, AppointedConceptPropertyChanging,
+        AppointedConceptPropertyChangingWithException, AppointedConceptRemove, AppointedConceptRemoveWithException,
+        AssignedRelatedDocumentToElement, AssignedRelatedViewpointToElement, ChangeFormulaFinishedWithError,
+        ChangeFormulaStarted, ChangeFormulaToPropertyFinishedWithError, ChangeFormulaToPropertyStarted,
+        ChangePropertyValueOfViewpoint, ChangePropertyValueOfViewpointException,
+        ChangeUnitOfMeasureOfPropertyOfViewpoint, ChangeUnitOfMeasureOfPropertyOfViewpointException,
+        ChangedItemProperty, ChangedItemPropertyWithoutValues, ChangedProperty, ChangedPropertyMeasureUnit,
+        ChangedPropertyValue, ChangedPropertyValueAndMeasureUnit, ChangingAppointedConceptPropertyNotSucceed,
+        ChangingAppointedConceptPropertySucceed, ChangingAppointedFormula, ChangingAppointedFormulaWithException,
+        ChangingPropertyValueForObjectIdObjectTypeIdObjectNameFromValueTo,
+        ChangingPropertyValueForObjectIdObjectTypeIdObjectNameWithoutValues, ConnectingDocumentToGroupNotSucceed,
+        ConnectingDocumentToGroupSucceed, CopiedItem, CopyViewpoint, CopyViewpointException, Copying,
+        CopyingCommandGroup, CopyingCommandGroupExceptional, CopyingWithException, CreateMeasureEntity,
+        CreateMeasureUnit, CreateOneToManyLinkInstance, CreateOneToManyLinkInstanceWithError,
+        CreateOneToOneLinkInstance, CreateOneToOneLinkInstanceWithError, CreateViewpoint, CreateViewpointException,
+        CreateViewpointTableDefinition, CreateViewpointTableDefinitionException, CreatedItem, CreatingCommandGroup,
+        CreatingCommandGroupExceptional, CreatingDocumentGroup, CreatingDocumentGroupWithException,
+        CreatingLinkDefinition, CreatingLinkDefinitionWithError, DeleteLinkDefinition, DeleteLinkDefinitionWithError,
+        DeleteMeasureEntity, DeleteMeasureUnit, DeleteOneToManyLinkInstance, DeleteOneToManyLinkInstanceWithError,
+        DeleteOneToOneLinkInstance, DeleteOneToOneLinkInstanceWithError, DeleteViewpoint, DeleteViewpointException,
+        DeleteViewpointTableDefinition, DeleteViewpointTableDefinitionException, DeletedItem, DeletedOwnContract,
+        Deleting, DeletingCommandGroup, DeletingCommandGroupExceptional, DeletingGroupFromConceptCompleted,
+        DeletingGroupFromConceptError, DeletingWithException, DerealizeContractOfViewpoint,
+        DerealizeContractOfViewpointException, DocumentAddingDynamicProperty, DocumentAddingDynamicPropertyError,
+        DocumentContractDerealizing, DocumentContractDerealizingError, DocumentContractRealizing,
+        DocumentContractRealizingError, DocumentCopying, DocumentCopyingError, DocumentCreating, DocumentCreatingError,
+        DocumentDeleting, DocumentDeletingError, DocumentGroupAddCharacteristicsPropertyRight,
+        DocumentGroupAddCharacteristicsPropertyRightError, DocumentGroupAddCharacteristicsPropertyRightLevel,
+        DocumentGroupAddCharacteristicsPropertyRightLevelError, DocumentGroupAddRight, DocumentGroupAddRightError,
+        DocumentGroupAllowOverrideCharacteristicsPropertyRight,
+        DocumentGroupAllowOverrideCharacteristicsPropertyRightError, DocumentGroupAllowOverrideRight,
+        DocumentGroupAllowOverrideRightError, DocumentGroupPreventOverridingCharacteristicsPropertyRight,
+        DocumentGroupPreventOverridingCharacteristicsPropertyRightError, DocumentGroupPreventOverridingRight,
+        DocumentGroupPreventOverridingRightError, DocumentGroupRemoveCharacteristicsPropertyRight,
+        DocumentGroupRemoveCharacteristicsPropertyRightError, DocumentMoving, DocumentMovingError,
+        DocumentPropertyEditing, DocumentPropertyEditingError, DocumentPropertyEditingWithoutValues,
+        DocumentPropertyEditingWithoutValuesError, DocumentPropertyValueChangingError,
+        DocumentPropertyValueChangingMultipleValues, DocumentPropertyValueChangingSingleValue,
+        DocumentPropertyValueChangingWithoutValues, DocumentPropertyValueEvaluating,
+        DocumentPropertyValueEvaluatingWithoutValues, DocumentSettingFormulaToProperty,
+        DocumentSettingFormulaToPropertyError, DocumentSettingUsePropertyValue, DocumentSettingUsePropertyValueError,
+        EditLinkDefinitionEndProperty, EditLinkDefinitionEndPropertyWithError,
+        EditLinkDefinitionEndPropertyWithoutValues, EditLinkDefinitionEndPropertyWithoutValuesWithError,
+        EditLinkDefinitionProperty, EditLinkDefinitionPropertyWithError, EditLinkDefinitionPropertyWithoutValues,
+        EditLinkDefinitionPropertyWithoutValuesWithError, EditPropertyOfViewpoint, EditPropertyOfViewpointException,
+        EditingCommandAppointedConceptAdding, EditingCommandAppointedConceptAddingExceptional,
+        EditingCommandAppointedConceptPropertyChanging, EditingCommandAppointedConceptPropertyChangingExceptional,
+        EditingCommandAppointedConceptRemoving, EditingCommandAppointedConceptRemovingExceptional,
+        EditingCommandAppointedFormulaAdding, EditingCommandAppointedFormulaAddingExceptional,
+        EditingCommandAppointedFormulaChanging, EditingCommandAppointedFormulaChangingExceptional,
+        EditingCommandAppointedFormulaRemoving, EditingCommandAppointedFormulaRemovingExceptional,
+        EditingCommandProperty, EditingCommandPropertyExceptional, EditingCommandPropertyWithoutValues,
+        EditingCommandPropertyWithoutValuesExceptional, ElementCopying, ElementCopyingError, ElementFactoryCreating,
+        ElementFactoryCreatingError, ElementFactoryDeleting, ElementFactoryDeletingError,
+        ErrorAddingDynamicPropertyQualifierNameContractNameForObjectIdObjectTypeIdObjectName,
+        ErrorAddingRoleInPosition, ErrorAddingUserInPosition, ErrorChangingPermissionForRole,
+        ErrorChangingPropertyValue, ErrorChangingPropertyValueForObjectIdObjectTypeIdObjectNameFromValueTo,
+        ErrorChangingPropertyValueForObjectIdObjectTypeIdObjectNameWithoutValues,
+        ErrorChangingPropertyValueWithoutValues, ErrorChangingValueInPermission,
+        ErrorChangingValueInPermissionWithoutValues, ErrorChangingValueInPosition, ErrorCopyingGroupForPropDef,
+        ErrorCreatingGroupForPropDef, ErrorCreatingMeasureEntity, ErrorCreatingMeasureUnit, ErrorCreatingPermission,
+        ErrorCreatingPosition, ErrorDeleteMeasureEntity, ErrorDeleteMeasureUnit, ErrorDeletingGroupForPropDef,
+        ErrorDeletingPermission, ErrorDeletingPosition, ErrorDeletingRoleInPosition, ErrorDeletingUserInPosition,
+        ErrorDocumentPropertyValueEvaluating, ErrorEvaluatingValueOfPropertyQualifierForObjectIdObjectTypeIdObjectName,
+        ErrorFormulaSettingToPropertyForObjectIdObjectTypeIdObjectNameFromNameToNameOnContractNameContractNameObject,
+        ErrorFormulaUsePropertyValueSettingFromNameToNameToPropertyQualifierNameOnContractNameForObjectIdObjectTypeIdObjectName,
+        ErrorInFileAdding, ErrorInFileAddingDynamicProperty, ErrorInFileDeleting, ErrorInFileDerealizingOwnContract,
+        ErrorInFilePropertyEditing, ErrorInFilePropertyEditingWithoutValues, ErrorInFilePropertyValueChanging,
+        ErrorInFilePropertyValueChangingWithoutValues, ErrorInFilePropertyValueEvaluating,
+        ErrorInFileRealizingOwnContract, ErrorInFileSettingFormulaToProperty,
+        ErrorInFileSettingUsePropertyValueForEvaluationOfProperty, ErrorMovingGroupForPropDef, ErrorMovingPosition,
+        ErrorOnAddingDinamicProperty, ErrorOnAddingExtraPlacement, ErrorOnAddingOwnContract,
+        ErrorOnAssigningRelatedDocumentElement, ErrorOnAssigningRelatedViewpointToElement, ErrorOnChangingItemProperty,
+        ErrorOnChangingItemPropertyWithoutValues, ErrorOnCopyingItem, ErrorOnCreatingItem, ErrorOnDeletingItem,
+        ErrorOnDeletingOwnContract, ErrorOnEvaluatingPropertyValue, ErrorOnMovingItem, ErrorOnRemovingExtraPlacement,
+        ErrorOnRemovingRelatedDocumentFromElement, ErrorOnRemovingRelatedViewpointFromElement,
+        ErrorOnSettingFormulaToProperty, ErrorOnSettingUsePropertyValueForEvaluationOfProperty,
+        ErrorOwnContractProperties, ErrorOwnContractPropertiesDerealizingMethod, ErrorPropertyMeasureEntityChanging,
+        ErrorPropertyMeasureEntityChangingWithoutValues, ErrorPropertyMeasureUnitChanging,
+        ErrorPropertyMeasureUnitChangingWithoutValues, EvaluateValueOfPropertyOfViewpoint,
+        EvaluateValueOfPropertyOfViewpointException, EvaluateValueOfPropertyOfViewpointWithoutValues,
+        EvaluatedPropertyValue, EvaluatedPropertyValueToStrings,
+        EvaluationValueOfPropertyQualifierForObjectIdObjectTypeIdObjectNameFromOldValueToNew,
+        EvaluationValueOfPropertyQualifierForObjectIdObjectTypeIdObjectNameWithoutValues, FGCopyingErrorEventKind,
+        FGCopyingEventKind, FGCreatingErrorEventKind, FGCreatingEventKind, FGDeletingErrorEventKind,
+        FGDeletingEventKind, FGMovingErrorEventKind, FGMovingEventKind, FileAdding, FileAddingDynamicProperty,
+        FileDeleting, FileDerealizingOwnContract, FilePropertyEditing, FilePropertyEditingWithoutValues,
+        FilePropertyValueChanging, FilePropertyValueChangingWithoutValues, FilePropertyValueEvaluating,
+        FilePropertyValueEvaluatingWithoutValues, FileRealizingOwnContract, FileSettingFormulaToProperty,
+        FileSettingUsePropertyValueForEvaluationOfProperty, FormulaCreatingErrorEventKind, FormulaCreatingEventKind,
+        FormulaDeletingErrorEventKind, FormulaDeletingEventKind, FormulaEvaluationForAllCompletedEventKind,
+        FormulaEvaluationForAllErrorEventKind, FormulaEvaluationForAllStartedEventKind, FormulaMovingErrorEventKind,
+        FormulaMovingEventKind, FormulaPropertyEditingErrorEventKind, FormulaPropertyEditingEventKind,
+        FormulaPropertyWithoutValuesEditingErrorEventKind, FormulaPropertyWithoutValuesEditingEventKind,
+        FormulaSettingToPropertyForObjectIdObjectTypeIdObjectNameFromNameToNameOnContractNameContractNameObject,
+        FormulaUsePropertyValueSettingFromNameToNameToPropertyQualifierNameOnContractNameForObjectIdObjectTypeIdObjectName,
+        General, GrouMoving, GrouMovingError, GroupConceptRightAdded, GroupConceptRightAdding_Error,
+        GroupConceptRightRemoved, GroupConceptRightRemoving_Error, GroupConceptRoleRightAssigned,
+        GroupConceptRoleRightAssigning_Error, GroupConceptRoleRightExcluded, GroupConceptRoleRightExcluding_Error,
+        GroupConceptRoleRightIncluded, GroupConceptRoleRightIncluding_Error, GroupCreating, GroupCreatingError,
+        GroupDeletning, GroupDeletningError, GroupForPropDefCopied, GroupForPropDefCreated, GroupForPropDefDeleted,
+        GroupForPropDefMoved, GroupPropertyAdding, GroupPropertyAddingWithError, GroupPropertyEditingError,
+        GroupPropertyEditingFinishedWithError, GroupPropertyEditingStarted, GroupPropertyEditingStartedWithoutValues,
+        GroupPropertyEvaluated, GroupPropertyEvaluatedWithoutValues, GroupPropertyNotEvaluated,
+        GroupPropertyValueChanging, GroupPropertyValueChangingError, GroupPropertyValueChangingItem,
+        GroupPropertyValueChangingItem2, GroupRecusivePropertyEvaluatingFinished,
+        GroupRecusivePropertyEvaluatingFinishedWithError, GroupRecusivePropertyEvaluatingStarted,
+        GroupRoleRightAsigned, GroupRoleRightAsigning_Error, GroupRoleRightExcluded, GroupRoleRightExcluding_Error,
+        GroupRoleRightIncluded, GroupRoleRightIncluding_Error, GroupSettingFormulaUsingFinishedWithError,
+        GroupSettingFormulaUsingStarted, LinkDefEndAddingLinkScope, LinkDefEndAddingLinkScopeWithError,
+        LinkDefEndRemovingLinkScope, LinkDefEndRemovingLinkScopeWithError, LinkDefEndScopeAddingProperty,
+        LinkDefEndScopeAddingPropertyWithError, LinkDefEndScopeRemovingProperty,
+        LinkDefEndScopeRemovingPropertyWithError, LinkDefGroupClassificationMoved,
+        LinkDefGroupClassificationMoving_Error, LinkDefGroupCopied, LinkDefGroupCopying_Error, LinkDefGroupCreated,
+        LinkDefGroupCreating_Error, LinkDefGroupDeleted, LinkDefGroupDeleting_Error, LinkDefGroupPropertyModified,
+        LinkDefGroupPropertyModifiedWithoutValues, LinkDefGroupPropertyModifyingWithoutValues_Error,
+        LinkDefGroupPropertyModifying_Error, MoveLinkDefinitionInGroup, MoveLinkDefinitionInGroupWithError,
+        MoveViewpointInCatalogTree, MoveViewpointInCatalogTreeException, MovedItem, Moving, MovingCommandGroup,
+        MovingCommandGroupExceptional, MovingWithException, MultiCatalogItemAddingInGroupFinishedWithError,
+        MultiCatalogItemAddingInGroupStarted, MultiCatalogItemRemovingInGroup,
+        MultiCatalogItemRemovingInGroupWithError, MultiClassificationElementAdding,
+        MultiClassificationElementAddingWithException, MultiClassificationElementRemoving,
+        MultiClassificationElementRemovingWithException, OverriddenViewViewpointGroupConceptRightGranted,
+        OverriddenViewViewpointGroupConceptRightRevoked, OverrideViewViewpointGroupConceptRightGrantingError,
+        OverrideViewViewpointGroupConceptRightRevocationError, OwnContractProperties,
+        OwnContractPropertiesDerealizingMethod, PGInfoEditingErrorEventKind, PGInfoEditingEventKind,
+        PGInfoWithoutValuesEditingErrorEventKind, PGInfoWithoutValuesEditingEventKind, PermissionCreated,
+        PermissionDeleted, PermissionForRoleChanged, PositionCreated, PositionDeleted, PositionMoved,
+        PropertiesEvaluationGroupExceptional, PropertiesEvaluationGroupFinished, PropertiesEvaluationGroupStarted,
+        PropertyDefinitionBoolEnumItemAdded, PropertyDefinitionBoolEnumItemAddedError,
+        PropertyDefinitionBoolEnumItemRemoved, PropertyDefinitionBoolEnumItemRemovedError, PropertyDefinitionCreated,
+        PropertyDefinitionCreatedError, PropertyDefinitionDeleted, PropertyDefinitionDeletedError,
+        PropertyDefinitionMeasureUnitChanged, PropertyDefinitionMeasureUnitChangedFinished,
+        PropertyDefinitionMeasureUnitChangedFinishedError, PropertyDefinitionMoved, PropertyDefinitionMovedError,
+        PropertyDefinitionPropertyEdited, PropertyDefinitionPropertyEditedError,
+        PropertyDefinitionPropertyEditedWithoutValues, PropertyDefinitionPropertyEditedWithoutValuesError,
+        PropertyDefinitionRowAdded, PropertyDefinitionRowAddedError, PropertyDefinitionRowChanged,
+        PropertyDefinitionRowChangedError, PropertyDefinitionRowRemoved, PropertyDefinitionRowRemovedError,
+        PropertyDefinitionTypeChanged, PropertyDefinitionTypeChangedError, PropertyEditing,
+        PropertyEditingWithException, PropertyEditingWithoutValues, PropertyEditingWithoutValuesWithException,
+        PropertyMeasureEntityChanged, PropertyMeasureEntityChangedWithoutValues, PropertyMeasureUnitChanged,
+        PropertyMeasureUnitChangedWithoutValues, PropertyValueChanged, PropertyValueChangedWithoutValues,
+        RealizeContractOfViewpoint, RealizeContractOfViewpointException, RecursivePropertyEvaluatingEnd,
+        RecursivePropertyEvaluatingStart, RecursivePropertyEvaluatingWithException, ReferenceAssignedRoleAdminAdded,
+        ReferenceAssignedRoleAdminAdding, ReferenceAssignedRoleAdminAddingError, ReferenceAssignedRoleAdminRemoved,
+        ReferenceAssignedRoleAdminRemoving, ReferenceAssignedRoleAdminRemovingError, ReferenceCopied,
+        ReferenceCopyingError, ReferenceCreated, ReferenceCreationError, ReferenceDeleted, ReferenceDeletionError,
+        ReferencePropertyChanged, ReferencePropertyChangedWithoutValues, ReferencePropertyChangingError,
+        ReferencePropertyChangingWithoutValuesError, RemoveAppointedConceptForLinkDefinition,
+        RemoveAppointedConceptForLinkDefinitionWithError, RemoveOwnContractStarted, RemoveOwnContractWithError,
+        RemoveViewViewpointGroupConceptRight, RemoveViewViewpointGroupConceptRightError, RemovedExtraPlacement,
+        RemovedRelatedDocumentFromElement, RemovedRelatedViewpointFromElement, RemovingAppointedFormula,
+        RemovingAppointedFormulaWithException, RestrictedListCreated, RestrictedListCreationError,
+        RestrictedListDeleted, RestrictedListDeletionError, RestrictedListForMetadataValueChanged,
+        RestrictedListForMetadataValueChangingError, RestrictedListForReferenceValueChanged,
+        RestrictedListForReferenceValueChangingError, RestrictedListForRoleValueChanged,
+        RestrictedListForRoleValueChangingError, RestrictedListPropertyChanged,
+        RestrictedListPropertyChangedWithoutValues, RestrictedListPropertyChangingError,
+        RestrictedListPropertyChangingWithoutValuesError, RoleCreated, RoleCreationError, RoleDeleted,
+        RoleDeletionError, RoleInPositionAdded, RoleInPositionDeleted, RolePropertyChanged, RolePropertyChangingError,
+        ScopeEditLinkDefinitionEndBasicProperty, ScopeEditLinkDefinitionEndBasicPropertyWithoutValues,
+        ScopeEditLinkDefinitionEndProperty, ScopeEditLinkDefinitionEndPropertyWithoutValues,
+        ScopeIntersectionChangingLinkDefinitionEndScope, ScopeIntersectionChangingLinkDefinitionEndScopeWithError,
+        SetFormulaToProperty, SetFormulaToPropertyOfViewpoint, SetFormulaToPropertyOfViewpointException,
+        SetUseFormulaValueForEvaluationPropertyValue, SetUseFormulaValueForEvaluationPropertyValueException,
+        SetUsePropertyValueForEvaluationOfProperty, SimilarCharactersPropertyChanged,
+        SimilarCharactersPropertyChangingError, SimilarCharactersTablePropertyChanged,
+        SimilarCharactersTablePropertyChangingError, StorageBkChanged, StorageBkChangingError,
+        UnappointFormulaFinishedWithError, UnappointFormulaStarted, UnlinkingDocumentToGroupNotSucceed,
+        UnlinkingDocumentToGroupSucceed, UserInPositionAdded, UserInPositionDeleted, ValueChangedInPermission,
+        ValueChangedInPermissionWithoutValues, ValueChangedInPosition, ViewGrantOverridingRightError,
+        ViewOverridenRightGranted, ViewOverridenRightRevoked, ViewPointCatalogSecurityRightAddFinish,
+        ViewPointCatalogSecurityRightAddStart, ViewPointCatalogSecurityRightErrorAdd,
+        ViewPointCatalogSecurityRightErrorRemove, ViewPointCatalogSecurityRightErrorSet,
+        ViewPointCatalogSecurityRightRemoveFinish, ViewPointCatalogSecurityRightRemoveStart,
+        ViewPointCatalogSecurityRightSetFinish, ViewRevokeOverridingRightError, ViewRightLevelChangeError,
+        ViewRightLevelChanged, ViewViewpointGroupConceptRightLevelChangeError,
+        ViewViewpointGroupConceptRightLevelChanged, ViewpointCatalogConceptRightAdded,
+        ViewpointCatalogConceptRightAddedError, ViewpointCatalogConceptRightOverridingFalse,
+        ViewpointCatalogConceptRightOverridingFalseError, ViewpointCatalogConceptRightOverridingTrue,
+        ViewpointCatalogConceptRightOverridingTrueError, ViewpointCatalogConceptRightRemoved,
+        ViewpointCatalogConceptRightRemovedError, ViewpointCatalogConceptRightSetting,
+        ViewpointCatalogConceptRightSettingError, ViewpointFactoryTableCreated, ViewpointFactoryTableDelete,
+        ViewpointFactoryTableDeleteError, ViewpointFactoryTableRowCreated, ViewpointFactoryTableRowDelete,
+        ViewpointFactoryTableRowDeleteError
+    }
 }
