@@ -1,7 +1,22 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketsLogs
 {
-    public interface ITicketsLog { }
-    public interface ITicketsLogRecord { }
+    public interface ITicketsLog : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    {
+        IModelObject Owner { get; }
+        IModelCollection<ITicketsLogRecord> CompletedTicketRecords { get; }
+    }
+
+    public interface ITicketsLogRecord : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    {
+        ITicket Ticket { get; }
+        ITicketsLog Log { get; }
+        string TicketName { get; }
+        string TicketNumber { get; }
+        DateTime TicketDateOfCompletion { get; }
+    }
 }
