@@ -2,5 +2,11 @@
 
 namespace Welletec.Polynom.Tools.User
 {
-    public class UserAccount { }
+    // A database account: the credentials a user signs in to the storage with.
+    public class UserAccount
+    {
+        public bool IntegratedSecurity { get; set; }
+        public string UserName { get; set; }
+        public string Password { get; set; }
+    }
 }
