@@ -2,6 +2,13 @@
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification
 {
-    public interface IAbsoluteCodeableApiObject { }
-    public interface ICodeableApiObject { }
+    public interface ICodeableApiObject
+    {
+        string Code { get; set; }
+    }
+
+    public interface IAbsoluteCodeableApiObject
+    {
+        string AbsoluteCode { get; }
+    }
 }

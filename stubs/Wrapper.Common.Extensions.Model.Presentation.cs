@@ -2,8 +2,23 @@
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation
 {
-    public interface IAbleToHaveChangeableName { }
-    public interface IAbleToHaveDescription { }
-    public interface IAbleToHaveIcon { }
-    public interface IAbleToHaveName { }
+    public interface IAbleToHaveName
+    {
+        string Name { get; }
+    }
+
+    public interface IAbleToHaveChangeableName : IAbleToHaveName
+    {
+        new string Name { get; set; }
+    }
+
+    public interface IAbleToHaveDescription
+    {
+        string Description { get; set; }
+    }
+
+    public interface IAbleToHaveIcon
+    {
+        int IconCode { get; set; }
+    }
 }

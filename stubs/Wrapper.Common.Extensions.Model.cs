@@ -1,15 +1,127 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.
 
+using System.Collections;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
+
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 {
-    public class DynamicEnumerable<T> { }
-    public interface IAbleToDie { }
-    public interface IAbleToHaveId { }
-    public interface ICheckProtectionCallback { }
-    public interface ICommonModelRegistry { }
-    public interface IDeleteable { }
-    public interface IModelCollection<T> { }
-    public interface IModelObject { }
-    public interface IStoreable { }
-    public interface IWrapperModelObject { }
+    public interface IAbleToDie
+    {
+        bool IsAlive { get; }
+    }
+
+    public interface IStoreable
+    {
+        CoreObjectStorageType StorageType { get; }
+        bool WriteAccess { get; }
+    }
+
+    public interface IModelObject : IIdentificable, IPublisher, IAbleToDie, IStoreable
+    {
+        void SignAllDerived();
+    }
+
+    public interface IWrapperModelObject : IModelObject { }
+
+    public interface IAbleToHaveId
+    {
+        Guid Id { get; }
+    }
+
+    public interface IDeleteable
+    {
+        void Delete();
+    }
+
+    public interface ICheckProtectionCallback
+    {
+        bool CheckAccess(IModelObject modelObject);
+    }
+
+    public interface IModelRegistry
+    {
+        IModelObject GetObject(CoreObjectIdentifier identifier);
+    }
+
+    public interface ICommonModelRegistry
+    {
+        IObjectIdGenerator ObjectIdGenerator { get; }
+        MetaInformation.Common.IFullMetaInformation FullMetaInformation { get; }
+    }
+
+    public interface IModelCollection<T> : IReadOnlyList<T>, IPublisher { }
+
+    public interface IDerivedModelCollection<T> : IModelCollection<T>
+    {
+        void Calculate();
+    }
+
+    /// <summary>
+    /// Holds its items; Assign replaces them and tells the subscribers through the subscriptions manager.
+    /// </summary>
+    public class ModelCollection<T> : IModelCollection<T>
+    {
+        private readonly List<T> _items = new List<T>();
+
+        public ModelCollection(ISubscriptionsManager subscriptionsManager)
+        {
+            SubscriptionsManager = subscriptionsManager;
+        }
+
+        public ISubscriptionsManager SubscriptionsManager { get; }
+
+        public IEnumerable<ISubscriber> Subscribers { get; set; }
+
+        public bool CanEmit { get; set; } = true;
+
+        public int Count => _items.Count;
+
+        public T this[int index] => _items[index];
+
+        public void Assign(IEnumerable<T> items)
+        {
+            var newItems = items?.ToList() ?? new List<T>();
+            _items.Clear();
+            _items.AddRange(newItems);
+            EmitEvent(new PropertyChangedEvent(nameof(Count)));
+        }
+
+        /// <summary>
+        /// Raised with every event this collection emits; the wrapping members of this stand-in listen here.
+        /// </summary>
+        internal event Action<Welletec.Polynom.Common.Subscriptions.Event> Emitted;
+
+        public void EmitEvent(Welletec.Polynom.Common.Subscriptions.Event anEvent)
+        {
+            if (CanEmit)
+            {
+                Emitted?.Invoke(anEvent);
+            }
+        }
+
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>
+    /// Enumerates its source anew on every pass, so it always shows the source's current items.
+    /// </summary>
+    public class DynamicEnumerable<T> : IEnumerable<T>
+    {
+        private readonly IEnumerable<T> _source;
+
+        public DynamicEnumerable(IEnumerable<T> source)
+        {
+            _source = source ?? Enumerable.Empty<T>();
+        }
+
+        public IEnumerator<T> GetEnumerator() => _source.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
 }
