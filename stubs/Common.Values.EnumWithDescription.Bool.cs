@@ -2,5 +2,10 @@
 
 namespace Welletec.Polynom.Common.Values.EnumWithDescription.Bool
 {
-    public interface IEnumBoolItem { }
+    public interface IEnumBoolItem : IEnumWithDescriptionItem
+    {
+        bool Value { get; }
+    }
+
+    public interface IEnumBoolValue : IEnumWithDescriptionValue { }
 }

@@ -2,5 +2,13 @@
 
 namespace Welletec.Polynom.Common.Values.EnumWithDescription.Double
 {
-    public interface IEnumDoubleItem { }
+    public interface IEnumDoubleItem : IEnumWithDescriptionItem
+    {
+        double Value { get; }
+    }
+
+    public interface IEnumDoubleValue : IEnumWithDescriptionValue
+    {
+        new IEnumDoubleItem Item { get; }
+    }
 }

@@ -2,5 +2,8 @@
 
 namespace Welletec.Polynom.Common.Values.EnumWithDescription.Int
 {
-    public interface IEnumIntItem { }
+    public interface IEnumIntItem : IEnumWithDescriptionItem
+    {
+        int Value { get; }
+    }
 }

@@ -2,5 +2,8 @@
 
 namespace Welletec.Polynom.Common.Values.EnumWithDescription.String
 {
-    public interface IEnumStringItem { }
+    public interface IEnumStringItem : IEnumWithDescriptionItem
+    {
+        string Value { get; }
+    }
 }

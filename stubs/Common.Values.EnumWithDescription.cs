@@ -2,6 +2,13 @@
 
 namespace Welletec.Polynom.Common.Values.EnumWithDescription
 {
-    public interface IEnumWithDescriptionItem { }
-    public interface IEnumWithDescriptionValue { }
+    public interface IEnumWithDescriptionItem
+    {
+        string Description { get; }
+    }
+
+    public interface IEnumWithDescriptionValue
+    {
+        IEnumWithDescriptionItem Item { get; }
+    }
 }

@@ -2,6 +2,10 @@
 
 namespace Welletec.Polynom.Common.Values
 {
-    public interface IAbstractValue { }
+    public interface IAbstractValue
+    {
+        byte[] ToBytes();
+    }
+
     public class ValueHash { }
 }

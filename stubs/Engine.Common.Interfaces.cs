@@ -2,6 +2,11 @@
 
 namespace Welletec.Polynom.Engine.Common.Interfaces
 {
-    public interface IIdentificable { }
-    public enum ObjectState { Active, Created }
+    public interface IIdentificable
+    {
+        int ObjectId { get; }
+        short TypeId { get; }
+    }
+
+    public enum ObjectState { Created, Active }
 }
