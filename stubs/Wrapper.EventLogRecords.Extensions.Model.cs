@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         EventRecordTypes Type { get; }
         DateTime DateTime { get; }
         int LoggedObjectId { get; }
-        int LoggedTypeId { get; }
+        short LoggedTypeId { get; }
         IModelObject LoggedObject { get; }
         IModelObject Reference { get; }
     }
@@ -71,9 +71,9 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         IEventLogRoot EventLogRoot { get; }
         IModelObject GetObject(CoreObjectIdentifier identifier);
         void Update();
-        ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, int userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result);
+        ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result);
         ITransactionRecordsGroup CreateTransactionRecordsGroup(ITimedRecordsGroup parent, DateTime openingDateTime, DateTime closingDateTime, TransactionResultTypes result);
-        IEventRecord CreateEventRecord(ITimedRecordsGroup parent, string message, DateTime dateTime, int loggedObjectId, int loggedTypeId, EventRecordTypes type, Guid referenceId);
+        IEventRecord CreateEventRecord(ITimedRecordsGroup parent, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type, Guid referenceId);
     }
 
     public enum EventKind
