@@ -1,13 +1,11 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.
 
-using Welletec.Polynom.Engine.Common.Identificable;
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 {
-    public interface IEventRecord : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IEventRecord : IModelObject
     {
         string Message { get; }
         EventRecordTypes Type { get; }
@@ -28,7 +26,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         TransactionResultTypes Result { get; }
     }
 
-    public interface IRecordsGroup : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IRecordsGroup : IModelObject
     {
         IModelCollection<ITimedRecordsGroup> Children { get; }
         IModelCollection<IEventRecord> EventRecords { get; }
@@ -66,10 +64,9 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
     }
 
     // The records registry: the event loggers write their groups and records into it.
-    public interface IEventLogRecordsModelRegistry
+    public interface IEventLogRecordsModelRegistry : IModelRegistry
     {
         IEventLogRoot EventLogRoot { get; }
-        IModelObject GetObject(CoreObjectIdentifier identifier);
         void Update();
         ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result);
         ITransactionRecordsGroup CreateTransactionRecordsGroup(ITimedRecordsGroup parent, DateTime openingDateTime, DateTime closingDateTime, TransactionResultTypes result);

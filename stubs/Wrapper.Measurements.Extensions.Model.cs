@@ -1,7 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.
 
 using Welletec.Polynom.Engine.Common.Identificable;
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
@@ -10,7 +9,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 {
-    public interface IMeasureEntity : IModelObject, IStoreable, IAbleToDie, IIdentificable, ICodeableApiObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable
+    public interface IMeasureEntity : IModelObject, ICodeableApiObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable
     {
         IMeasureUnit BasicUnit { get; set; }
         IModelCollection<IMeasureUnit> Units { get; }
@@ -21,7 +20,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 
     // A unit converts to the basic unit of its entity by value = (unitValue - FromBasicOffset) / FromBasicFactor,
     // and back by unitValue = basicValue * FromBasicFactor + FromBasicOffset.
-    public interface IMeasureUnit : IModelObject, IStoreable, IAbleToDie, IIdentificable, ICodeableApiObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable
+    public interface IMeasureUnit : IModelObject, ICodeableApiObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable
     {
         bool IsBasic { get; }
         IMeasureEntity MeasureEntity { get; }
@@ -35,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
     }
 
-    public interface IMeasurementsModelRegistry
+    public interface IMeasurementsModelRegistry : IModelRegistry
     {
         IModelCollection<IMeasureEntity> AllMeasureEntities { get; }
         IMeasureEntity CreateMeasureEntity(string name);

@@ -1,11 +1,10 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations
 {
-    public interface IExternalAuthorization : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IExternalAuthorization : IModelObject
     {
         bool Usage { get; set; }
         DateTime LastTimestamp { get; }
@@ -14,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizati
         string Url { get; set; }
     }
 
-    public interface IBrokerConfiguration : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IBrokerConfiguration : IModelObject
     {
         string Host { get; set; }
         string Login { get; set; }
@@ -30,7 +29,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizati
         ISslConfiguration SslConfiguration { get; }
     }
 
-    public interface ISslConfiguration : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface ISslConfiguration : IModelObject
     {
         string CertificatePath { get; set; }
         string CertificatePassphrase { get; set; }

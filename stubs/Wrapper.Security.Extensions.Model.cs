@@ -1,6 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Common.Security;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
@@ -17,7 +17,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         Guid ExternalId { get; }
     }
 
-    public interface ISecurityElement : IModelObject, IStoreable, IAbleToDie, IIdentificable, ICodeableApiObject, IAbleToHaveDescription, IAbleToHaveExternalId
+    public interface ISecurityElement : IModelObject, ICodeableApiObject, IAbleToHaveDescription, IAbleToHaveExternalId
     {
         ISecurityManager SecurityManager { get; }
     }
@@ -90,10 +90,11 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         IModelCollection<IRole> Roles { get; }
         IModelCollection<IRole> AllRoles { get; }
         IModelCollection<IPosition> Positions { get; }
+        void SetPassword(PasswordHash passwordHash);
         void RestorePasswordFromSqlServer();
     }
 
-    public interface IUserOptions : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IUserOptions : IModelObject
     {
         bool ImDensityCheck { get; set; }
         bool ImHatchCheck { get; set; }
@@ -128,7 +129,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         bool RemoveRecent(IAbleToBeRecent ableToBeRecent);
     }
 
-    public interface ISecurityManager : IModelObject, IStoreable, IAbleToDie, IIdentificable, IDepartmentOwner
+    public interface ISecurityManager : IModelObject, IDepartmentOwner
     {
         IUser CurrentUser { get; }
         bool CurrentUserCanEditGlobalStructure { get; }
@@ -151,6 +152,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         IRole CreateRole(string name);
         IRole CreateRole(Guid id, string name);
         IUser CreateUser(Guid id, string login);
+        IUser CreateUser(Guid id, string login, PasswordHash passwordHash);
         IPermission CreatePermission(string name, string code);
         IPermission CreatePermission(Guid id, string name, string code);
         IUser ImportFromDb(string login, Guid? id);

@@ -1,6 +1,5 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters;
@@ -8,7 +7,7 @@ using Welletec.Polynom.Wrapper.Storage.Extensions.Model.SimilarCharacters;
 namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model
 {
     // The options of the storage as a whole.
-    public interface IStorage : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAbleToHaveId
+    public interface IStorage : IModelObject, IAbleToHaveId
     {
         string Version { get; }
         DateTime DateOfCreation { get; }
@@ -20,7 +19,7 @@ namespace Welletec.Polynom.Wrapper.Storage.Extensions.Model
         IModelCollection<IDataPatch> AllDataPatches { get; }
     }
 
-    public interface IDataPatch : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription
+    public interface IDataPatch : IModelObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription
     {
         DateTime DateOfCreation { get; }
         DateTime DateOfApplied { get; }

@@ -1,12 +1,11 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Commands
 {
-    public interface IBusinessProcessCommand : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAbleToHaveName
+    public interface IBusinessProcessCommand : IModelObject, IAbleToHaveName
     {
         int IconCode { get; }
         bool IsUserCommentNeeded { get; }

@@ -1,12 +1,11 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
 {
-    public interface IBusinessProcessDisplayItem : IModelObject, IStoreable, IAbleToDie, IIdentificable, IDeleteable
+    public interface IBusinessProcessDisplayItem : IModelObject, IDeleteable
     {
         IUser CurrentAccountableUser { get; set; }
         bool CanSetCurrentAccountableUser { get; }

@@ -1,6 +1,5 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.StructureItemBasedBusinessProcess.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
@@ -13,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.Struc
         IAccountableSecurityElementsContainer Container { get; }
     }
 
-    public interface IAccountableSecurityElementsContainer : IModelObject, IStoreable, IAbleToDie, IIdentificable
+    public interface IAccountableSecurityElementsContainer : IModelObject
     {
         IAccountableSecurityElementsContainerOwner AccountableSecurityElementsContainerOwner { get; }
         IModelCollection<ISecurityElement> SecurityElements { get; }
@@ -24,12 +23,12 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.Struc
         bool CanRemoveSecurityElement(ISecurityElement securityElement);
     }
 
-    public interface IApprovementStage : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAccountableSecurityElementsContainerOwner, IAbleToHaveChangeableName, IAbleToHaveName, IDeleteable
+    public interface IApprovementStage : IModelObject, IAccountableSecurityElementsContainerOwner, IAbleToHaveChangeableName, IAbleToHaveName, IDeleteable
     {
         bool IsReadOnly { get; }
     }
 
-    public interface ITicketStructureItemContextStorage : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAccountableSecurityElementsContainerOwner
+    public interface ITicketStructureItemContextStorage : IModelObject, IAccountableSecurityElementsContainerOwner
     {
         IStructureItem StructureItem { get; }
         IStructureItem InheritedFrom { get; }

@@ -1,7 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.
 
 using Welletec.Polynom.Engine.Common.Identificable;
-using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators;
@@ -27,7 +26,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         ITicketMessage CreateComment(string body);
     }
 
-    public interface ITicketMessage : IModelObject, IStoreable, IAbleToDie, IIdentificable, ITicketMessagesOwner, IDeleteable
+    public interface ITicketMessage : IModelObject, ITicketMessagesOwner, IDeleteable
     {
         bool CanEdit { get; }
         bool CanComment { get; }
@@ -40,7 +39,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         TicketMessageType MessageType { get; }
     }
 
-    public interface ITicket : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable,
+    public interface ITicket : IModelObject, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveName, IAbleToHaveDescription, IDeleteable,
         IPropertyOwner, IPropertyValueOwner, IFilesOwner, ITicketMessagesOwner
     {
         TicketStatus Status { get; }
@@ -82,11 +81,11 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         void Revoke(string comment);
     }
 
-    public interface ITicketConceptAppointer : IModelObject, IStoreable, IAbleToDie, IIdentificable, IAbleToHaveId, IConceptAppointer
+    public interface ITicketConceptAppointer : IModelObject, IAbleToHaveId, IConceptAppointer
     {
     }
 
-    public interface ITicketsManager : IModelObject, IStoreable, IAbleToDie, IIdentificable, INumeratorOwner
+    public interface ITicketsManager : IModelObject, INumeratorOwner
     {
         IModelCollection<ITicket> AllTickets { get; }
         IModelCollection<ITicket> MyInactiveTickets { get; }
@@ -103,7 +102,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
 
     // The registry the host builds first; it reaches the properties registry and, through it,
     // the common, security, storage and measurements registries.
-    public interface ITicketsModelRegistry
+    public interface ITicketsModelRegistry : IModelRegistry
     {
         IPropertiesModelRegistry PropertiesModelRegistry { get; }
         ICommonModelRegistry CommonModelRegistry { get; }
@@ -116,7 +115,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         IPropertyDefinition TicketNaturePropertyDefinition { get; }
         IPropertyDefinition TicketPriorityPropertyDefinition { get; }
         IPropertyDefinition TicketStatusPropertyDefinition { get; }
-        IModelObject GetObject(CoreObjectIdentifier identifier);
     }
 
     public static class TicketsModelRegistry
