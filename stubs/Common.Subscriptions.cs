@@ -4,6 +4,12 @@ namespace Welletec.Polynom.Common.Subscriptions
 {
     public class Event { }
 
+    public class PropertyChangedEvent : Event
+    {
+        public PropertyChangedEvent(string propertyName) { PropertyName = propertyName; }
+        public string PropertyName { get; }
+    }
+
     public interface ISubscriptionMember
     {
         ISubscriptionsManager SubscriptionsManager { get; }
@@ -11,7 +17,10 @@ namespace Welletec.Polynom.Common.Subscriptions
 
     public interface IPublisher : ISubscriptionMember { }
 
-    public interface ISubscriber : ISubscriptionMember { }
+    public interface ISubscriber
+    {
+        void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default);
+    }
 
     public interface ISubscriptionsManager
     {
@@ -34,6 +43,15 @@ namespace Welletec.Polynom.Common.Subscriptions
         public ISubscriptionsManager SubscriptionsManager { get; }
         public Action<IPublisher, ISubscriber, SubscriptionInfo, Event> EventProcessing { get; set; }
 
+        public void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default)
+        {
+            if (publisher == null)
+            {
+                throw new ArgumentNullException(nameof(publisher));
+            }
+            SubscriptionsManager.Subscribe(publisher, this, subscriptionInfo ?? new SubscriptionInfo(), mode);
+        }
+
         internal void Receive(IPublisher publisher, SubscriptionInfo info, Event anEvent)
         {
             EventProcessing?.Invoke(publisher, this, info, anEvent);
@@ -43,13 +61,7 @@ namespace Welletec.Polynom.Common.Subscriptions
     public static class SubscriberExtensions
     {
         public static void SubscribeTo(this ISubscriber subscriber, IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default)
-        {
-            if (publisher == null)
-            {
-                throw new ArgumentNullException(nameof(publisher));
-            }
-            subscriber.SubscriptionsManager.Subscribe(publisher, subscriber, subscriptionInfo ?? new SubscriptionInfo(), mode);
-        }
+            => subscriber.SubscribeTo(publisher, subscriptionInfo, mode);
     }
 
     // Keeps the subscriptions in memory and emits each event to the publisher's subscribers,

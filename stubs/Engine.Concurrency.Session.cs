@@ -4,6 +4,14 @@ namespace Welletec.Polynom.Engine.Concurrency.Session
 {
     public enum ConcurrencyMode { Shared, Exclusive }
 
+    public interface IObjectSpaceLogger
+    {
+        void LogSessionBeginning(string moduleName, string machineName);
+        void LogSessionClosing();
+        void LogSetExclusiveStateTrue(Action action);
+        void LogSetExclusiveStateFalse(Action action);
+    }
+
     public class SessionInfo
     {
         public SessionInfo(ConcurrencyMode mode) { Mode = mode; }

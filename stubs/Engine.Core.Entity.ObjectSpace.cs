@@ -50,14 +50,21 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         public IConcurrencyManager ConcurrencyManager => _concurrencyManager;
         public bool IsExclusiveMode { get; private set; }
 
+        // When set, the switches of exclusive mode run through it, so they are logged.
+        public IObjectSpaceLogger Logger { get; set; }
+
         public void BeginExclusiveMode()
         {
             if (IsExclusiveMode)
             {
                 return;
             }
-            _concurrencyManager.EnterExclusiveMode();
-            IsExclusiveMode = true;
+            void Switch()
+            {
+                _concurrencyManager.EnterExclusiveMode();
+                IsExclusiveMode = true;
+            }
+            if (Logger == null) Switch(); else Logger.LogSetExclusiveStateTrue(Switch);
         }
 
         public void EndExclusiveMode()
@@ -66,8 +73,12 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
             {
                 return;
             }
-            _concurrencyManager.LeaveExclusiveMode();
-            IsExclusiveMode = false;
+            void Switch()
+            {
+                _concurrencyManager.LeaveExclusiveMode();
+                IsExclusiveMode = false;
+            }
+            if (Logger == null) Switch(); else Logger.LogSetExclusiveStateFalse(Switch);
         }
 
         public void BeginAdministrationSession() => IsAdministrationSession = true;
