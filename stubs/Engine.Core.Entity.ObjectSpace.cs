@@ -29,13 +29,13 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
     {
         private readonly ConcurrencyManager _concurrencyManager;
 
-        public ObjectSpace(IDriver driver, SessionInfo sessionInfo, IRunTimeModelManager modelManager, IObjectIdGenerator idGenerator, bool isAdministrationSession = false)
+        public ObjectSpace(IDriver driver, SessionInfo sessionInfo, IRunTimeModelManager modelManager, IObjectIdGenerator idGenerator, bool isAdministrationSession = false, ISubscriptionsManager subscriptionsManager = null)
         {
             Driver = driver;
             SessionInfo = sessionInfo;
             IdGenerator = idGenerator;
             IsAdministrationSession = isAdministrationSession;
-            SubscriptionsManager = new SubscriptionsManager();
+            SubscriptionsManager = subscriptionsManager ?? new SubscriptionsManager();
             _concurrencyManager = ConcurrencyManagerFactory.Create(driver);
             CoreObjectManager = new CoreObjectManager(this, modelManager ?? DatabaseServiceFactory.CreateFullModelManager(null), driver);
         }
