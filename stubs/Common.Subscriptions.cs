@@ -25,7 +25,6 @@ namespace Welletec.Polynom.Common.Subscriptions
     public interface ISubscriptionsManager
     {
         void Subscribe(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo subscriptionInfo, SubscriptionMode mode);
-        void Unsubscribe(IPublisher publisher, ISubscriber subscriber);
         void EmitEvent(IPublisher publisher, Event anEvent);
     }
 
@@ -97,21 +96,6 @@ namespace Welletec.Polynom.Common.Subscriptions
                     return;
                 }
                 list.Add(new Subscription { Subscriber = subscriber, Info = subscriptionInfo, Mode = mode, Order = _order++ });
-            }
-        }
-
-        public void Unsubscribe(IPublisher publisher, ISubscriber subscriber)
-        {
-            lock (_sync)
-            {
-                if (_subscriptions.TryGetValue(publisher, out var list))
-                {
-                    list.RemoveAll(s => ReferenceEquals(s.Subscriber, subscriber));
-                    if (list.Count == 0)
-                    {
-                        _subscriptions.Remove(publisher);
-                    }
-                }
             }
         }
 
