@@ -4,6 +4,12 @@ namespace Welletec.Polynom.Common.Subscriptions
 {
     public class Event { }
 
+    public class PropertyChangedEvent : Event
+    {
+        public PropertyChangedEvent(string propertyName) { PropertyName = propertyName; }
+        public string PropertyName { get; }
+    }
+
     public interface ISubscriptionMember
     {
         ISubscriptionsManager SubscriptionsManager { get; }
@@ -11,12 +17,14 @@ namespace Welletec.Polynom.Common.Subscriptions
 
     public interface IPublisher : ISubscriptionMember { }
 
-    public interface ISubscriber : ISubscriptionMember { }
+    public interface ISubscriber
+    {
+        void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default);
+    }
 
     public interface ISubscriptionsManager
     {
         void Subscribe(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo subscriptionInfo, SubscriptionMode mode);
-        void Unsubscribe(IPublisher publisher, ISubscriber subscriber);
         void EmitEvent(IPublisher publisher, Event anEvent);
     }
 
@@ -34,6 +42,15 @@ namespace Welletec.Polynom.Common.Subscriptions
         public ISubscriptionsManager SubscriptionsManager { get; }
         public Action<IPublisher, ISubscriber, SubscriptionInfo, Event> EventProcessing { get; set; }
 
+        public void SubscribeTo(IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default)
+        {
+            if (publisher == null)
+            {
+                throw new ArgumentNullException(nameof(publisher));
+            }
+            SubscriptionsManager.Subscribe(publisher, this, subscriptionInfo ?? new SubscriptionInfo(), mode);
+        }
+
         internal void Receive(IPublisher publisher, SubscriptionInfo info, Event anEvent)
         {
             EventProcessing?.Invoke(publisher, this, info, anEvent);
@@ -43,13 +60,7 @@ namespace Welletec.Polynom.Common.Subscriptions
     public static class SubscriberExtensions
     {
         public static void SubscribeTo(this ISubscriber subscriber, IPublisher publisher, SubscriptionInfo subscriptionInfo = null, SubscriptionMode mode = SubscriptionMode.Default)
-        {
-            if (publisher == null)
-            {
-                throw new ArgumentNullException(nameof(publisher));
-            }
-            subscriber.SubscriptionsManager.Subscribe(publisher, subscriber, subscriptionInfo ?? new SubscriptionInfo(), mode);
-        }
+            => subscriber.SubscribeTo(publisher, subscriptionInfo, mode);
     }
 
     // Keeps the subscriptions in memory and emits each event to the publisher's subscribers,
@@ -85,21 +96,6 @@ namespace Welletec.Polynom.Common.Subscriptions
                     return;
                 }
                 list.Add(new Subscription { Subscriber = subscriber, Info = subscriptionInfo, Mode = mode, Order = _order++ });
-            }
-        }
-
-        public void Unsubscribe(IPublisher publisher, ISubscriber subscriber)
-        {
-            lock (_sync)
-            {
-                if (_subscriptions.TryGetValue(publisher, out var list))
-                {
-                    list.RemoveAll(s => ReferenceEquals(s.Subscriber, subscriber));
-                    if (list.Count == 0)
-                    {
-                        _subscriptions.Remove(publisher);
-                    }
-                }
             }
         }
 
