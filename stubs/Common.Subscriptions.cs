@@ -4,12 +4,6 @@ namespace Welletec.Polynom.Common.Subscriptions
 {
     public class Event { }
 
-    public class PropertyChangedEvent : Event
-    {
-        public PropertyChangedEvent(string propertyName) { PropertyName = propertyName; }
-        public string PropertyName { get; }
-    }
-
     public interface ISubscriptionMember
     {
         ISubscriptionsManager SubscriptionsManager { get; }
