@@ -1,7 +1,16 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties
 {
-    public interface IBooleanPropertyDefinition { }
-    public interface IBooleanPropertyValue { }
+    public interface IBooleanPropertyDefinition : IPropertyDefinition { }
+
+    public interface IBooleanPropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        bool Value { get; }
+    }
 }

@@ -1,7 +1,17 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties
 {
-    public interface IColorPropertyDefinition { }
-    public interface IColorPropertyValue { }
+    public interface IColorPropertyDefinition : IPropertyDefinition { }
+
+    public interface IColorPropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        System.Drawing.Color Color { get; }
+        byte[] ToBytes();
+    }
 }

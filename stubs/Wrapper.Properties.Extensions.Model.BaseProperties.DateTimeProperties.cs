@@ -1,7 +1,17 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties
 {
-    public interface IDateTimePropertyDefinition { }
-    public interface IDateTimePropertyValue { }
+    public interface IDateTimePropertyDefinition : IPropertyDefinition { }
+
+    public interface IDateTimePropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        DateTime Value { get; }
+        bool UseTime { get; }
+    }
 }

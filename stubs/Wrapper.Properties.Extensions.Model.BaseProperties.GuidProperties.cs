@@ -1,7 +1,17 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties
 {
-    public interface IGuidPropertyDefinition { }
-    public interface IGuidPropertyValue { }
+    public interface IGuidPropertyDefinition : IPropertyDefinition { }
+
+    public interface IGuidPropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        Guid Value { get; }
+        byte[] ToBytes();
+    }
 }

@@ -1,7 +1,12 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties
 {
-    public interface IImagePropertyDefinition { }
-    public interface IImagePropertyValue { }
+    public interface IImagePropertyDefinition : IPropertyDefinition { }
+    public interface IImagePropertyValue : IRawPropertyValue { }
 }

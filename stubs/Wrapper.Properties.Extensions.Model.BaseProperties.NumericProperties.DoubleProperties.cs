@@ -1,7 +1,33 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Common.Values.Double;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties
 {
-    public interface IDoublePropertyDefinition { }
-    public interface IDoublePropertyValue { }
+    public interface IDoublePropertyDefinition : IPropertyDefinition
+    {
+        IMeasureEntity MeasureEntity { get; set; }
+        void ChangeMeasureEntity(IMeasureEntity measureEntity, IMeasureUnit measureUnit);
+        IList<IPublisher> GetChangingMeasureEntityProgressPublishers();
+    }
+
+    public interface IDoublePropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        double Value { get; }
+        double MinValue { get; }
+        double MaxValue { get; }
+        double LowerTolerance { get; }
+        double UpperTolerance { get; }
+        DoubleValueKind Kind { get; }
+        DoubleValueKind FormatType { get; }
+        IMeasureUnit MeasureUnit { get; }
+        int MeasureUnitObjectId { get; }
+        byte[] ToBytes();
+    }
 }

@@ -1,7 +1,22 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties
 {
-    public interface IOpticPropertyDefinition { }
-    public interface IOpticPropertyValue { }
+    public interface IOpticPropertyDefinition : IPropertyDefinition { }
+
+    public interface IOpticPropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
+    {
+        double Ambient { get; }
+        double Diffuse { get; }
+        double Emission { get; }
+        double Shininess { get; }
+        double Specularity { get; }
+        double Transparency { get; }
+        byte[] ToBytes();
+    }
 }
