@@ -2,5 +2,8 @@
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Applicability
 {
-    public interface IApplicableApiObject { }
+    public interface IApplicableApiObject
+    {
+        ApplicabilityKind Applicability { get; set; }
+    }
 }

@@ -2,6 +2,15 @@
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds
 {
-    public interface IAbleToHaveClassId { }
-    public interface IAbleToHaveUniqueId { }
+    public interface IAbleToHaveClassId
+    {
+        string ClassId { get; set; }
+        string GetEffectiveClassId();
+        void RecalculateUniqueIdForInheritors();
+    }
+
+    public interface IAbleToHaveUniqueId
+    {
+        string UniqueId { get; set; }
+    }
 }

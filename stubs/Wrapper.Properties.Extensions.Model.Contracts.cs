@@ -96,6 +96,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IAppointedFormula GetAppointedFormula(IFormulaAppointer formulaAppointer);
     }
 
+    public interface IContractsPackageRegistry
+    {
+        IModelCollection<IContractPropertySource> AllIndexableContractPropertySources { get; }
+        IModelCollection<IContractPropertySource> AllPublicContractPropertySources { get; }
+    }
+
     public interface IResetIsUniquePropertyAsyncOperation
     {
         int Current { get; }

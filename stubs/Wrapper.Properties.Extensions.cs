@@ -2,5 +2,11 @@
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions
 {
-    public class Events { }
+    public class Events
+    {
+        public class DataModelEvents
+        {
+            public class WrapperPropertyValueEventArgsHelper<T1, T2> { }
+        }
+    }
 }
