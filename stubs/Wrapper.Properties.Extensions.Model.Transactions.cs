@@ -1,8 +1,153 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions.
 
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 {
-    public class BeforeLastCommitEventArgs { }
-    public class Transaction { }
-    public class TransactionManager { }
+    // What the last commit of a transaction changed: the objects changed automatically, the properties set by hand
+    // per object, and the serial number owners to number.
+    public class BeforeLastCommitEventArgs : EventArgs
+    {
+        public BeforeLastCommitEventArgs(ISet<IModelObject> autoModifiedObjectSet, IDictionary<IModelObject, HashSet<IModelObject>> manualModifiedObjectSet,
+            IList<ISerialNumberOwner> autoSerialNumberOwners, ISet<ISerialNumberOwner> manualSerialNumberOwners)
+        {
+            AutoModifiedObjectSet = autoModifiedObjectSet;
+            ManualModifiedObjectSet = manualModifiedObjectSet;
+            AutoSerialNumberOwners = autoSerialNumberOwners;
+            ManualSerialNumberOwners = manualSerialNumberOwners;
+        }
+
+        public ISet<IModelObject> AutoModifiedObjectSet { get; }
+
+        public IDictionary<IModelObject, HashSet<IModelObject>> ManualModifiedObjectSet { get; }
+
+        public IList<ISerialNumberOwner> AutoSerialNumberOwners { get; }
+
+        public ISet<ISerialNumberOwner> ManualSerialNumberOwners { get; }
+    }
+
+    // One transaction of the manager; it stays active until it is committed or rolled back.
+    public class Transaction : IIdentificable
+    {
+        public Transaction(int objectId, int typeId)
+        {
+            ObjectId = objectId;
+            TypeId = typeId;
+            IsActive = true;
+        }
+
+        public int ObjectId { get; }
+
+        public int TypeId { get; }
+
+        public bool IsActive { get; internal set; }
+    }
+
+    // Nested transactions held on a stack. The outermost commit raises BeforeLastCommit with what was registered
+    // while it was open; a rollback of the outermost transaction drops it.
+    public class TransactionManager
+    {
+        private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
+        private readonly HashSet<IModelObject> _autoModifiedObjects = new HashSet<IModelObject>();
+        private readonly Dictionary<IModelObject, HashSet<IModelObject>> _manualModifiedObjects = new Dictionary<IModelObject, HashSet<IModelObject>>();
+        private readonly List<ISerialNumberOwner> _autoSerialNumberOwners = new List<ISerialNumberOwner>();
+        private readonly HashSet<ISerialNumberOwner> _manualSerialNumberOwners = new HashSet<ISerialNumberOwner>();
+        private readonly int _typeId;
+        private int _lastObjectId;
+
+        public TransactionManager(int typeId = 0)
+        {
+            _typeId = typeId;
+        }
+
+        public event EventHandler<BeforeLastCommitEventArgs> BeforeLastCommit;
+
+        public bool IsImporter { get; set; }
+
+        public Transaction StartTransaction()
+        {
+            var transaction = new Transaction(++_lastObjectId, _typeId);
+            _transactions.Push(transaction);
+            return transaction;
+        }
+
+        public Transaction GetActiveTransaction() => _transactions.Count > 0 ? _transactions.Peek() : null;
+
+        public void PreCommitTransaction()
+        {
+            if (_transactions.Count == 0)
+            {
+                throw new InvalidOperationException("There is no active transaction.");
+            }
+        }
+
+        public void CommitTransaction()
+        {
+            PreCommitTransaction();
+            if (_transactions.Count == 1)
+            {
+                BeforeLastCommit?.Invoke(this, new BeforeLastCommitEventArgs(
+                    new HashSet<IModelObject>(_autoModifiedObjects),
+                    _manualModifiedObjects.ToDictionary(pair => pair.Key, pair => new HashSet<IModelObject>(pair.Value)),
+                    _autoSerialNumberOwners.ToList(),
+                    new HashSet<ISerialNumberOwner>(_manualSerialNumberOwners)));
+                ClearRegistered();
+            }
+
+            _transactions.Pop().IsActive = false;
+        }
+
+        public void RollbackTransaction()
+        {
+            PreCommitTransaction();
+            _transactions.Pop().IsActive = false;
+            if (_transactions.Count == 0)
+            {
+                ClearRegistered();
+            }
+        }
+
+        public void Clear()
+        {
+            while (_transactions.Count > 0)
+            {
+                _transactions.Pop().IsActive = false;
+            }
+
+            ClearRegistered();
+        }
+
+        internal void RegisterAutoModifiedObject(IModelObject modifiedObject) => _autoModifiedObjects.Add(modifiedObject);
+
+        internal void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition)
+        {
+            if (!_manualModifiedObjects.TryGetValue(modifiedObject, out var definitions))
+            {
+                definitions = new HashSet<IModelObject>();
+                _manualModifiedObjects.Add(modifiedObject, definitions);
+            }
+
+            definitions.Add(propertyDefinition);
+        }
+
+        internal void RegisterAutoSerialNumberOwner(ISerialNumberOwner owner)
+        {
+            if (!_autoSerialNumberOwners.Contains(owner))
+            {
+                _autoSerialNumberOwners.Add(owner);
+            }
+        }
+
+        internal void RegisterManualSerialNumberOwner(ISerialNumberOwner owner) => _manualSerialNumberOwners.Add(owner);
+
+        private void ClearRegistered()
+        {
+            _autoModifiedObjects.Clear();
+            _manualModifiedObjects.Clear();
+            _autoSerialNumberOwners.Clear();
+            _manualSerialNumberOwners.Clear();
+        }
+    }
 }
