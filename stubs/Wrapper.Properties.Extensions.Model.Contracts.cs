@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
     }
 
     public interface IContractPropertySource : IModelObject, IIdentificable, IAbleToDie, IStoreable, IAbleToHaveId, IAbsoluteCodeableApiObject,
-        ISinglePropertyValueOwner, IPropertyQualifier, IFormulaTargetQualifier, ISearchConditionTargetQualifier
+        ISinglePropertyValueOwner, IPropertyValueOwner, IPropertyQualifier, IFormulaTargetQualifier, ISearchConditionTargetQualifier
     {
         IContract Contract { get; }
         IPropertySource PropertySource { get; }

@@ -22,7 +22,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions
 {
-    public interface IPropertyDefinition : IModelObject, IIdentificable, IAbleToDie, IStoreable, IAbleToHaveChangeableName, IAbleToHaveDescription,
+    public interface IPropertyDefinition : IModelObject, IIdentificable, IAbleToDie, IStoreable, IAbleToHaveName, IAbleToHaveChangeableName, IAbleToHaveDescription,
         IAbleToHaveId, ICodeableApiObject, IAbsoluteCodeableApiObject, IDeleteable, IBaseGroupMember, IPropertyQualifier
     {
         PropertyDefinitionType Type { get; }
@@ -50,7 +50,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
     {
     }
 
-    public interface IPropDefGroup : IPropDefGroupOwner, IDefinitionGroup, IBaseGroup, IBaseGroupOwner, IAbleToHaveId, IAbleToHaveChangeableName, IAbleToHaveDescription,
+    public interface IPropDefGroup : IPropDefGroupOwner, IDefinitionGroup, IBaseGroup, IBaseGroupOwner, IAbleToHaveId, IAbleToHaveName, IAbleToHaveChangeableName, IAbleToHaveDescription,
         IDeleteable, ILocateableApiObject
     {
         IPropDefCatalog Catalog { get; }
