@@ -72,6 +72,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         IGroup CreateGroup(Guid id, IGroup parentGroup, string name);
         IGroup CreateGroup(Guid id, ICatalog catalog, string name);
         IElement GetClassificationItemByUniqueId(string uniqueId);
+        IElement GetClassificationItemByExtraLocation(string location);
     }
 
     public interface IOwnershipPackageRegistry
