@@ -8,7 +8,6 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
-using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
@@ -24,7 +23,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IModelCollection<IConcept> AllSuperConcepts { get; }
         IModelCollection<IConcept> AllSubConcepts { get; }
         IModelCollection<IConceptAppointer> Appointers { get; }
-        IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds { get; }
         IModelCollection<IConceptPropertySource> ConceptPropertySources { get; }
         IConcept CreateSubConcept(string name, string code);
         IConcept CreateSubConcept(Guid id, string name, string code);
