@@ -13,5 +13,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
         object GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry);
     }
 
-    [Flags] public enum ConceptPropertySourceDeleteStatisticOptions { None = 0, All = 1 }
+    public enum ConceptPropertySourceDeleteStatisticOptions { None, All }
 }
