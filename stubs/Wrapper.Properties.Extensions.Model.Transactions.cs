@@ -31,7 +31,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
     // One transaction of the manager; it stays active until it is committed or rolled back.
     public class Transaction : IIdentificable
     {
-        public Transaction(int objectId, int typeId)
+        public Transaction(int objectId, short typeId)
         {
             ObjectId = objectId;
             TypeId = typeId;
@@ -40,7 +40,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         public int ObjectId { get; }
 
-        public int TypeId { get; }
+        public short TypeId { get; }
 
         public bool IsActive { get; internal set; }
     }
@@ -54,10 +54,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         private readonly Dictionary<IModelObject, HashSet<IModelObject>> _manualModifiedObjects = new Dictionary<IModelObject, HashSet<IModelObject>>();
         private readonly List<ISerialNumberOwner> _autoSerialNumberOwners = new List<ISerialNumberOwner>();
         private readonly HashSet<ISerialNumberOwner> _manualSerialNumberOwners = new HashSet<ISerialNumberOwner>();
-        private readonly int _typeId;
+        private readonly short _typeId;
         private int _lastObjectId;
 
-        public TransactionManager(int typeId = 0)
+        public TransactionManager(short typeId = 0)
         {
             _typeId = typeId;
         }
