@@ -17,6 +17,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
     /// </summary>
     public abstract class BaseCollectionWrappingMember<TSource, TResult> : IBaseCollectionWrappingMember<TResult>
     {
+        private readonly Subscriber _dataCollectionSubscriber;
         private ModelCollection<TResult> _collection;
 
         protected BaseCollectionWrappingMember(IPublisher dataCollection, ISubscriptionsManager subscriptionsManager, object owner, string propertyName)
@@ -25,9 +26,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             SubscriptionsManager = subscriptionsManager;
             Owner = owner;
             PropertyName = propertyName;
-            if (dataCollection is ModelCollection<TSource> modelCollection)
+            _dataCollectionSubscriber = new Subscriber(subscriptionsManager) { EventProcessing = OnDataCollectionEvent };
+            if (dataCollection != null && subscriptionsManager != null)
             {
-                modelCollection.Emitted += OnDataCollectionEvent;
+                _dataCollectionSubscriber.SubscribeTo(dataCollection, new SubscriptionInfo(SubscriptionPriority.Wrapper));
             }
         }
 
@@ -65,7 +67,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             _collection.Assign(dataItems.Select(GetModelItem).ToList());
         }
 
-        private void OnDataCollectionEvent(SubscriptionEvent anEvent)
+        private void OnDataCollectionEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
             if (_collection != null && anEvent is PropertyEvent)
             {
@@ -75,37 +77,38 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
     }
 
     /// <summary>
-    /// Holds the publishers a member listens to and decides, through EventCondition, which of their events reach the handler.
+    /// Listens to the publishers it is given and passes on to the handler the events that EventCondition lets through.
     /// </summary>
     public class MemberEventHandler
     {
+        private readonly Subscriber _subscriber;
+        private readonly SubscriptionInfo _subscriptionInfo;
         private readonly Action<IPublisher, ISubscriber, SubscriptionInfo, SubscriptionEvent> _handler;
         private readonly List<IPublisher> _publishers = new List<IPublisher>();
 
         public MemberEventHandler(ISubscriptionsManager subscriptionsManager, SubscriptionInfo subscriptionInfo,
             Action<IPublisher, ISubscriber, SubscriptionInfo, SubscriptionEvent> handler)
         {
-            SubscriptionsManager = subscriptionsManager;
-            SubscriptionInfo = subscriptionInfo;
+            _subscriptionInfo = subscriptionInfo ?? new SubscriptionInfo();
             _handler = handler;
+            _subscriber = new Subscriber(subscriptionsManager) { EventProcessing = OnEvent };
             EventCondition = MemberEventCondition;
         }
-
-        internal ISubscriptionsManager SubscriptionsManager { get; }
-
-        internal SubscriptionInfo SubscriptionInfo { get; }
-
-        internal SubscriptionMode SubscriptionMode { get; private set; }
-
-        internal IReadOnlyList<IPublisher> Publishers => _publishers;
 
         public Func<IPublisher, ISubscriber, SubscriptionInfo, SubscriptionEvent, bool> EventCondition { get; set; }
 
         public void SetPublishers(IEnumerable<IPublisher> publishers, SubscriptionMode mode)
         {
+            foreach (var publisher in _publishers)
+            {
+                _subscriber.SubscriptionsManager.Unsubscribe(publisher, _subscriber);
+            }
             _publishers.Clear();
             _publishers.AddRange(publishers.Where(p => p != null));
-            SubscriptionMode = mode;
+            foreach (var publisher in _publishers)
+            {
+                _subscriber.SubscribeTo(publisher, _subscriptionInfo, mode);
+            }
         }
 
         /// <summary>
@@ -116,17 +119,12 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             return publisher != null && _publishers.Contains(publisher);
         }
 
-        /// <summary>
-        /// Passes an event on to the handler when EventCondition lets it through.
-        /// </summary>
-        internal bool Receive(IPublisher publisher, ISubscriber subscriber, SubscriptionEvent anEvent)
+        private void OnEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
-            if (EventCondition != null && !EventCondition(publisher, subscriber, SubscriptionInfo, anEvent))
+            if (EventCondition == null || EventCondition(publisher, subscriber, info, anEvent))
             {
-                return false;
+                _handler?.Invoke(publisher, subscriber, info, anEvent);
             }
-            _handler?.Invoke(publisher, subscriber, SubscriptionInfo, anEvent);
-            return true;
         }
     }
 }

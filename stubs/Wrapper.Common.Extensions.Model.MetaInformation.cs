@@ -31,7 +31,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
     [Flags] public enum GuidComparisonOptions { None = 0 }
     public enum OpticalComparisonOperation { AnyValue, Equal, None, NotEqual, NullValue }
     [Flags] public enum OpticalComparisonOptions { IgnoreAmbient = 1, IgnoreDiffuse = 2, IgnoreEmission = 4, IgnoreShininess = 8, IgnoreSpecular = 16, IgnoreTransparency = 32, None = 0 }
-    public interface IRunTimeClassifierReflection : IModelObject { }
+    public interface IRunTimeClassifierReflection : IModelObject
+    {
+        Welletec.Polynom.Engine.Runtimemodel.Interfaces.IRunTimeClassifier RunTimeClassifier { get; }
+    }
 
     public class BinaryPropertyValueProxy : PropertyValueProxy
     {

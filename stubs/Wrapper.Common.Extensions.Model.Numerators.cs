@@ -2,6 +2,14 @@
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators
 {
-    public interface INumerator { }
-    public interface INumeratorOwner { }
+    public interface INumeratorOwner : IModelObject { }
+
+    public interface INumerator : IModelObject
+    {
+        ulong Counter { get; }
+        ulong CounterStartNumber { get; set; }
+        string NumberTemplate { get; set; }
+        INumeratorOwner Owner { get; }
+        void ResetCounter();
+    }
 }

@@ -2,5 +2,9 @@
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes
 {
-    public interface IStringAttribute { }
+    public interface IStringAttribute : IModelObject, IDeleteable
+    {
+        string Value { get; }
+        IModelObject StringAttributeOwner { get; }
+    }
 }

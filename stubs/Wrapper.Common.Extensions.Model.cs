@@ -74,10 +74,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 
         public ISubscriptionsManager SubscriptionsManager { get; }
 
-        public IEnumerable<ISubscriber> Subscribers { get; set; }
-
-        public bool CanEmit { get; set; } = true;
-
         public int Count => _items.Count;
 
         public T this[int index] => _items[index];
@@ -87,20 +83,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             var newItems = items?.ToList() ?? new List<T>();
             _items.Clear();
             _items.AddRange(newItems);
-            EmitEvent(new PropertyChangedEvent(nameof(Count)));
-        }
-
-        /// <summary>
-        /// Raised with every event this collection emits; the wrapping members of this stand-in listen here.
-        /// </summary>
-        internal event Action<Welletec.Polynom.Common.Subscriptions.Event> Emitted;
-
-        public void EmitEvent(Welletec.Polynom.Common.Subscriptions.Event anEvent)
-        {
-            if (CanEmit)
-            {
-                Emitted?.Invoke(anEvent);
-            }
+            SubscriptionsManager?.EmitEvent(this, new PropertyChangedEvent(nameof(Count)));
         }
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
