@@ -53,6 +53,11 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         MetaInformation.Common.IFullMetaInformation FullMetaInformation { get; }
     }
 
+    public class WrappersException : Exception
+    {
+        public WrappersException(string message) : base(message) { }
+    }
+
     public interface IModelCollection<T> : IReadOnlyList<T>, IPublisher { }
 
     public interface IDerivedModelCollection<T> : IModelCollection<T>

@@ -1,11 +1,11 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Common.Model.
 
-using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Engine.Common.Identificable;
 
 namespace Welletec.Polynom.Wrapper.Common.Model
 {
     /// <summary>
-    /// The class id and object id of a model object.
+    /// The class id and object id of a model object; it reads as the engine's object identifier.
     /// </summary>
     public class Identifier
     {
@@ -17,5 +17,8 @@ namespace Welletec.Polynom.Wrapper.Common.Model
 
         public short TypeId { get; }
         public int ObjectId { get; }
+
+        public static implicit operator CoreObjectIdentifier(Identifier identifier)
+            => identifier == null ? null : CoreObjectIdentifier.Create(identifier.TypeId, identifier.ObjectId);
     }
 }
