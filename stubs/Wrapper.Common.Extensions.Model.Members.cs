@@ -19,6 +19,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
     {
         private readonly Subscriber _dataCollectionSubscriber;
         private ModelCollection<TResult> _collection;
+        private bool _recalculating;
 
         protected BaseCollectionWrappingMember(IPublisher dataCollection, ISubscriptionsManager subscriptionsManager, object owner, string propertyName)
         {
@@ -37,9 +38,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
 
         public ISubscriptionsManager SubscriptionsManager { get; }
 
-        public object Owner { get; }
+        protected object Owner { get; }
 
-        public string PropertyName { get; }
+        protected string PropertyName { get; }
 
         public IModelCollection<TResult> Collection
         {
@@ -62,16 +63,37 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
 
         private void RecalculateCollection()
         {
-            RecalculateCollectionOverride();
-            var dataItems = DataCollection as IEnumerable<TSource> ?? Enumerable.Empty<TSource>();
-            _collection.Assign(dataItems.Select(GetModelItem).ToList());
+            if (_recalculating)
+            {
+                return;
+            }
+            _recalculating = true;
+            try
+            {
+                RecalculateCollectionOverride();
+                var dataItems = DataCollection as IEnumerable<TSource> ?? Enumerable.Empty<TSource>();
+                _collection.Assign(dataItems.Select(GetModelItem).ToList());
+            }
+            finally
+            {
+                _recalculating = false;
+            }
         }
 
+        /// <summary>
+        /// A change of the data collection is taken into Collection at once, and the owner tells its
+        /// subscribers that the member's property changed.
+        /// </summary>
         private void OnDataCollectionEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
-            if (_collection != null && anEvent is PropertyEvent)
+            if (_collection == null || _recalculating || anEvent is not PropertyEvent)
             {
-                RecalculateCollection();
+                return;
+            }
+            RecalculateCollection();
+            if (Owner is IPublisher ownerPublisher && PropertyName != null)
+            {
+                SubscriptionsManager?.EmitEvent(ownerPublisher, new PropertyChangedEvent(PropertyName));
             }
         }
     }
