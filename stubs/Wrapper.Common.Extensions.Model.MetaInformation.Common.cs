@@ -26,13 +26,15 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
             CommonModelRegistry = commonModelRegistry;
         }
 
-        public ICommonModelRegistry CommonModelRegistry { get; }
+        protected ICommonModelRegistry CommonModelRegistry { get; }
 
         protected abstract string ValueText { get; }
 
-        public int Hash => StringComparer.Ordinal.GetHashCode(GetType().Name + ":" + ValueText);
+        public int Hash => BitConverter.ToInt32(SignatureBytes(), 0);
 
-        public Guid GetSignature() => new Guid(MD5.HashData(Encoding.UTF8.GetBytes(GetType().Name + ":" + ValueText)));
+        public Guid GetSignature() => new Guid(SignatureBytes());
+
+        private byte[] SignatureBytes() => MD5.HashData(Encoding.UTF8.GetBytes(GetType().Name + ":" + ValueText));
 
         public override bool Equals(object obj) => obj is PropertyValueProxy other && other.GetType() == GetType() && other.ValueText == ValueText;
 
