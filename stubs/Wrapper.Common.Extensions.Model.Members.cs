@@ -19,6 +19,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
     {
         private readonly Subscriber _dataCollectionSubscriber;
         private ModelCollection<TResult> _collection;
+        private List<TSource> _lastDataItems = new List<TSource>();
         private bool _recalculating;
 
         protected BaseCollectionWrappingMember(IPublisher dataCollection, ISubscriptionsManager subscriptionsManager, object owner, string propertyName)
@@ -27,21 +28,26 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             SubscriptionsManager = subscriptionsManager;
             Owner = owner;
             PropertyName = propertyName;
-            _dataCollectionSubscriber = new Subscriber(subscriptionsManager) { EventProcessing = OnDataCollectionEvent };
-            if (dataCollection != null && subscriptionsManager != null)
+            // The data collection emits through its own subscriptions manager, so the member listens there.
+            var dataManager = dataCollection?.SubscriptionsManager ?? subscriptionsManager;
+            _dataCollectionSubscriber = new Subscriber(dataManager) { EventProcessing = OnDataCollectionEvent };
+            if (dataCollection != null && dataManager != null)
             {
                 _dataCollectionSubscriber.SubscribeTo(dataCollection, new SubscriptionInfo(SubscriptionPriority.Wrapper));
             }
         }
 
-        public IPublisher DataCollection { get; }
+        protected IPublisher DataCollection { get; }
 
-        public ISubscriptionsManager SubscriptionsManager { get; }
+        protected ISubscriptionsManager SubscriptionsManager { get; }
 
         protected object Owner { get; }
 
         protected string PropertyName { get; }
 
+        /// <summary>
+        /// Built on first read; read again, it first takes in any change of the data items that was not published.
+        /// </summary>
         public IModelCollection<TResult> Collection
         {
             get
@@ -49,6 +55,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
                 if (_collection == null)
                 {
                     _collection = new ModelCollection<TResult>(SubscriptionsManager);
+                    RecalculateCollection();
+                }
+                else if (!_recalculating && !CurrentDataItems().SequenceEqual(_lastDataItems))
+                {
                     RecalculateCollection();
                 }
                 return _collection;
@@ -71,14 +81,16 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             try
             {
                 RecalculateCollectionOverride();
-                var dataItems = DataCollection as IEnumerable<TSource> ?? Enumerable.Empty<TSource>();
-                _collection.Assign(dataItems.Select(GetModelItem).ToList());
+                _lastDataItems = CurrentDataItems();
+                _collection.Assign(_lastDataItems.Select(GetModelItem).ToList());
             }
             finally
             {
                 _recalculating = false;
             }
         }
+
+        private List<TSource> CurrentDataItems() => (DataCollection as IEnumerable<TSource> ?? Enumerable.Empty<TSource>()).ToList();
 
         /// <summary>
         /// A change of the data collection is taken into Collection at once, and the owner tells its
@@ -123,10 +135,14 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
         {
             foreach (var publisher in _publishers)
             {
-                _subscriber.SubscriptionsManager.Unsubscribe(publisher, _subscriber);
+                _subscriber.SubscriptionsManager?.Unsubscribe(publisher, _subscriber);
             }
             _publishers.Clear();
-            _publishers.AddRange(publishers.Where(p => p != null));
+            _publishers.AddRange((publishers ?? Enumerable.Empty<IPublisher>()).Where(p => p != null));
+            if (_subscriber.SubscriptionsManager == null)
+            {
+                return;
+            }
             foreach (var publisher in _publishers)
             {
                 _subscriber.SubscribeTo(publisher, _subscriptionInfo, mode);
