@@ -11,6 +11,10 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
 namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
 {
+    public enum ConditionOperation { Equal }
+
+    public enum StringComparisonMode { CaseSensitive, IgnoreCase }
+
     public interface IObjectSpace
     {
         ISubscriptionsManager SubscriptionsManager { get; }
@@ -29,13 +33,13 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
     {
         private readonly ConcurrencyManager _concurrencyManager;
 
-        public ObjectSpace(IDriver driver, SessionInfo sessionInfo, IRunTimeModelManager modelManager, IObjectIdGenerator idGenerator, bool isAdministrationSession = false)
+        public ObjectSpace(IDriver driver, SessionInfo sessionInfo, IRunTimeModelManager modelManager, IObjectIdGenerator idGenerator, bool isAdministrationSession = false, ISubscriptionsManager subscriptionsManager = null)
         {
             Driver = driver;
             SessionInfo = sessionInfo;
             IdGenerator = idGenerator;
             IsAdministrationSession = isAdministrationSession;
-            SubscriptionsManager = new SubscriptionsManager();
+            SubscriptionsManager = subscriptionsManager ?? new SubscriptionsManager();
             _concurrencyManager = ConcurrencyManagerFactory.Create(driver);
             CoreObjectManager = new CoreObjectManager(this, modelManager ?? DatabaseServiceFactory.CreateFullModelManager(null), driver);
         }
@@ -50,14 +54,21 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         public IConcurrencyManager ConcurrencyManager => _concurrencyManager;
         public bool IsExclusiveMode { get; private set; }
 
+        // When set, the switches of exclusive mode run through it, so they are logged.
+        public IObjectSpaceLogger Logger { get; set; }
+
         public void BeginExclusiveMode()
         {
             if (IsExclusiveMode)
             {
                 return;
             }
-            _concurrencyManager.EnterExclusiveMode();
-            IsExclusiveMode = true;
+            void Switch()
+            {
+                _concurrencyManager.EnterExclusiveMode();
+                IsExclusiveMode = true;
+            }
+            if (Logger == null) Switch(); else Logger.LogSetExclusiveStateTrue(Switch);
         }
 
         public void EndExclusiveMode()
@@ -66,8 +77,12 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
             {
                 return;
             }
-            _concurrencyManager.LeaveExclusiveMode();
-            IsExclusiveMode = false;
+            void Switch()
+            {
+                _concurrencyManager.LeaveExclusiveMode();
+                IsExclusiveMode = false;
+            }
+            if (Logger == null) Switch(); else Logger.LogSetExclusiveStateFalse(Switch);
         }
 
         public void BeginAdministrationSession() => IsAdministrationSession = true;
