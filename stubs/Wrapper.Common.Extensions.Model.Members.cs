@@ -1,7 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members.
 
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 using SubscriptionEvent = Welletec.Polynom.Common.Subscriptions.Event;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
@@ -98,14 +97,14 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
         /// </summary>
         private void OnDataCollectionEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
-            if (_collection == null || _recalculating || anEvent is not PropertyEvent)
+            if (_collection == null || _recalculating)
             {
                 return;
             }
             RecalculateCollection();
             if (Owner is IPublisher ownerPublisher && PropertyName != null)
             {
-                SubscriptionsManager?.EmitEvent(ownerPublisher, new PropertyChangedEvent(PropertyName));
+                SubscriptionsManager?.EmitEvent(ownerPublisher, new Events.PropertyChangedEvent(PropertyName));
             }
         }
     }
@@ -133,10 +132,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
 
         public void SetPublishers(IEnumerable<IPublisher> publishers, SubscriptionMode mode)
         {
-            foreach (var publisher in _publishers)
-            {
-                _subscriber.SubscriptionsManager?.Unsubscribe(publisher, _subscriber);
-            }
             _publishers.Clear();
             _publishers.AddRange((publishers ?? Enumerable.Empty<IPublisher>()).Where(p => p != null));
             if (_subscriber.SubscriptionsManager == null)
@@ -157,8 +152,15 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             return publisher != null && _publishers.Contains(publisher);
         }
 
+        /// <summary>
+        /// Events of publishers that are no longer set here are dropped.
+        /// </summary>
         private void OnEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
+            if (!_publishers.Contains(publisher))
+            {
+                return;
+            }
             if (EventCondition == null || EventCondition(publisher, subscriber, info, anEvent))
             {
                 _handler?.Invoke(publisher, subscriber, info, anEvent);

@@ -5,7 +5,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 {
@@ -88,7 +87,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             var newItems = items?.ToList() ?? new List<T>();
             _items.Clear();
             _items.AddRange(newItems);
-            SubscriptionsManager?.EmitEvent(this, new PropertyChangedEvent(nameof(Count)));
+            SubscriptionsManager?.EmitEvent(this, new Events.PropertyChangedEvent(nameof(Count)));
         }
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
