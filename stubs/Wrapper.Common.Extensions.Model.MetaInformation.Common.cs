@@ -45,7 +45,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
 
     public enum BooleanBasedComparisonOperation { AnyValue, Equal, None, NotEqual, NullValue }
     [Flags] public enum BooleanBasedComparisonOptions { None = 0 }
-    public interface IPropertyDefinitionMetadata { }
+    public interface IPropertyDefinitionMetadata
+    {
+        PropertyDefinitionType PropertyDefinitionType { get; }
+    }
     public enum NumericBasedComparisonOperation { AnyValue, Contains, Equal, Greater, GreaterOrEqual, IsContained, IsNotContained, Less, LessOrEqual, None, NotContains, NotEqual, NullValue }
     [Flags] public enum NumericBasedComparisonOptions { Nearest = 1, None = 0 }
     public enum PropertyDefinitionMixedComparisonType { Binary, Boolean, BooleanBased, Color, DateTime, Guid, Image, None, Numeric, Optical, Table, Text, TextBased }

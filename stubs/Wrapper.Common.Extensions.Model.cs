@@ -57,9 +57,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         public WrappersException(string message) : base(message) { }
     }
 
-    public interface IModelCollection<T> : IReadOnlyList<T>, IPublisher { }
+    public interface IModelCollection<out T> : IReadOnlyList<T>, IPublisher { }
 
-    public interface IDerivedModelCollection<T> : IModelCollection<T>
+    public interface IDerivedModelCollection<out T> : IModelCollection<T>
     {
         void Calculate();
     }
