@@ -27,10 +27,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
         public Location DefaultLocation { get; }
     }
 
-    /// <summary>
-    /// A location names the item that holds an object and the object itself, as
-    /// &lt;location item="typeId:objectId" target="typeId:objectId"/&gt;.
-    /// </summary>
+    // A location names the item that holds an object and the object itself, as
+    // <location item="typeId:objectId" target="typeId:objectId"/>.
     public class Location
     {
         private static readonly Regex AttributePattern = new Regex("(item|target)\\s*=\\s*\"(-?\\d+):(-?\\d+)\"", RegexOptions.CultureInvariant);
@@ -72,9 +70,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
             TargetObject = TargetIdentifier.IsEmpty ? null : registry?.GetObject(TargetIdentifier);
         }
 
-        public CoreObjectIdentifier ItemIdentifier { get; }
+        private CoreObjectIdentifier ItemIdentifier { get; }
 
-        public CoreObjectIdentifier TargetIdentifier { get; }
+        private CoreObjectIdentifier TargetIdentifier { get; }
 
         public ILocateableApiObject ItemObject { get; }
 

@@ -10,10 +10,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
         IModelCollection<T> Collection { get; }
     }
 
-    /// <summary>
-    /// Turns the items of a data collection into model items through GetModelItem and keeps Collection in step
-    /// with the data collection.
-    /// </summary>
+    // Turns the items of a data collection into model items through GetModelItem and keeps Collection in step
+    // with the data collection.
     public abstract class BaseCollectionWrappingMember<TSource, TResult> : IBaseCollectionWrappingMember<TResult>
     {
         private readonly Subscriber _dataCollectionSubscriber;
@@ -44,9 +42,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
 
         protected string PropertyName { get; }
 
-        /// <summary>
-        /// Built on first read; read again, it first takes in any change of the data items that was not published.
-        /// </summary>
+        // Built on first read; read again, it first takes in any change of the data items that was not published.
         public IModelCollection<TResult> Collection
         {
             get
@@ -91,10 +87,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
 
         private List<TSource> CurrentDataItems() => (DataCollection as IEnumerable<TSource> ?? Enumerable.Empty<TSource>()).ToList();
 
-        /// <summary>
-        /// A change of the data collection is taken into Collection at once, and the owner tells its
-        /// subscribers that the member's property changed.
-        /// </summary>
+        // A change of the data collection is taken into Collection at once, and the owner tells its
+        // subscribers that the member's property changed.
         private void OnDataCollectionEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
             if (_collection == null || _recalculating)
@@ -109,9 +103,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
         }
     }
 
-    /// <summary>
-    /// Listens to the publishers it is given and passes on to the handler the events that EventCondition lets through.
-    /// </summary>
+    // Listens to the publishers it is given and passes on to the handler the events that EventCondition lets through.
     public class MemberEventHandler
     {
         private readonly Subscriber _subscriber;
@@ -144,17 +136,13 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Members
             }
         }
 
-        /// <summary>
-        /// The usual condition: the event comes from one of the publishers set here.
-        /// </summary>
+        // The usual condition: the event comes from one of the publishers set here.
         public bool MemberEventCondition(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
             return publisher != null && _publishers.Contains(publisher);
         }
 
-        /// <summary>
-        /// Events of publishers that are no longer set here are dropped.
-        /// </summary>
+        // Events of publishers that are no longer set here are dropped.
         private void OnEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, SubscriptionEvent anEvent)
         {
             if (!_publishers.Contains(publisher))

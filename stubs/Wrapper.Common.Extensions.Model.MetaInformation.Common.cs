@@ -16,9 +16,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
         Guid GetSignature();
     }
 
-    /// <summary>
-    /// Holds a property value apart from any owner; the hash and the signature are taken from the value's text.
-    /// </summary>
+    // Holds a property value apart from any owner; the hash and the signature are taken from the value's text.
     public abstract class PropertyValueProxy : IPropertyValueProxy
     {
         protected PropertyValueProxy(ICommonModelRegistry commonModelRegistry)

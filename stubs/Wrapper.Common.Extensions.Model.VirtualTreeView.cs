@@ -24,9 +24,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         TreeElement EnsureTreeElementByLocation(Location location);
     }
 
-    /// <summary>
-    /// Resolves the objects a location names through the model registry it is given.
-    /// </summary>
+    // Resolves the objects a location names through the model registry it is given.
     public class CoreObjectInfoResolver
     {
         public CoreObjectInfoResolver(IModelRegistry registry)
@@ -37,10 +35,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         public IModelRegistry Registry { get; }
     }
 
-    /// <summary>
-    /// A tree view: its nodes are built, level by level when first read, from the node objects
-    /// GetChildNodeObjects gives for each parent (null for the root level).
-    /// </summary>
+    // A tree view: its nodes are built, level by level when first read, from the node objects
+    // GetChildNodeObjects gives for each parent (null for the root level).
     public class Tree : ITree
     {
         private static int _lastObjectId;
@@ -81,9 +77,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public bool IsFiltered => Filter.IsFiltered;
 
-        /// <summary>
-        /// Drops the built nodes, so they are built again from the current node objects.
-        /// </summary>
+        // Drops the built nodes, so they are built again from the current node objects.
         public void SignAllDerived()
         {
             _rootNode = null;
@@ -110,9 +104,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         internal IEnumerable<object> ChildNodeObjectsOf(object parent) => GetChildNodeObjects(parent) ?? Enumerable.Empty<object>();
 
-        /// <summary>
-        /// The element and everything below it, parents before children.
-        /// </summary>
+        // The element and everything below it, parents before children.
         internal static IEnumerable<TreeElement> Enumerate(TreeElement treeElement)
         {
             var stack = new Stack<TreeElement>();
@@ -139,9 +131,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         }
     }
 
-    /// <summary>
-    /// A node of a tree view, holding the object it shows.
-    /// </summary>
+    // A node of a tree view, holding the object it shows.
     public class TreeElement : IModelObject
     {
         private static int _lastObjectId;
@@ -215,10 +205,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         }
     }
 
-    /// <summary>
-    /// The filter of a tree: which text it looks for, in which parts of the node objects, and the
-    /// suitable nodes one after another in the tree's order.
-    /// </summary>
+    // The filter of a tree: which text it looks for, in which parts of the node objects, and the
+    // suitable nodes one after another in the tree's order.
     public class TreeFilter
     {
         private readonly Tree _tree;

@@ -64,9 +64,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         void Calculate();
     }
 
-    /// <summary>
-    /// Holds its items; Assign replaces them and tells the subscribers through the subscriptions manager.
-    /// </summary>
+    // Holds its items; Assign replaces them and tells the subscribers through the subscriptions manager.
     public class ModelCollection<T> : IModelCollection<T>
     {
         private readonly List<T> _items = new List<T>();
@@ -95,9 +93,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>
-    /// Enumerates its source anew on every pass, so it always shows the source's current items.
-    /// </summary>
+    // Enumerates its source anew on every pass, so it always shows the source's current items.
     public class DynamicEnumerable<T> : IEnumerable<T>
     {
         private readonly IEnumerable<T> _source;

@@ -24,9 +24,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Statistic
         All = Items | ObjectCount | ObjectLinksWithConvertedAttributes | Recursively
     }
 
-    /// <summary>
-    /// A statistic made of the items it is given.
-    /// </summary>
+    // A statistic made of the items it is given.
     public class CustomStatistic
     {
         public CustomStatistic(IEnumerable<IStatisticItem> items)

@@ -4,9 +4,7 @@ using Welletec.Polynom.Engine.Common.Identificable;
 
 namespace Welletec.Polynom.Wrapper.Common.Model
 {
-    /// <summary>
-    /// The class id and object id of a model object; it reads as the engine's object identifier.
-    /// </summary>
+    // The class id and object id of a model object; it reads as the engine's object identifier.
     public class Identifier
     {
         public Identifier(short typeId, int objectId)
