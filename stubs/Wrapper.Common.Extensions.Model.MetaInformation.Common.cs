@@ -16,9 +16,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
         Guid GetSignature();
     }
 
-    /// <summary>
-    /// Holds a property value apart from any owner; the hash and the signature are taken from the value's text.
-    /// </summary>
+    // Holds a property value apart from any owner; the hash and the signature are taken from the value's text.
     public abstract class PropertyValueProxy : IPropertyValueProxy
     {
         protected PropertyValueProxy(ICommonModelRegistry commonModelRegistry)
@@ -26,13 +24,15 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
             CommonModelRegistry = commonModelRegistry;
         }
 
-        public ICommonModelRegistry CommonModelRegistry { get; }
+        protected ICommonModelRegistry CommonModelRegistry { get; }
 
         protected abstract string ValueText { get; }
 
-        public int Hash => StringComparer.Ordinal.GetHashCode(GetType().Name + ":" + ValueText);
+        public int Hash => BitConverter.ToInt32(SignatureBytes(), 0);
 
-        public Guid GetSignature() => new Guid(MD5.HashData(Encoding.UTF8.GetBytes(GetType().Name + ":" + ValueText)));
+        public Guid GetSignature() => new Guid(SignatureBytes());
+
+        private byte[] SignatureBytes() => MD5.HashData(Encoding.UTF8.GetBytes(GetType().Name + ":" + ValueText));
 
         public override bool Equals(object obj) => obj is PropertyValueProxy other && other.GetType() == GetType() && other.ValueText == ValueText;
 
@@ -43,7 +43,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
 
     public enum BooleanBasedComparisonOperation { AnyValue, Equal, None, NotEqual, NullValue }
     [Flags] public enum BooleanBasedComparisonOptions { None = 0 }
-    public interface IPropertyDefinitionMetadata { }
+    public interface IPropertyDefinitionMetadata
+    {
+        PropertyDefinitionType PropertyDefinitionType { get; }
+    }
     public enum NumericBasedComparisonOperation { AnyValue, Contains, Equal, Greater, GreaterOrEqual, IsContained, IsNotContained, Less, LessOrEqual, None, NotContains, NotEqual, NullValue }
     [Flags] public enum NumericBasedComparisonOptions { Nearest = 1, None = 0 }
     public enum PropertyDefinitionMixedComparisonType { Binary, Boolean, BooleanBased, Color, DateTime, Guid, Image, None, Numeric, Optical, Table, Text, TextBased }

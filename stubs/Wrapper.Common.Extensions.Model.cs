@@ -5,7 +5,6 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
-using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 {
@@ -53,16 +52,19 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         MetaInformation.Common.IFullMetaInformation FullMetaInformation { get; }
     }
 
-    public interface IModelCollection<T> : IReadOnlyList<T>, IPublisher { }
+    public class WrappersException : Exception
+    {
+        public WrappersException(string message) : base(message) { }
+    }
 
-    public interface IDerivedModelCollection<T> : IModelCollection<T>
+    public interface IModelCollection<out T> : IReadOnlyList<T>, IPublisher { }
+
+    public interface IDerivedModelCollection<out T> : IModelCollection<T>
     {
         void Calculate();
     }
 
-    /// <summary>
-    /// Holds its items; Assign replaces them and tells the subscribers through the subscriptions manager.
-    /// </summary>
+    // Holds its items; Assign replaces them and tells the subscribers through the subscriptions manager.
     public class ModelCollection<T> : IModelCollection<T>
     {
         private readonly List<T> _items = new List<T>();
@@ -74,10 +76,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 
         public ISubscriptionsManager SubscriptionsManager { get; }
 
-        public IEnumerable<ISubscriber> Subscribers { get; set; }
-
-        public bool CanEmit { get; set; } = true;
-
         public int Count => _items.Count;
 
         public T this[int index] => _items[index];
@@ -87,20 +85,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             var newItems = items?.ToList() ?? new List<T>();
             _items.Clear();
             _items.AddRange(newItems);
-            EmitEvent(new PropertyChangedEvent(nameof(Count)));
-        }
-
-        /// <summary>
-        /// Raised with every event this collection emits; the wrapping members of this stand-in listen here.
-        /// </summary>
-        internal event Action<Welletec.Polynom.Common.Subscriptions.Event> Emitted;
-
-        public void EmitEvent(Welletec.Polynom.Common.Subscriptions.Event anEvent)
-        {
-            if (CanEmit)
-            {
-                Emitted?.Invoke(anEvent);
-            }
+            SubscriptionsManager?.EmitEvent(this, new Events.PropertyChangedEvent(nameof(Count)));
         }
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
@@ -108,9 +93,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>
-    /// Enumerates its source anew on every pass, so it always shows the source's current items.
-    /// </summary>
+    // Enumerates its source anew on every pass, so it always shows the source's current items.
     public class DynamicEnumerable<T> : IEnumerable<T>
     {
         private readonly IEnumerable<T> _source;
