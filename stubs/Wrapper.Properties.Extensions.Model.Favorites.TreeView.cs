@@ -1,7 +1,41 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView
 {
-    public class FavoritesTree { }
+    public class FavoritesTree : Tree
+    {
+        private readonly object _securityModelRegistry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+        private readonly IFavoritesCatalog _catalog;
+
+        public FavoritesTree(object securityModelRegistry, ISubscriptionsManager subscriptionsManager, IFavoritesCatalog catalog, FavoritesTreeOptions options)
+        {
+            _securityModelRegistry = securityModelRegistry;
+            _subscriptionsManager = subscriptionsManager;
+            _catalog = catalog;
+            FavoritesTreeOptions = options;
+        }
+
+        public FavoritesTreeOptions FavoritesTreeOptions { get; }
+
+        // The nodes: the groups under the catalog or a group, followed by its favorites when they are shown.
+        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            var item = parent == null ? _catalog : parent as IFavoritesStructureItem;
+            if (item == null)
+            {
+                return Enumerable.Empty<object>();
+            }
+            var children = ScopeItems.Items(item.FavoritesGroups).Cast<object>();
+            return FavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites)
+                ? children.Concat(ScopeItems.Items(item.Favorites))
+                : children;
+        }
+    }
+
     [Flags] public enum FavoritesTreeOptions { None = 0, ShowCategories = 1, ShowFavorites = 2 }
 }

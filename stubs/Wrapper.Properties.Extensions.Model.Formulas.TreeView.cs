@@ -1,7 +1,41 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
 {
-    public class FormulaTree { }
-    public enum FormulaTreeViewOptions { ShowCategories }
+    public class FormulaTree : Tree
+    {
+        private readonly IPropertiesModelRegistry _registry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+        private readonly IFormulaCatalog _catalog;
+
+        public FormulaTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IFormulaCatalog catalog, FormulaTreeViewOptions options)
+        {
+            _registry = registry;
+            _subscriptionsManager = subscriptionsManager;
+            _catalog = catalog;
+            Options = options;
+        }
+
+        public FormulaTreeViewOptions Options { get; }
+
+        // The nodes: the catalog's groups, then each group's sub-groups and its formulas.
+        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            switch (parent)
+            {
+                case null:
+                    return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(_catalog.FormulaGroups);
+                case IFormulaGroup group:
+                    return ScopeItems.Items(group.FormulaGroups).Cast<object>().Concat(ScopeItems.Items(group.Formulas));
+                default:
+                    return Enumerable.Empty<object>();
+            }
+        }
+    }
+
+    [Flags] public enum FormulaTreeViewOptions { ShowCategories = 1 }
 }

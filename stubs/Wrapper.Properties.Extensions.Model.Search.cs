@@ -1,20 +1,160 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
-    public interface IComparingCondition { }
-    public interface IComparingConditionDefinition { }
-    public interface IComparingConditionDefinitionEnd { }
-    public interface IComparingConditionDefinitionMetadata { }
-    public interface IComparingConditionForElement { }
-    public interface IComparingConditionForPropValue { }
-    public interface ICompatibilityCondition { }
-    public interface ICompatibilityConditionForElement { }
-    public interface ICompatibilityConditionForPropValue { }
-    public interface IComplexCondition { }
-    public interface ICustomCondition { }
-    public interface IPropertySource { }
     public interface ISearchConditionTargetQualifier { }
-    public interface ISimpleCondition { }
-    public interface IStoredCondition { }
+
+    public interface ICustomCondition : IModelObject, IIdentificable, IStoreable, IAbleToDie, IPropertyOwnerScope, IAbleToHaveId, IDeleteable
+    {
+        bool Enabled { get; set; }
+    }
+
+    public interface ISimpleCondition : ICustomCondition, IPropertyValueOwner, ISinglePropertyValueOwner
+    {
+        IContract Contract { get; }
+        IPropertyDefinition Definition { get; }
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        ISearchConditionTargetQualifier SearchConditionTargetQualifier { get; }
+        IComplexCondition ComplexCondition { get; }
+        int Operation { get; set; }
+        int Options { get; set; }
+        IPropertyValue Value { get; }
+        IPublisher AssignedPropValueProperty { get; }
+        IPropertyDefinition GetPropertyDefinition();
+    }
+
+    public interface IComplexCondition : ICustomCondition
+    {
+        IModelCollection<ICustomCondition> Conditions { get; }
+        bool IntersectionType { get; set; }
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        void AddCondition(ICustomCondition condition);
+        bool RemoveCondition(ICustomCondition condition);
+    }
+
+    public interface ICompatibilityCondition : ICustomCondition
+    {
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        IModelCollection<IComparingCondition> ComparingConditions { get; }
+    }
+
+    public interface ICompatibilityConditionForElement : ICompatibilityCondition
+    {
+        IElement Element { get; set; }
+    }
+
+    public interface ICompatibilityConditionForPropValue : ICompatibilityCondition
+    {
+        new IModelCollection<IComparingConditionForPropValue> ComparingConditions { get; }
+    }
+
+    public interface IComparingCondition : IModelObject, IIdentificable, IStoreable, IAbleToDie, IAbleToHaveName
+    {
+        IComparingConditionDefinition ComparingConditionDefinition { get; }
+        IComparingConditionDefinitionEnd ComparingConditionDefinitionEnd { get; }
+        bool IsEnabled { get; set; }
+        bool IsMandatory { get; }
+    }
+
+    public interface IComparingConditionForElement : IComparingCondition { }
+
+    public interface IComparingConditionForPropValue : IComparingCondition, IPropertyValueOwner, ISinglePropertyValueOwner
+    {
+        IPropertyValue PropertyValue { get; }
+    }
+
+    public interface IComparingConditionDefinition : IModelObject, IIdentificable, IStoreable, IAbleToDie, ICodeableApiObject, IDeleteable,
+        IAbleToHaveChangeableName, IAbleToHaveName
+    {
+        ILinkDefinition LinkDefinition { get; }
+        IComparingConditionDefinitionEnd Source { get; }
+        IComparingConditionDefinitionEnd Destination { get; }
+        bool IsMandatory { get; set; }
+        PropertyDefinitionMixedComparisonType CurrentType { get; }
+        int Operation { get; set; }
+        int Options { get; set; }
+        ComparingConditionDefinitionMetadata Metadata { get; }
+    }
+
+    public interface IComparingConditionDefinitionEnd : IModelObject, IIdentificable, IStoreable, IAbleToDie
+    {
+        IComparingConditionDefinition ComparingConditionDefinition { get; }
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        IModelCollection<IPropertyQualifier> PropertyQualifiers { get; }
+        bool CanAddPropertyQualifier(IPropertyQualifier propertyQualifier);
+        void AddPropertyQualifier(IPropertyQualifier propertyQualifier);
+        bool RemovePropertyQualifier(IPropertyQualifier propertyQualifier);
+    }
+
+    public interface IComparingConditionDefinitionMetadata { }
+
+    // What a comparing condition definition can compare with: its operations and, for each, its options.
+    public class ComparingConditionDefinitionMetadata
+    {
+        public ComparingConditionDefinitionMetadata(IEnumerable<ComparisonOperationMetadata> comparisonOperations)
+        {
+            ComparisonOperations = comparisonOperations?.ToList() ?? new List<ComparisonOperationMetadata>();
+        }
+
+        public IReadOnlyList<ComparisonOperationMetadata> ComparisonOperations { get; }
+    }
+
+    public class ComparisonOperationMetadata
+    {
+        public ComparisonOperationMetadata(int value, string name, IEnumerable<ComparisonOptionMetadata> options)
+        {
+            Value = value;
+            Name = name;
+            Options = options?.ToList() ?? new List<ComparisonOptionMetadata>();
+        }
+
+        public int Value { get; }
+        public string Name { get; }
+        public IReadOnlyList<ComparisonOptionMetadata> Options { get; }
+    }
+
+    public class ComparisonOptionMetadata
+    {
+        public ComparisonOptionMetadata(int value, string name)
+        {
+            Value = value;
+            Name = name;
+        }
+
+        public int Value { get; }
+        public string Name { get; }
+    }
+
+    public interface IPropertySource : IModelObject, IIdentificable, IStoreable, IAbleToDie, IAbsoluteCodeableApiObject, IAbleToHaveId
+    {
+        IPropertyDefinition Definition { get; }
+        bool IsLinked { get; }
+        ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        IConceptPropertySource LinkedConceptPropertySource { get; }
+        IContract OwnerContract { get; }
+        IPropertyDefinition GetPropertyDefinition();
+        IContractPropertySource GetContractPropertySource(IContract contract);
+    }
+
+    public interface IStoredCondition : IModelObject, IIdentificable, IStoreable, IAbleToDie, IDeleteable, IAbleToHaveChangeableName, IAbleToHaveName
+    {
+        ICustomCondition Condition { get; set; }
+        IOwnerScope OwnerScope { get; set; }
+        IUserOptions UserOptions { get; }
+    }
 }
