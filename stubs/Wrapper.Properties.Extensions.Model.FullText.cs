@@ -1,7 +1,197 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Tickets.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 {
-    public class FullTextManager { }
-    public interface IFullTextSearchScope { }
+    public interface IFullTextSearchScope : IPropertyOwnerScope { }
+
+    // An in-memory word index over property texts: each word points at the owners (and the properties) that hold it.
+    public class FullTextManager
+    {
+        private readonly object _locker = new object();
+        private readonly Dictionary<string, Dictionary<IPropertyOwner, HashSet<IPropertyQualifier>>> _index =
+            new Dictionary<string, Dictionary<IPropertyOwner, HashSet<IPropertyQualifier>>>(StringComparer.OrdinalIgnoreCase);
+
+        public FullTextManager(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, ITicketsModelRegistry ticketsModelRegistry)
+        {
+            PropertiesModelRegistry = propertiesModelRegistry;
+            SubscriptionsManager = subscriptionsManager;
+            TicketsModelRegistry = ticketsModelRegistry;
+            IsActive = true;
+            Percent = 100;
+        }
+
+        public IPropertiesModelRegistry PropertiesModelRegistry { get; }
+        public ISubscriptionsManager SubscriptionsManager { get; }
+        public ITicketsModelRegistry TicketsModelRegistry { get; }
+
+        public bool IsActive { get; private set; }
+        public bool Busy { get; private set; }
+        public int Percent { get; private set; }
+        public bool Initialized { get; set; }
+
+        // Puts the words of one property text of an owner into the index.
+        public void Add(IPropertyOwner owner, IPropertyQualifier qualifier, string text)
+        {
+            if (owner == null || string.IsNullOrWhiteSpace(text))
+            {
+                return;
+            }
+            lock (_locker)
+            {
+                foreach (var word in Words(text))
+                {
+                    if (!_index.TryGetValue(word, out var owners))
+                    {
+                        owners = new Dictionary<IPropertyOwner, HashSet<IPropertyQualifier>>();
+                        _index[word] = owners;
+                    }
+                    if (!owners.TryGetValue(owner, out var qualifiers))
+                    {
+                        qualifiers = new HashSet<IPropertyQualifier>();
+                        owners[owner] = qualifiers;
+                    }
+                    if (qualifiers != null && qualifier != null)
+                    {
+                        qualifiers.Add(qualifier);
+                    }
+                }
+            }
+        }
+
+        // One group per searched word: the owners holding a word that starts with it, each with the properties that matched.
+        public IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> Search(string searchText)
+        {
+            lock (_locker)
+            {
+                return Words(searchText ?? string.Empty)
+                    .Select(word =>
+                    {
+                        var found = new Dictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>();
+                        foreach (var entry in _index.Where(e => e.Key.StartsWith(word, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            foreach (var owner in entry.Value)
+                            {
+                                var qualifiers = found.TryGetValue(owner.Key, out var known) ? known.Union(owner.Value).ToList() : owner.Value.ToList();
+                                found[owner.Key] = qualifiers;
+                            }
+                        }
+                        return (IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>)found;
+                    })
+                    .ToList();
+            }
+        }
+
+        private static IEnumerable<string> Words(string text) =>
+            text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
+                .Select(word => word.Trim(',', '.', ';', ':', '!', '?', '"', '\'', '(', ')'))
+                .Where(word => word.Length > 0)
+                .Distinct(StringComparer.OrdinalIgnoreCase);
+    }
+
+    // The owners found by a full-text search: those found for every searched word.
+    public class FullTextSearchScope : IFullTextSearchScope
+    {
+        private static int _lastObjectId;
+        private readonly List<FoundItem> _items;
+
+        public FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry,
+            IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groupsOfFoundObjects)
+            : this(propertiesModelRegistry, Intersect(groupsOfFoundObjects))
+        {
+        }
+
+        private FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry, IEnumerable<FoundItem> items)
+        {
+            PropertiesModelRegistry = propertiesModelRegistry;
+            _items = items.ToList();
+            ObjectId = Interlocked.Increment(ref _lastObjectId);
+        }
+
+        public IPropertiesModelRegistry PropertiesModelRegistry { get; }
+
+        public int ObjectId { get; }
+
+        public int TypeId => FoundItem.TypeIdOf(nameof(FullTextSearchScope));
+
+        public bool Contains(IPropertyOwner propertyOwner) => _items.Any(item => Equals(item.PropertyOwner, propertyOwner));
+
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) =>
+            new FullTextSearchScope(PropertiesModelRegistry, _items.Where(item => scope == null || !scope.Contains(item.PropertyOwner)));
+
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) =>
+            new FullTextSearchScope(PropertiesModelRegistry, _items.Where(item => scope != null && scope.Contains(item.PropertyOwner)));
+
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
+        {
+            var others = scope == null
+                ? Enumerable.Empty<FoundItem>()
+                : scope.GetPropertyOwnerScopeItems<IPropertyOwner>(false)
+                    .Where(item => !Contains(item.PropertyOwner))
+                    .Select(item => new FoundItem(item.PropertyOwner, item.PropertyQualifiers));
+            return new FullTextSearchScope(PropertiesModelRegistry, _items.Concat(others));
+        }
+
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) =>
+            throw new NotSupportedException(nameof(LinkedWith));
+
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class =>
+            _items.Where(item => item.PropertyOwner is T);
+
+        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class
+        {
+            var items = cacheInformation == null
+                ? GetPropertyOwnerScopeItems<T>(false).ToList()
+                : cacheInformation.GetOrAdd((this, typeof(T)), () => GetPropertyOwnerScopeItems<T>(false).ToList());
+            yield return items;
+        }
+
+        private static IEnumerable<FoundItem> Intersect(IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groups)
+        {
+            if (groups == null || groups.Count == 0)
+            {
+                return Enumerable.Empty<FoundItem>();
+            }
+            return groups[0].Keys
+                .Where(owner => groups.All(group => group.ContainsKey(owner)))
+                .Select(owner => new FoundItem(owner, groups.SelectMany(group => group[owner]).Distinct()));
+        }
+
+        private sealed class FoundItem : IPropertyOwnerScopeItem
+        {
+            private static readonly Dictionary<string, int> TypeIds = new Dictionary<string, int>();
+            private static int _lastObjectId;
+
+            public FoundItem(IPropertyOwner propertyOwner, IEnumerable<IPropertyQualifier> propertyQualifiers)
+            {
+                PropertyOwner = propertyOwner;
+                PropertyQualifiers = propertyQualifiers?.ToList() ?? new List<IPropertyQualifier>();
+                ObjectId = Interlocked.Increment(ref _lastObjectId);
+            }
+
+            public int ObjectId { get; }
+            public int TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
+            public IPropertyOwner PropertyOwner { get; }
+            public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
+            public IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }
+
+            public static int TypeIdOf(string typeName)
+            {
+                lock (TypeIds)
+                {
+                    if (!TypeIds.TryGetValue(typeName, out var id))
+                    {
+                        id = TypeIds.Count + 1;
+                        TypeIds[typeName] = id;
+                    }
+                    return id;
+                }
+            }
+        }
+    }
 }

@@ -1,10 +1,46 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.
 
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
-    public interface IRestrictedList { }
-    public interface IRestrictedListGroupPropertyOwnerItem { }
-    public interface IRestrictedListRoleItem { }
-    public interface IWrapperRestrictedList { }
-    public interface IWrapperRestrictedListGroupPropertyOwnerItem { }
+    public interface IWrapperGroupPropertyOwner { }
+
+    public interface IWrapperRestrictedList : IModelObject, IIdentificable, IStoreable, IAbleToDie, ICodeableApiObject, IDeleteable,
+        IAbleToHaveDescription, IAbleToHaveChangeableName, IAbleToHaveName
+    {
+        bool IsMandatory { get; set; }
+        IModelCollection<IWrapperGroupPropertyOwner> Owners { get; }
+        IModelCollection<IWrapperRestrictedListRoleItem> RestrictedListRoleItems { get; }
+        void AddOwner(IWrapperGroupPropertyOwner owner);
+        void RemoveOwner(IWrapperGroupPropertyOwner owner);
+        IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
+    }
+
+    public interface IRestrictedList : IWrapperRestrictedList { }
+
+    public interface IWrapperRestrictedListGroupPropertyOwnerItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
+    {
+        IGroupPropertyOwner GroupPropertyOwner { get; }
+        IRestrictedList RestrictedList { get; }
+        bool Value { get; set; }
+    }
+
+    public interface IRestrictedListGroupPropertyOwnerItem : IWrapperRestrictedListGroupPropertyOwnerItem { }
+
+    public interface IWrapperRestrictedListRoleItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
+    {
+        IRole Role { get; }
+        IRestrictedList RestrictedList { get; }
+        bool Value { get; set; }
+    }
+
+    public interface IRestrictedListRoleItem : IWrapperRestrictedListRoleItem { }
 }
