@@ -44,7 +44,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
     public interface IElementFactoryTableRow : IModelObject, IIdentificable, IStoreable, IAbleToDie, IPropertyOwner, IPropertyValueOwner,
         IAbsoluteCodeableApiObject, IAbleToHaveId, IDeleteable
     {
-        Guid Guid { get; }
+        Guid Guid { get; set; }
         IElementFactoryTable ElementFactoryTable { get; }
         IModelCollection<IProperty> CoreProperties { get; }
         IModelCollection<IViewpointFactoryTable> ViewpointFactoryTables { get; }

@@ -18,7 +18,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         string Body { get; set; }
         IBaseGroup OwnerBaseGroup { get; set; }
-        IFormulaGroup OwnerGroup { get; }
+        IFormulaGroup OwnerGroup { get; set; }
         IModelCollection<IFormulaParameter> Parameters { get; }
         IModelCollection<IFormulaAppointer> AllAppointers { get; }
         IModelCollection<IOwnerFormula> InOwnerFormulas { get; }

@@ -1,6 +1,7 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.
 
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
@@ -176,6 +177,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
             public int ObjectId { get; }
             public int TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
+            public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
+            public bool WriteAccess => false;
             public IPropertyOwner PropertyOwner { get; }
             public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
             public IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }

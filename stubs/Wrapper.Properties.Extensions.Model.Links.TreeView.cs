@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
             Options = options;
         }
 
-        public CoreElementLinksTreeOptions Options { get; }
+        public CoreElementLinksTreeOptions Options { get; set; }
 
         // The nodes: the links of every linkable item of the given scopes, narrowed to the given ends when there are any.
         protected IEnumerable<object> GetChildNodeObjects(object parent)

@@ -62,7 +62,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
     {
         ILinkDefinitionEnd Source { get; }
         ILinkDefinitionEnd Destination { get; }
-        ILinkDefGroup OwnerGroup { get; }
+        ILinkDefGroup OwnerGroup { get; set; }
         LinkDefDirection Direction { get; set; }
         CompatibilityDirection CompatibilityDirection { get; set; }
         bool UseForFiltering { get; set; }

@@ -33,7 +33,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
         IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds { get; }
     }
 
-    public interface IPropertyOwnerScopeItem : IIdentificable
+    public interface IPropertyOwnerScopeItem : IIdentificable, IStoreable
     {
         IPropertyOwner PropertyOwner { get; }
         IEnumerable<IProperty> Properties { get; }
