@@ -19,6 +19,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
     public interface ISearchConditionTargetQualifier { }
 
+    public enum ConditionOperation { Equal }
+    public enum StringComparisonMode { CaseSensitive, IgnoreCase }
+
     public interface ICustomCondition : IModelObject, IIdentificable, IStoreable, IAbleToDie, IPropertyOwnerScope, IAbleToHaveId, IDeleteable
     {
         bool Enabled { get; set; }
