@@ -23,6 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         IModelCollection<IFormulaAppointer> AllAppointers { get; }
         IModelCollection<IOwnerFormula> InOwnerFormulas { get; }
         IPropertyValueProxy Evaluate(IProperty property);
+        IFormula CopyTo(IFormulaGroup formulaGroup, string nameOfCopy);
         bool CanMoveTo(IFormulaGroup destinationGroup);
         void MoveTo(IFormulaGroup destinationGroup);
     }
