@@ -18,18 +18,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
         private readonly Dictionary<string, Dictionary<IPropertyOwner, HashSet<IPropertyQualifier>>> _index =
             new Dictionary<string, Dictionary<IPropertyOwner, HashSet<IPropertyQualifier>>>(StringComparer.OrdinalIgnoreCase);
 
+        private readonly IPropertiesModelRegistry _propertiesModelRegistry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+        private readonly ITicketsModelRegistry _ticketsModelRegistry;
+
         public FullTextManager(IPropertiesModelRegistry propertiesModelRegistry, ISubscriptionsManager subscriptionsManager, ITicketsModelRegistry ticketsModelRegistry)
         {
-            PropertiesModelRegistry = propertiesModelRegistry;
-            SubscriptionsManager = subscriptionsManager;
-            TicketsModelRegistry = ticketsModelRegistry;
+            _propertiesModelRegistry = propertiesModelRegistry;
+            _subscriptionsManager = subscriptionsManager;
+            _ticketsModelRegistry = ticketsModelRegistry;
             IsActive = true;
             Percent = 100;
         }
-
-        public IPropertiesModelRegistry PropertiesModelRegistry { get; }
-        public ISubscriptionsManager SubscriptionsManager { get; }
-        public ITicketsModelRegistry TicketsModelRegistry { get; }
 
         public bool IsActive { get; private set; }
         public bool Busy { get; private set; }
@@ -99,6 +99,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
     public class FullTextSearchScope : IFullTextSearchScope
     {
         private static int _lastObjectId;
+        private readonly IPropertiesModelRegistry _propertiesModelRegistry;
         private readonly List<FoundItem> _items;
 
         public FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry,
@@ -109,12 +110,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         private FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry, IEnumerable<FoundItem> items)
         {
-            PropertiesModelRegistry = propertiesModelRegistry;
+            _propertiesModelRegistry = propertiesModelRegistry;
             _items = items.ToList();
             ObjectId = Interlocked.Increment(ref _lastObjectId);
         }
-
-        public IPropertiesModelRegistry PropertiesModelRegistry { get; }
 
         public int ObjectId { get; }
 
@@ -123,10 +122,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
         public bool Contains(IPropertyOwner propertyOwner) => _items.Any(item => Equals(item.PropertyOwner, propertyOwner));
 
         public IPropertyOwnerScope Except(IPropertyOwnerScope scope) =>
-            new FullTextSearchScope(PropertiesModelRegistry, _items.Where(item => scope == null || !scope.Contains(item.PropertyOwner)));
+            new FullTextSearchScope(_propertiesModelRegistry, _items.Where(item => scope == null || !scope.Contains(item.PropertyOwner)));
 
         public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) =>
-            new FullTextSearchScope(PropertiesModelRegistry, _items.Where(item => scope != null && scope.Contains(item.PropertyOwner)));
+            new FullTextSearchScope(_propertiesModelRegistry, _items.Where(item => scope != null && scope.Contains(item.PropertyOwner)));
 
         public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
         {
@@ -135,7 +134,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
                 : scope.GetPropertyOwnerScopeItems<IPropertyOwner>(false)
                     .Where(item => !Contains(item.PropertyOwner))
                     .Select(item => new FoundItem(item.PropertyOwner, item.PropertyQualifiers));
-            return new FullTextSearchScope(PropertiesModelRegistry, _items.Concat(others));
+            return new FullTextSearchScope(_propertiesModelRegistry, _items.Concat(others));
         }
 
         public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) =>

@@ -45,6 +45,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
         private readonly IPropertiesModelRegistry _registry;
         private readonly ISubscriptionsManager _subscriptionsManager;
         private readonly ILinkDefCatalog _catalog;
+        private readonly bool _showOnlyLinksWithCompatibilityConditions;
 
         public LinkDefClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager,
             ILinkDefCatalog catalog, bool showOnlyLinksWithCompatibilityConditions)
@@ -52,10 +53,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
             _catalog = catalog;
-            ShowOnlyLinksWithCompatibilityConditions = showOnlyLinksWithCompatibilityConditions;
+            _showOnlyLinksWithCompatibilityConditions = showOnlyLinksWithCompatibilityConditions;
         }
-
-        public bool ShowOnlyLinksWithCompatibilityConditions { get; }
 
         public bool ShowLinkDefinitionEnds { get; set; }
 
@@ -79,7 +78,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
         }
 
         protected bool IsShown(ILinkDefinition definition) =>
-            !ShowOnlyLinksWithCompatibilityConditions || ScopeItems.Items(definition.ComparingConditionDefinitions).Any();
+            !_showOnlyLinksWithCompatibilityConditions || ScopeItems.Items(definition.ComparingConditionDefinitions).Any();
 
         protected bool IsShown(ILinkDefinitionEnd end) =>
             end != null && (HideMultiplicity == LinkDefinitionEndMultiplicity.None || !HideMultiplicity.HasFlag(end.Multiplicity));
