@@ -117,7 +117,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         public int ObjectId { get; }
 
-        public int TypeId => FoundItem.TypeIdOf(nameof(FullTextSearchScope));
+        public short TypeId => FoundItem.TypeIdOf(nameof(FullTextSearchScope));
 
         public bool Contains(IPropertyOwner propertyOwner) => _items.Any(item => Equals(item.PropertyOwner, propertyOwner));
 
@@ -164,7 +164,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         private sealed class FoundItem : IPropertyOwnerScopeItem
         {
-            private static readonly Dictionary<string, int> TypeIds = new Dictionary<string, int>();
+            private static readonly Dictionary<string, short> TypeIds = new Dictionary<string, short>();
             private static int _lastObjectId;
 
             public FoundItem(IPropertyOwner propertyOwner, IEnumerable<IPropertyQualifier> propertyQualifiers)
@@ -175,20 +175,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             }
 
             public int ObjectId { get; }
-            public int TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
+            public short TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
             public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
             public bool WriteAccess => false;
             public IPropertyOwner PropertyOwner { get; }
             public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
             public IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }
 
-            public static int TypeIdOf(string typeName)
+            public static short TypeIdOf(string typeName)
             {
                 lock (TypeIds)
                 {
                     if (!TypeIds.TryGetValue(typeName, out var id))
                     {
-                        id = TypeIds.Count + 1;
+                        id = (short)(TypeIds.Count + 1);
                         TypeIds[typeName] = id;
                     }
                     return id;
