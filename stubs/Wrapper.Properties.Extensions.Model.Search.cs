@@ -100,7 +100,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ILinkDefinitionEnd LinkDefinitionEnd { get; }
         IModelCollection<IPropertyQualifier> PropertyQualifiers { get; }
         bool CanAddPropertyQualifier(IPropertyQualifier propertyQualifier);
-        void AddPropertyQualifier(IPropertyQualifier propertyQualifier);
+        bool AddPropertyQualifier(IPropertyQualifier propertyQualifier);
         bool RemovePropertyQualifier(IPropertyQualifier propertyQualifier);
     }
 
