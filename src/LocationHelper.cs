@@ -149,6 +149,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm
             throw new Exception(string.Format(ErrorResources.StandardItemNotFound, last));
         }
 
+        /// <summary>
+        /// The model object itself, located without options; null when the single location
+        /// resolves to nothing.
+        /// </summary>
+        public IModelObject GetLocationableObject(string aLocation)
+        {
+            return GetLocationableObject(aLocation, Enums.LocateOptions.None) as IModelObject;
+        }
+
         public bool IsPolynomLocation(string location)
         {
             // The prefix check uses the current culture and is case sensitive.
@@ -359,6 +368,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm
 
             coreObject = GetClassificationItemByUniqueId(uniqueId);
             return coreObject != null;
+        }
+
+        /// <summary>
+        /// The same lookup as ISessionObjects.GetByUniqueId; null when no item has the unique id.
+        /// </summary>
+        public IModelObject GetClassificationItemByUniqueId(string uniqueId)
+        {
+            return _registry.PropertiesModelRegistry.StandardReferencesPackageRegistry
+                .GetClassificationItemByUniqueId(uniqueId);
         }
 
         public bool GetByExtraLocation(string location, out IModelObject coreObject)

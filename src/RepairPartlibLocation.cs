@@ -9,6 +9,62 @@ namespace Welletec.Polynom.Wrapper.FullMdm
     /// </summary>
     internal static partial class RepairPartlibLocation
     {
+        /// <summary>
+        /// Макрос полного location из библиотеки
+        /// </summary>
+        private const string cPart = "PART:";
+
+        /// <summary>
+        /// Макрос короткого location из библиотеки
+        /// </summary>
+        private const string cShortLoc = "SHORTLOC:";
+
+        /// <summary>
+        /// Значения параметров, которые в библиотеке ошибочно заканчивались пробелом (NOVA_21698).
+        /// The affected values are not known to this project, so none is listed yet.
+        /// </summary>
+        private static readonly HashSet<string> description21698 = new HashSet<string>();
+
+        /// <summary>
+        /// Ремонт значения параметра location из библиотеки
+        /// </summary>
+        /// <param name="aLocation">Строка с текущим значением</param>
+        /// <returns>Отремонтированное значение, или исходное, если ремонт не нужен</returns>
+        public static string RepairLoc(string aLocation)
+        {
+            // Only a location that starts with one of the macros and carries a parameter list can
+            // be repaired; any other value is returned unchanged.
+            if (string.IsNullOrEmpty(aLocation) || aLocation.IndexOf("[") < 0
+                || !(aLocation.StartsWith(cPart) || aLocation.StartsWith(cShortLoc)))
+            {
+                return aLocation;
+            }
+
+            // The repairs run one after another on the same value.
+            string vLocation = aLocation;
+            NOVA_21698(ref vLocation);
+            NOVA_23191(ref vLocation);
+            return vLocation;
+        }
+
+        /// <summary>
+        /// Разбиение параметров location на части
+        /// </summary>
+        /// <param name="aLocation">Строка с текущим значением</param>
+        /// <param name="aBracketPos">Позиция открывающей скобки</param>
+        /// <param name="aParams">Список, в который добавляются параметры</param>
+        private static void GetLocParams(string aLocation, int aBracketPos, List<string> aParams)
+        {
+            // The parameters run from the opening bracket to the last closing one (or to the end)
+            // and are split on ';' with their spaces kept, e.g. "[A ;B]" gives "A " and "B".
+            int vCloseBracketPos = aLocation.LastIndexOf("]");
+            if (vCloseBracketPos < aBracketPos)
+            {
+                vCloseBracketPos = aLocation.Length;
+            }
+
+            aParams.AddRange(aLocation.Substring(aBracketPos + 1, vCloseBracketPos - aBracketPos - 1).Split(';'));
+        }
 
         /// <summary>
         /// Проверка и при необходимости корректировка трейлинг пробела

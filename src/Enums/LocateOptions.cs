@@ -22,4 +22,8 @@ public enum LocateOptions
     /// Не проверять компонентную библиотеку на возможность единственности объекта
     /// </summary>
     NoCheckCompLib = 1 << 2,
+    /// <summary>
+    /// Не синхронизировать линки по location из библиотеки
+    /// </summary>
+    NotSynhronizeLinksByPartLibLocation = 1 << 3,
 }

@@ -26,6 +26,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
         private readonly CancellationTokenSource _cancellationTokenSource;
 
         /// <summary>
+        /// ObjectType has no member of its own for this operation, so it is counted as a
+        /// ResetIsUniquePropertyAsyncOperation, like the model operation it wraps.
+        /// </summary>
+        public ResetIsUniqueInTablePropertyAsyncOperation(Interfaces.ITablePropertyDefinitionColumn tablePropertyDefinitionColumn, ISubscriptionsManager subscriptionsManager,
+            IObjectIdMapper objectIdMapper, IFullMdmRegistry registry)
+            : base(Enums.ObjectType.ResetIsUniquePropertyAsyncOperation, subscriptionsManager, objectIdMapper, registry)
+        {
+            _cancellationTokenSource = new CancellationTokenSource();
+            _modelAsyncOperation = tablePropertyDefinitionColumn.WrapperTablePropertyDefinitionColumn.CreateResetIsUniqueInTableAsyncOperation();
+            MainPropertySubscriber.SubscribeTo(_modelAsyncOperation);
+        }
+
+        /// <summary>
         /// Abortion of the model operation is swallowed, so a cancelled run ends silently rather
         /// than failing.
         /// </summary>

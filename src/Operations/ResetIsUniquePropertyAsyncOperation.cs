@@ -27,6 +27,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
         private readonly IResetIsUniquePropertyAsyncOperation _modelAsyncOperation;
         private readonly CancellationTokenSource _cancellationTokenSource;
 
+        public ResetIsUniquePropertyAsyncOperation(Interfaces.IContractPropertySource contractPropertySource, ISubscriptionsManager subscriptionsManager,
+            IObjectIdMapper objectIdMapper, IFullMdmRegistry registry)
+            : base(Enums.ObjectType.ResetIsUniquePropertyAsyncOperation, subscriptionsManager, objectIdMapper, registry)
+        {
+            _contractPropertySource = contractPropertySource;
+            _cancellationTokenSource = new CancellationTokenSource();
+            _modelAsyncOperation = contractPropertySource.WrapperContractPropertySource.CreateResetIsUniqueAsyncOperation();
+            MainPropertySubscriber.SubscribeTo(_modelAsyncOperation);
+        }
+
         public override void Execute()
         {
             // Nothing runs unless uniqueness is both enabled and currently set; the return happens

@@ -27,6 +27,24 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
         private readonly IResetIsUniquePropertyAsyncOperation _resetIsUniqueModelAsyncOperation;
         private readonly CancellationTokenSource _cancellationTokenSource;
 
+        /// <summary>
+        /// A column whose values are unique across all owners gets the reset of that uniqueness as
+        /// well, because a value cannot be unique both ways.
+        /// </summary>
+        public SetIsUniqueInTablePropertyAsyncOperation(Interfaces.ITablePropertyDefinitionColumn tablePropertyDefinitionColumn, ISubscriptionsManager subscriptionsManager,
+            IObjectIdMapper objectIdMapper, IFullMdmRegistry registry)
+            : base(Enums.ObjectType.SetIsUniqueInTablePropertyAsyncOperation, subscriptionsManager, objectIdMapper, registry)
+        {
+            _cancellationTokenSource = new CancellationTokenSource();
+            _setIsUniqueInTableModelAsyncOperation = tablePropertyDefinitionColumn.WrapperTablePropertyDefinitionColumn.CreateSetIsUniqueInTableAsyncOperation();
+            MainPropertySubscriber.SubscribeTo(_setIsUniqueInTableModelAsyncOperation);
+            if (tablePropertyDefinitionColumn.IsUnique)
+            {
+                _resetIsUniqueModelAsyncOperation = tablePropertyDefinitionColumn.WrapperContractPropertySource.CreateResetIsUniqueAsyncOperation();
+                MainPropertySubscriber.SubscribeTo(_resetIsUniqueModelAsyncOperation);
+            }
+        }
+
         public override void Execute()
         {
             try

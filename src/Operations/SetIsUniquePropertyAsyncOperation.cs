@@ -16,6 +16,25 @@ public partial class SetIsUniquePropertyAsyncOperation : AsyncOperation<IContrac
     private readonly CancellationTokenSource _cancellationTokenSource;
 
     /// <summary>
+    /// A table column that is unique within its table gets the reset of that uniqueness as well,
+    /// because a value cannot be unique both ways.
+    /// </summary>
+    public SetIsUniquePropertyAsyncOperation(IContractPropertySource contractPropertySource, ISubscriptionsManager subscriptionsManager,
+        IObjectIdMapper objectIdMapper, IFullMdmRegistry registry)
+        : base(ObjectType.SetIsUniquePropertyAsyncOperation, subscriptionsManager, objectIdMapper, registry)
+    {
+        _contractPropertySource = contractPropertySource;
+        _cancellationTokenSource = new CancellationTokenSource();
+        _setIsUniqueModelAsyncOperation = contractPropertySource.WrapperContractPropertySource.CreateSetIsUniqueAsyncOperation();
+        MainPropertySubscriber.SubscribeTo(_setIsUniqueModelAsyncOperation);
+        if (contractPropertySource is ITablePropertyDefinitionColumn { IsUniqueInTable: true } tablePropertyDefinitionColumn)
+        {
+            _resetIsUniqueInTableModelAsyncOperation = tablePropertyDefinitionColumn.WrapperTablePropertyDefinitionColumn.CreateResetIsUniqueInTableAsyncOperation();
+            MainPropertySubscriber.SubscribeTo(_resetIsUniqueInTableModelAsyncOperation);
+        }
+    }
+
+    /// <summary>
     /// Does nothing when uniqueness is not enabled for the source or is already set, so running it
     /// twice changes nothing.
     /// </summary>

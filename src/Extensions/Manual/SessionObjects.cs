@@ -808,6 +808,23 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		}
 
 		/// <inheritdoc />
+		public INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(IEnumerable<IPropertyOwner> owners, string name = null)
+		{
+			// The owners are first gathered into a fixed scope, which is then named like any
+			// existing scope.
+			var fixedScope = Registry.PropertiesModelRegistry.ScopesPackageRegistry.CreateFixedPropertyOwnerScope([.. owners.Select(owner => owner.WrapperPropertyOwner)], false);
+			var namedScope = Registry.PropertiesModelRegistry.ScopesPackageRegistry.CreateNamedPropertyOwnerScope(fixedScope, name);
+			return Registry.Factory.Create(namedScope) as INamedPropertyOwnerScope;
+		}
+
+		/// <inheritdoc />
+		public INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(IPropertyOwnerScope scope, string name = null)
+		{
+			var namedScope = Registry.PropertiesModelRegistry.ScopesPackageRegistry.CreateNamedPropertyOwnerScope(scope.WrapperPropertyOwnerScope, name);
+			return Registry.Factory.Create(namedScope) as INamedPropertyOwnerScope;
+		}
+
+		/// <inheritdoc />
 		public ILinkDefClassificationTree CreateLinkDefClassificationTree(LinkDefClassificationTreeOptions options = LinkDefClassificationTreeOptions.None,
 																		  ISet<LinkEndMultiplicity> showMultiplicities = null)
 		{
@@ -923,10 +940,25 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		}
 
 		/// <inheritdoc />
+		public IWideOperation CreateWideOperation()
+		{
+			return new WideOperation();
+		}
+
+		/// <inheritdoc />
 		public IReadOnlyList<UserFromSqlData> GetSqlLogins()
 		{
 			// Disabled logins are left out.
 			return Registry.OrmRegistry.CreateDatabaseTools(Registry.ObjectSpace.Driver).GetLogins().Where(info => !info.IsDisabled).Select(info => new UserFromSqlData(info.UserName, info.IsWindowsAuthorization)).ToArray();
+		}
+
+		/// <inheritdoc />
+		public string SplitTcsLocation(string location)
+		{
+			// The same enclosing prefixes that PreprocessLocation strips; a location without them
+			// comes back unchanged.
+			_locationHelper.TryParseLocation(location, new[] { "\u0003", "\u00030;", "\u0003" }, out var tcsLocation, out _);
+			return tcsLocation;
 		}
 
 		/// <inheritdoc />
@@ -991,6 +1023,27 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		public bool CheckSimilarName(IPropertyOwner propertyOwner, string name)
 		{
 			return Registry.SimilarNameRegistry.CheckSimilarName(propertyOwner, name);
+		}
+
+		/// <inheritdoc />
+		public void PrepareSubscribe()
+		{
+			// In this process events reach the subscribers directly, so nothing has to be prepared.
+		}
+
+		/// <inheritdoc />
+		public void CompleteSubscribe()
+		{
+			// Nothing was held back by PrepareSubscribe, so nothing is left to complete.
+		}
+
+		/// <inheritdoc />
+		public IModelCollection<T> ToCollectionFromEnumerable<T>(IEnumerable<T> enumerable) where T : class, IApiObject
+		{
+			// The items are copied once, bound to the registry's subscriptions manager.
+			var collection = new ModelCollection<T>(Registry.SubscriptionsManager);
+			collection.Assign(enumerable);
+			return collection;
 		}
 
 		/// <inheritdoc />
@@ -1423,6 +1476,34 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 				default:
 					return null;
 			}
+		}
+	}
+
+	/// <summary>
+	/// Collects the changes made within the operation and performs them, in the order they were
+	/// added, when Run is called.
+	/// </summary>
+	internal class WideOperation : IWideOperation
+	{
+		private readonly List<Action> _changes = new List<Action>();
+
+		/// <summary>
+		/// Adds a change to be performed by Run.
+		/// </summary>
+		public void Add(Action change)
+		{
+			_changes.Add(change);
+		}
+
+		/// <summary>
+		/// Each change is performed once; a second Run performs only what was added since.
+		/// </summary>
+		public void Run()
+		{
+			var changes = _changes.ToList();
+			_changes.Clear();
+			foreach (var change in changes)
+				change();
 		}
 	}
 }
