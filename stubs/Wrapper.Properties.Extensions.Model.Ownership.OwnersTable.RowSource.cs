@@ -2,5 +2,8 @@
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource
 {
-    public interface IOwnersTableRowSource { }
+    public interface IOwnersTableRowSource
+    {
+        IEnumerable<IPropertyOwner> Items { get; }
+    }
 }

@@ -1,9 +1,69 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
 {
-    public class ClassificationTree { }
-    [Flags] public enum ClassificationTreeOptions { Default = 1, Documents = 2, DocumentsCatalog = 4, Elements = 8, Files = 16, None = 0, OnlyDocumentsCatalog = 32, OnlyEntries = 64, ShowDocumentCatalog = 128, ShowDocuments = 256, ShowElements = 512, ShowFiles = 1024, ShowOnlyDocumentCatalog = 2048, ShowOnlyEntries = 4096, ShowViewpointCatalog = 8192, ShowViewpoints = 16384, Viewpoints = 32768, ViewpointsCatalog = 65536 }
-    [Flags] public enum CoreElementLinksTreeOptions { AsListView = 1, None = 0 }
-    public class ScopeClassificationTree { }
+    [Flags]
+    public enum ClassificationTreeOptions
+    {
+        None = 0, Default = 1, Documents = 2, DocumentsCatalog = 4, Elements = 8, Files = 16, OnlyDocumentsCatalog = 32, OnlyEntries = 64,
+        ShowDocumentCatalog = 128, ShowDocuments = 256, ShowElements = 512, ShowFiles = 1024, ShowOnlyDocumentCatalog = 2048, ShowOnlyEntries = 4096,
+        ShowViewpointCatalog = 8192, ShowViewpoints = 16384, Viewpoints = 32768, ViewpointsCatalog = 65536
+    }
+
+    [Flags]
+    public enum CoreElementLinksTreeOptions { None = 0, AsListView = 1 }
+
+    // The scopes a classification tree shows, in the order they were added.
+    public class ClassificationTreeItemsSource
+    {
+        private readonly List<IPropertyOwnerScope> _scopes = new List<IPropertyOwnerScope>();
+
+        public IReadOnlyList<IPropertyOwnerScope> Scopes => _scopes;
+
+        public void AddScopes(IEnumerable<IPropertyOwnerScope> scopes)
+        {
+            foreach (var scope in scopes)
+            {
+                if (scope != null && !_scopes.Contains(scope))
+                {
+                    _scopes.Add(scope);
+                }
+            }
+        }
+    }
+
+    // The tree of references, catalogs, groups and their items, taken from all standard references
+    // (or from the scopes of its items source when one is given).
+    public class ClassificationTree : Tree, ITree
+    {
+        private readonly IPropertiesModelRegistry _registry;
+        private readonly ISubscriptionsManager _subscriptionsManager;
+
+        public ClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IAllStandardReferences allStandardReferences,
+            ClassificationTreeOptions options, ClassificationTreeItemsSource itemsSource)
+        {
+            _registry = registry;
+            _subscriptionsManager = subscriptionsManager;
+            AllStandardReferences = allStandardReferences;
+            Options = options;
+            ItemsSource = itemsSource;
+        }
+
+        public IAllStandardReferences AllStandardReferences { get; }
+        public ClassificationTreeOptions Options { get; }
+        public ClassificationTreeItemsSource ItemsSource { get; }
+    }
+
+    // A classification tree limited to the scopes added to its items source.
+    public class ScopeClassificationTree : ClassificationTree
+    {
+        public ScopeClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, ClassificationTreeOptions options)
+            : base(registry, subscriptionsManager, null, options, new ClassificationTreeItemsSource())
+        {
+        }
+    }
 }
