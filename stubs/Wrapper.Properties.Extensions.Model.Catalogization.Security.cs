@@ -7,16 +7,20 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security
 {
-    public interface IStructureItemWithSecurity : IStructureItem { }
+    public interface IStructureItemWithSecurity : IStructureItem
+    {
+        IStructureSecurity Security { get; }
+        IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems { get; }
+    }
 
     public interface ICatalogWithSecurity : IStructureItemWithSecurity
     {
-        ICatalogSecurity Security { get; }
+        new ICatalogSecurity Security { get; }
     }
 
     public interface IGroupWithSecurity : IStructureItemWithSecurity
     {
-        IGroupSecurity Security { get; }
+        new IGroupSecurity Security { get; }
     }
 
     public interface IStructureSecurity : IModelObject
@@ -100,6 +104,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
         IModelCollection<IStructureSecurity> ChildrenCatalogSecurities { get; }
         IReferenceRight AddRight(IRole role);
         void RemoveRight(ISecurityAccessSubject subject);
+        void RecalculateAllRightsWholeHierarchy();
     }
 
     public interface IReferenceRight : IModelObject

@@ -39,7 +39,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         IModelCollection<IDocumentGroup> DocumentGroups { get; }
     }
 
-    public interface IDocumentCatalog : IMultiCatalog, IDocumentGroupOwner, IStructureItem, IPropertyOwnerScope, IBaseGroupOwner, IAbleToHaveChangeableName
+    public interface IDocumentCatalog : IMultiCatalog, IDocumentGroupOwner, IStructureItem, IPropertyOwnerScope, IBaseGroupOwner, IDeleteable, IAbleToHaveChangeableName
     {
         IDocumentGroup CreateDocumentCatalogNode(string name);
         IDocumentGroup CreateDocumentCatalogNode(Guid id, string name);

@@ -66,11 +66,4 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         public OwnerPropertyEvent(PropertyValueDifference difference) { Difference = difference; }
         public PropertyValueDifference Difference { get; }
     }
-
-    public interface IOwnershipModelObjectsFactory
-    {
-        IConceptualProperty CreateConceptualProperty(IPropertyOwner propertyOwner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options);
-        IConceptualProperty CreateContractProperty(IPropertyOwner propertyOwner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options);
-        IDirectProperty CreateDirectProperty(IPropertyValueOwner propertyValueOwner, IPropertyDefinition propertyDefinition, OwnerPropertyOptions options);
-    }
 }

@@ -22,6 +22,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         void ApplySort();
         void Refresh();
         void Reset();
+        // The cache information is the scopes' temporary cache (ScopeTemporaryCacheInformation).
+        ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, object cacheInformation);
         void Subscribe(List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> propertyValues);
     }
 

@@ -71,14 +71,3 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IPropertyValue PropertyValue { get; }
     }
 }
-
-namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
-{
-    public interface IOwnershipPackageRegistry
-    {
-        IOwnershipModelObjectsFactory ModelObjectsFactory { get; }
-        IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions options);
-        IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract contract, IPropertyDefinition propertyDefinition);
-        IEnumerable<IPropertyQualifier> DetectPropertyQualifiers(IContract contract, IPropertyDefinition propertyDefinition);
-    }
-}

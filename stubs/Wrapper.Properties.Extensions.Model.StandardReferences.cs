@@ -31,15 +31,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IReference> AllStandardReferencesOrderedCollection { get; }
     }
 
-    public interface IStandardReferencesPackageRegistry
-    {
-        IAllStandardReferences AllStandardReferences { get; }
-        IModelCollection<IReference> AllStandardReferencesCollection { get; }
-        IReference CreateReference(Guid id, string name);
-        IGroup CreateGroup(Guid id, IGroupOwner groupOwner, string name);
-        IElement GetClassificationItemByUniqueId(string uniqueId);
-    }
-
     public interface IStructureItem : IModelObject
     {
         IPublisher Data { get; }

@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
     }
 
     public interface IViewpointCatalog : IBaseCatalog, ICatalogWithSecurity, IStructureItemWithTableSettings, IConceptAppointer, IFormulaAppointer,
-        IAbleToHaveClassId, IViewpointGroupOwner, IPropertyOwnerScope, IBaseGroupOwner, ILocateableApiObject, IAbleToHaveId, IAbleToHaveChangeableName
+        IAbleToHaveClassId, IViewpointGroupOwner, IPropertyOwnerScope, IBaseGroupOwner, ILocateableApiObject, IAbleToHaveId, IDeleteable, IAbleToHaveChangeableName
     {
         IReference Reference { get; }
         IViewpointGroup CreateViewpointCatalogNode(string name);

@@ -1,0 +1,320 @@
+// A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable (the table classes).
+
+using System.Collections;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.ColumnSource;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
+{
+    // The part every object of an owners table shares: an id of its own and the subscriptions manager it publishes through.
+    public abstract class OwnersTableObject
+    {
+        private static int _lastObjectId;
+
+        protected OwnersTableObject(ISubscriptionsManager subscriptionsManager, short typeId)
+        {
+            SubscriptionsManager = subscriptionsManager;
+            TypeId = typeId;
+            ObjectId = Interlocked.Increment(ref _lastObjectId);
+        }
+
+        public ISubscriptionsManager SubscriptionsManager { get; }
+        public int ObjectId { get; }
+        public short TypeId { get; }
+        public bool IsAlive => true;
+        public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
+        public virtual bool WriteAccess => true;
+
+        public void SignAllDerived()
+        {
+        }
+    }
+
+    // The items of one member of the table, in order.
+    public class OwnersTableCollection<T> : IModelCollection<T>, IReadOnlyList<T>
+    {
+        private readonly List<T> _items = new List<T>();
+
+        public OwnersTableCollection(ISubscriptionsManager subscriptionsManager)
+        {
+            SubscriptionsManager = subscriptionsManager;
+        }
+
+        public ISubscriptionsManager SubscriptionsManager { get; }
+        public int Count => _items.Count;
+        public T this[int index] => _items[index];
+
+        public void Assign(IEnumerable<T> items)
+        {
+            var newItems = items.ToList();
+            _items.Clear();
+            _items.AddRange(newItems);
+        }
+
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public enum TableEventReason { RowsAdded }
+
+    // What changed in a table; AddedRows is set when rows were added.
+    public class TableEvent : Event
+    {
+        public TableEvent(TableEventReason reason, object table = null)
+        {
+            Reason = reason;
+            Table = table;
+        }
+
+        public TableEventReason Reason { get; }
+        public object Table { get; }
+        public IList<ITableRow> AddedRows { get; set; }
+    }
+
+    // A value a cell may hold (a filter value, one of a column's distinct values).
+    public class TableCellValue : OwnersTableObject, ITableCellValue
+    {
+        public TableCellValue(IPropertyValue propertyValue, IPropertyDefinition propertyDefinition, IMeasureUnit measureUnit, IPropertiesModelRegistry registry)
+            : base(null, 9001)
+        {
+            PropertyValue = propertyValue;
+            PropertyDefinition = propertyDefinition;
+            MeasureUnit = measureUnit;
+        }
+
+        public IPropertyValue PropertyValue { get; }
+        public IPropertyDefinition PropertyDefinition { get; }
+        public IMeasureUnit MeasureUnit { get; }
+
+        // Two cell values match when they hold the same property value (by signature when both are set).
+        public bool Matches(IPropertyValue propertyValue)
+        {
+            if (PropertyValue == null || propertyValue == null)
+            {
+                return PropertyValue == null && propertyValue == null;
+            }
+            return ReferenceEquals(PropertyValue, propertyValue) || PropertyValue.GetSignature() == propertyValue.GetSignature();
+        }
+    }
+
+    // An owners table: one row per owner the row source gives, one column per qualifier the column source gives.
+    public class Table : OwnersTableObject, ITable, ITableColumns, ITableRows
+    {
+        private readonly IPropertiesModelRegistry _registry;
+        private readonly IOwnersTableRowSource _rowSource;
+        private readonly IOwnersTableColumnSource _columnSource;
+        private readonly ICheckProtectionCallback _checkProtectionCallback;
+        private readonly OwnersTableCollection<ITableColumn> _columns;
+        private readonly OwnersTableCollection<ITableRow> _visibleRows;
+        private readonly OwnersTableCollection<IPropertyQualifier> _defaultColumnsPropertyQualifiers;
+        private readonly List<OwnersTableRow> _rows = new List<OwnersTableRow>();
+        private readonly List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> _subscribedValues =
+            new List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>>();
+
+        public Table(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IOwnersTableRowSource rowSource,
+            IOwnersTableColumnSource columnSource, ICheckProtectionCallback checkProtectionCallback)
+            : base(subscriptionsManager, 9002)
+        {
+            _registry = registry;
+            _rowSource = rowSource;
+            _columnSource = columnSource;
+            _checkProtectionCallback = checkProtectionCallback;
+            _columns = new OwnersTableCollection<ITableColumn>(subscriptionsManager);
+            _visibleRows = new OwnersTableCollection<ITableRow>(subscriptionsManager);
+            _defaultColumnsPropertyQualifiers = new OwnersTableCollection<IPropertyQualifier>(subscriptionsManager);
+            var qualifiers = columnSource?.PropertyQualifiers?.ToList() ?? new List<IPropertyQualifier>();
+            _defaultColumnsPropertyQualifiers.Assign(qualifiers);
+            _columns.Assign(qualifiers.Select(qualifier => (ITableColumn)new OwnersTableColumn(this, qualifier)));
+        }
+
+        public IModelCollection<ITableColumn> Columns => _columns;
+        public IModelCollection<ITableRow> VisibleRows => _visibleRows;
+        public IModelCollection<IPropertyQualifier> DefaultColumnsPropertyQualifiers => _defaultColumnsPropertyQualifiers;
+        public ITableColumns TableColumns => this;
+        public ITableRows TableRows => this;
+        public IPropertyOwnerScope ConstraintScope { get; set; }
+        public bool Initialized { get; set; }
+        public int RowsCount => _visibleRows.Count;
+        public IOwnersTableRowSource RowSource => _rowSource;
+
+        IEnumerable<ITableColumn> ITableColumns.Columns => _columns;
+        IEnumerable<IPropertyQualifier> ITableColumns.PropertyQualifiers => _columns.Select(column => column.PropertyQualifier);
+
+        public ITableRow this[IPropertyOwner owner] => _rows.FirstOrDefault(row => ReferenceEquals(row.Owner, owner));
+
+        // Adds (or refreshes) the row of an owner from the values assigned to it; the cache information is not used here.
+        public ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, object cacheInformation)
+        {
+            var row = _rows.FirstOrDefault(r => ReferenceEquals(r.Owner, owner));
+            if (row == null)
+            {
+                row = new OwnersTableRow(this, owner);
+                _rows.Add(row);
+            }
+            row.Fill(values);
+            ApplyFilters();
+            return row;
+        }
+
+        public void ApplyFilters()
+        {
+            var filteredColumns = _columns.OfType<OwnersTableColumn>().Where(column => column.IsFiltered).ToList();
+            var visible = _rows.Where(row => filteredColumns.All(column => column.FilterCellValue is TableCellValue filter && filter.Matches(row.GetCell(column)?.PropertyValue)));
+            _visibleRows.Assign(Sort(visible));
+        }
+
+        public void ApplySort()
+        {
+            _visibleRows.Assign(Sort(_visibleRows.OfType<OwnersTableRow>()));
+        }
+
+        // Takes the latest assigned values of every subscribed owner, then filters and sorts again.
+        public void Refresh()
+        {
+            foreach (var values in _subscribedValues)
+            {
+                foreach (var pair in values.Values)
+                {
+                    _rows.FirstOrDefault(row => ReferenceEquals(row.Owner, pair.Item1))?.Fill(pair.Item2);
+                }
+            }
+            ApplyFilters();
+        }
+
+        public void Reset()
+        {
+            _rows.Clear();
+            _subscribedValues.Clear();
+            _visibleRows.Assign(Enumerable.Empty<ITableRow>());
+            Initialized = false;
+        }
+
+        public void Subscribe(List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> propertyValues)
+        {
+            _subscribedValues.AddRange(propertyValues);
+        }
+
+        private IEnumerable<ITableRow> Sort(IEnumerable<OwnersTableRow> rows)
+        {
+            var list = rows.ToList();
+            var sortColumn = _columns.OfType<OwnersTableColumn>().FirstOrDefault(column => column.OrderType != OrderType.None);
+            if (sortColumn == null)
+            {
+                return list;
+            }
+            Func<OwnersTableRow, string> key = row => row.GetCell(sortColumn)?.PropertyValue?.ToProxy()?.ToString() ?? string.Empty;
+            return sortColumn.OrderType == OrderType.Asc
+                ? list.OrderBy(key, StringComparer.CurrentCulture).ToList()
+                : list.OrderByDescending(key, StringComparer.CurrentCulture).ToList();
+        }
+
+        internal IEnumerable<OwnersTableRow> AllRows => _rows;
+    }
+
+    public class OwnersTableColumn : OwnersTableObject, ITableColumn
+    {
+        private readonly Table _table;
+        private readonly OwnersTableCollection<ITableCellValue> _uniqueCellValues;
+
+        public OwnersTableColumn(Table table, IPropertyQualifier propertyQualifier)
+            : base(table.SubscriptionsManager, 9003)
+        {
+            _table = table;
+            PropertyQualifier = propertyQualifier;
+            _uniqueCellValues = new OwnersTableCollection<ITableCellValue>(table.SubscriptionsManager);
+        }
+
+        public ITable Table => _table;
+        public IPropertyQualifier PropertyQualifier { get; }
+        public IContract Contract => PropertyQualifier?.Contract;
+        public IPropertyDefinition Definition => PropertyQualifier?.GetPropDef();
+        public string DisplayName => PropertyQualifier?.DisplayName;
+        public IMeasureUnit MeasureUnit { get; set; }
+        public OrderType OrderType { get; set; }
+        public ITableCellValue FilterCellValue { get; set; }
+        public bool IsFiltered => FilterCellValue != null;
+
+        // The distinct values the column's cells hold, in row order.
+        public IModelCollection<ITableCellValue> UniqueCellValues
+        {
+            get
+            {
+                var values = new List<ITableCellValue>();
+                foreach (var row in _table.AllRows)
+                {
+                    var value = row.GetCell(this)?.PropertyValue;
+                    if (value != null && !values.OfType<TableCellValue>().Any(v => v.Matches(value)))
+                    {
+                        values.Add(new TableCellValue(value, Definition, MeasureUnit, null));
+                    }
+                }
+                _uniqueCellValues.Assign(values);
+                return _uniqueCellValues;
+            }
+        }
+
+        public void ClearFilter()
+        {
+            FilterCellValue = null;
+        }
+    }
+
+    public class OwnersTableRow : OwnersTableObject, ITableRow
+    {
+        private readonly Table _table;
+        private readonly OwnersTableCollection<ITableCell> _cells;
+
+        public OwnersTableRow(Table table, IPropertyOwner owner)
+            : base(table.SubscriptionsManager, 9004)
+        {
+            _table = table;
+            Owner = owner;
+            _cells = new OwnersTableCollection<ITableCell>(table.SubscriptionsManager);
+        }
+
+        public IPropertyOwner Owner { get; }
+        public IModelCollection<ITableCell> Cells => _cells;
+
+        public OwnersTableCell GetCell(ITableColumn column) => _cells.OfType<OwnersTableCell>().FirstOrDefault(cell => ReferenceEquals(cell.Column, column));
+
+        // One cell per column, holding the value assigned to the owner for the column's qualifier.
+        internal void Fill(Dictionary<IPropertyQualifier, IAssignedPropValue> values)
+        {
+            var cells = new List<ITableCell>();
+            foreach (var column in (IEnumerable<ITableColumn>)_table.Columns)
+            {
+                IAssignedPropValue assigned = null;
+                if (values != null && column.PropertyQualifier != null)
+                {
+                    values.TryGetValue(column.PropertyQualifier, out assigned);
+                }
+                cells.Add(new OwnersTableCell(this, column, assigned?.PropertyValue, column.MeasureUnit));
+            }
+            _cells.Assign(cells);
+        }
+    }
+
+    public class OwnersTableCell : OwnersTableObject, ITableCell
+    {
+        public OwnersTableCell(OwnersTableRow row, ITableColumn column, IPropertyValue propertyValue, IMeasureUnit measureUnit)
+            : base(row.SubscriptionsManager, 9005)
+        {
+            Row = row;
+            Column = column;
+            PropertyValue = propertyValue;
+            MeasureUnit = measureUnit;
+        }
+
+        public OwnersTableRow Row { get; }
+        public ITableColumn Column { get; }
+        public IPropertyValue PropertyValue { get; }
+        public IMeasureUnit MeasureUnit { get; }
+    }
+}
