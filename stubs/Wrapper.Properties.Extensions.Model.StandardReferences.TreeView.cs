@@ -2,7 +2,9 @@
 
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView
 {
@@ -56,6 +58,79 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IAllStandardReferences AllStandardReferences { get; }
         public ClassificationTreeOptions Options { get; }
         public ClassificationTreeItemsSource ItemsSource { get; }
+
+        // The objects under a node: the references (or the items source's scopes) at the top, then catalogs,
+        // groups and the items the options ask for.
+        protected virtual IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            var children = new List<object>();
+            switch (parent)
+            {
+                case null:
+                    if (ItemsSource != null)
+                    {
+                        children.AddRange(ItemsSource.Scopes);
+                    }
+                    else if (AllStandardReferences?.AllStandardReferencesOrderedCollection != null)
+                    {
+                        AddAll(children, AllStandardReferences.AllStandardReferencesOrderedCollection);
+                    }
+                    break;
+                case IReference reference:
+                    AddAll(children, reference.Catalogs);
+                    if (Has(ClassificationTreeOptions.ShowDocumentCatalog) && reference.DocumentCatalog != null)
+                    {
+                        children.Add(reference.DocumentCatalog);
+                    }
+                    if (Has(ClassificationTreeOptions.ShowViewpointCatalog) && reference.ViewpointCatalog != null)
+                    {
+                        children.Add(reference.ViewpointCatalog);
+                    }
+                    break;
+                case IGroupOwner groupOwner:
+                    AddAll(children, groupOwner.Groups);
+                    if (groupOwner is IGroup group)
+                    {
+                        if (Has(ClassificationTreeOptions.ShowElements))
+                        {
+                            AddAll(children, group.Elements);
+                        }
+                        if (Has(ClassificationTreeOptions.ShowDocuments))
+                        {
+                            AddAll(children, group.Documents);
+                        }
+                    }
+                    break;
+                case IDocumentGroupOwner documentGroupOwner:
+                    AddAll(children, documentGroupOwner.DocumentGroups);
+                    if (documentGroupOwner is IDocumentGroup documentGroup && Has(ClassificationTreeOptions.ShowDocuments))
+                    {
+                        AddAll(children, documentGroup.Documents);
+                    }
+                    break;
+                case IViewpointGroupOwner viewpointGroupOwner:
+                    AddAll(children, viewpointGroupOwner.ViewpointGroups);
+                    if (viewpointGroupOwner is IViewpointGroup viewpointGroup && Has(ClassificationTreeOptions.ShowViewpoints))
+                    {
+                        AddAll(children, viewpointGroup.Viewpoints);
+                    }
+                    break;
+                case IDocument document when Has(ClassificationTreeOptions.ShowFiles):
+                    AddAll(children, document.Files);
+                    break;
+            }
+            return children;
+        }
+
+        private bool Has(ClassificationTreeOptions option) => (Options & option) == option;
+
+        private static void AddAll(List<object> children, object items)
+        {
+            if (items is System.Collections.IEnumerable enumerable)
+            {
+                children.AddRange(enumerable.Cast<object>());
+            }
+        }
     }
 
     // A classification tree limited to the scopes added to its items source.
