@@ -227,6 +227,18 @@ internal class FavoritesGroup : BaseGroup, IFavoritesGroup
 	{
 		return Registry.GetPropertyOwnerScopeItems<T>(this, simplify);
 	}
+
+	[GenerationOptions(GenerationOptions.UseServerRealization)]
+	public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
+
+	[GenerationOptions(GenerationOptions.UseServerRealization)]
+	public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
+
+	[GenerationOptions(GenerationOptions.UseServerRealization)]
+	public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
+
+	[GenerationOptions(GenerationOptions.UseServerRealization)]
+	public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, Enums.LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, Extensions.Manual.EnumConverter.FromLinkedWithOptions(options)));
 	#endregion IPropertyOwnerScope
 
 }
