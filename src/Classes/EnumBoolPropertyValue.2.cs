@@ -76,6 +76,9 @@ internal partial class EnumBoolPropertyValue
     /// </summary>
     public Interfaces.IEnumBoolItem Value => Registry.Factory.CreateEnumBoolItem(WrapperEnumBoolPropertyValue.Value);
 
+    /// <inheritdoc/>
+    Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem IEnumBoolPropertyValueData.Value => Value;
+
     #endregion Visible members
 
     #region Instance properties

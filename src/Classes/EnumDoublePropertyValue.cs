@@ -44,6 +44,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// return different wrapper instances.
         /// </summary>
         public IEnumDoubleItem Value => Registry.Factory.CreateEnumDoubleItem(WrapperEnumDoublePropertyValue.Value);
+        Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleItem IEnumDoublePropertyValueData.Value => Value;
         public Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double.IEnumDoublePropertyValue WrapperEnumDoublePropertyValue { get; }
         public Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.IEnumWithDescriptionPropertyValue WrapperEnumWithDescriptionPropertyValue => WrapperEnumDoublePropertyValue;
         public Properties.Extensions.Model.Ownership.IPropertyValue WrapperPropertyValue => WrapperEnumDoublePropertyValue;

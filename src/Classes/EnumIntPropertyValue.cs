@@ -106,6 +106,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public IEnumIntItem Value => Registry.Factory.CreateEnumIntItem(WrapperEnumIntPropertyValue.Value);
 
+        Welletec.Polynom.Common.Values.EnumWithDescription.Int.IEnumIntItem IEnumIntPropertyValueData.Value => Value;
+
         #endregion
 
         #region IEnumWithDescriptionPropertyValue

@@ -95,6 +95,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem Value => Registry.Factory.CreateEnumStringItem(WrapperEnumStringPropertyValue.Value);
 
+        global::Welletec.Polynom.Common.Values.EnumWithDescription.String.IEnumStringItem IEnumStringPropertyValueData.Value => Value;
+
         /// <summary>
         /// The explicit implementation exposes the inherited Item through
         /// IEnumWithDescriptionValue.

@@ -64,6 +64,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValue
             WrapperPropertyValue => WrapperEnumWithDescriptionPropertyValue;
 
+        /// <summary>
+        /// Элемент значения, прочитанный из лежащего в основе значения.
+        /// </summary>
+        public Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Item => ((Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionValue)WrapperEnumWithDescriptionPropertyValue).Item;
+
+        Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem IEnumWithDescriptionPropertyValueData.Value => Item;
+
         #endregion
         #region not implemented
 

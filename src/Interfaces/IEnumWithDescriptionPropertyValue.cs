@@ -9,7 +9,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// and string values derive from it and narrow the item type through their own Value.
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IEnumWithDescriptionPropertyValue : IPropertyValue, IEnumWithDescriptionPropertyValueData
+    public interface IEnumWithDescriptionPropertyValue : IPropertyValue, IEnumWithDescriptionPropertyValueData, Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionValue
     {
         /// <summary>
         /// Enum with description property value wrapper.

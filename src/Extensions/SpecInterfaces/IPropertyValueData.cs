@@ -10,12 +10,12 @@ using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
-using IEnumWithDescriptionItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumWithDescriptionItem;
+using IEnumWithDescriptionItem = Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem;
 using IPropertyDefinitionMetadata = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
-using IEnumBoolItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumBoolItem;
-using IEnumDoubleItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumDoubleItem;
-using IEnumIntItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumIntItem;
-using IEnumStringItem = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem;
+using IEnumBoolItem = Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolItem;
+using IEnumDoubleItem = Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleItem;
+using IEnumIntItem = Welletec.Polynom.Common.Values.EnumWithDescription.Int.IEnumIntItem;
+using IEnumStringItem = Welletec.Polynom.Common.Values.EnumWithDescription.String.IEnumStringItem;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
