@@ -59,6 +59,36 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public abstract bool Contains(object value, string description);
 
         /// <summary>
+        /// Добавить элемент
+        /// </summary>
+        public abstract IEnumWithDescriptionItem AddItem(object value, string description = null);
+
+        /// <summary>
+        /// Удалить элемент
+        /// </summary>
+        public abstract bool RemoveItem(object value);
+
+        /// <summary>
+        /// Создает структуру данных значения по элементу
+        /// </summary>
+        public abstract IEnumWithDescriptionPropertyValueData CreateEnumWithDescriptionPropertyValueData(IEnumWithDescriptionItem value);
+
+        /// <summary>
+        /// Присваивает значение свойству по элементу
+        /// </summary>
+        public Interfaces.IEnumWithDescriptionPropertyValue AssignEnumWithDescriptionPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, IEnumWithDescriptionItem value) => AssignEnumWithDescriptionPropertyValue(owner, contract, CreateEnumWithDescriptionPropertyValueData(value));
+
+        /// <summary>
+        /// Присваивает значение свойству по элементу; IWideOperation не даёт способа отложить присваивание, поэтому оно выполняется сразу
+        /// </summary>
+        public void AssignEnumWithDescriptionPropertyValue(IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, IEnumWithDescriptionItem value) => AssignEnumWithDescriptionPropertyValue(owner, contract, value);
+
+        /// <summary>
+        /// Присваивает значение свойству по структуре данных
+        /// </summary>
+        public Interfaces.IEnumWithDescriptionPropertyValue AssignEnumWithDescriptionPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, IEnumWithDescriptionPropertyValueData data) => (Interfaces.IEnumWithDescriptionPropertyValue)AssignPropertyValue(owner, contract, data);
+
+        /// <summary>
         /// Создает 
         /// </summary>        
         public EnumWithDescriptionPropertyDefinition(
