@@ -116,5 +116,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
             return true;
         }
+
+        public Extensions.SpecInterfaces.IBinaryPropertyValueData CreateBinaryPropertyValueData(byte[] value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.BinaryPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IBinaryPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IBinaryPropertyValue AssignBinaryPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, byte[] value) => AssignBinaryPropertyValue(owner, contract, CreateBinaryPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignBinaryPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, byte[] value) => AssignBinaryPropertyValue(owner, contract, value);
+
+        public Interfaces.IBinaryPropertyValue AssignBinaryPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IBinaryPropertyValueData data) => (Interfaces.IBinaryPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -108,5 +108,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             base.WrapperSignAllDerived();
             WrapperBooleanPropertyDefinition?.SignAllDerived();
         }
+
+        public Extensions.SpecInterfaces.IBooleanPropertyValueData CreateBooleanPropertyValueData(bool value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.BooleanPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IBooleanPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IBooleanPropertyValue AssignBooleanPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, bool value) => AssignBooleanPropertyValue(owner, contract, CreateBooleanPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignBooleanPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, bool value) => AssignBooleanPropertyValue(owner, contract, value);
+
+        public Interfaces.IBooleanPropertyValue AssignBooleanPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IBooleanPropertyValueData data) => (Interfaces.IBooleanPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -84,5 +84,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             base.WrapperSignAllDerived();
             WrapperColorPropertyDefinition?.SignAllDerived();
         }
+
+        public Extensions.SpecInterfaces.IColorPropertyValueData CreateColorPropertyValueData(System.Drawing.Color value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ColorPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IColorPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IColorPropertyValue AssignColorPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Drawing.Color value) => AssignColorPropertyValue(owner, contract, CreateColorPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignColorPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Drawing.Color value) => AssignColorPropertyValue(owner, contract, value);
+
+        public Interfaces.IColorPropertyValue AssignColorPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IColorPropertyValueData data) => (Interfaces.IColorPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

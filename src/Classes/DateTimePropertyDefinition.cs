@@ -200,5 +200,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         private readonly IFullMdmFactory _factory;
         #endregion//Field declarations
+
+        public Extensions.SpecInterfaces.IDateTimePropertyValueData CreateDateTimePropertyValueData(System.DateTime value, bool useTime = false)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.DateTimePropertyValueProxy(value, useTime, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IDateTimePropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IDateTimePropertyValue AssignDateTimePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.DateTime value, bool useTime = false) => AssignDateTimePropertyValue(owner, contract, CreateDateTimePropertyValueData(value, useTime));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignDateTimePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.DateTime value, bool useTime = false) => AssignDateTimePropertyValue(owner, contract, value, useTime);
+
+        public Interfaces.IDateTimePropertyValue AssignDateTimePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IDateTimePropertyValueData data) => (Interfaces.IDateTimePropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

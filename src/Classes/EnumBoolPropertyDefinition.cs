@@ -239,4 +239,22 @@ internal partial class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyD
             propertyDefinition: WrapperEnumBoolPropertyDefinition, removedEnumItem: item);
         return true;
     }
+
+    public Extensions.SpecInterfaces.IEnumBoolPropertyValueData CreateEnumBoolPropertyValueData(bool value, string description)
+    {
+        // The item is the definition's own item with this value and description.
+        var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumBoolPropertyDefinition.Items, t => t.Value == value && t.Description == description);
+        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueBoolProxy(Registry.Factory.CreateEnumBoolItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
+        // The value is new, so it is assigned from its proxy rather than looked up by hash.
+        return (Extensions.SpecInterfaces.IEnumBoolPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+    }
+
+    public Interfaces.IEnumBoolPropertyValue AssignEnumBoolPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumBoolItem value) => AssignEnumBoolPropertyValue(owner, contract, CreateEnumBoolPropertyValueData(value));
+
+    /// <summary>
+    /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+    /// </summary>
+    public void AssignEnumBoolPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumBoolItem value) => AssignEnumBoolPropertyValue(owner, contract, value);
+
+    public Interfaces.IEnumBoolPropertyValue AssignEnumBoolPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IEnumBoolPropertyValueData data) => (Interfaces.IEnumBoolPropertyValue)AssignPropertyValue(owner, contract, data);
 }

@@ -142,6 +142,24 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IEnumDoublePropertyValueData CreateEnumDoublePropertyValueData(IEnumDoubleItem value)
             => CreateEnumDoublePropertyValueData(value.Value, value.Description);
+
+        public Extensions.SpecInterfaces.IEnumDoublePropertyValueData CreateEnumDoublePropertyValueData(double value, string description)
+        {
+            // The item is the definition's own item with this value and description.
+            var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumDoublePropertyDefinition.Items, t => t.Value == value && t.Description == description);
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueDoubleProxy(Registry.Factory.CreateEnumDoubleItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IEnumDoublePropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IEnumDoublePropertyValue AssignEnumDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumDoubleItem value) => AssignEnumDoublePropertyValue(owner, contract, CreateEnumDoublePropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignEnumDoublePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumDoubleItem value) => AssignEnumDoublePropertyValue(owner, contract, value);
+
+        public Interfaces.IEnumDoublePropertyValue AssignEnumDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IEnumDoublePropertyValueData data) => (Interfaces.IEnumDoublePropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }
 #pragma warning restore CS8604, CS8602, CS8604

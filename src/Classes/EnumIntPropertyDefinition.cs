@@ -142,5 +142,23 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public IEnumIntPropertyValueData CreateEnumIntPropertyValueData(IEnumIntItem value) => CreateEnumIntPropertyValueData(value.Value, value.Description);
 
         #endregion
+
+        public Extensions.SpecInterfaces.IEnumIntPropertyValueData CreateEnumIntPropertyValueData(int value, string description)
+        {
+            // The item is the definition's own item with this value and description.
+            var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumIntPropertyDefinition.Items, t => t.Value == value && t.Description == description);
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueIntProxy(Registry.Factory.CreateEnumIntItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IEnumIntPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IEnumIntPropertyValue AssignEnumIntPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumIntItem value) => AssignEnumIntPropertyValue(owner, contract, CreateEnumIntPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignEnumIntPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumIntItem value) => AssignEnumIntPropertyValue(owner, contract, value);
+
+        public Interfaces.IEnumIntPropertyValue AssignEnumIntPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IEnumIntPropertyValueData data) => (Interfaces.IEnumIntPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

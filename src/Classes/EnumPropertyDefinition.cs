@@ -135,5 +135,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         private PropertyDefinitionLogger PropertyDefinitionLogger => Registry.EventLoggersSource.PropertyDefinitionLogger;
 
         #endregion
+
+        public Extensions.SpecInterfaces.IEnumPropertyValueData CreateEnumPropertyValueData(string value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumPropertyValueProxy(new Welletec.Polynom.Common.EnumItem(value), Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IEnumPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IEnumPropertyValue AssignEnumPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignEnumPropertyValue(owner, contract, CreateEnumPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignEnumPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignEnumPropertyValue(owner, contract, value);
+
+        public Interfaces.IEnumPropertyValue AssignEnumPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IEnumPropertyValueData data) => (Interfaces.IEnumPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -198,5 +198,23 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         }
 
         #endregion
+
+        public Extensions.SpecInterfaces.IEnumStringPropertyValueData CreateEnumStringPropertyValueData(string value, string description)
+        {
+            // The item is the definition's own item with this value and description.
+            var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumStringPropertyDefinition.Items, t => t.Value == value && t.Description == description);
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueStringProxy(Registry.Factory.CreateEnumStringItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IEnumStringPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IEnumStringPropertyValue AssignEnumStringPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumStringItem value) => AssignEnumStringPropertyValue(owner, contract, CreateEnumStringPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignEnumStringPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Interfaces.IEnumStringItem value) => AssignEnumStringPropertyValue(owner, contract, value);
+
+        public Interfaces.IEnumStringPropertyValue AssignEnumStringPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IEnumStringPropertyValueData data) => (Interfaces.IEnumStringPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -90,4 +90,20 @@ internal partial class GuidPropertyDefinition : PropertyDefinition, IGuidPropert
 
         (WrapperGuidPropertyDefinition as IModelObject)?.SignAllDerived();
     }
+
+    public Extensions.SpecInterfaces.IGuidPropertyValueData CreateGuidPropertyValueData(System.Guid value)
+    {
+        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.GuidPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+        // The value is new, so it is assigned from its proxy rather than looked up by hash.
+        return (Extensions.SpecInterfaces.IGuidPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+    }
+
+    public Interfaces.IGuidPropertyValue AssignGuidPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Guid value) => AssignGuidPropertyValue(owner, contract, CreateGuidPropertyValueData(value));
+
+    /// <summary>
+    /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+    /// </summary>
+    public void AssignGuidPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Guid value) => AssignGuidPropertyValue(owner, contract, value);
+
+    public Interfaces.IGuidPropertyValue AssignGuidPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IGuidPropertyValueData data) => (Interfaces.IGuidPropertyValue)AssignPropertyValue(owner, contract, data);
 }

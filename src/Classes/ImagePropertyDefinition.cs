@@ -101,5 +101,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public override bool UseValueHash() => true;
 
         #endregion
+
+        public Extensions.SpecInterfaces.IImagePropertyValueData CreateImagePropertyValueData(byte[] value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ImagePropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.IImagePropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.IImagePropertyValue AssignImagePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, byte[] value) => AssignImagePropertyValue(owner, contract, CreateImagePropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignImagePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, byte[] value) => AssignImagePropertyValue(owner, contract, value);
+
+        public Interfaces.IImagePropertyValue AssignImagePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IImagePropertyValueData data) => (Interfaces.IImagePropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -85,4 +85,20 @@ internal class IntegerPropertyDefinition :
     base.WrapperSignAllDerived();
     (WrapperIntegerPropertyDefinition as IModelObject)?.SignAllDerived();
   }
+
+    public Extensions.SpecInterfaces.IIntegerPropertyValueData CreateIntegerPropertyValueData(int value)
+    {
+        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IntegerPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+        // The value is new, so it is assigned from its proxy rather than looked up by hash.
+        return (Extensions.SpecInterfaces.IIntegerPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+    }
+
+    public Interfaces.IIntegerPropertyValue AssignIntegerPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, int value) => AssignIntegerPropertyValue(owner, contract, CreateIntegerPropertyValueData(value));
+
+    /// <summary>
+    /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+    /// </summary>
+    public void AssignIntegerPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, int value) => AssignIntegerPropertyValue(owner, contract, value);
+
+    public Interfaces.IIntegerPropertyValue AssignIntegerPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IIntegerPropertyValueData data) => (Interfaces.IIntegerPropertyValue)AssignPropertyValue(owner, contract, data);
 }

@@ -133,4 +133,20 @@ internal class OpticPropertyDefinition : PropertyDefinition, IOpticPropertyDefin
       base.WrapperSignAllDerived();
       WrapperOpticPropertyDefinition?.SignAllDerived();
       }
+
+   public Extensions.SpecInterfaces.IOpticPropertyValueData CreateOpticPropertyValueData(double ambient, double diffuse, double emission, double shininess, double specularity, double transparency)
+   {
+       var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.OpticalPropertyValueProxy(ambient, diffuse, transparency, specularity, shininess, emission, Registry.PropertiesModelRegistry.CommonModelRegistry);
+       // The value is new, so it is assigned from its proxy rather than looked up by hash.
+       return (Extensions.SpecInterfaces.IOpticPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+   }
+
+   public Interfaces.IOpticPropertyValue AssignOpticPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double ambient, double diffuse, double emission, double shininess, double specularity, double transparency) => AssignOpticPropertyValue(owner, contract, CreateOpticPropertyValueData(ambient, diffuse, emission, shininess, specularity, transparency));
+
+   /// <summary>
+   /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+   /// </summary>
+   public void AssignOpticPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double ambient, double diffuse, double emission, double shininess, double specularity, double transparency) => AssignOpticPropertyValue(owner, contract, ambient, diffuse, emission, shininess, specularity, transparency);
+
+   public Interfaces.IOpticPropertyValue AssignOpticPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IOpticPropertyValueData data) => (Interfaces.IOpticPropertyValue)AssignPropertyValue(owner, contract, data);
    }

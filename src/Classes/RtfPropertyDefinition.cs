@@ -110,5 +110,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		}
 
 		#endregion PropertyValueConversion
+
+		public Extensions.SpecInterfaces.IRtfPropertyValueData CreateRtfPropertyValueData(string value)
+		{
+		    var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.RtfPropertyValueProxy(value, Welletec.Polynom.Common.RtfValueTools.ToPlainText(value), Registry.PropertiesModelRegistry.CommonModelRegistry);
+		    // The value is new, so it is assigned from its proxy rather than looked up by hash.
+		    return (Extensions.SpecInterfaces.IRtfPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+		}
+
+		public Interfaces.IRtfPropertyValue AssignRtfPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignRtfPropertyValue(owner, contract, CreateRtfPropertyValueData(value));
+
+		/// <summary>
+		/// IWideOperation offers no way to enlist the assignment, so it is made at once.
+		/// </summary>
+		public void AssignRtfPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignRtfPropertyValue(owner, contract, value);
+
+		public Interfaces.IRtfPropertyValue AssignRtfPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IRtfPropertyValueData data) => (Interfaces.IRtfPropertyValue)AssignPropertyValue(owner, contract, data);
 	}
 }

@@ -206,5 +206,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         private PropertyDefinitionLogger PropertyDefinitionLogger => Registry.EventLoggersSource.PropertyDefinitionLogger;
         #endregion
+
+        public Extensions.SpecInterfaces.ISetPropertyValueData CreateSetPropertyValueData(System.Collections.Generic.ISet<string> value)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.SetPropertyValueProxy(System.Linq.Enumerable.Select(value, item => new Welletec.Polynom.Common.EnumItem(item)), Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.ISetPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        public Interfaces.ISetPropertyValue AssignSetPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Collections.Generic.ISet<string> value) => AssignSetPropertyValue(owner, contract, CreateSetPropertyValueData(value));
+
+        /// <summary>
+        /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+        /// </summary>
+        public void AssignSetPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, System.Collections.Generic.ISet<string> value) => AssignSetPropertyValue(owner, contract, value);
+
+        public Interfaces.ISetPropertyValue AssignSetPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.ISetPropertyValueData data) => (Interfaces.ISetPropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -123,4 +123,21 @@ internal class StringPropertyDefinition : PropertyDefinition, IStringPropertyDef
         return Registry.Factory.CreatePropertyValueData(stringPropertyValueProxy);
     }
 
+
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public Extensions.SpecInterfaces.IStringPropertyValueData CreateStringPropertyValueData(string value)
+    {
+        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.StringPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);
+        // The value is new, so it is assigned from its proxy rather than looked up by hash.
+        return (Extensions.SpecInterfaces.IStringPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+    }
+
+    public Interfaces.IStringPropertyValue AssignStringPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignStringPropertyValue(owner, contract, CreateStringPropertyValueData(value));
+
+    /// <summary>
+    /// IWideOperation offers no way to enlist the assignment, so it is made at once.
+    /// </summary>
+    public void AssignStringPropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, string value) => AssignStringPropertyValue(owner, contract, value);
+
+    public Interfaces.IStringPropertyValue AssignStringPropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IStringPropertyValueData data) => (Interfaces.IStringPropertyValue)AssignPropertyValue(owner, contract, data);
 }

@@ -319,5 +319,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
             return Registry.Factory.CreatePropertySource(wrapperPropertySource);
         }
+
+        public Interfaces.ITablePropertyValue AssignTablePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.ITablePropertyValueData data) => (Interfaces.ITablePropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }
