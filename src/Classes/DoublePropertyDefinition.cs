@@ -126,4 +126,53 @@ internal class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDef
                 value?.WrapperMeasureEntity;
         }
     }
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(double value, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueSimpleData(value, measureUnit);
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueRangeData(minValue, maxValue, measureUnit);
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(double value, double lowerTolerance, double upperTolerance, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueToleranceData(value, lowerTolerance, upperTolerance, measureUnit);
+
+    /// <summary>
+    /// For the tolerance mode minValue and maxValue are the lower and upper tolerances; a value without a unit
+    /// keeps an empty unit id, and the assignment then takes the default unit.
+    /// </summary>
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(DoublePropertyMode mode, double value, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null)
+    {
+        var tolerance = mode == DoublePropertyMode.Tolerance;
+        var wrapperMeasureUnit = (IIdentificable)measureUnit?.WrapperMeasureUnit;
+        var measureUnitId = wrapperMeasureUnit == null ? Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier.Empty : Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier.Create(wrapperMeasureUnit.TypeId, wrapperMeasureUnit.ObjectId);
+        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.DoublePropertyValueProxy(value, tolerance ? 0 : minValue, tolerance ? 0 : maxValue, tolerance ? minValue : 0, tolerance ? maxValue : 0, EnumConverter.FromDoublePropertyMode(mode), measureUnitId, Registry.PropertiesModelRegistry.CommonModelRegistry);
+        // The value is new, so it is assigned from its proxy rather than looked up by hash.
+        return (Extensions.SpecInterfaces.IDoublePropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+    }
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueSimpleData(double value, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueData(DoublePropertyMode.Simple, value, 0, 0, measureUnit);
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueRangeData(double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueData(DoublePropertyMode.Range, 0, minValue, maxValue, measureUnit);
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueToleranceData(double value, double lowerTolerance, double upperTolerance, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueData(DoublePropertyMode.Tolerance, value, lowerTolerance, upperTolerance, measureUnit);
+
+    public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueNumberInRangeData(double value, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueData(DoublePropertyMode.NumberInRange, value, minValue, maxValue, measureUnit);
+
+    public Interfaces.IDoublePropertyValue AssignDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double value, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, CreateDoublePropertyValueData(value, measureUnit));
+
+    public Interfaces.IDoublePropertyValue AssignDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, CreateDoublePropertyValueData(minValue, maxValue, measureUnit));
+
+    public Interfaces.IDoublePropertyValue AssignDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double value, double lowerTolerance, double upperTolerance, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, CreateDoublePropertyValueData(value, lowerTolerance, upperTolerance, measureUnit));
+
+    public Interfaces.IDoublePropertyValue AssignDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, DoublePropertyMode mode, double value, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, CreateDoublePropertyValueData(mode, value, minValue, maxValue, measureUnit));
+
+    /// <summary>
+    /// IWideOperation offers no way to enlist the assignment, so the wide overloads assign at once.
+    /// </summary>
+    public void AssignDoublePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double value, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, value, measureUnit);
+
+    public void AssignDoublePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, minValue, maxValue, measureUnit);
+
+    public void AssignDoublePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, double value, double lowerTolerance, double upperTolerance, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, value, lowerTolerance, upperTolerance, measureUnit);
+
+    public void AssignDoublePropertyValue(Extensions.SpecInterfaces.IWideOperation wideOperation, Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, DoublePropertyMode mode, double value, double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => AssignDoublePropertyValue(owner, contract, mode, value, minValue, maxValue, measureUnit);
+
+    public Interfaces.IDoublePropertyValue AssignDoublePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.IDoublePropertyValueData data) => (Interfaces.IDoublePropertyValue)AssignPropertyValue(owner, contract, data);
 }
