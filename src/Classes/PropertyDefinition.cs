@@ -154,6 +154,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     [GenerationOptions(GenerationOptions.ShouldNotBeGeneratedInApi)]
     public bool CheckPropValueExists(int hash, Guid bigHash) => this.Registry.PropertiesModelRegistry.CheckPropValueExists(this.WrapperPropertyDefinition, hash, bigHash);
 
+    [MetaOperationOptions(OperationOptions.Unsafe)]
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition ChangeType(PropertyType newType) => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition) this.Registry.Factory.Create(this.PropertyDefinitionLogger.LogTypeChanging((System.Func<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, PropertyDefinitionType, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition>) ((propertyDefinition, type) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.ChangeType(propertyDefinition, type)), this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType)));
+
     public bool CanChangeType(PropertyType newType) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.CanChangeType(this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType));
 
     public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue AssignPropertyValue(
@@ -338,6 +341,22 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
     [GenerationOptions(GenerationOptions.ShouldNotBeGeneratedInApi)]
     public bool CheckHasValues() => this.WrapperPropertyDefinition.HasValues;
+
+    [MetaMemberType(MemberTypes.Derived)]
+    public bool HasValues => this.WrapperPropertyDefinition.HasValues;
+
+    /// <summary>
+    /// The definition's default value, as new data that is assigned from its proxy.
+    /// </summary>
+    [MetaMemberType(MemberTypes.Derived)]
+    public IPropertyValueData DefaultPropertyValue
+    {
+      get
+      {
+        Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyValueProxy proxy = (Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyValueProxy) this.WrapperPropertyDefinition.CreateDefaultPropertyValueProxy();
+        return proxy == null ? (IPropertyValueData) null : this.Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+      }
+    }
 
     protected override void OnEventProcessingOverride(IPublisher publisher, Event @event)
     {
