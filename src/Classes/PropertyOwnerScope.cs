@@ -58,6 +58,10 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
             .Select(item => item.PropertyOwner as T)
             .Where(owner => owner is not null);
 
+    public Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
+
+    public bool Contains(IPropertyOwner propertyOwner) => WrapperPropertyOwnerScope.Contains(propertyOwner?.WrapperPropertyOwner);
+
     public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner
         => Registry.GetPropertyOwnerScopeItems<T>(this, simplify);
 }

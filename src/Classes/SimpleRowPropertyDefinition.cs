@@ -94,6 +94,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			return _factory.Create(wrapperItem) as ISimpleRowPropertyDefinitionItem;
 		}
 
+		public bool Contains(string item) => WrapperSimpleRowPropertyDefinition.Contains(item);
+
 		public bool RemoveItem(string item)
 		{
 			// This is the same object as WrapperSimpleRowPropertyDefinition, reached through the
