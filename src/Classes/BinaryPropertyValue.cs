@@ -79,5 +79,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             base.WrapperSignAllDerived();
             WrapperBinaryPropertyValue?.SignAllDerived();
         }
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override Extensions.SpecInterfaces.IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperBinaryPropertyValue) as BinaryPropertyValue;
     }
 }

@@ -98,4 +98,7 @@ internal class BooleanPropertyValue : PropertyValue, IBooleanPropertyValue, IEqu
     base.WrapperSignAllDerived();
     ((Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject)WrapperBooleanPropertyValue)?.SignAllDerived();
   }
+
+  [GenerationOptions(GenerationOptions.UseServerRealization)]
+  public override Extensions.SpecInterfaces.IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperBooleanPropertyValue) as BooleanPropertyValue;
 }

@@ -78,5 +78,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             base.WrapperSignAllDerived();
             WrapperColorPropertyValue?.SignAllDerived();
         }
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperColorPropertyValue) as ColorPropertyValue;
     }
 }

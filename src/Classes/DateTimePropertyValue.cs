@@ -149,5 +149,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         #region Field declarations 
         private readonly IFullMdmFactory _factory;
         #endregion//Field declarations
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperDateTimePropertyValue) as DateTimePropertyValue;
     }
 }

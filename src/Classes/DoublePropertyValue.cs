@@ -141,5 +141,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public double MinValue => MeasureUnit?.ConvertFromBasicUnit(WrapperDoublePropertyValue.MinValue) ?? WrapperDoublePropertyValue.MinValue;
 
         public double MaxValue => MeasureUnit?.ConvertFromBasicUnit(WrapperDoublePropertyValue.MaxValue) ?? WrapperDoublePropertyValue.MaxValue;
+
+		[GenerationOptions(GenerationOptions.UseServerRealization)]
+		public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperDoublePropertyValue) as DoublePropertyValue;
     }
 }

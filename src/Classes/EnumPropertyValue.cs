@@ -67,4 +67,7 @@ internal class EnumPropertyValue : PropertyValue, IEnumPropertyValue, IEquatable
         base.WrapperSignAllDerived();
         WrapperEnumPropertyValue?.SignAllDerived();
     }
+
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperEnumPropertyValue) as EnumPropertyValue;
 }

@@ -110,5 +110,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public override bool IsNull => false;
 
         #endregion
+
+        public override byte[] ToBytes() => ((Welletec.Polynom.Common.Values.IAbstractValue)WrapperEnumWithDescriptionPropertyValue).ToBytes();
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperEnumWithDescriptionPropertyValue) as EnumWithDescriptionPropertyValue;
     }
 }

@@ -69,4 +69,7 @@ internal partial class GuidPropertyValue : PropertyValue, IGuidPropertyValue
 
         (WrapperGuidPropertyValue as IModelObject)?.SignAllDerived();
     }
+
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperGuidPropertyValue) as GuidPropertyValue;
 }

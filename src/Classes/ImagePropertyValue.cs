@@ -71,5 +71,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             ((IModelObject?)WrapperImagePropertyValue)?.SignAllDerived();
         }
         #endregion
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperImagePropertyValue) as ImagePropertyValue;
     }
 }

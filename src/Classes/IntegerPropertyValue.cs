@@ -73,4 +73,7 @@ internal class IntegerPropertyValue :
     base.WrapperSignAllDerived();
     (WrapperIntegerPropertyValue as IModelObject)?.SignAllDerived();
   }
+
+  [GenerationOptions(GenerationOptions.UseServerRealization)]
+  public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperIntegerPropertyValue) as IntegerPropertyValue;
 }

@@ -130,6 +130,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             base.WrapperSignAllDerived();
             WrapperOpticPropertyValue?.SignAllDerived();
         }
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperOpticPropertyValue) as OpticPropertyValue;
     }
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
     internal class OverlappedAppointedConcept : ApiObject, IOverlappedAppointedConcept

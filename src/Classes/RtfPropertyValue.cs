@@ -98,5 +98,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		public override bool IsNull => Value == null;
 
 		#endregion Helpers
+
+		[GenerationOptions(GenerationOptions.UseServerRealization)]
+		public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperRtfPropertyValue) as RtfPropertyValue;
 	}
 }

@@ -97,4 +97,7 @@ internal class SetPropertyValue : PropertyValue, ISetPropertyValue
             return values;
         }
     }
+
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperSetPropertyValue) as SetPropertyValue;
 }

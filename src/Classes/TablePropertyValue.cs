@@ -233,5 +233,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         /// <inheritdoc cref="IsNull"/>
         public override bool IsNull => Value == null;
+
+        [GenerationOptions(GenerationOptions.UseServerRealization)]
+        public override IPropertyValueData ToValueData() => Registry.Factory.Create(WrapperTablePropertyValue) as TablePropertyValue;
     }
 }
