@@ -78,6 +78,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public Ownership.IPropertyValue WrapperPropertyValue { get; }
 
+        public Guid Id => WrapperPropertyValue.Id;
+
         /// <summary>
         /// Maps the definition's type one to one by name; any value not listed, including one added
         /// to PropertyDefinitionType later, throws ArgumentOutOfRangeException.

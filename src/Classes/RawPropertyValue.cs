@@ -98,6 +98,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return WrapperRawPropertyValue.ToBytes();
         }
 
+        /// <summary>
+        /// Nothing is held here to release: the bytes belong to the wrapped value.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+
         public override bool WrapperIsAlive()
         {
             // A missing wrapped object is reported as not alive instead of throwing.

@@ -91,6 +91,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public Common.Extensions.Model.IModelCollection<ITablePropertyValueColumn> Columns => (_columnsMember ??= _factory.CreateCollectionMember<Properties.Extensions.Model.BaseProperties.TableProperties.ITablePropertyValueColumn, ITablePropertyValueColumn>(WrapperTablePropertyValue.Columns, this, nameof(Columns))).Collection;
 
         /// <summary>
+        /// The column settings are the columns themselves, in their order.
+        /// </summary>
+        public ITablePropertyValueColumnData[] ColumnDatas => System.Linq.Enumerable.ToArray<ITablePropertyValueColumnData>(Columns);
+
+        /// <summary>
         /// Qualifier
         /// </summary>
         [MetaMemberType(MemberTypes.Role)]
