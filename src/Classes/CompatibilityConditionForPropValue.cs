@@ -80,5 +80,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			base.WrapperSignAllDerived();
 			((Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject)WrapperCompatibilityConditionForPropValue)?.SignAllDerived();
 		}
+
+		public IPropertyDefinition GetPropertyDefinition() => _factory.Create(WrapperSinglePropertyValueOwner.GetPropertyDefinition()) as IPropertyDefinition;
+
+		public IPropertyValue AssignPropertyValue(Extensions.SpecInterfaces.IPropertyValueData data) => GetPropertyDefinition().AssignPropertyValue(this, null, data);
 	}
 }
