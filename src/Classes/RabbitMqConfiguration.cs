@@ -83,6 +83,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public override bool WrapperWriteAccess => WrapperRabbitMqConfiguration.WriteAccess;
 
+        [MetaOperationOptions(OperationOptions.Unsafe)]
+        public bool CheckConnection() => WrapperRabbitMqConfiguration.CheckConnection();
+
         #endregion
 
         #region instance Methods
