@@ -157,6 +157,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     [MetaOperationOptions(OperationOptions.Unsafe)]
     public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition ChangeType(PropertyType newType) => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition) this.Registry.Factory.Create(this.PropertyDefinitionLogger.LogTypeChanging((System.Func<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, PropertyDefinitionType, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition>) ((propertyDefinition, type) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.ChangeType(propertyDefinition, type)), this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType)));
 
+    /// <summary>
+    /// The metadata of the wrapped definition, wrapped by the factory like the comparing condition
+    /// metadata.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata GetMetadata() => this.Registry.Factory.Create(this.WrapperPropertyDefinition.Meta) as Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata;
+
     public bool CanChangeType(PropertyType newType) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.CanChangeType(this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType));
 
     public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyValue AssignPropertyValue(

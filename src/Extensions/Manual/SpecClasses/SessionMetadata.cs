@@ -20,4 +20,10 @@ internal class SessionMetadata : ApiObject, ISessionMetadata
         registry)
     {
     }
+
+    /// <summary>
+    /// The metadata of the type from the model's meta information, wrapped by the factory.
+    /// </summary>
+    [GenerationOptions(GenerationOptions.UseServerRealization)]
+    public IPropertyDefinitionMetadata GetPropertyDefinitionMetadata(PropertyType propertyType) => Registry.Factory.Create(Registry.TicketsModelRegistry.CommonModelRegistry.FullMetaInformation.GetPropertyDefinitionMetadata(EnumConverter.FromPropertyType(propertyType))) as IPropertyDefinitionMetadata;
 }
