@@ -242,8 +242,8 @@ internal partial class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyD
 
     public Extensions.SpecInterfaces.IEnumBoolPropertyValueData CreateEnumBoolPropertyValueData(bool value, string description)
     {
-        // The item is the definition's own item with this value and description.
-        var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumBoolPropertyDefinition.Items, t => t.Value == value && t.Description == description);
+        // The item is the definition's own item with this value and description; a pair not in the list throws.
+        var item = System.Linq.Enumerable.First(WrapperEnumBoolPropertyDefinition.Items, t => t.Value == value && t.Description == description);
         var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueBoolProxy(Registry.Factory.CreateEnumBoolItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
         // The value is new, so it is assigned from its proxy rather than looked up by hash.
         return (Extensions.SpecInterfaces.IEnumBoolPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());

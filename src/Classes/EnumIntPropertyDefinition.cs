@@ -145,8 +145,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public Extensions.SpecInterfaces.IEnumIntPropertyValueData CreateEnumIntPropertyValueData(int value, string description)
         {
-            // The item is the definition's own item with this value and description.
-            var item = System.Linq.Enumerable.FirstOrDefault(WrapperEnumIntPropertyDefinition.Items, t => t.Value == value && t.Description == description);
+            // The item is the definition's own item with this value and description; a pair not in the list throws.
+            var item = System.Linq.Enumerable.First(WrapperEnumIntPropertyDefinition.Items, t => t.Value == value && t.Description == description);
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumPropertyValueIntProxy(Registry.Factory.CreateEnumIntItem(item), Registry.PropertiesModelRegistry.CommonModelRegistry);
             // The value is new, so it is assigned from its proxy rather than looked up by hash.
             return (Extensions.SpecInterfaces.IEnumIntPropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
