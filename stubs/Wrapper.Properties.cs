@@ -40,18 +40,30 @@ namespace Welletec.Polynom.Wrapper.Properties
     public static class CatalogData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("Catalog"); }
     public static class ColorPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ColorPropertyDefinition"); }
     public static class ColorPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ColorPropertyValue"); }
-    public static class ComparingConditionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingCondition", "ComparingConditionForElement", "ComparingConditionForPropValue"); }
+    public static class ComparingConditionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingCondition",
+            "ComparingConditionForElement", "ComparingConditionForPropValue");
+    }
     public static class ComparingConditionDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingConditionDefinition"); }
     public static class ComparingConditionDefinitionEndData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingConditionDefinitionEnd"); }
     public static class ComparingConditionForPropValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingConditionForPropValue"); }
     public static class ComparingConditionForPropertyOwnerData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComparingConditionForElement"); }
-    public static class CompatibilityConditionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("CompatibilityCondition", "CompatibilityConditionForElement", "CompatibilityConditionForPropValue"); }
+    public static class CompatibilityConditionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("CompatibilityCondition",
+            "CompatibilityConditionForElement", "CompatibilityConditionForPropValue");
+    }
     public static class CompatibilityConditionForPropValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("CompatibilityConditionForPropValue"); }
     public static class CompatibilityConditionForPropertyOwnerData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("CompatibilityConditionForElement"); }
     public static class ComplexConditionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ComplexCondition"); }
     public static class ConceptData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("Concept"); }
     public static class ConceptPropertySourceData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ConceptPropertySource"); }
-    public static class ContractPropertySourceData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ContractPropertySource", "ConceptPropertySource", "TablePropertyDefinitionColumn"); }
+    public static class ContractPropertySourceData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("ContractPropertySource",
+            "ConceptPropertySource", "TablePropertyDefinitionColumn");
+    }
     public static class ContractRealizationData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ContractRealization"); }
     public static class DateTimePropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("DateTimePropertyDefinition"); }
     public static class DateTimePropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("DateTimePropertyValue"); }
@@ -79,9 +91,22 @@ namespace Welletec.Polynom.Wrapper.Properties
     public static class EnumStringItemData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumStringItem"); }
     public static class EnumStringPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumStringPropertyDefinition"); }
     public static class EnumStringPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumStringPropertyValue"); }
-    public static class EnumWithDescriptionItemData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionItem", "EnumBoolItem", "EnumDoubleItem", "EnumIntItem", "EnumStringItem"); }
-    public static class EnumWithDescriptionPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionPropertyDefinition", "EnumBoolPropertyDefinition", "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition", "EnumStringPropertyDefinition"); }
-    public static class EnumWithDescriptionPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionPropertyValue", "EnumBoolPropertyValue", "EnumDoublePropertyValue", "EnumIntPropertyValue", "EnumStringPropertyValue"); }
+    public static class EnumWithDescriptionItemData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionItem",
+            "EnumBoolItem", "EnumDoubleItem", "EnumIntItem", "EnumStringItem");
+    }
+    public static class EnumWithDescriptionPropertyDefinitionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionPropertyDefinition",
+            "EnumBoolPropertyDefinition", "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition",
+            "EnumStringPropertyDefinition");
+    }
+    public static class EnumWithDescriptionPropertyValueData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("EnumWithDescriptionPropertyValue",
+            "EnumBoolPropertyValue", "EnumDoublePropertyValue", "EnumIntPropertyValue", "EnumStringPropertyValue");
+    }
     public static class FavoritesCatalogData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("FavoritesCatalog"); }
     public static class FavoritesGroupData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("FavoritesGroup"); }
     public static class FileData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("File"); }
@@ -116,14 +141,35 @@ namespace Welletec.Polynom.Wrapper.Properties
     public static class PropDefCatalogData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropDefCatalog"); }
     public static class PropDefGroupData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropDefGroup"); }
     public static class PropertiesAdditionalUserOptionsData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropertiesAdditionalUserOptions"); }
-    public static class PropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropertyDefinition", "BinaryPropertyDefinition", "BooleanPropertyDefinition", "ColorPropertyDefinition", "DateTimePropertyDefinition", "DoublePropertyDefinition", "EnumBoolPropertyDefinition", "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition", "EnumPropertyDefinition", "EnumStringPropertyDefinition", "EnumWithDescriptionPropertyDefinition", "GuidPropertyDefinition", "ImagePropertyDefinition", "IntegerPropertyDefinition", "OpticPropertyDefinition", "RowPropertyDefinition", "RtfPropertyDefinition", "SetPropertyDefinition", "SimpleRowPropertyDefinition", "StringPropertyDefinition", "TablePropertyDefinition"); }
+    public static class PropertyDefinitionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropertyDefinition",
+            "BinaryPropertyDefinition", "BooleanPropertyDefinition", "ColorPropertyDefinition",
+            "DateTimePropertyDefinition", "DoublePropertyDefinition", "EnumBoolPropertyDefinition",
+            "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition", "EnumPropertyDefinition",
+            "EnumStringPropertyDefinition", "EnumWithDescriptionPropertyDefinition", "GuidPropertyDefinition",
+            "ImagePropertyDefinition", "IntegerPropertyDefinition", "OpticPropertyDefinition", "RowPropertyDefinition",
+            "RtfPropertyDefinition", "SetPropertyDefinition", "SimpleRowPropertyDefinition", "StringPropertyDefinition",
+            "TablePropertyDefinition");
+    }
     public static class PropertySourceData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("PropertySource"); }
     public static class ReferenceData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("Reference"); }
     public static class ReferenceRightData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ReferenceRight"); }
     public static class ReferenceSecurityData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("ReferenceSecurity"); }
     public static class RestrictedListData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("RestrictedList"); }
-    public static class RowPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("RowPropertyDefinition", "EnumBoolPropertyDefinition", "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition", "EnumPropertyDefinition", "EnumStringPropertyDefinition", "EnumWithDescriptionPropertyDefinition", "SetPropertyDefinition", "SimpleRowPropertyDefinition"); }
-    public static class RowPropertyDefinitionItemData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("RowPropertyDefinitionItem", "EnumBoolItem", "EnumDoubleItem", "EnumIntItem", "EnumPropertyDefinitionItem", "EnumStringItem", "EnumWithDescriptionItem", "SetPropertyDefinitionItem", "SimpleRowPropertyDefinitionItem"); }
+    public static class RowPropertyDefinitionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("RowPropertyDefinition",
+            "EnumBoolPropertyDefinition", "EnumDoublePropertyDefinition", "EnumIntPropertyDefinition",
+            "EnumPropertyDefinition", "EnumStringPropertyDefinition", "EnumWithDescriptionPropertyDefinition",
+            "SetPropertyDefinition", "SimpleRowPropertyDefinition");
+    }
+    public static class RowPropertyDefinitionItemData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("RowPropertyDefinitionItem",
+            "EnumBoolItem", "EnumDoubleItem", "EnumIntItem", "EnumPropertyDefinitionItem", "EnumStringItem",
+            "EnumWithDescriptionItem", "SetPropertyDefinitionItem", "SimpleRowPropertyDefinitionItem");
+    }
     public static class RtfPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("RtfPropertyDefinition"); }
     public static class RtfPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("RtfPropertyValue"); }
     public static class SerialNumbersData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SerialNumbers"); }
@@ -131,8 +177,16 @@ namespace Welletec.Polynom.Wrapper.Properties
     public static class SetPropertyDefinitionItemData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SetPropertyDefinitionItem"); }
     public static class SetPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SetPropertyValue"); }
     public static class SimpleConditionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SimpleCondition"); }
-    public static class SimpleRowPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SimpleRowPropertyDefinition", "EnumPropertyDefinition", "SetPropertyDefinition"); }
-    public static class SimpleRowPropertyDefinitionItemData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("SimpleRowPropertyDefinitionItem", "EnumPropertyDefinitionItem", "SetPropertyDefinitionItem"); }
+    public static class SimpleRowPropertyDefinitionData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("SimpleRowPropertyDefinition",
+            "EnumPropertyDefinition", "SetPropertyDefinition");
+    }
+    public static class SimpleRowPropertyDefinitionItemData
+    {
+        public static IRunTimeClass RunTimeClass() => Kind.Ensure("SimpleRowPropertyDefinitionItem",
+            "EnumPropertyDefinitionItem", "SetPropertyDefinitionItem");
+    }
     public static class StoredConditionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("StoredCondition"); }
     public static class StringPropertyDefinitionData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("StringPropertyDefinition"); }
     public static class StringPropertyValueData { public static IRunTimeClass RunTimeClass() => Kind.Ensure("StringPropertyValue"); }
@@ -153,19 +207,68 @@ namespace Welletec.Polynom.Wrapper.Properties
 
     // The runtime interface of the objects of a kind, with the classes that implement it
     // (the contract property sources are the class of the same name and its derived kinds).
-    public interface IPropertyOwnerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IPropertyOwner", "Document", "Element", "ElementFactoryTableRow", "File", "Group", "LinkInstance", "MultiCatalogedItem", "TablePropertyRow", "Ticket", "Viewpoint", "ViewpointFactoryTableRow"); }
-    public interface IFormulaAppointerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IFormulaAppointer", "Catalog", "DocumentCatalog", "DocumentGroup", "Group", "MultiCatalog", "MultiGroup", "TablePropertyValue", "ViewpointCatalog", "ViewpointGroup"); }
-    public interface IApplicableApiObjectDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IApplicableApiObject", "Document", "Element", "Group"); }
-    public interface IConceptAppointerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IConceptAppointer", "Catalog", "DocumentCatalog", "DocumentGroup", "ElementFactoryTable", "Group", "LinkDefinition", "MultiCatalog", "MultiGroup", "TicketConceptAppointer", "ViewpointCatalog", "ViewpointFactoryTable", "ViewpointGroup", "ViewpointTableDefinition"); }
+    public interface IPropertyOwnerDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IPropertyOwner",
+            "Document", "Element", "ElementFactoryTableRow", "File", "Group", "LinkInstance", "MultiCatalogedItem",
+            "TablePropertyRow", "Ticket", "Viewpoint", "ViewpointFactoryTableRow");
+    }
+    public interface IFormulaAppointerDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IFormulaAppointer",
+            "Catalog", "DocumentCatalog", "DocumentGroup", "Group", "MultiCatalog", "MultiGroup", "TablePropertyValue",
+            "ViewpointCatalog", "ViewpointGroup");
+    }
+    public interface IApplicableApiObjectDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IApplicableApiObject",
+            "Document", "Element", "Group");
+    }
+    public interface IConceptAppointerDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IConceptAppointer",
+            "Catalog", "DocumentCatalog", "DocumentGroup", "ElementFactoryTable", "Group", "LinkDefinition",
+            "MultiCatalog", "MultiGroup", "TicketConceptAppointer", "ViewpointCatalog", "ViewpointFactoryTable",
+            "ViewpointGroup", "ViewpointTableDefinition");
+    }
     public interface IDocumentOwnerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IDocumentOwner", "Element", "Group"); }
-    public interface IAbleToHaveUniqueIdDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToHaveUniqueId", "Document", "Element", "Viewpoint"); }
+    public interface IAbleToHaveUniqueIdDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToHaveUniqueId",
+            "Document", "Element", "Viewpoint");
+    }
     public interface IContractDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IContract", "Concept", "TablePropertyDefinition"); }
     public interface IGroupPropertyOwnerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IGroupPropertyOwner", "Document", "Element"); }
-    public interface ICatalogWithSecurityDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ICatalogWithSecurity", "Catalog", "DocumentCatalog", "MultiCatalog", "ViewpointCatalog"); }
-    public interface IGroupWithSecurityDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IGroupWithSecurity", "DocumentGroup", "Group", "MultiGroup", "ViewpointGroup"); }
+    public interface ICatalogWithSecurityDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ICatalogWithSecurity",
+            "Catalog", "DocumentCatalog", "MultiCatalog", "ViewpointCatalog");
+    }
+    public interface IGroupWithSecurityDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IGroupWithSecurity",
+            "DocumentGroup", "Group", "MultiGroup", "ViewpointGroup");
+    }
     public interface IScopeDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ILinkScope", "Catalog", "Concept", "Group"); }
-    public interface ISerialNumberOwnerDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ISerialNumberOwner", "Document", "Element", "Viewpoint"); }
-    public interface IAbleToHaveClassIdDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToHaveClassId", "Catalog", "DocumentCatalog", "DocumentGroup", "Group", "MultiCatalog", "MultiGroup", "ViewpointCatalog", "ViewpointGroup"); }
-    public interface IContractPropertySourceDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ContractPropertySource", "ConceptPropertySource", "TablePropertyDefinitionColumn"); }
-    public interface IAbleToBeFavoriteDataProxy { public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToBeFavorite", "Document", "Element", "MultiCatalogedItem", "Viewpoint"); }
+    public interface ISerialNumberOwnerDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ISerialNumberOwner",
+            "Document", "Element", "Viewpoint");
+    }
+    public interface IAbleToHaveClassIdDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToHaveClassId",
+            "Catalog", "DocumentCatalog", "DocumentGroup", "Group", "MultiCatalog", "MultiGroup", "ViewpointCatalog",
+            "ViewpointGroup");
+    }
+    public interface IContractPropertySourceDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("ContractPropertySource",
+            "ConceptPropertySource", "TablePropertyDefinitionColumn");
+    }
+    public interface IAbleToBeFavoriteDataProxy
+    {
+        public static IRunTimeClass RunTimeInterface() => Kind.Ensure("IAbleToBeFavorite",
+            "Document", "Element", "MultiCatalogedItem", "Viewpoint");
+    }
 }
