@@ -78,6 +78,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         void SetDisplayName(string newDisplayName);
         void SetDefaultMeasureUnitForAllValues();
         IList<IPublisher> GetChangingMeasureUnitProgressPublishers();
+        ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueAsyncOperation();
+        IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueAsyncOperation();
     }
 
     public interface IContractRealization : IModelObject, IIdentificable, IAbleToDie, IStoreable
@@ -102,14 +104,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IModelCollection<IContractPropertySource> AllPublicContractPropertySources { get; }
     }
 
-    public interface IResetIsUniquePropertyAsyncOperation
+    public interface IResetIsUniquePropertyAsyncOperation : IPublisher
     {
         int Current { get; }
         int Max { get; }
         void Execute(CancellationToken cancellationToken);
     }
 
-    public interface ISetIsUniquePropertyAsyncOperation
+    public interface ISetIsUniquePropertyAsyncOperation : IPublisher
     {
         int Current { get; }
         int Max { get; }

@@ -39,6 +39,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
 
     public interface IDirectProperty : IProperty { }
 
+    public interface IContractProperty : IProperty { }
+
     public interface IOwnerProperties
     {
         IProperty GetProperty(IPropertyQualifier propertyQualifier, bool create, bool ignoreEvents);

@@ -1,29 +1,41 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.
 
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
+using IObjectSpace = Welletec.Polynom.Engine.Core.Entity.ObjectSpace.IObjectSpace;
+using Welletec.Polynom.Engine.Core.Interfaces;
+using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Notifications;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
-    public interface IPropertiesModelRegistry
+    public interface IPropertiesModelRegistry : IModelRegistry
     {
         ICommonModelRegistry CommonModelRegistry { get; }
         IStorageModelRegistry StorageModelRegistry { get; }
+        ISecurityModelRegistry SecurityModelRegistry { get; }
+        IMeasurementsModelRegistry MeasurementsModelRegistry { get; }
         IConceptsPackageRegistry ConceptsPackageRegistry { get; }
         IContractsPackageRegistry ContractsPackageRegistry { get; }
         IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry { get; }
@@ -37,7 +49,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         IMdmPackageRegistry MdmPackageRegistry { get; }
         IDefinitionsSecurity DefinitionsSecurity { get; }
         INotificationSystem NotificationSystem { get; }
-        IModelObject GetObject(CoreObjectIdentifier identifier);
+        IModelObject GetAbleToHaveIdObject(Guid id, IEnumerable<IRunTimeClass> classes);
+        void FetchRoleObjects(IEnumerable<IIdentificable> objects, IRunTimeRole role, CoreObjectLoadType loadType);
         IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature);
         bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash);
         bool IsPropertyDefinitionWithNameExists(string name);
@@ -80,9 +93,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         IOwnershipModelObjectsFactory ModelObjectsFactory { get; }
         IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract contract, IPropertyDefinition propertyDefinition);
         IEnumerable<IPropertyQualifier> DetectPropertyQualifiers(IContract contract, IPropertyDefinition propertyDefinition);
+        IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions options);
+        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(
+            IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
+            ICheckProtectionCallback checkProtectionCallback);
+        // Like GetAssignedPropValues, but leaves out the owners and values the callback does not grant.
+        Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(
+            IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
+            ICheckProtectionCallback checkProtectionCallback);
     }
 
-    public interface IOwnershipModelObjectsFactory { }
+    public interface IOwnershipModelObjectsFactory
+    {
+        IConceptualProperty CreateConceptualProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options);
+        IContractProperty CreateContractProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options);
+        IDirectProperty CreateDirectProperty(IPropertyValueOwner owner, IPropertyDefinition propertyDefinition, OwnerPropertyOptions options);
+    }
 
     public interface IFormulasPackageRegistry
     {
@@ -106,11 +132,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         IStoredCondition CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope);
         ICompatibilityConditionForElement CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType);
         ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType);
+        // The owners of the contract whose value of the definition (through the link end, when given) matches the value.
+        IObjectsSearch SearchObjects(IContract contract, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, ConditionOperation operation,
+            StringComparisonMode comparisonMode, PropertyValueProxy value, bool includeLinked);
+    }
+
+    // The result of one search; it is released when disposed.
+    public interface IObjectsSearch : IDisposable
+    {
+        IEnumerable<IPropertyOwnerScopeItem> Search<T>() where T : class;
     }
 
     public interface IScopesPackageRegistry
     {
+        IEnumerable<ScopesTreeViewType> TreeViewTypes { get; }
         IPropertyOwnerScope CreateFixedPropertyOwnerScope(IEnumerable<IPropertyOwner> owners, bool simplify);
+        INamedPropertyOwnerScope CreateNamedPropertyOwnerScope(IPropertyOwnerScope scope, string name);
     }
 
     public interface IRestrictedListPackageRegistry
@@ -133,5 +170,29 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
     public interface IDefinitionsSecurity
     {
         void RecalculateAllRights();
+    }
+
+    // What the wrappers keep for one object space: its transaction manager and its full-text manager.
+    public class WrappersData
+    {
+        public WrappersData(TransactionManager transactionManager)
+        {
+            TransactionManager = transactionManager;
+        }
+
+        public TransactionManager TransactionManager { get; }
+        public FullTextManager FullTextManager { get; set; }
+    }
+
+    // Gives the one WrappersData of an object space (of its core object manager), creating it the first time.
+    public static class WrappersDataEx
+    {
+        private static readonly ConditionalWeakTable<ICoreObjectManager, WrappersData> Slots = new ConditionalWeakTable<ICoreObjectManager, WrappersData>();
+
+        public static WrappersData EnsureWrappersData(this IObjectSpace objectSpace, IPropertiesModelRegistry registry) =>
+            objectSpace.CoreObjectManager.EnsureWrappersData(registry);
+
+        public static WrappersData EnsureWrappersData(this ICoreObjectManager coreObjectManager, IPropertiesModelRegistry registry) =>
+            Slots.GetValue(coreObjectManager, _ => new WrappersData(new TransactionManager(registry.CommonModelRegistry.ObjectIdGenerator.EnsureTypeId("Transaction"))));
     }
 }
