@@ -32,14 +32,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         void Evaluate();
     }
 
-    public interface IConceptualProperty : IProperty
+    public interface IContractProperty : IProperty
     {
         IPropertyOwner PropertyOwner { get; }
     }
 
-    public interface IDirectProperty : IProperty { }
+    public interface IConceptualProperty : IContractProperty { }
 
-    public interface IContractProperty : IProperty { }
+    public interface IDirectProperty : IProperty { }
 
     public interface IOwnerProperties
     {
