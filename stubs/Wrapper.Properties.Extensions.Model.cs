@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
-using IObjectSpace = Welletec.Polynom.Engine.Core.Entity.ObjectSpace.IObjectSpace;
 using Welletec.Polynom.Engine.Core.Interfaces;
 using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -27,6 +26,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 using Welletec.Polynom.Wrapper.Storage.Extensions.Model;
+using IObjectSpace = Welletec.Polynom.Engine.Core.Entity.ObjectSpace.IObjectSpace;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 {
