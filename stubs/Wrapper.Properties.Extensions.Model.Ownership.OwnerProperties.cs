@@ -32,10 +32,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         void Evaluate();
     }
 
-    public interface IConceptualProperty : IProperty
+    public interface IContractProperty : IProperty
     {
         IPropertyOwner PropertyOwner { get; }
     }
+
+    public interface IConceptualProperty : IContractProperty { }
 
     public interface IDirectProperty : IProperty { }
 
