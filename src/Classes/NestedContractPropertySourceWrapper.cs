@@ -48,7 +48,7 @@ internal class NestedContractPropertySourceWrapper : ApiObject, INestedContractP
       _factory = factory;
       // Low priority delete-only subscription: this adapter is told when the inner object is
       // removed and ignores other changes.
-      MainPropertySubscriber.SubscribeTo(WrapperNestedContractPropertySourceWrapper, new SubscriptionInfo(Common.Subscriptions.SubscriptionPriority.Low), Common.Subscriptions.SubscriptionMode.ObjectDeleted);
+      MainPropertySubscriber.SubscribeTo(WrapperNestedContractPropertySourceWrapper, new SubscriptionInfo(Polynom.Common.Subscriptions.SubscriptionPriority.Low), Polynom.Common.Subscriptions.SubscriptionMode.ObjectDeleted);
 
       // The type is looked up by its class name as text. If ObjectType has no member with that
       // name, TryParse fails and Identifier keeps its base value instead of throwing.

@@ -36,7 +36,7 @@ internal class NotificationSystem : ApiObject, INotificationSystem
       _factory = factory;
       // Subscribes only to deletion, so changes to the inner object's settings raise no events
       // through this adapter.
-      MainPropertySubscriber.SubscribeTo(WrapperNotificationSystem, new SubscriptionInfo(Common.Subscriptions.SubscriptionPriority.Low), Common.Subscriptions.SubscriptionMode.ObjectDeleted);
+      MainPropertySubscriber.SubscribeTo(WrapperNotificationSystem, new SubscriptionInfo(Polynom.Common.Subscriptions.SubscriptionPriority.Low), Polynom.Common.Subscriptions.SubscriptionMode.ObjectDeleted);
 
       // Identifier is set only when "NotificationSystem" parses as an ObjectType member. Otherwise
       // the base identifier stays.

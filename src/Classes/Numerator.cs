@@ -36,7 +36,7 @@ internal class Numerator : ApiObject, INumerator
       _factory = factory;
       // Only deletion of the inner numerator is reported. Changes to the counter raise no events
       // here.
-      MainPropertySubscriber.SubscribeTo(WrapperNumerator, new SubscriptionInfo(Common.Subscriptions.SubscriptionPriority.Low), Common.Subscriptions.SubscriptionMode.ObjectDeleted);
+      MainPropertySubscriber.SubscribeTo(WrapperNumerator, new SubscriptionInfo(Polynom.Common.Subscriptions.SubscriptionPriority.Low), Polynom.Common.Subscriptions.SubscriptionMode.ObjectDeleted);
 
       // If "Numerator" is not an ObjectType member, Identifier keeps its base value.
       if(Enum.TryParse("Numerator", out ObjectType ownerObjType))

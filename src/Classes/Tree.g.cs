@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using PolynomWrapper = Welletec.Polynom.Wrapper;
+using CoreTree = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.Tree;
 using ITree = Welletec.Polynom.Wrapper.FullMdm.Interfaces.ITree;
 using TreeFilterOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.TreeFilterOptions;
 
