@@ -41,7 +41,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 
         public override void Execute()
         {
-            Table table = (Table)this._table;
+            Classes.Table table = (Classes.Table)this._table;
             var rows = new List<ITableRow>();
             // Dead owners are skipped, and owners without a name sort first under an empty key, so
             // the row order is stable by name.

@@ -785,7 +785,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 																		  IEnumerable<IConcept> exceptConcepts = null,
 																		  IEnumerable<PropertyType> allowedPropertyTypes = null)
 		{
-			ConceptPropertySourceTree conceptPropertySourceTree = Registry.TreeRegistry.CreateConceptPropertySourceTree(scopes, options, exceptConcepts, allowedPropertyTypes);
+			WrapperProperties.Concepts.TreeView.ConceptPropertySourceTree conceptPropertySourceTree = Registry.TreeRegistry.CreateConceptPropertySourceTree(scopes, options, exceptConcepts, allowedPropertyTypes);
 			return Registry.Factory.CreateConceptPropertySourceTree(conceptPropertySourceTree);
 		}
 
@@ -835,7 +835,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// <inheritdoc />
 		public IMeasureClassificationTree CreateMeasureClassificationTree()
 		{
-			var measureClassificationTree = new MeasureClassificationTree(Registry.PropertiesModelRegistry.MeasurementsModelRegistry, Registry.ObjectSpace.SubscriptionsManager);
+			var measureClassificationTree = new WrapperMeasurements.MeasureTreeView.MeasureClassificationTree(Registry.PropertiesModelRegistry.MeasurementsModelRegistry, Registry.ObjectSpace.SubscriptionsManager);
 			return Registry.Factory.CreateMeasureClassificationTree(measureClassificationTree);
 		}
 
@@ -859,7 +859,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// <inheritdoc />
 		public IPropDefClassificationTree CreatePropDefClassificationTree(PropDefClassificationTreeOptions options = PropDefClassificationTreeOptions.None, IEnumerable<PropertyType> allowedPropertyTypes = null)
 		{
-			PropDefClassificationTree propDefinitionClassification = Registry.TreeRegistry.CreatePropDefClassificationTree(options, allowedPropertyTypes);
+			WrapperProperties.PropertyDefinitions.TreeView.PropDefClassificationTree propDefinitionClassification = Registry.TreeRegistry.CreatePropDefClassificationTree(options, allowedPropertyTypes);
 			return Registry.Factory.CreatePropDefClassificationTree(propDefinitionClassification);
 		}
 
@@ -873,21 +873,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// <inheritdoc />
 		public IScopeTree CreateScopeTree(ScopeTreeKind kind, ILinkDefinitionEnd linkDefinitionEnd = null, ScopeTreeOptions options = ScopeTreeOptions.Default)
 		{
-			ScopeTree scopeTree = Registry.TreeRegistry.CreateScopeTree(kind, linkDefinitionEnd, options);
+			WrapperProperties.Scopes.TreeView.ScopeTree scopeTree = Registry.TreeRegistry.CreateScopeTree(kind, linkDefinitionEnd, options);
 			return Registry.Factory.CreateScopeTree(scopeTree);
 		}
 
 		/// <inheritdoc />
 		public ISecurityTree CreateSecurityTree()
 		{
-			var securityTree = new SecurityTree(Registry.PropertiesModelRegistry.SecurityModelRegistry, Registry.ObjectSpace.SubscriptionsManager);
+			var securityTree = new Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView.SecurityTree(Registry.PropertiesModelRegistry.SecurityModelRegistry, Registry.ObjectSpace.SubscriptionsManager);
 			return Registry.Factory.CreateSecurityTree(securityTree);
 		}
 
 		/// <inheritdoc />
 		public IEventLogTree CreateEventLogTree()
 		{
-			var eventLogTree = new EventLogTree(Registry.EventLogRecordsModelRegistry, Registry.ObjectSpace.SubscriptionsManager, Registry.PropertiesModelRegistry);
+			var eventLogTree = new Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView.EventLogTree(Registry.EventLogRecordsModelRegistry, Registry.ObjectSpace.SubscriptionsManager, Registry.PropertiesModelRegistry);
 			return Registry.Factory.CreateEventLogTree(eventLogTree);
 		}
 
