@@ -301,7 +301,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             {
                 // Only item-level statistics are requested, with the default delete options. The
                 // "as" cast yields null if the wrapped call returns some other statistic type.
-                return (from item in (WrapperDocumentGroup.GetStatistic(global::Welletec.Polynom.Wrapper.Common.Extensions.Statistic.StatisticOptions.Items, DocumentGroupDeleteStatisticOptions.Default, this.Registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator, this.Registry.PropertiesModelRegistry.CommonModelRegistry) as global::Welletec.Polynom.Wrapper.Common.Extensions.Statistic.CustomStatistic).Items
+                return (from item in (WrapperDocumentGroup.GetStatistic(global::Welletec.Polynom.Wrapper.Common.Extensions.Statistic.StatisticOptions.Items, global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.DocumentGroupDeleteStatisticOptions.Default, this.Registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator, this.Registry.PropertiesModelRegistry.CommonModelRegistry) as global::Welletec.Polynom.Wrapper.Common.Extensions.Statistic.CustomStatistic).Items
                  select this.Registry.Factory.CreateStatisticItem(item)).ToList();
             }
         }

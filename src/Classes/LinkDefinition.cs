@@ -577,7 +577,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     // permanent group throws ChangePermanentObjectException from within LogMoving
                     // rather than before logging starts. Any failure that should be reported the
                     // same way as a failed move belongs inside this lambda too.
-                    if (newCatalogNode.StorageType == ObjectStorageTypes.Permanent)
+                    if (newCatalogNode.StorageType == Engine.Core.Entity.CoreObjectStorageType.Permanent)
                     {
                         throw new ChangePermanentObjectException();
                     }
