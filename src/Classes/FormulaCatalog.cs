@@ -82,7 +82,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
             var wrapper = FormulaGroupLogger.LogCreating(() => id.HasId()
                 ? WrapperFormulaCatalog.CreateFormulaGroup(id.Value, name)
-                : WrapperFormulaCatalog.CreateFormulaGroup(name));
+                : WrapperFormulaCatalog.CreateFormulaGroup(name), null);
             return Registry.Factory.CreateFormulaGroup(wrapper);
         }
     }

@@ -325,7 +325,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                         return id.HasId() ?
                                 WrapperFormulaGroup.CreateFormulaGroup(id.Value, name)
                                 : WrapperFormulaGroup.CreateFormulaGroup(name);
-                });
+                }, null);
                 return Registry.Factory.CreateFormulaGroup(newFormulaGroup);
         }
         public IFormula CreateFormula(string name, string body, string code = null, string description = null, Guid? id = null, Enums.ObjectStorageType storageType = Enums.ObjectStorageType.Persistent)

@@ -85,7 +85,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // Creation runs inside the group logger, so the log entry wraps the engine call.
             var wrapperLinkDefGroup = Registry.EventLoggersSource.LinkDefGroupLogger.LogCreating<WrapperLinkDefGroupList>(
                 () => id.HasId() ? WrapperLinkDefCatalog.CreateLinkDefinitionCatalogNode(id.Value, name) :
-                    WrapperLinkDefCatalog.CreateLinkDefinitionCatalogNode(name));
+                    WrapperLinkDefCatalog.CreateLinkDefinitionCatalogNode(name), null);
             return Registry.Factory.CreateLinkDefGroup(wrapperLinkDefGroup);
         }
         #endregion

@@ -126,7 +126,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             var wrapperLinkDefGroup = Logger.LogCreating(() =>
                 WrapperLinkDefGroup.StorageType == CoreObjectStorageType.Temporary
                     ? throw new ChangePermanentObjectException()
-                    : id.HasId() ? WrapperLinkDefGroup.CreateLinkDefinitionCatalogNode(id.Value, name) : WrapperLinkDefGroup.CreateLinkDefinitionCatalogNode(name));
+                    : id.HasId() ? WrapperLinkDefGroup.CreateLinkDefinitionCatalogNode(id.Value, name) : WrapperLinkDefGroup.CreateLinkDefinitionCatalogNode(name), null);
             return Registry.Factory.CreateLinkDefGroup(wrapperLinkDefGroup);
         }
         #endregion

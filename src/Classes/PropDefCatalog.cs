@@ -87,7 +87,7 @@ internal class PropDefCatalog : BaseCatalog, IPropDefCatalog
         var wrapperInstance = Registry.EventLoggersSource.PropDefGroupLogger.LogCreating(
             () => WrapperPropDefCatalog.CreatePropertyDefinitionCatalogNode(
                 id.HasId() ? id.Value : CombGuidHelper.NewGuid(),
-                name));
+                name), null);
 
         return Registry.Factory.CreatePropDefGroup(wrapperInstance);
     }

@@ -356,7 +356,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		        return id.HasId()
 			        ? WrapperPropDefGroup.CreatePropertyDefinitionCatalogNode(id.Value, name)
 			        : WrapperPropDefGroup.CreatePropertyDefinitionCatalogNode(name);
-	        });
+	        }, null);
 
 	        // The core node is wrapped through the registry factory, so callers receive the
 	        // API-level group and not the raw node.

@@ -653,7 +653,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <param name="body">Содержимое.</param>
     /// <param name="id">Идентификатор вложения. При указании null используется случайное значение.</param>
     public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFile CreateFile(string name, byte[] body, Guid? id = null)
-    {var res = Registry.EventLoggersSource.FileLogger.LogCreating(() => WrapperFilesOwner.AddFile(body, name, id.HasId() ? id.Value : Welletec.Polynom.Common.Helpers.CombGuidHelper.NewGuid()));
+    {var res = Registry.EventLoggersSource.FileLogger.LogCreating(() => WrapperFilesOwner.AddFile(body, name, id.HasId() ? id.Value : Welletec.Polynom.Common.Helpers.CombGuidHelper.NewGuid()), null);
               // The file is created inside the file logger's LogCreating call, so the logger wraps
               // the creation. AddFile takes body before name, the reverse of this method's
               // parameters. When id fails HasId, for example when it is null, a fresh comb GUID is
