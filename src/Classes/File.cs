@@ -99,17 +99,17 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 Identifier = new ApiObjectIdentifier(objectType, WrapperFile.ObjectId);
         }
         /// <inheritdoc />
-        public IModelCollection<IContract> RealizedContracts => (_realizedContractsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperFile.RealizedContracts, this)).Collection;
+        public IModelCollection<IContract> RealizedContracts => (_realizedContractsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperFile.RealizedContracts, this, nameof(RealizedContracts))).Collection;
         /// <inheritdoc />
-        public IModelCollection<IContract> AllContracts => (_allContractsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperFile.AllContracts, this)).Collection;
+        public IModelCollection<IContract> AllContracts => (_allContractsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperFile.AllContracts, this, nameof(AllContracts))).Collection;
         /// <inheritdoc />
-        public IModelCollection<IConcept> InheritedConcepts => (_inheritedConceptsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperFile.InheritedConcepts, this)).Collection;
+        public IModelCollection<IConcept> InheritedConcepts => (_inheritedConceptsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperFile.InheritedConcepts, this, nameof(InheritedConcepts))).Collection;
         /// <inheritdoc />
-        public IModelCollection<IConcept> AutoAppointedConcepts => (_autoAppointedConceptsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperFile.AutoAppointedConcepts, this)).Collection;
+        public IModelCollection<IConcept> AutoAppointedConcepts => (_autoAppointedConceptsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperFile.AutoAppointedConcepts, this, nameof(AutoAppointedConcepts))).Collection;
         /// <inheritdoc />
-        public IModelCollection<IProperty> Properties => Registry.CreateCollectionWrappingMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty, IProperty>(WrapperFile.Properties, this).Collection;
+        public IModelCollection<IProperty> Properties => Registry.CreateCollectionWrappingMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty, IProperty>(WrapperFile.Properties, this, nameof(Properties)).Collection;
         /// <inheritdoc />
-        public IModelCollection<IPropertyOwnerScope> Scopes => (_scopesMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope, IPropertyOwnerScope>(WrapperFile.Scopes, this)).Collection;
+        public IModelCollection<IPropertyOwnerScope> Scopes => (_scopesMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope, IPropertyOwnerScope>(WrapperFile.Scopes, this, nameof(Scopes))).Collection;
         /// <inheritdoc />
         [MetaMemberType(MemberTypes.Attribute)]
         public int Size => WrapperFile.Size;

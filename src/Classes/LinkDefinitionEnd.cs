@@ -73,7 +73,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// returns the same collection object.
         /// </summary>
         public IModelCollection<ILinkScope> Scopes =>
-            (_scopesMember ??= _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Scopes.ILinkScope, ILinkScope>(WrapperLinkDefinitionEnd.Scopes, this)).Collection;
+            (_scopesMember ??= _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Scopes.ILinkScope, ILinkScope>(WrapperLinkDefinitionEnd.Scopes, this, nameof(Scopes))).Collection;
 
         [MetaMemberType(FullMdm.Extensions.Manual.MemberTypes.Role)]
         public ILinkDefinitionEnd OtherEnd => _factory.Create(WrapperLinkDefinitionEnd.OtherEnd) as ILinkDefinitionEnd;
@@ -82,7 +82,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// Built lazily and cached in the same way as Scopes.
         /// </summary>
         public IModelCollection<ILink> Links =>
-            (_linksMember ??= _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Links.ILink, ILink>(WrapperLinkDefinitionEnd.Links, this)).Collection;
+            (_linksMember ??= _factory.CreateCollectionMember<Wrapper.Properties.Extensions.Model.Links.ILink, ILink>(WrapperLinkDefinitionEnd.Links, this, nameof(Links))).Collection;
 
         [MetaMemberType(FullMdm.Extensions.Manual.MemberTypes.DerivedAttribute)]
         public bool Aggregate

@@ -66,21 +66,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The wrapping member is created on first read and then reused, so later reads return the
         /// same collection object for the lifetime of this instance.
         /// </summary>
-        public IModelCollection<IContract> RealizedContracts => (_realizedContractsMember ?? (_realizedContractsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperLinkInstance.RealizedContracts, this))).Collection;
+        public IModelCollection<IContract> RealizedContracts => (_realizedContractsMember ?? (_realizedContractsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperLinkInstance.RealizedContracts, this, nameof(RealizedContracts)))).Collection;
 
-        public IModelCollection<IContract> AllContracts => (_allContractsMember ?? (_allContractsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperLinkInstance.AllContracts, this))).Collection;
+        public IModelCollection<IContract> AllContracts => (_allContractsMember ?? (_allContractsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, IContract>(WrapperLinkInstance.AllContracts, this, nameof(AllContracts)))).Collection;
 
-        public IModelCollection<IConcept> InheritedConcepts => (_inheritedConceptsMember ?? (_inheritedConceptsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperLinkInstance.InheritedConcepts, this))).Collection;
+        public IModelCollection<IConcept> InheritedConcepts => (_inheritedConceptsMember ?? (_inheritedConceptsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperLinkInstance.InheritedConcepts, this, nameof(InheritedConcepts)))).Collection;
 
-        public IModelCollection<IConcept> AutoAppointedConcepts => (_autoAppointedConceptsMember ?? (_autoAppointedConceptsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperLinkInstance.AutoAppointedConcepts, this))).Collection;
+        public IModelCollection<IConcept> AutoAppointedConcepts => (_autoAppointedConceptsMember ?? (_autoAppointedConceptsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.IConcept, IConcept>(WrapperLinkInstance.AutoAppointedConcepts, this, nameof(AutoAppointedConcepts)))).Collection;
 
         /// <summary>
         /// Unlike the other collections, this member is not cached: every read builds a new
         /// wrapping member through the registry, so two reads return distinct collection objects.
         /// </summary>
-        public IModelCollection<IProperty> Properties => Registry.CreateCollectionWrappingMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty, IProperty>(WrapperLinkInstance.Properties, this).Collection;
+        public IModelCollection<IProperty> Properties => Registry.CreateCollectionWrappingMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties.IProperty, IProperty>(WrapperLinkInstance.Properties, this, nameof(Properties)).Collection;
 
-        public IModelCollection<IPropertyOwnerScope> Scopes => (_scopesMember ?? (_scopesMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope, IPropertyOwnerScope>(WrapperLinkInstance.Scopes, this))).Collection;
+        public IModelCollection<IPropertyOwnerScope> Scopes => (_scopesMember ?? (_scopesMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.IOwnerScope, IPropertyOwnerScope>(WrapperLinkInstance.Scopes, this, nameof(Scopes)))).Collection;
         public Guid Id => WrapperLinkInstance.Id;
 
         public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.ILinkInstance WrapperLinkInstance { get; }

@@ -60,7 +60,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The collection member is created on first access and reused after that, so every caller
         /// sees the same collection.
         /// </summary>
-        public IModelCollection<IReferenceRight> Rights => (_rightsMember ??= _factory.CreateCollectionMember<IWrapperReferenceRight, IReferenceRight>(WrapperReferenceSecurity.Rights, this)).Collection;
+        public IModelCollection<IReferenceRight> Rights => (_rightsMember ??= _factory.CreateCollectionMember<IWrapperReferenceRight, IReferenceRight>(WrapperReferenceSecurity.Rights, this, nameof(Rights))).Collection;
     
         [MetaMemberType(MemberTypes.Role)]
         public IReference Reference => _factory.Create(WrapperReferenceSecurity.Reference) as IReference;

@@ -57,9 +57,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// <summary>
         /// Created once on first access and reused, like Owners below.
         /// </summary>
-        public IModelCollection<IRestrictedListRole> RestrictedListRoleItems => (_restrictedListRoleItemsMember ??= _factory.CreateCollectionMember<IWrapperRestrictedListRoleItem, IRestrictedListRole>(WrapperRestrictedList.RestrictedListRoleItems, this)).Collection;
+        public IModelCollection<IRestrictedListRole> RestrictedListRoleItems => (_restrictedListRoleItemsMember ??= _factory.CreateCollectionMember<IWrapperRestrictedListRoleItem, IRestrictedListRole>(WrapperRestrictedList.RestrictedListRoleItems, this, nameof(RestrictedListRoleItems))).Collection;
     
-        public IModelCollection<IGroupPropertyOwner> Owners => (_ownersMember ??= _factory.CreateCollectionMember<IWrapperGroupPropertyOwner, IGroupPropertyOwner>(WrapperRestrictedList.Owners, this)).Collection;
+        public IModelCollection<IGroupPropertyOwner> Owners => (_ownersMember ??= _factory.CreateCollectionMember<IWrapperGroupPropertyOwner, IGroupPropertyOwner>(WrapperRestrictedList.Owners, this, nameof(Owners))).Collection;
     
         public IWrapperRestrictedList WrapperRestrictedList { get; }
     

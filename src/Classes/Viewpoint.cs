@@ -101,7 +101,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public IModelCollection<IProperty> Properties => Registry
             .CreateCollectionWrappingMember<Properties.Extensions.Model.Ownership.OwnerProperties.IProperty,
                 IProperty>(
-                WrapperViewpoint.Properties, owner: this, wrappingMemberName: nameof(Properties)).Collection;
+                WrapperViewpoint.Properties, owner: this, name: nameof(Properties)).Collection;
         
 
         public IModelCollection<IPropertyOwnerScope> Scopes
