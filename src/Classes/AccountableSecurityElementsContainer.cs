@@ -67,7 +67,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				// The collection member is built on first read and cached, so later reads share
 				// one member instead of wrapping the collection again. The lazy step is not
 				// guarded, so two threads reading at once can each build a member.
-				return (_securityElementsMember ?? (_securityElementsMember = _factory.CreateCollectionMember(WrapperAccountableSecurityElementsContainer.SecurityElements, this, "SecurityElements"))).Collection;
+				return (_securityElementsMember ?? (_securityElementsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.ISecurityElement, ISecurityElement>(WrapperAccountableSecurityElementsContainer.SecurityElements, this, "SecurityElements"))).Collection;
 			}
 		}
 		

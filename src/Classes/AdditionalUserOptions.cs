@@ -52,7 +52,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			{
 				// The member is created once on first access and reused afterwards; reads are not
 				// synchronised.
-				return (_userOptionsForRestrictedListsMember ?? (_userOptionsForRestrictedListsMember = _factory.CreateCollectionMember(WrapperAdditionalUserOptions.UserOptionsForRestrictedLists, this, "UserOptionsForRestrictedLists"))).Collection;
+				return (_userOptionsForRestrictedListsMember ?? (_userOptionsForRestrictedListsMember = _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Security.IUserOptionsForRestrictedList, IUserOptionsForRestrictedList>(WrapperAdditionalUserOptions.UserOptionsForRestrictedLists, this, "UserOptionsForRestrictedLists"))).Collection;
 			}
 		}
 		

@@ -78,11 +78,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// The collection member is built once on first access and cached, so repeated reads return
         /// the same wrapped collection.
         /// </summary>
-        public IModelCollection<IDepartment> AllDepartments => (_allDepartmentsMember ??= _factory.CreateCollectionMember(
+        public IModelCollection<IDepartment> AllDepartments => (_allDepartmentsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.IDepartment, IDepartment>(
             WrapperSecurityManager.AllDepartments, this, nameof(AllDepartments))).Collection;
 
         public IModelCollection<IPermission> AllPermissions => (_allPermissionsMember ??=
-            _factory.CreateCollectionMember(WrapperSecurityManager.AllPermissions, this,
+            _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.Permissions.IPermission, IPermission>(WrapperSecurityManager.AllPermissions, this,
                 nameof(AllPermissions))).Collection;
 
         [MetaMemberType(MemberTypes.DerivedAttribute)]
@@ -98,14 +98,14 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             set => WrapperSecurityManager.SelectedRole = value?.WrapperRole;
         }
 
-        public IModelCollection<IPosition> AllPositions => (_allPositionsMember ??= _factory.CreateCollectionMember(
+        public IModelCollection<IPosition> AllPositions => (_allPositionsMember ??= _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.IPosition, IPosition>(
             WrapperSecurityManager.AllPositions, this, nameof(AllPositions))).Collection;
 
         public IModelCollection<IRole> AllRoles => (_allRolesMember ??=
-            _factory.CreateCollectionMember(WrapperSecurityManager.AllRoles, this, nameof(AllRoles))).Collection;
+            _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.IRole, IRole>(WrapperSecurityManager.AllRoles, this, nameof(AllRoles))).Collection;
 
         public IModelCollection<IUser> AllUsers => (_allUsersMember ??=
-            _factory.CreateCollectionMember(WrapperSecurityManager.AllUsers, this, nameof(AllUsers))).Collection;
+            _factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Security.Extensions.Model.IUser, IUser>(WrapperSecurityManager.AllUsers, this, nameof(AllUsers))).Collection;
 
         [MetaMemberType(MemberTypes.Attribute)]
         public IExternalAuthorization ExternalAuthorization =>
