@@ -205,7 +205,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			// The cast assumes Evaluate returns a PropertyValueProxy and the property's wrapper
 			// implements IContractProperty; any other type throws InvalidCastException.
 			var valueProxy = (PropertyValueProxy)(WrapperFormula.Evaluate((IContractProperty)property.WrapperProperty));
-			return Registry.Factory.CreatePropertyValueData(valueProxy, canDeserialize: true, hash: valueProxy.Hash, signature: valueProxy.GetSignature());
+			return Registry.Factory.CreatePropertyValueData(valueProxy, needUseProxy: true, hash: valueProxy.Hash, signature: valueProxy.GetSignature());
 		}
 
 		/// <summary>

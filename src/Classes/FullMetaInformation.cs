@@ -1,4 +1,5 @@
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual;
