@@ -92,9 +92,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             // Each call gets a fresh cache, so nothing cached while reading one scope is reused by
             // the next call.
             var temporaryCacheInformation = new ScopeTemporaryCacheInformation();
-            // GetScopeItems yields batches; SelectMany flattens them into one sequence of owners.
+            // GetScopeItems yields batches; SelectMany flattens them into one sequence of scope items, and each item gives its owner.
             return new DynamicEnumerable<IPropertyOwner>(propertyOwnerScope
-                .GetScopeItems<T>(temporaryCacheInformation).SelectMany(t => t));
+                .GetScopeItems<T>(temporaryCacheInformation).SelectMany(t => t).Select(t => t.PropertyOwner));
 
         }
 
