@@ -83,7 +83,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     logger.LogPropertyEditing(
                             (restrictedList, _, newValueInner) => this.WrapperRestrictedListRole.Value = newValueInner,
                             restrictedList: this.WrapperRestrictedListRole.RestrictedList,
-                            propertyName: StringResources.DefaultValue,
+                            displayPropertyName: StringResources.DefaultValue,
                             oldValue: oldValue,
                             newValue: newValue);
                 }
