@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
             // Identifier is assigned only when this ObjectType name parses; the id value comes
             // from the wrapped scope stored by the base constructor.
-            if (Enum.TryParse(nameof(ObjectType.DynamicPropertyOwnerScope), out ObjectType identifierMetaType))
+            if (Enum.TryParse("DynamicPropertyOwnerScope", out ObjectType identifierMetaType))
                 Identifier = new ApiObjectIdentifier(identifierMetaType, WrapperPropertyOwnerScope.ObjectId);
         }
 

@@ -102,9 +102,9 @@ internal class StructureConceptRight : ApiObject, IStructureConceptRight
             // an audit entry.
             if (Read != value)
             {
-                // Granting read maps to ReadOnly and revoking it to NoAccess, so clearing Read is
+                // Granting read maps to Read and revoking it to None, so clearing Read is
                 // audited as removing all access.
-                RightLevel newRightLevel = value ? RightLevel.ReadOnly : RightLevel.NoAccess;
+                RightLevel newRightLevel = value ? RightLevel.Read : RightLevel.None;
                 // The assignment is handed to the logger as a delegate together with the security
                 // object, concept and role, so the audit entry is made around the actual change.
                 AccessControlLogger.LogConceptRightSetting(
@@ -130,9 +130,9 @@ internal class StructureConceptRight : ApiObject, IStructureConceptRight
             // Same rule as Read: an audit entry is written only when the flag actually changes.
             if (ReadWrite != value)
             {
-                // Turning write on audits ReadWrite; turning it off audits ReadOnly, since read
+                // Turning write on audits ReadWrite; turning it off audits Read, since read
                 // access stays.
-                RightLevel newRightLevel = value ? RightLevel.ReadWrite : RightLevel.ReadOnly;
+                RightLevel newRightLevel = value ? RightLevel.ReadWrite : RightLevel.Read;
                 // The subject is cast directly to a role, so a subject that is not a role throws
                 // here before the change is made.
                 AccessControlLogger.LogConceptRightSetting(

@@ -165,7 +165,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				if (CreatingDeleting != value)
 				{
 				    // Revoking create/delete falls back to ReadWrite, the level just below it.
-				    var newRightsSet = value ? RightLevel.CreateDelete : RightLevel.ReadWrite;
+				    var newRightsSet = value ? RightLevel.CreatingDeleting : RightLevel.ReadWrite;
                     AccessControlLogger.LogStructureRightSetting(
                         () => { WrapperStructureRight.CreatingDeleting = value; },
                         WrapperStructureRight.Security.StructureItem,
