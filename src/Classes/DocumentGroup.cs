@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     using EnumConverter = Extensions.Manual.EnumConverter;
 
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    internal class DocumentGroup : MultiGroup, IDocumentGroup
+    internal class DocumentGroup : MultiGroup, IDocumentGroup, IPropertyOwnerScope
     {
         public IDocumentGroup? ParentGroup
         {

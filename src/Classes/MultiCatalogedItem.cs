@@ -14,7 +14,7 @@ using System.Linq;
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class MultiCatalogedItem : ApiObject, IMultiCatalogedItem
+internal class MultiCatalogedItem : ApiObject, IMultiCatalogedItem, IPropertyValueOwner
 {
     private readonly IFullMdmFactory _factory;
 

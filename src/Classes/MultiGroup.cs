@@ -22,7 +22,7 @@ using EnumConverter = Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumCon
 namespace Welletec.Polynom.Wrapper.FullMdm.Classes;
 
 [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-internal class MultiGroup : BaseGroup, IMultiGroup
+internal class MultiGroup : BaseGroup, IMultiGroup, IFormulaAppointer
 {
     private ICollectionWrappingMember<IAppointedConcept> _appointedConceptsMember;
     private ICollectionWrappingMember<IAppointedConcept> _allAppointedConceptsMember;

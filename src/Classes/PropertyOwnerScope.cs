@@ -54,7 +54,7 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
     /// </summary>
     public IEnumerable<T> GetEnumerable<T>() where T : class, IPropertyOwner => 
         Registry
-            .GetPropertyOwnerScopeItems<T>(this)
+            .GetPropertyOwnerScopeItems<T>(this, false)
             .Select(item => item.PropertyOwner as T)
             .Where(owner => owner is not null);
 

@@ -79,7 +79,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			[GenerationOptions(GenerationOptions.DontNeedValidChecking)]
 			IReference reference)
         {
-            var loggedObject_ObjectId = loggedObject?.ObjectId ?? 0;
+            var loggedObject_ObjectId = ((Engine.Common.Interfaces.IIdentificable)loggedObject)?.ObjectId ?? 0;
             var loggedObject_TypeId = loggedObject?.TypeId ?? 0;
             var reference_Id = reference?.Id ?? Guid.Empty;
             var wrapperResult = Registry.EventLogRecordsModelRegistry.CreateEventRecord(WrapperTimedRecordsGroup, message, dateTime, loggedObject_ObjectId, loggedObject_TypeId, type.FromEventRecordType(), reference_Id);
