@@ -664,7 +664,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public void Delete()
         {
             // The deletion runs inside the logger, which records it against this group.
-            Logger.LogDeleting((_) => { WrapperPropDefGroup.Delete(); }, WrapperPropDefGroup);
+            Logger.LogDeleting(() => { WrapperPropDefGroup.Delete(); }, WrapperPropDefGroup);
         }
 		#endregion Методы
 	}
