@@ -49,6 +49,10 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
 
     public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
 
+    public bool Contains(IPropertyOwner propertyOwner) => WrapperPropertyOwnerScope.Contains(propertyOwner?.WrapperPropertyOwner);
+
+    public Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
+
     /// <summary>
     /// The "as" cast skips owners that are not T, so a mixed scope can still give an empty result.
     /// </summary>
