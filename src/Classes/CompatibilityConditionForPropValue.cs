@@ -62,6 +62,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 		public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.ISinglePropertyValueOwner WrapperSinglePropertyValueOwner => (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.ISinglePropertyValueOwner)WrapperCompatibilityConditionForPropValue;
 		public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner WrapperPropertyValueOwner => (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner)WrapperCompatibilityConditionForPropValue;
 
+		public IPropertyDefinition GetPropertyDefinition() => _factory.Create(WrapperSinglePropertyValueOwner.GetPropertyDefinition()) as IPropertyDefinition;
+
+		public IPropertyValue AssignPropertyValue(Extensions.SpecInterfaces.IPropertyValueData data) => GetPropertyDefinition().AssignPropertyValue(this, null, data);
+
 		public override ObjectStorageType WrapperStorageType => WrapperCompatibilityConditionForPropValue.StorageType.ToObjectStorageType();
 
 		public override bool WrapperWriteAccess => WrapperCompatibilityConditionForPropValue.WriteAccess;
