@@ -49,12 +49,16 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
 
     public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
 
+    public bool Contains(IPropertyOwner propertyOwner) => WrapperPropertyOwnerScope.Contains(propertyOwner?.WrapperPropertyOwner);
+
+    public Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
+
     /// <summary>
     /// The "as" cast skips owners that are not T, so a mixed scope can still give an empty result.
     /// </summary>
     public IEnumerable<T> GetEnumerable<T>() where T : class, IPropertyOwner => 
         Registry
-            .GetPropertyOwnerScopeItems<T>(this)
+            .GetPropertyOwnerScopeItems<T>(this, false)
             .Select(item => item.PropertyOwner as T)
             .Where(owner => owner is not null);
 
