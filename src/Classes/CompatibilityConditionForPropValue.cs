@@ -85,8 +85,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			((Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject)WrapperCompatibilityConditionForPropValue)?.SignAllDerived();
 		}
 
-		public IPropertyDefinition GetPropertyDefinition() => _factory.Create(WrapperSinglePropertyValueOwner.GetPropertyDefinition()) as IPropertyDefinition;
 
-		public IPropertyValue AssignPropertyValue(Extensions.SpecInterfaces.IPropertyValueData data) => GetPropertyDefinition().AssignPropertyValue(this, null, data);
 	}
 }

@@ -271,11 +271,6 @@ internal class ElementFactoryTable : ApiObject,
 		where T : class, IPropertyOwner
 		=> Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperElementFactoryTable);
 
-	public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
-
 
 	/// <summary>
 	/// Marked to use the server-side implementation; simplify is passed through unchanged.

@@ -217,10 +217,6 @@ internal class FavoritesGroup : BaseGroup, IFavoritesGroup
 	{
 		return Registry.PropertyOwnerScopeRegistry.GetEnumerable<T>(this.WrapperFavoritesGroup);
 	}
-	public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
-	public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
 
 	/// <summary>
 	/// Server realization is requested for this member; the call goes to the registry with this API

@@ -51,8 +51,6 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
 
     public bool Contains(IPropertyOwner propertyOwner) => WrapperPropertyOwnerScope.Contains(propertyOwner?.WrapperPropertyOwner);
 
-    public Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
-
     /// <summary>
     /// The "as" cast skips owners that are not T, so a mixed scope can still give an empty result.
     /// </summary>
@@ -64,7 +62,6 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
 
     public Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
 
-    public bool Contains(IPropertyOwner propertyOwner) => WrapperPropertyOwnerScope.Contains(propertyOwner?.WrapperPropertyOwner);
 
     public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner
         => Registry.GetPropertyOwnerScopeItems<T>(this, simplify);

@@ -147,11 +147,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperViewpointCatalog);
         }
 
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
-
         #region Explicit implementation
 
         /// <summary>

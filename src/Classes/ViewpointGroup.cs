@@ -320,11 +320,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperViewpointGroup);
         }
 
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)_factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
-
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner
         {
