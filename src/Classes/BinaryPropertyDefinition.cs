@@ -117,6 +117,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return true;
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IBinaryPropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateBinaryPropertyValueData((byte[])propertyValue);
+
         public Extensions.SpecInterfaces.IBinaryPropertyValueData CreateBinaryPropertyValueData(byte[] value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.BinaryPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

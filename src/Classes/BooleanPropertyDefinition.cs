@@ -109,6 +109,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             WrapperBooleanPropertyDefinition?.SignAllDerived();
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IBooleanPropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateBooleanPropertyValueData(System.Convert.ToBoolean(propertyValue));
+
         public Extensions.SpecInterfaces.IBooleanPropertyValueData CreateBooleanPropertyValueData(bool value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.BooleanPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

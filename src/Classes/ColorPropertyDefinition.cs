@@ -85,6 +85,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             WrapperColorPropertyDefinition?.SignAllDerived();
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IColorPropertyValueData)propertyValue).Color);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IColorPropertyValueData)propertyValue).Color.ToArgb());
+
+        /// <summary>
+        /// The serialized color is its ARGB number.
+        /// </summary>
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateColorPropertyValueData(System.Drawing.Color.FromArgb(System.Convert.ToInt32(propertyValue)));
+
         public Extensions.SpecInterfaces.IColorPropertyValueData CreateColorPropertyValueData(System.Drawing.Color value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ColorPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

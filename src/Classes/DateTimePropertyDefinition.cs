@@ -201,6 +201,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         private readonly IFullMdmFactory _factory;
         #endregion//Field declarations
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IDateTimePropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        /// <summary>
+        /// A value with a time of day uses the time; a date alone does not.
+        /// </summary>
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+        {
+            var value = System.Convert.ToDateTime(propertyValue);
+            return CreateDateTimePropertyValueData(value, value.TimeOfDay != System.TimeSpan.Zero);
+        }
+
         public Extensions.SpecInterfaces.IDateTimePropertyValueData CreateDateTimePropertyValueData(System.DateTime value, bool useTime = false)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.DateTimePropertyValueProxy(value, useTime, Registry.PropertiesModelRegistry.CommonModelRegistry);

@@ -127,6 +127,26 @@ internal class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDef
         }
     }
 
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue)
+    {
+        var data = (Extensions.SpecInterfaces.IDoublePropertyValueData)propertyValue;
+        return CreateApiPropValueData(propertyValue, new object[] { data.Mode, data.Value, data.MinValue, data.MaxValue, data.LowerTolerance, data.UpperTolerance, data.MeasureUnit?.Id });
+    }
+
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+    /// <summary>
+    /// The value's mode, numbers and unit id; the tolerance mode passes its tolerances where the other modes pass
+    /// their range, and the unit is found among the measure entity's units.
+    /// </summary>
+    public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+    {
+        var value = (object[])propertyValue;
+        var mode = (DoublePropertyMode)value[0];
+        var tolerance = mode == DoublePropertyMode.Tolerance;
+        return CreateDoublePropertyValueData(mode, (double)value[1], (double)value[tolerance ? 4 : 2], (double)value[tolerance ? 5 : 3], System.Linq.Enumerable.FirstOrDefault(MeasureEntity?.Units ?? System.Linq.Enumerable.Empty<Interfaces.IMeasureUnit>(), unit => unit.Id == (System.Guid?)value[6]));
+    }
+
     public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(double value, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueSimpleData(value, measureUnit);
 
     public Extensions.SpecInterfaces.IDoublePropertyValueData CreateDoublePropertyValueData(double minValue, double maxValue, Interfaces.IMeasureUnit? measureUnit = null) => CreateDoublePropertyValueRangeData(minValue, maxValue, measureUnit);

@@ -173,6 +173,19 @@ internal partial class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyD
         return this.CreateEnumBoolPropertyValueData(value: (Interfaces.IEnumBoolItem)value);
     }
 
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IEnumBoolPropertyValueData)propertyValue).Value);
+
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, new object[] { ((Extensions.SpecInterfaces.IEnumBoolPropertyValueData)propertyValue).Value.Value, ((Extensions.SpecInterfaces.IEnumBoolPropertyValueData)propertyValue).Value.Description });
+
+    /// <summary>
+    /// The serialized item is its value and description.
+    /// </summary>
+    public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+    {
+        var value = (object[])propertyValue;
+        return CreateEnumBoolPropertyValueData((bool)value[0], (string)value[1]);
+    }
+
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public IEnumBoolPropertyValueData CreateEnumBoolPropertyValueData(Interfaces.IEnumBoolItem value)
     {

@@ -139,6 +139,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return true;
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IEnumDoublePropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, new object[] { ((Extensions.SpecInterfaces.IEnumDoublePropertyValueData)propertyValue).Value.Value, ((Extensions.SpecInterfaces.IEnumDoublePropertyValueData)propertyValue).Value.Description });
+
+        /// <summary>
+        /// The serialized item is its value and description.
+        /// </summary>
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+        {
+            var value = (object[])propertyValue;
+            return CreateEnumDoublePropertyValueData((double)value[0], (string)value[1]);
+        }
+
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IEnumDoublePropertyValueData CreateEnumDoublePropertyValueData(IEnumDoubleItem value)
             => CreateEnumDoublePropertyValueData(value.Value, value.Description);

@@ -137,6 +137,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return true;
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IEnumIntPropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, new object[] { ((Extensions.SpecInterfaces.IEnumIntPropertyValueData)propertyValue).Value.Value, ((Extensions.SpecInterfaces.IEnumIntPropertyValueData)propertyValue).Value.Description });
+
+        /// <summary>
+        /// The serialized item is its value and description.
+        /// </summary>
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+        {
+            var value = (object[])propertyValue;
+            return CreateEnumIntPropertyValueData((int)value[0], (string)value[1]);
+        }
+
         /// <inheritdoc cref="IEnumIntPropertyDefinition.CreateEnumIntPropertyValueData(IEnumIntItem)" />
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IEnumIntPropertyValueData CreateEnumIntPropertyValueData(IEnumIntItem value) => CreateEnumIntPropertyValueData(value.Value, value.Description);

@@ -136,6 +136,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         #endregion
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IEnumPropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateEnumPropertyValueData(propertyValue.ToString());
+
         public Extensions.SpecInterfaces.IEnumPropertyValueData CreateEnumPropertyValueData(string value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumPropertyValueProxy(new Welletec.Polynom.Common.EnumItem(value), Registry.PropertiesModelRegistry.CommonModelRegistry);

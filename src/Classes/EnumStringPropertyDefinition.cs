@@ -189,6 +189,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         #region Назначение и создание значения свойства
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IEnumStringPropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, new object[] { ((Extensions.SpecInterfaces.IEnumStringPropertyValueData)propertyValue).Value.Value, ((Extensions.SpecInterfaces.IEnumStringPropertyValueData)propertyValue).Value.Description });
+
+        /// <summary>
+        /// The serialized item is its value and description.
+        /// </summary>
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+        {
+            var value = (object[])propertyValue;
+            return CreateEnumStringPropertyValueData((string)value[0], (string)value[1]);
+        }
+
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IEnumStringPropertyValueData CreateEnumStringPropertyValueData(global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IEnumStringItem value)
         {

@@ -91,6 +91,12 @@ internal partial class GuidPropertyDefinition : PropertyDefinition, IGuidPropert
         (WrapperGuidPropertyDefinition as IModelObject)?.SignAllDerived();
     }
 
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IGuidPropertyValueData)propertyValue).Value);
+
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+    public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateGuidPropertyValueData(propertyValue is System.Guid guid ? guid : System.Guid.Parse(propertyValue.ToString()));
+
     public Extensions.SpecInterfaces.IGuidPropertyValueData CreateGuidPropertyValueData(System.Guid value)
     {
         var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.GuidPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

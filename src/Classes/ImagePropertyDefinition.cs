@@ -102,6 +102,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         #endregion
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IImagePropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateImagePropertyValueData((byte[])propertyValue);
+
         public Extensions.SpecInterfaces.IImagePropertyValueData CreateImagePropertyValueData(byte[] value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ImagePropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

@@ -86,6 +86,12 @@ internal class IntegerPropertyDefinition :
     (WrapperIntegerPropertyDefinition as IModelObject)?.SignAllDerived();
   }
 
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IIntegerPropertyValueData)propertyValue).Value);
+
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+    public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateIntegerPropertyValueData(System.Convert.ToInt32(propertyValue));
+
     public Extensions.SpecInterfaces.IIntegerPropertyValueData CreateIntegerPropertyValueData(int value)
     {
         var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IntegerPropertyValueProxy(value, Registry.PropertiesModelRegistry.CommonModelRegistry);

@@ -134,6 +134,20 @@ internal class OpticPropertyDefinition : PropertyDefinition, IOpticPropertyDefin
       WrapperOpticPropertyDefinition?.SignAllDerived();
       }
 
+   public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue)
+   {
+       var data = (Extensions.SpecInterfaces.IOpticPropertyValueData)propertyValue;
+       return CreateApiPropValueData(propertyValue, new[] { data.Ambient, data.Diffuse, data.Emission, data.Shininess, data.Specularity, data.Transparency });
+   }
+
+   public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+   public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue)
+   {
+       var value = (double[])propertyValue;
+       return CreateOpticPropertyValueData(value[0], value[1], value[2], value[3], value[4], value[5]);
+   }
+
    public Extensions.SpecInterfaces.IOpticPropertyValueData CreateOpticPropertyValueData(double ambient, double diffuse, double emission, double shininess, double specularity, double transparency)
    {
        var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.OpticalPropertyValueProxy(ambient, diffuse, transparency, specularity, shininess, emission, Registry.PropertiesModelRegistry.CommonModelRegistry);

@@ -44,6 +44,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
     public abstract ApiPropValueData ToApiPropValueData(IPropertyValueData propertyValue);
 
+    /// <summary>
+    /// The value data of this definition's type; only definitions that compare values by hash
+    /// (UseValueHash) send the value's hash with it.
+    /// </summary>
+    protected ApiPropValueData CreateApiPropValueData(IPropertyValueData propertyValue, object valueData) => new ApiPropValueData(this.Type, this.UseValueHash() ? new Welletec.Polynom.Common.Values.ValueHash(propertyValue.Hash, propertyValue.Signature) : null, valueData);
+
     public PropertyDefinition(
       Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition wrapperPropertyDefinition,
       IFullMdmFactory factory,

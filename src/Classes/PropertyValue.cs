@@ -37,6 +37,18 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public bool Equals(IPropertyValue other) => WrapperPropertyValue.Equals(other?.WrapperPropertyValue);
 
+        /// <summary>
+        /// Compared and ordered like its value data: equal by hash and signature, the same by the
+        /// values the proxies hold.
+        /// </summary>
+        public bool Equals(IPropertyValueData other) => other != null && Hash == other.Hash && Signature == other.Signature;
+
+        public bool SameAs(IPropertyValueData other) => Equals(Proxy, other?.Proxy);
+
+        public int CompareTo(IPropertyValueData other) => ToValueData().CompareTo(other);
+
+        public int CompareTo(object obj) => CompareTo(obj as IPropertyValueData);
+
         public override bool WrapperIsAlive()
         {
             return WrapperPropertyValue?.IsAlive ?? false;

@@ -111,6 +111,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
 		#endregion PropertyValueConversion
 
+		public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IRtfPropertyValueData)propertyValue).Value);
+
+		public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+		public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateRtfPropertyValueData(propertyValue.ToString());
+
 		public Extensions.SpecInterfaces.IRtfPropertyValueData CreateRtfPropertyValueData(string value)
 		{
 		    var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.RtfPropertyValueProxy(value, Welletec.Polynom.Common.RtfValueTools.ToPlainText(value), Registry.PropertiesModelRegistry.CommonModelRegistry);

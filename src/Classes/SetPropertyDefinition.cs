@@ -207,6 +207,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         private PropertyDefinitionLogger PropertyDefinitionLogger => Registry.EventLoggersSource.PropertyDefinitionLogger;
         #endregion
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.ISetPropertyValueData)propertyValue).Values);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateSetPropertyValueData(new System.Collections.Generic.HashSet<string>((System.Collections.Generic.IEnumerable<string>)propertyValue));
+
         public Extensions.SpecInterfaces.ISetPropertyValueData CreateSetPropertyValueData(System.Collections.Generic.ISet<string> value)
         {
             var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.SetPropertyValueProxy(System.Linq.Enumerable.Select(value, item => new Welletec.Polynom.Common.EnumItem(item)), Registry.PropertiesModelRegistry.CommonModelRegistry);

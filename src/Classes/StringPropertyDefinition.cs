@@ -124,6 +124,10 @@ internal class StringPropertyDefinition : PropertyDefinition, IStringPropertyDef
     }
 
 
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.IStringPropertyValueData)propertyValue).Value);
+
+    public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
     [GenerationOptions(GenerationOptions.UseServerRealization)]
     public Extensions.SpecInterfaces.IStringPropertyValueData CreateStringPropertyValueData(string value)
     {

@@ -320,6 +320,26 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             return Registry.Factory.CreatePropertySource(wrapperPropertySource);
         }
 
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueData(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => CreateApiPropValueData(propertyValue, ((Extensions.SpecInterfaces.ITablePropertyValueData)propertyValue).Value);
+
+        public override Extensions.Manual.ApiPropValueData ToApiPropValueDataSerialize(Extensions.SpecInterfaces.IPropertyValueData propertyValue) => ToApiPropValueData(propertyValue);
+
+        public override Extensions.SpecInterfaces.IPropertyValueData ToApiPropValueDataDeserializeInternal(object propertyValue) => CreateTablePropertyValueData((Welletec.Polynom.Common.Values.IAbstractValue[][])propertyValue);
+
+        public Extensions.SpecInterfaces.ITablePropertyValueData CreateTablePropertyValueData(Welletec.Polynom.Common.Values.IAbstractValue[][] value, Extensions.SpecInterfaces.ITablePropertyValueColumnData[] columns, int[] rowIds)
+        {
+            var proxy = new Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.TablePropertyValueProxy(value, columns, rowIds, Registry.PropertiesModelRegistry.CommonModelRegistry);
+            // The value is new, so it is assigned from its proxy rather than looked up by hash.
+            return (Extensions.SpecInterfaces.ITablePropertyValueData)Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        }
+
+        /// <summary>
+        /// The rows keep their order as row ids, and no column settings are given.
+        /// </summary>
+        public Extensions.SpecInterfaces.ITablePropertyValueData CreateTablePropertyValueData(Welletec.Polynom.Common.Values.IAbstractValue[][] value) => CreateTablePropertyValueData(value, Array.Empty<Extensions.SpecInterfaces.ITablePropertyValueColumnData>(), System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Range(0, value.Length)));
+
+        public Extensions.SpecInterfaces.ITablePropertyValueColumnData CreateTablePropertyValueColumnData(IFormula formula, IMeasureUnit measureUnit, int width, bool isFormulaOverriddenByNull) => new Extensions.Manual.SpecClasses.TablePropertyValueColumnData { Formula = formula, MeasureUnit = measureUnit, Width = width, IsFormulaOverriddenByNull = isFormulaOverriddenByNull };
+
         public Interfaces.ITablePropertyValue AssignTablePropertyValue(Interfaces.IPropertyValueOwner owner, Interfaces.IContract contract, Extensions.SpecInterfaces.ITablePropertyValueData data) => (Interfaces.ITablePropertyValue)AssignPropertyValue(owner, contract, data);
     }
 }

@@ -384,6 +384,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             }
         }
 
+        public string GetPreviewPath(IDictionary<IContractPropertySource, IPropertyValueData>? customParameterValues = null) =>
+            WrapperViewpoint.GetPreviewPath(ToWrapperParameterValues(customParameterValues));
+
+        /// <summary>
+        /// The format is cast straight to the core enum, like the protection in GetProtection.
+        /// </summary>
+        public string GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, IPropertyValueData>? customParameterValues = null) =>
+            WrapperViewpoint.GetSpecificFormatPath((global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.ViewpointFileFormat)fileFormat, ToWrapperParameterValues(customParameterValues));
+
+        /// <summary>
+        /// The core object takes its own sources with the values' proxies; no dictionary stays null.
+        /// </summary>
+        private static IDictionary<global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContractPropertySource, global::Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyValueProxy?>? ToWrapperParameterValues(IDictionary<IContractPropertySource, IPropertyValueData>? customParameterValues) =>
+            customParameterValues?.ToDictionary(pair => pair.Key.WrapperContractPropertySource, pair => pair.Value?.Proxy);
+
         public IViewpoint CopyTo(IViewpointGroup destinationGroup, string nameOfTheCopy,
             ClassificationItemCopyingOptions options = ClassificationItemCopyingOptions.None)
         {

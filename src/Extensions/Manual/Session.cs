@@ -25,6 +25,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 
 		public Guid Id { get; }
 
+		/// <summary>
+		/// The session wraps no engine object, so there is no common-model view of its Id.
+		/// </summary>
+		public Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId WrapperAbleToHaveId => null;
+
 		#region DevelopmentEd
 		/// <summary>
 		/// Признак работы в эксклюзивном режиме

@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
@@ -16,6 +17,8 @@ public class BinaryPropertyValueData : PropertyValueData, IBinaryPropertyValueDa
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.Binary;
 
     public byte[] Value => _proxy.Value;
 

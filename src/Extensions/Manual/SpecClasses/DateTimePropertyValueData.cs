@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using System;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
@@ -17,6 +18,8 @@ public class DateTimePropertyValueData : PropertyValueData, IDateTimePropertyVal
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.DateTime;
 
     public DateTime Value => _proxy.Value;
 

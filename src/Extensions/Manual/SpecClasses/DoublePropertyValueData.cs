@@ -24,6 +24,8 @@ public class DoublePropertyValueData : PropertyValueData, IDoublePropertyValueDa
         _registry = registry;
     }
 
+    public override PropertyType Type => PropertyType.Double;
+
     public double Value => _proxy.Value;
 
     public double MinValue => _proxy.MinValue;

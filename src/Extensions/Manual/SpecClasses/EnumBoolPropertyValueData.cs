@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Common.Values.EnumWithDescription;
 using Welletec.Polynom.Common.Values.EnumWithDescription.Bool;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
@@ -20,6 +21,8 @@ public class EnumBoolPropertyValueData : PropertyValueData, IEnumBoolPropertyVal
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.EnumBool;
     
     /// <summary>
     /// Explicit implementation that forwards to the typed Value, so both paths read the same proxy

@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Common.Values.EnumWithDescription;
 using Welletec.Polynom.Common.Values.EnumWithDescription.Int;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
@@ -19,6 +20,8 @@ public class EnumIntPropertyValueData : PropertyValueData, IEnumIntPropertyValue
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.EnumInt;
 
     /// <summary>
     /// Explicit implementation forwarding to the typed Value, so both paths read the same proxy

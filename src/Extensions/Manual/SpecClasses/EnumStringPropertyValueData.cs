@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Common.Values.EnumWithDescription;
 using Welletec.Polynom.Common.Values.EnumWithDescription.String;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
@@ -20,6 +21,8 @@ public class EnumStringPropertyValueData : PropertyValueData, IEnumStringPropert
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.EnumString;
 
     /// <summary>
     /// Explicit implementation forwarding to the typed Value so both return the same item.

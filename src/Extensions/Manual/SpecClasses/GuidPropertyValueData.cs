@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
@@ -15,6 +16,8 @@ public class GuidPropertyValueData : PropertyValueData, IGuidPropertyValueData
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.Guid;
 
     public Guid Value => _proxy.Value;
 }

@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using System.Collections.Generic;
 using System.Linq;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
@@ -17,6 +18,8 @@ public class SetPropertyValueData : PropertyValueData, ISetPropertyValueData
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.Set;
 
     /// <summary>
     /// Builds a new list on each get, so changes to it never reach the proxy.

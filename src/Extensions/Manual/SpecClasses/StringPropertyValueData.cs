@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 
@@ -14,6 +15,8 @@ public class StringPropertyValueData : PropertyValueData, IStringPropertyValueDa
     {
         _proxy = proxy;
     }
+
+    public override PropertyType Type => PropertyType.String;
 
     public string Value => _proxy.Value;
 }
