@@ -632,6 +632,10 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
             case Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories.IViewpointTableDefinition viewpointTableDefinition:
                 return CreateViewpointTableDefinition(viewpointTableDefinition);
 
+            // Metadata is no model object, so it is made anew and not cached.
+            case Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyDefinitionMetadata propertyDefinitionMetadata:
+                return new PropertyDefinitionMetadata(propertyDefinitionMetadata);
+
             // The three service types below are recognised on purpose and mapped to null, so they
             // do not fall through to the exception. Callers must therefore handle a null result
             // even when the input was not null. These cases carry no variable because the object

@@ -433,4 +433,56 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     [MetaOperationOptions(OperationOptions.Unsafe)]
     public void MoveTo(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropDefGroup destinationPropDefGroup) => this.PropertyDefinitionLogger.LogMoving((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup>) ((propertyDefinition, _, newValue) => propertyDefinition.MoveTo(newValue)), this.WrapperPropertyDefinition, this.WrapperPropertyDefinition.OwnerGroup, destinationPropDefGroup.WrapperPropDefGroup);
   }
+  /// <summary>
+  /// What a property type offers for comparison, read from the engine's metadata of the type. Each
+  /// operation refers back to this metadata, and each option to its operation.
+  /// </summary>
+  internal class PropertyDefinitionMetadata : Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata
+  {
+    public PropertyDefinitionMetadata(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyDefinitionMetadata wrapperPropertyDefinitionMetadata)
+    {
+      this.WrapperPropertyDefinitionMetadata = wrapperPropertyDefinitionMetadata;
+      this.CompareOperationsMetadata = wrapperPropertyDefinitionMetadata.ComparisonOperations.Select<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ComparisonOperationMetadata, ICompareOperationMetadata>(operation => new OperationMetadata(this, operation)).ToList();
+    }
+
+    public Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.IPropertyDefinitionMetadata WrapperPropertyDefinitionMetadata { get; }
+
+    public PropertyType PropertyType => EnumConverter.ToPropertyType(this.WrapperPropertyDefinitionMetadata.PropertyDefinitionType);
+
+    public bool IsComparable => this.WrapperPropertyDefinitionMetadata.IsComparable;
+
+    public string DisplayName => this.WrapperPropertyDefinitionMetadata.DisplayName;
+
+    public IList<ICompareOperationMetadata> CompareOperationsMetadata { get; }
+
+    private class OperationMetadata : ICompareOperationMetadata
+    {
+      public OperationMetadata(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata propertyDefinitionMetadata, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ComparisonOperationMetadata operation)
+      {
+        this.PropertyDefinitionMetadata = propertyDefinitionMetadata;
+        this.Operation = operation.Value;
+        this.DisplayName = operation.Name;
+        this.CompareOptionsMetadata = operation.Options.Select<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ComparisonOptionMetadata, ICompareOptionMetadata>(option => new OptionMetadata { CompareOperationMetadata = this, Option = option.Value, DisplayName = option.Name }).ToList();
+      }
+
+      public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinitionMetadata PropertyDefinitionMetadata { get; }
+
+      public int Operation { get; }
+
+      public bool IsNullValue => this.Operation == (int) CompareOperation.NullValue;
+
+      public string DisplayName { get; }
+
+      public IList<ICompareOptionMetadata> CompareOptionsMetadata { get; }
+    }
+
+    private class OptionMetadata : ICompareOptionMetadata
+    {
+      public ICompareOperationMetadata CompareOperationMetadata { get; set; }
+
+      public int Option { get; init; }
+
+      public string DisplayName { get; init; }
+    }
+  }
 }

@@ -28,3 +28,14 @@ public class TablePropertyValueData : PropertyValueData, ITablePropertyValueData
     /// </summary>
     public ITablePropertyValueColumnData[] ColumnDatas => (ITablePropertyValueColumnData[])(object)_proxy.Columns;
 }
+
+/// <summary>
+/// Settings of one table column for a value that is yet to be assigned.
+/// </summary>
+public class TablePropertyValueColumnData : ITablePropertyValueColumnData
+{
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula Formula { get; set; }
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit MeasureUnit { get; set; }
+    public int Width { get; set; }
+    public bool IsFormulaOverriddenByNull { get; set; }
+}
