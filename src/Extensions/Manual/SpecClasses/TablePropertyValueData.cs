@@ -1,3 +1,4 @@
+using PropertyType = Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyType;
 using Welletec.Polynom.Common.Values;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
@@ -17,6 +18,8 @@ public class TablePropertyValueData : PropertyValueData, ITablePropertyValueData
         _proxy = proxy;
     }
 
+    public override PropertyType Type => PropertyType.Table;
+
     public IAbstractValue[][] Value => _proxy.Value;
 
     /// <summary>
@@ -24,4 +27,15 @@ public class TablePropertyValueData : PropertyValueData, ITablePropertyValueData
     /// element type is incompatible.
     /// </summary>
     public ITablePropertyValueColumnData[] ColumnDatas => (ITablePropertyValueColumnData[])(object)_proxy.Columns;
+}
+
+/// <summary>
+/// Settings of one table column for a value that is yet to be assigned.
+/// </summary>
+public class TablePropertyValueColumnData : ITablePropertyValueColumnData
+{
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IFormula Formula { get; set; }
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit MeasureUnit { get; set; }
+    public int Width { get; set; }
+    public bool IsFormulaOverriddenByNull { get; set; }
 }
