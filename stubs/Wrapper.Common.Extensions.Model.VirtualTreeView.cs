@@ -59,6 +59,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public short TypeId => 0;
 
+        public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
+
         public bool IsAlive => true;
 
         public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
@@ -152,6 +154,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         public int ObjectId { get; }
 
         public short TypeId => 0;
+
+        public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
 
         public bool IsAlive => NodeObject is not IAbleToDie ableToDie || ableToDie.IsAlive;
 

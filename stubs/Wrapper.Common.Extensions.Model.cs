@@ -21,6 +21,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 
     public interface IModelObject : IIdentificable, IPublisher, IAbleToDie, IStoreable
     {
+        Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier { get; }
         void SignAllDerived();
     }
 

@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
         IConcept Concept { get; }
         bool IsInherited { get; }
         void SetDisplayNameIncludingInheritors(string newDisplayName);
-        object GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry);
+        CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry);
     }
 
     public enum ConceptPropertySourceDeleteStatisticOptions { None, All }

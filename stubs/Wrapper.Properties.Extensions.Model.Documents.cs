@@ -1,9 +1,11 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.
 
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Applicability;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
@@ -45,6 +47,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         IDocumentGroup CreateDocumentCatalogNode(Guid id, string name);
     }
 
+    // What to count when a document group's delete statistic is gathered.
+    [Flags]
+    public enum DocumentGroupDeleteStatisticOptions { Default = 0 }
+
     public interface IDocumentGroup : IMultiGroup, IDocumentGroupOwner, IStructureItem, IPropertyOwnerScope, IBaseGroupOwner, ILocateableApiObject
     {
         IDocumentCatalog ParentCatalog { get; }
@@ -58,6 +64,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         IMultiCatalogedItem AddDocument(IDocument document, Guid multiCatalogedItemId);
         bool CanMoveTo(IBaseGroup group);
         bool MoveTo(IBaseGroup group);
+        CustomStatistic GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
         IDocumentGroup CopyTo(IDocumentGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options);
     }
 

@@ -1,7 +1,12 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.
 
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
@@ -176,11 +181,40 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
             public int ObjectId { get; }
             public short TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
-            public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
-            public bool WriteAccess => false;
+            public Identifier Identifier => new Identifier(TypeId, ObjectId);
             public IPropertyOwner PropertyOwner { get; }
             public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
             public IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }
+
+            // Everything else is the found owner's.
+            public ISubscriptionsManager SubscriptionsManager => PropertyOwner.SubscriptionsManager;
+            public bool IsAlive => PropertyOwner.IsAlive;
+            public CoreObjectStorageType StorageType => PropertyOwner.StorageType;
+            public bool WriteAccess => PropertyOwner.WriteAccess;
+            public IPropertyValueOwnerData Data => PropertyOwner.Data;
+            public ObjectState ObjectState => PropertyOwner.ObjectState;
+            public IModelCollection<IContract> RealizedContracts => PropertyOwner.RealizedContracts;
+            public IModelCollection<IContract> AllContracts => PropertyOwner.AllContracts;
+            public IModelCollection<IConcept> InheritedConcepts => PropertyOwner.InheritedConcepts;
+            public IModelCollection<IConcept> AutoAppointedConcepts => PropertyOwner.AutoAppointedConcepts;
+            IModelCollection<IProperty> IPropertyOwner.Properties => PropertyOwner.Properties;
+            public IProperty TileImage => PropertyOwner.TileImage;
+            public IModelCollection<IOwnerScope> Scopes => PropertyOwner.Scopes;
+            public void SignAllDerived() => PropertyOwner.SignAllDerived();
+            public bool CanRealizeContract(IContract contract) => PropertyOwner.CanRealizeContract(contract);
+            public bool CanDerealizeContract(IContract contract) => PropertyOwner.CanDerealizeContract(contract);
+            public bool Realizes(IContract contract) => PropertyOwner.Realizes(contract);
+            public IContractRealization RealizeContract(IContract contract) => PropertyOwner.RealizeContract(contract);
+            public bool DerealizeContract(IContract contract) => PropertyOwner.DerealizeContract(contract);
+            public IContractRealization GetContractRealization(IContract contract) => PropertyOwner.GetContractRealization(contract);
+            public IOwnerProperties GetOwnerProperties(bool ignoreEvents) => PropertyOwner.GetOwnerProperties(ignoreEvents);
+            public IOwnerProperties GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyOwner.GetOwnerProperties(options, ignoreEvents);
+            public List<IProperty> GetProperties(OwnerPropertiesOptions options) => PropertyOwner.GetProperties(options);
+            public IProperty GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => PropertyOwner.GetProperty(propDefCode, contract, ignoreEvents);
+            public IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => PropertyOwner.GetProperty(propertyQualifier, ignoreEvents);
+            public IPropertyValue GetPropertyValue(string propDefCode) => PropertyOwner.GetPropertyValue(propDefCode);
+            public void AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyOwner.AddDynamicProperty(contractPropertySource);
+            public byte GetProtection() => PropertyOwner.GetProtection();
 
             public static short TypeIdOf(string typeName)
             {

@@ -9,6 +9,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
@@ -68,6 +69,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         bool UseForFiltering { get; set; }
         IModelCollection<IComparingConditionDefinition> ComparingConditionDefinitions { get; }
         IEnumerable<IStatisticItem> Statistic { get; }
+        IComparingConditionDefinition CreateComparingConditionDefinition(string name, string code, bool isMandatory);
         bool CanMoveTo(ILinkDefGroup destinationGroup);
         void MoveTo(ILinkDefGroup destinationGroup);
     }
@@ -98,6 +100,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         void LinkObjects(IElement otherEnd, IEnumerable<IElement> thisEnds, bool checkLinkScopes);
         void UnLinkObjects(ILinkable otherEnd, ILinkable thisEnd);
         void UnLinkObjects(ILinkable otherEnd, IEnumerable<ILinkable> thisEnds);
+        void SetLinkedPropertyElement(ILinkable thisEnd, ILinkable otherEnd, IContractPropertySource propertySource, bool checkLinkScopes);
     }
 
     public interface ILinkInstance : IModelObject, IIdentificable, IStoreable, IAbleToDie, IPropertyOwner, IPropertyValueOwner, IAbleToHaveId, IDeleteable

@@ -28,6 +28,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public ISubscriptionsManager SubscriptionsManager { get; }
         public int ObjectId { get; }
         public short TypeId { get; }
+        public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
         public bool IsAlive => true;
         public CoreObjectStorageType StorageType => CoreObjectStorageType.Transient;
         public virtual bool WriteAccess => true;

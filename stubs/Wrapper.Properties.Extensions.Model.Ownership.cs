@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
@@ -35,6 +36,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IModelCollection<IConcept> AutoAppointedConcepts { get; }
         IModelCollection<IProperty> Properties { get; }
         IProperty TileImage { get; }
+        IModelCollection<IOwnerScope> Scopes { get; }
         bool CanRealizeContract(IContract contract);
         bool CanDerealizeContract(IContract contract);
         bool Realizes(IContract contract);

@@ -33,10 +33,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
         IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds { get; }
     }
 
-    public interface IPropertyOwnerScopeItem : IIdentificable, IStoreable
+    // A found owner, with the properties it was found by; it stands for the owner itself.
+    public interface IPropertyOwnerScopeItem : IPropertyOwner
     {
         IPropertyOwner PropertyOwner { get; }
-        IEnumerable<IProperty> Properties { get; }
+        new IEnumerable<IProperty> Properties { get; }
         IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }
     }
 

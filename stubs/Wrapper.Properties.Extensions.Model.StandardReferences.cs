@@ -1,11 +1,13 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.
 
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Applicability;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
@@ -89,6 +91,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool MoveTo(IBaseGroup group);
         bool MoveTo(ICatalog catalog);
         IGroup CopyTo(IGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options);
+        CustomStatistic GetStatistic(StatisticOptions options, Statistic.GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
     }
 
     public interface IElement : IGroupPropertyOwner, ISerialNumberOwner, IDocumentOwner, ILinkable, IAbleToBeFavorite, IAbleToBeRecent,
