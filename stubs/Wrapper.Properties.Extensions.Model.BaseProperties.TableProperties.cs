@@ -24,6 +24,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
     {
         ITablePropertyDefinition TablePropertyDefinition { get; }
         bool IsUniqueInTable { get; set; }
+        ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueInTableAsyncOperation();
+        IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueInTableAsyncOperation();
     }
 
     public interface ITablePropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable, IAbleToHaveId, IFormulaAppointer

@@ -92,15 +92,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
         bool IsOverriddenByReferenceAdministratorRight { get; }
     }
 
-    public interface IWrapperReferenceSecurity : IModelObject
+    public interface IReferenceSecurity : IModelObject
     {
         IReference Reference { get; }
         IModelCollection<IReferenceRight> Rights { get; }
         bool CurrentUserCanEditReferenceStructure { get; }
-    }
-
-    public interface IReferenceSecurity : IWrapperReferenceSecurity
-    {
         IModelCollection<IStructureSecurity> ChildrenCatalogSecurities { get; }
         IReferenceRight AddRight(IRole role);
         void RemoveRight(ISecurityAccessSubject subject);

@@ -28,6 +28,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition, CoreObjectStorageType storageType);
         IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource, CoreObjectStorageType storageType);
         bool DeletePropertySource(IPropertySource propertySource);
+        void UpdatePropertySource(IPropertySource propertySource, IPropertyDefinition definition);
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition);
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource);
         IPropertySource GetPropertySource(string propDefCode);
         IContractPropertySource GetContractPropertySource(IPropertySource propertySource);
         IContractRealization GetContractRealization(IPropertyOwner propertyOwner);
@@ -78,6 +81,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         void SetDisplayName(string newDisplayName);
         void SetDefaultMeasureUnitForAllValues();
         IList<IPublisher> GetChangingMeasureUnitProgressPublishers();
+        ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueAsyncOperation();
+        IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueAsyncOperation();
     }
 
     public interface IContractRealization : IModelObject, IIdentificable, IAbleToDie, IStoreable
@@ -102,14 +107,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IModelCollection<IContractPropertySource> AllPublicContractPropertySources { get; }
     }
 
-    public interface IResetIsUniquePropertyAsyncOperation
+    // A long operation that reports its progress (Current of Max) to its subscribers.
+    public interface IResetIsUniquePropertyAsyncOperation : IPublisher
     {
         int Current { get; }
         int Max { get; }
         void Execute(CancellationToken cancellationToken);
     }
 
-    public interface ISetIsUniquePropertyAsyncOperation
+    public interface ISetIsUniquePropertyAsyncOperation : IPublisher
     {
         int Current { get; }
         int Max { get; }

@@ -11,36 +11,28 @@ using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
 {
-    public interface IWrapperGroupPropertyOwner { }
-
-    public interface IWrapperRestrictedList : IModelObject, IIdentificable, IStoreable, IAbleToDie, ICodeableApiObject, IDeleteable,
+    public interface IRestrictedList : IModelObject, IIdentificable, IStoreable, IAbleToDie, ICodeableApiObject, IDeleteable,
         IAbleToHaveDescription, IAbleToHaveChangeableName, IAbleToHaveName
     {
         bool IsMandatory { get; set; }
-        IModelCollection<IWrapperGroupPropertyOwner> Owners { get; }
-        IModelCollection<IWrapperRestrictedListRoleItem> RestrictedListRoleItems { get; }
-        void AddOwner(IWrapperGroupPropertyOwner owner);
-        void RemoveOwner(IWrapperGroupPropertyOwner owner);
+        IModelCollection<IGroupPropertyOwner> Owners { get; }
+        IModelCollection<IRestrictedListRoleItem> RestrictedListRoleItems { get; }
+        void AddOwner(IGroupPropertyOwner owner);
+        void RemoveOwner(IGroupPropertyOwner owner);
         IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator);
     }
 
-    public interface IRestrictedList : IWrapperRestrictedList { }
-
-    public interface IWrapperRestrictedListGroupPropertyOwnerItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
+    public interface IRestrictedListGroupPropertyOwnerItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
     {
         IGroupPropertyOwner GroupPropertyOwner { get; }
         IRestrictedList RestrictedList { get; }
         bool Value { get; set; }
     }
 
-    public interface IRestrictedListGroupPropertyOwnerItem : IWrapperRestrictedListGroupPropertyOwnerItem { }
-
-    public interface IWrapperRestrictedListRoleItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
+    public interface IRestrictedListRoleItem : IModelObject, IIdentificable, IStoreable, IAbleToDie
     {
         IRole Role { get; }
         IRestrictedList RestrictedList { get; }
         bool Value { get; set; }
     }
-
-    public interface IRestrictedListRoleItem : IWrapperRestrictedListRoleItem { }
 }
