@@ -5,7 +5,18 @@ using System.Text;
 namespace Welletec.Polynom.Common
 {
     public class DbmsTypes { }
-    public class EnumItem { }
+    // One item of an enum or set value: the item's text.
+    public class EnumItem
+    {
+        public EnumItem(string value)
+        {
+            Value = value;
+        }
+
+        public string Value { get; }
+
+        public override string ToString() => Value;
+    }
 
     public static class Environment
     {

@@ -71,6 +71,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         IModelCollection<IAppointedFormula> AllAppointedFormulas { get; }
         IAppointedFormula AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
         bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula);
+        IEnumerable<IFormulaAppointer> SubFormulaAppointers { get; }
+        IEnumerable<IPropertyOwner> GetFormulaAppointedOwners();
     }
 
     public interface IAppointedFormula : IModelObject, IIdentificable, IStoreable, IAbleToDie, IDeleteable
@@ -93,6 +95,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         IPropertyOwner PropertyOwner { get; }
         IContractPropertySource ContractPropertySource { get; }
         bool UsePropertyValue { get; set; }
+        void Evaluate(ICheckProtectionCallback checkProtectionCallback);
     }
 
     public interface ILinkedPropertyInfo : IModelObject, IIdentificable, IStoreable, IAbleToDie

@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
@@ -200,6 +201,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             IModelCollection<IProperty> IPropertyOwner.Properties => PropertyOwner.Properties;
             public IProperty TileImage => PropertyOwner.TileImage;
             public IModelCollection<IOwnerScope> Scopes => PropertyOwner.Scopes;
+            public IModelCollection<IOwnerFormula> OwnerFormulaData => PropertyOwner.OwnerFormulaData;
             public void SignAllDerived() => PropertyOwner.SignAllDerived();
             public bool CanRealizeContract(IContract contract) => PropertyOwner.CanRealizeContract(contract);
             public bool CanDerealizeContract(IContract contract) => PropertyOwner.CanDerealizeContract(contract);

@@ -6,6 +6,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
@@ -37,6 +38,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IModelCollection<IProperty> Properties { get; }
         IProperty TileImage { get; }
         IModelCollection<IOwnerScope> Scopes { get; }
+        IModelCollection<IOwnerFormula> OwnerFormulaData { get; }
         bool CanRealizeContract(IContract contract);
         bool CanDerealizeContract(IContract contract);
         bool Realizes(IContract contract);

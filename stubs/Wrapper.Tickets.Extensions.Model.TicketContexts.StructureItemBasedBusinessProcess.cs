@@ -35,7 +35,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.TicketContexts.Struc
         bool IsRoot { get; }
         bool IsOverriden { get; set; }
         IModelCollection<IApprovementStage> ApprovementStages { get; }
-        bool CanEditBusinessProcess { get; }
+        bool CanEditBusinessProcess { get; set; }
         IApprovementStage CreateApprovementStage(string name);
     }
 }
