@@ -7,15 +7,16 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 {
     // What the last commit of a transaction changed: the objects changed automatically, the properties set by hand
-    // per object, and the serial number owners to number.
+    // per object, and the serial number owners to number with the numbers each one needs (a parallel list).
     public class BeforeLastCommitEventArgs : EventArgs
     {
         public BeforeLastCommitEventArgs(ISet<IModelObject> autoModifiedObjectSet, IDictionary<IModelObject, HashSet<IModelObject>> manualModifiedObjectSet,
-            IList<ISerialNumberOwner> autoSerialNumberOwners, ISet<ISerialNumberOwner> manualSerialNumberOwners)
+            IList<ISerialNumberOwner> autoSerialNumberOwners, IList<SerialNumberFlags> autoSerialNumberFlags, ISet<ISerialNumberOwner> manualSerialNumberOwners)
         {
             AutoModifiedObjectSet = autoModifiedObjectSet;
             ManualModifiedObjectSet = manualModifiedObjectSet;
             AutoSerialNumberOwners = autoSerialNumberOwners;
+            AutoSerialNumberFlags = autoSerialNumberFlags;
             ManualSerialNumberOwners = manualSerialNumberOwners;
         }
 
@@ -24,6 +25,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         public IDictionary<IModelObject, HashSet<IModelObject>> ManualModifiedObjectSet { get; }
 
         public IList<ISerialNumberOwner> AutoSerialNumberOwners { get; }
+
+        public IList<SerialNumberFlags> AutoSerialNumberFlags { get; }
 
         public ISet<ISerialNumberOwner> ManualSerialNumberOwners { get; }
     }
@@ -53,6 +56,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         private readonly HashSet<IModelObject> _autoModifiedObjects = new HashSet<IModelObject>();
         private readonly Dictionary<IModelObject, HashSet<IModelObject>> _manualModifiedObjects = new Dictionary<IModelObject, HashSet<IModelObject>>();
         private readonly List<ISerialNumberOwner> _autoSerialNumberOwners = new List<ISerialNumberOwner>();
+        private readonly List<SerialNumberFlags> _autoSerialNumberFlags = new List<SerialNumberFlags>();
         private readonly HashSet<ISerialNumberOwner> _manualSerialNumberOwners = new HashSet<ISerialNumberOwner>();
         private readonly short _typeId;
         private int _lastObjectId;
@@ -92,6 +96,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                     new HashSet<IModelObject>(_autoModifiedObjects),
                     _manualModifiedObjects.ToDictionary(pair => pair.Key, pair => new HashSet<IModelObject>(pair.Value)),
                     _autoSerialNumberOwners.ToList(),
+                    _autoSerialNumberFlags.ToList(),
                     new HashSet<ISerialNumberOwner>(_manualSerialNumberOwners)));
                 ClearRegistered();
             }
@@ -132,11 +137,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             definitions.Add(propertyDefinition);
         }
 
-        internal void RegisterAutoSerialNumberOwner(ISerialNumberOwner owner)
+        // An owner registered again keeps one entry, which then needs every number asked for.
+        internal void RegisterAutoSerialNumberOwner(ISerialNumberOwner owner, SerialNumberFlags flags)
         {
-            if (!_autoSerialNumberOwners.Contains(owner))
+            var index = _autoSerialNumberOwners.IndexOf(owner);
+            if (index < 0)
             {
                 _autoSerialNumberOwners.Add(owner);
+                _autoSerialNumberFlags.Add(flags);
+            }
+            else
+            {
+                _autoSerialNumberFlags[index] |= flags;
             }
         }
 
@@ -147,6 +159,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             _autoModifiedObjects.Clear();
             _manualModifiedObjects.Clear();
             _autoSerialNumberOwners.Clear();
+            _autoSerialNumberFlags.Clear();
             _manualSerialNumberOwners.Clear();
         }
     }
