@@ -14,6 +14,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
         private readonly IPropertiesModelRegistry _propertiesModelRegistry;
 
         public EventLogTree(IEventLogRecordsModelRegistry registry, ISubscriptionsManager subscriptionsManager, IPropertiesModelRegistry propertiesModelRegistry)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;

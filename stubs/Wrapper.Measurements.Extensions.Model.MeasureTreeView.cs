@@ -12,6 +12,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView
         private readonly ISubscriptionsManager _subscriptionsManager;
 
         public MeasureClassificationTree(IMeasurementsModelRegistry registry, ISubscriptionsManager subscriptionsManager)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;

@@ -35,6 +35,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
     }
 
     // An item (element, document) that sits in one or more multi-groups.
+    // An item classified in the catalogs, which tickets can be logged against.
+    public interface IClassificationItem : IModelObject { }
+
     public interface IGroupPropertyOwner : IPropertyOwner, IAbleToHaveName
     {
         IModelCollection<IMultiGroup> ParentGroups { get; }

@@ -17,6 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
 
         public ConceptClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IConceptManager conceptManager,
             ConceptClassificationTreeOptions options)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -27,7 +28,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
         public ConceptClassificationTreeOptions Options { get; }
 
         // Node objects under a node: the root concepts for the root (null), the sub-concepts for a concept.
-        private IEnumerable<object> ChildNodeObjects(object nodeObject)
+        protected override IEnumerable<object> GetChildNodeObjects(object nodeObject)
         {
             var concepts = nodeObject switch
             {
@@ -51,6 +52,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
 
         public ConceptPropertySourceTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, ConceptPropertySourcesTreeViewOptions options,
             IEnumerable<IConcept> exceptConcepts, ISet<PropertyDefinitionType> allowedPropertyTypes)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -75,7 +77,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
 
         // Node objects under a node: concepts (or all their sources as a list) for the root, the sources of a concept,
         // and the nested contract property sources of a source when they are shown.
-        private IEnumerable<object> ChildNodeObjects(object nodeObject)
+        protected override IEnumerable<object> GetChildNodeObjects(object nodeObject)
         {
             switch (nodeObject)
             {

@@ -24,8 +24,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IModelCollection<IConcept> AllSubConcepts { get; }
         IModelCollection<IConceptAppointer> Appointers { get; }
         IModelCollection<IConceptPropertySource> ConceptPropertySources { get; }
-        IConcept CreateSubConcept(string name, string code);
-        IConcept CreateSubConcept(Guid id, string name, string code);
+        IConcept CreateSubConcept(string name, string code = null);
+        IConcept CreateSubConcept(Guid id, string name, string code = null);
         bool IsKindOf(IConcept otherConcept);
         IAppointedConcept GetAppointedConcept(IGroup group);
         IConceptPropertySource GetConceptPropertySource(IPropertySource propertySource);

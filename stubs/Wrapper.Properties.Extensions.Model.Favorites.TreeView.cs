@@ -13,6 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
         private readonly IFavoritesCatalog _catalog;
 
         public FavoritesTree(object securityModelRegistry, ISubscriptionsManager subscriptionsManager, IFavoritesCatalog catalog, FavoritesTreeOptions options)
+            : base(subscriptionsManager)
         {
             _securityModelRegistry = securityModelRegistry;
             _subscriptionsManager = subscriptionsManager;
@@ -23,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
         public FavoritesTreeOptions FavoritesTreeOptions { get; }
 
         // The nodes: the groups under the catalog or a group, followed by its favorites when they are shown.
-        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             var item = parent == null ? _catalog : parent as IFavoritesStructureItem;
             if (item == null)

@@ -13,6 +13,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
         private readonly IFormulaCatalog _catalog;
 
         public FormulaTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IFormulaCatalog catalog, FormulaTreeViewOptions options)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -23,7 +24,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
         public FormulaTreeViewOptions Options { get; }
 
         // The nodes: the catalog's groups, then each group's sub-groups and its formulas.
-        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             switch (parent)
             {

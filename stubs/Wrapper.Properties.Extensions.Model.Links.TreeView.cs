@@ -16,6 +16,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
 
         public ElementLinksTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager,
             IEnumerable<IPropertyOwnerScope> scopes, IEnumerable<ILinkDefinitionEnd> linkDefinitionEnds, CoreElementLinksTreeOptions options)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -27,7 +28,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
         public CoreElementLinksTreeOptions Options { get; set; }
 
         // The nodes: the links of every linkable item of the given scopes, narrowed to the given ends when there are any.
-        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             if (parent == null)
             {
@@ -49,6 +50,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
 
         public LinkDefClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager,
             ILinkDefCatalog catalog, bool showOnlyLinksWithCompatibilityConditions)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -61,7 +63,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
         public LinkDefinitionEndMultiplicity HideMultiplicity { get; set; }
 
         // The nodes: catalog groups, their sub-groups and definitions, and (when shown) the definition ends.
-        protected virtual IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             switch (parent)
             {

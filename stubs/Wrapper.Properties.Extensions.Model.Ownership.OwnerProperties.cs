@@ -32,7 +32,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         void Evaluate();
     }
 
-    public interface IConceptualProperty : IProperty
+    // A property that a realized contract gives its owner.
+    public interface IContractProperty : IProperty { }
+
+    public interface IConceptualProperty : IContractProperty
     {
         IPropertyOwner PropertyOwner { get; }
     }

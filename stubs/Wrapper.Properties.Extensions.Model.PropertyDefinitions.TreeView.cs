@@ -17,6 +17,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public PropDefClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, PropDefClassificationTreeOptions options,
             ISet<PropertyDefinitionType> allowedPropertyTypes)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -30,7 +31,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         // Node objects under a node: the catalog's groups for the root (null), a group's sub-groups and allowed
         // definitions, and a table definition's columns.
-        private IEnumerable<object> ChildNodeObjects(object nodeObject)
+        protected override IEnumerable<object> GetChildNodeObjects(object nodeObject)
         {
             switch (nodeObject)
             {

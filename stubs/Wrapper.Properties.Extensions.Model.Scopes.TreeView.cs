@@ -12,6 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
         private readonly ISubscriptionsManager _subscriptionsManager;
 
         public ScopeTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, ScopesTreeViewKind kind, ScopesTreeViewOptions options)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -27,7 +28,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
         public ScopeTreeManager Manager { get; }
 
         // The nodes: the scopes of the managed link definition end, then the ends each link scope is used by.
-        protected IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             if (parent == null)
             {

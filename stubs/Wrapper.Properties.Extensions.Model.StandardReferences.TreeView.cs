@@ -47,6 +47,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         public ClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IAllStandardReferences allStandardReferences,
             ClassificationTreeOptions options, ClassificationTreeItemsSource itemsSource)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
@@ -61,7 +62,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // The objects under a node: the references (or the items source's scopes) at the top, then catalogs,
         // groups and the items the options ask for.
-        protected virtual IEnumerable<object> GetChildNodeObjects(object parent)
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             var children = new List<object>();
             switch (parent)

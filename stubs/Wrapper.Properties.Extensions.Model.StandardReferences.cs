@@ -94,7 +94,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         CustomStatistic GetStatistic(StatisticOptions options, Statistic.GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry);
     }
 
-    public interface IElement : IGroupPropertyOwner, ISerialNumberOwner, IDocumentOwner, ILinkable, IAbleToBeFavorite, IAbleToBeRecent,
+    public interface IElement : IGroupPropertyOwner, IClassificationItem, ISerialNumberOwner, IDocumentOwner, ILinkable, IAbleToBeFavorite, IAbleToBeRecent,
         IAbleToHaveUniqueId, IApplicableApiObject, IBaseGroupMember, ILocateableApiObject, IAbleToHaveId, IDeleteable,
         IAbleToHaveChangeableName, IAbleToHaveDescription
     {

@@ -12,6 +12,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView
         private readonly ISubscriptionsManager _subscriptionsManager;
 
         public SecurityTree(ISecurityModelRegistry registry, ISubscriptionsManager subscriptionsManager)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;

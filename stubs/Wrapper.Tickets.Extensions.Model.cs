@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Numerators;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
@@ -97,7 +98,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         INumerator Numerator { get; }
         ITicketStructureItemContextStorage GetAccountableUsersSettingsFor(IStructureItem structureItem);
         ITicket CreateTicket(string structureItemLocation);
-        ITicketsLog GetTicketsLog(IModelObject classificationItem);
+        ITicketsLog GetTicketsLog(IClassificationItem classificationItem);
     }
 
     // The registry the host builds first; it reaches the properties registry and, through it,
