@@ -17,5 +17,16 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
         }
+
+        // Node objects under a node: every measure entity for the root, the units of an entity.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            return parent switch
+            {
+                null => _registry?.AllMeasureEntities ?? Enumerable.Empty<IMeasureEntity>(),
+                IMeasureEntity entity => entity.Units ?? Enumerable.Empty<IMeasureUnit>(),
+                _ => Enumerable.Empty<object>()
+            };
+        }
     }
 }
