@@ -151,7 +151,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public ITableRow this[IPropertyOwner owner] => _rows.FirstOrDefault(row => ReferenceEquals(row.Owner, owner));
 
         // Adds (or refreshes) the row of an owner from the values assigned to it; the cache information is not used here.
-        public ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, object cacheInformation)
+        public ITableRow AddTableRow(IPropertyOwner owner, Dictionary<IPropertyQualifier, IAssignedPropValue> values, ScopeTemporaryCacheInformation cacheInformation)
         {
             var row = _rows.FirstOrDefault(r => ReferenceEquals(r.Owner, owner));
             if (row == null)

@@ -5,7 +5,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     public enum ApplicabilityKind { Allowed, Forbidden, PartiallyAllowed }
     public enum CompatibilityDirection { Backward, Forward, None }
     public enum LinkDefDirection { Backward, Both, Equal, Forward, None }
-    public enum LinkDefinitionEndMultiplicity { All, None, One, OneOrMany, ZeroOrMany, ZeroOrOne }
+    [Flags] public enum LinkDefinitionEndMultiplicity { None = 0, One = 1, ZeroOrOne = 2, OneOrMany = 4, ZeroOrMany = 8, All = One | ZeroOrOne | OneOrMany | ZeroOrMany }
     public enum MailAuthenticationMechanism { NoAuthentication, PasswordWithSasl, PasswordWithoutProtected }
     public enum MailBodyEncoding { KOI8R, None, Utf8, Windows1251 }
     [Flags] public enum MailSecureSocketOptions { Auto = 1, None = 0, SslOnConnect = 2, StartTls = 4, StartTlsWhenAvailable = 8 }
