@@ -23,6 +23,22 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
         }
 
         public EventLogTreeViewFilter EventLogFilter { get; }
+
+        // Node objects under a node: the groups of the root (or of a group) opened within the filter's dates,
+        // then the group's records.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            var group = parent == null ? _registry?.EventLogRoot : parent as IRecordsGroup;
+            if (group == null)
+            {
+                return Enumerable.Empty<object>();
+            }
+
+            var children = (group.Children ?? Enumerable.Empty<ITimedRecordsGroup>())
+                .Where(child => (EventLogFilter.From == null || child.OpeningDateTime >= EventLogFilter.From)
+                    && (EventLogFilter.To == null || child.OpeningDateTime <= EventLogFilter.To));
+            return children.Cast<object>().Concat(group.EventRecords ?? Enumerable.Empty<IEventRecord>());
+        }
     }
 
     // Holds the filter the tree is shown with; Filter applies the given information.

@@ -17,5 +17,24 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
         }
+
+        // Node objects under a node: the top departments for the root, the sub-departments and positions of a
+        // department, the users of a position.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            switch (parent)
+            {
+                case null:
+                    return (_registry?.SecurityManager?.AllDepartments ?? Enumerable.Empty<IDepartment>())
+                        .Where(department => department.SuperDepartment == null);
+                case IDepartment department:
+                    return (department.SubDepartments ?? Enumerable.Empty<IDepartment>()).Cast<object>()
+                        .Concat(department.Positions ?? Enumerable.Empty<IPosition>());
+                case IPosition position:
+                    return position.Users ?? Enumerable.Empty<IUser>();
+                default:
+                    return Enumerable.Empty<object>();
+            }
+        }
     }
 }
