@@ -12,9 +12,21 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView
         private readonly ISubscriptionsManager _subscriptionsManager;
 
         public MeasureClassificationTree(IMeasurementsModelRegistry registry, ISubscriptionsManager subscriptionsManager)
+            : base(subscriptionsManager)
         {
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
+        }
+
+        // Node objects under a node: every measure entity for the root, the units of an entity.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            return parent switch
+            {
+                null => _registry?.AllMeasureEntities ?? Enumerable.Empty<IMeasureEntity>(),
+                IMeasureEntity entity => entity.Units ?? Enumerable.Empty<IMeasureUnit>(),
+                _ => Enumerable.Empty<object>()
+            };
         }
     }
 }

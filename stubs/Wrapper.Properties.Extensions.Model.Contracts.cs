@@ -28,6 +28,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition, CoreObjectStorageType storageType);
         IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource, CoreObjectStorageType storageType);
         bool DeletePropertySource(IPropertySource propertySource);
+        void UpdatePropertySource(IPropertySource propertySource, IPropertyDefinition definition);
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition);
+        void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource);
         IPropertySource GetPropertySource(string propDefCode);
         IContractPropertySource GetContractPropertySource(IPropertySource propertySource);
         IContractRealization GetContractRealization(IPropertyOwner propertyOwner);
@@ -104,6 +107,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         IModelCollection<IContractPropertySource> AllPublicContractPropertySources { get; }
     }
 
+    // A long operation that reports its progress (Current of Max) to its subscribers.
     public interface IResetIsUniquePropertyAsyncOperation : IPublisher
     {
         int Current { get; }
