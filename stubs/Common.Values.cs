@@ -7,5 +7,5 @@ namespace Welletec.Polynom.Common.Values
         byte[] ToBytes();
     }
 
-    public class ValueHash { }
+    public record class ValueHash(int Hash, Guid Signature);
 }

@@ -17,7 +17,6 @@ namespace Welletec.Polynom.Api.Service.Internal.Security { internal static class
 namespace Welletec.Polynom.Api.Service.Internal.Session { internal static class NamespaceMarker { } }
 namespace Welletec.Polynom.Api.Service.Internal { internal static class NamespaceMarker { } }
 namespace Welletec.Polynom.Api.Service.Searching { internal static class NamespaceMarker { } }
-namespace Welletec.Polynom.Api.Wrapper.Common.Manual { internal static class NamespaceMarker { } }
 namespace Welletec.Polynom.Api.WrapperExtensions { internal static class NamespaceMarker { } }
 namespace Welletec.Polynom.Api { internal static class NamespaceMarker { } }
 namespace Welletec.Polynom.Common.Api.Exceptions { internal static class NamespaceMarker { } }

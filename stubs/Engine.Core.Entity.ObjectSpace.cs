@@ -11,10 +11,6 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
 namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
 {
-    public enum ConditionOperation { Equal }
-
-    public enum StringComparisonMode { CaseSensitive, IgnoreCase }
-
     public interface IObjectSpace
     {
         ISubscriptionsManager SubscriptionsManager { get; }

@@ -2,12 +2,14 @@
 
 using System.Security.Cryptography;
 using System.Text;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common
 {
     public interface IFullMetaInformation : IModelObject
     {
         ISet<PropertyDefinitionType> GetAvailableForMixedComparingTypes(PropertyDefinitionMixedComparisonType comparisonType);
+        IPropertyDefinitionMetadata GetPropertyDefinitionMetadata(PropertyDefinitionType propertyDefinitionType);
     }
 
     public interface IPropertyValueProxy
@@ -39,6 +41,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
         public override int GetHashCode() => Hash;
 
         public override string ToString() => ValueText;
+
+        public byte[] ToBytes() => Encoding.UTF8.GetBytes(ValueText);
     }
 
     public enum BooleanBasedComparisonOperation { AnyValue, Equal, None, NotEqual, NullValue }
@@ -46,6 +50,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
     public interface IPropertyDefinitionMetadata
     {
         PropertyDefinitionType PropertyDefinitionType { get; }
+        IReadOnlyList<ComparisonOperationMetadata> ComparisonOperations { get; }
+        bool IsComparable { get; }
+        string DisplayName { get; }
     }
     public enum NumericBasedComparisonOperation { AnyValue, Contains, Equal, Greater, GreaterOrEqual, IsContained, IsNotContained, Less, LessOrEqual, None, NotContains, NotEqual, NullValue }
     [Flags] public enum NumericBasedComparisonOptions { Nearest = 1, None = 0 }

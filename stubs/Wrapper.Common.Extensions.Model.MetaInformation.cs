@@ -215,14 +215,16 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
 
     public class TablePropertyValueProxy : PropertyValueProxy
     {
-        public TablePropertyValueProxy(IAbstractValue[][] value, object[] columns, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
+        public TablePropertyValueProxy(IAbstractValue[][] value, object[] columns, int[] rowIds, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
         {
             Value = value ?? Array.Empty<IAbstractValue[]>();
             Columns = columns ?? Array.Empty<object>();
+            RowIds = rowIds ?? Array.Empty<int>();
         }
 
         public IAbstractValue[][] Value { get; }
         public object[] Columns { get; }
+        public int[] RowIds { get; }
         protected override string ValueText => string.Join("|", Value.Select(row => string.Join(";", row.Select(cell => cell?.ToString()))));
     }
 }

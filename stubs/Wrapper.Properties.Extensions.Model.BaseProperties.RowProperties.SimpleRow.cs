@@ -11,6 +11,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         new IModelCollection<ISimpleRowPropertyDefinitionItem> Items { get; }
         ISimpleRowPropertyDefinitionItem AddItem(string value);
+        bool Contains(string value);
     }
 
     public interface ISimpleRowPropertyDefinitionItem : IRowPropertyDefinitionItem

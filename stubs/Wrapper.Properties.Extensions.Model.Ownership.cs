@@ -62,7 +62,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IPropertyDefinition GetPropDef();
     }
 
-    public interface IPropertyValue : IModelObject
+    public interface IPropertyValue : IModelObject, IAbleToHaveId
     {
         IPropertyDefinition Definition { get; }
         int Hash { get; }

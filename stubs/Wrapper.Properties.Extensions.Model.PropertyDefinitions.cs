@@ -9,6 +9,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Definitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties;
@@ -36,8 +37,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         void MoveTo(IPropDefGroup destinationGroup);
         IPropertyValueProxy CreateDefaultPropertyValueProxy();
     }
-
-    public interface IDefinitionGroup { }
 
     public interface IPropDefGroupOwner : IModelObject, IIdentificable, IAbleToDie, IStoreable
     {

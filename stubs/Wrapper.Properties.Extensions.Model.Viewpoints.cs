@@ -3,10 +3,12 @@
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
@@ -55,5 +57,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         IViewpoint CopyTo(IViewpointGroup destinationGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options, ICheckProtectionCallback checkProtectionCallback);
         void LinkViewpointToClassificationItem(IElement element);
         bool UnlinkViewpointFromClassificationItem(IElement element);
+        string GetPreviewPath(IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues);
+        string GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues);
     }
+
+    public enum ViewpointFileFormat : byte { StepAp203 = 0, Vrml = 1, Acis = 2, Parasolid = 3, Iges = 4, Stl = 5, Kompas3D = 6, Jt = 7, C3D = 8 }
 }

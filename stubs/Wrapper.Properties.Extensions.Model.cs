@@ -165,6 +165,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
     public interface IMdmManager
     {
         bool CanChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType);
+        IPropertyDefinition ChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType);
     }
 
     public interface IDefinitionsSecurity

@@ -27,6 +27,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizati
         string VirtualHost { get; set; }
         bool UseSsl { get; set; }
         ISslConfiguration SslConfiguration { get; }
+        bool CheckConnection();
     }
 
     public interface ISslConfiguration : IModelObject

@@ -163,5 +163,22 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         IDepartment GetDepartment(Guid id);
         IPosition GetPosition(Guid id);
         IPosition GetPositionByCode(string code);
+        IRole AdministratorsRole { get; }
+        IRole ExpertsRole { get; }
+        IRole UsersRole { get; }
+        IRole TicketsAdministratorsRole { get; }
+        IPermission AddLibraryComponentsPermission { get; }
+        IPermission EditApplicabilityPermission { get; }
+        IPermission VerticalAdministrationPermission { get; }
+        IPermission VerticalEditreportsPermission { get; }
+        IPermission CuttingModesAdministrationPermission { get; }
+        IPermission WeldingAdministrationPermission { get; }
+        IPermission ModnormAdministrationPermission { get; }
+        IPermission WorknormAdministrationPermission { get; }
+        IPermission UseAllTypesizesTabPermission { get; }
+        IPermission EditRestrictiveLists { get; }
+        IPermission ObjectInAllRestrictiveLists { get; }
+        IPermission UseAllTicketsCategory { get; }
+        IPermission ObjectsWithoutRestrictiveLists { get; }
     }
 }

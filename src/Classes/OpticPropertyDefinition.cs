@@ -57,7 +57,7 @@ internal class OpticPropertyDefinition : PropertyDefinition, IOpticPropertyDefin
       _factory = factory;
       // This adds a second delete subscription for the same object, in addition to anything the
       // base constructor subscribes.
-      MainPropertySubscriber.SubscribeTo(WrapperOpticPropertyDefinition, new SubscriptionInfo(Common.Subscriptions.SubscriptionPriority.Low), Common.Subscriptions.SubscriptionMode.ObjectDeleted);
+      MainPropertySubscriber.SubscribeTo(WrapperOpticPropertyDefinition, new SubscriptionInfo(Polynom.Common.Subscriptions.SubscriptionPriority.Low), Polynom.Common.Subscriptions.SubscriptionMode.ObjectDeleted);
 
       // Runs after the base constructor, so when "OpticPropertyDefinition" parses, this identifier
       // replaces the one set by the base.

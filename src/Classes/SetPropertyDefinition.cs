@@ -17,7 +17,6 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using System;
 using Welletec.Polynom.Api.Service.Internal.EventLog;
 using Welletec.Polynom.Api.Service.Internal.Session;
-using Welletec.Polynom.Api.Wrapper.Common.Manual;
 using Welletec.Polynom.Logging;
 using Welletec.Polynom.Properties.Errors.Helpers;
 using Welletec.Polynom.Properties.Service.Internal.PropertiesManagement;

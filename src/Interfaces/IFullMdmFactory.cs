@@ -123,6 +123,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
         /// </summary>
         IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy, bool needUseProxy, int hash, Guid signature);
 
+        /// <summary>Value data that uses the proxy and takes hash and signature from it, as the other callers pass them.</summary>
+        IPropertyValueData CreatePropertyValueData(PropertyValueProxy proxy) => CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+
         /// <summary>
         /// Like GetCheckLinkScopesFunc, this is a replaceable delegate. It produces a protection
         /// callback on demand instead of holding one instance. The interface does not guarantee it
