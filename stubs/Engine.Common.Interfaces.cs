@@ -8,5 +8,5 @@ namespace Welletec.Polynom.Engine.Common.Interfaces
         short TypeId { get; }
     }
 
-    public enum ObjectState { Created, Active }
+    public enum ObjectState { Active, Created }
 }

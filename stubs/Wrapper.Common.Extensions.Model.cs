@@ -75,6 +75,11 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             SubscriptionsManager = subscriptionsManager;
         }
 
+        public ModelCollection(ISubscriptionsManager subscriptionsManager, IEnumerable<T> items) : this(subscriptionsManager)
+        {
+            _items.AddRange(items);
+        }
+
         public ISubscriptionsManager SubscriptionsManager { get; }
 
         public int Count => _items.Count;
@@ -107,5 +112,69 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         public IEnumerator<T> GetEnumerator() => _source.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    // The in-memory engine's store: every live model object by its identifier, with the id generator and
+    // the subscriptions manager that they share.
+    public class CommonModelRegistry : ICommonModelRegistry, IModelRegistry
+    {
+        private readonly Dictionary<CoreObjectIdentifier, IModelObject> _objects = new Dictionary<CoreObjectIdentifier, IModelObject>();
+
+        public CommonModelRegistry(IObjectIdGenerator objectIdGenerator, ISubscriptionsManager subscriptionsManager)
+        {
+            ObjectIdGenerator = objectIdGenerator;
+            SubscriptionsManager = subscriptionsManager;
+        }
+
+        public IObjectIdGenerator ObjectIdGenerator { get; }
+        public ISubscriptionsManager SubscriptionsManager { get; }
+        public MetaInformation.Common.IFullMetaInformation FullMetaInformation { get; set; }
+
+        public void Add(IModelObject modelObject) => _objects[CoreObjectIdentifier.Create(modelObject)] = modelObject;
+        public void Remove(IModelObject modelObject) => _objects.Remove(CoreObjectIdentifier.Create(modelObject));
+        public IModelObject GetObject(CoreObjectIdentifier identifier) => identifier != null && _objects.TryGetValue(identifier, out var found) ? found : null;
+        public IEnumerable<T> GetObjects<T>() => _objects.Values.OfType<T>().ToList();
+    }
+
+    // Base of the in-memory model objects: identity from the store, life, storage and publishing of changes.
+    public abstract class ModelObject : IModelObject, IAbleToHaveId
+    {
+        protected ModelObject(CommonModelRegistry registry, string kind, Guid? id = null)
+        {
+            Registry = registry;
+            TypeId = Engine.Runtimemodel.Entity.RunTimeClass.Ensure(kind).ShortClassId;
+            ObjectId = registry.ObjectIdGenerator.GetNextObjectId(TypeId);
+            Id = id ?? Guid.NewGuid();
+            registry.Add(this);
+        }
+
+        public CommonModelRegistry Registry { get; }
+        public int ObjectId { get; }
+        public short TypeId { get; }
+        public Guid Id { get; }
+        public bool IsAlive { get; private set; } = true;
+        public CoreObjectStorageType StorageType { get; set; } = CoreObjectStorageType.Permanent;
+        public virtual bool WriteAccess => true;
+        public ISubscriptionsManager SubscriptionsManager => Registry.SubscriptionsManager;
+        public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
+
+        public virtual void SignAllDerived() { }
+
+        protected void Changed(string propertyName) => SubscriptionsManager?.EmitEvent(this, new Events.PropertyChangedEvent(propertyName));
+
+        public virtual void Delete()
+        {
+            if (!IsAlive)
+            {
+                return;
+            }
+            OnDeleted();
+            IsAlive = false;
+            Registry.Remove(this);
+            Changed(nameof(IsAlive));
+        }
+
+        // Undoes the object's links to others before it dies.
+        protected virtual void OnDeleted() { }
     }
 }

@@ -1,5 +1,8 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.
 
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
@@ -296,5 +299,164 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         ViewpointCatalogConceptRightSetting, ViewpointCatalogConceptRightSettingError, ViewpointFactoryTableCreated,
         ViewpointFactoryTableDelete, ViewpointFactoryTableDeleteError, ViewpointFactoryTableRowCreated,
         ViewpointFactoryTableRowDelete, ViewpointFactoryTableRowDeleteError
+    }
+
+    // The in-memory event log: a root holding session groups, which hold transaction groups and records.
+    public class EventLogRecordsModelRegistry : IEventLogRecordsModelRegistry
+    {
+        private readonly CommonModelRegistry _common;
+
+        private EventLogRecordsModelRegistry(IObjectSpace eventLogObjectSpace, IObjectIdGenerator objectIdGenerator)
+        {
+            _common = new CommonModelRegistry(objectIdGenerator, eventLogObjectSpace.SubscriptionsManager);
+            EventLogRoot = new EventLogRoot(_common);
+        }
+
+        public static IEventLogRecordsModelRegistry Create(IObjectSpace eventLogObjectSpace, IObjectIdGenerator objectIdGenerator) =>
+            new EventLogRecordsModelRegistry(eventLogObjectSpace, objectIdGenerator);
+
+        public IEventLogRoot EventLogRoot { get; }
+
+        // The records live in memory only, so there is nothing to write back.
+        public void Update() { }
+
+        public IModelObject GetObject(CoreObjectIdentifier identifier) => _common.GetObject(identifier);
+
+        public ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result)
+        {
+            var group = new SessionRecordsGroup(_common, moduleName, machineName, openingDateTime, closingDateTime, result);
+            ((RecordsGroup)root).AddChild(group);
+            return group;
+        }
+
+        public ITransactionRecordsGroup CreateTransactionRecordsGroup(ITimedRecordsGroup parent, DateTime openingDateTime, DateTime closingDateTime, TransactionResultTypes result)
+        {
+            var group = new TransactionRecordsGroup(_common, openingDateTime, closingDateTime, result);
+            ((RecordsGroup)parent).AddChild(group);
+            return group;
+        }
+
+        public IEventRecord CreateEventRecord(ITimedRecordsGroup parent, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type, Guid referenceId)
+        {
+            var record = new EventRecord(_common, message, dateTime, loggedObjectId, loggedTypeId, type);
+            ((RecordsGroup)parent).AddRecord(record);
+            return record;
+        }
+    }
+
+    public class EventRecord : ModelObject, IEventRecord
+    {
+        public EventRecord(CommonModelRegistry registry, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type)
+            : base(registry, "EventRecord")
+        {
+            Message = message;
+            DateTime = dateTime;
+            LoggedObjectId = loggedObjectId;
+            LoggedTypeId = loggedTypeId;
+            Type = type;
+        }
+
+        public string Message { get; }
+        public EventRecordTypes Type { get; }
+        public DateTime DateTime { get; }
+        public int LoggedObjectId { get; }
+        public short LoggedTypeId { get; }
+        public IModelObject LoggedObject => null;
+        public IModelObject Reference => null;
+    }
+
+    public abstract class RecordsGroup : ModelObject, IRecordsGroup
+    {
+        protected RecordsGroup(CommonModelRegistry registry, string kind) : base(registry, kind)
+        {
+            Children = new ModelCollection<ITimedRecordsGroup>(registry.SubscriptionsManager);
+            EventRecords = new ModelCollection<IEventRecord>(registry.SubscriptionsManager);
+        }
+
+        public IModelCollection<ITimedRecordsGroup> Children { get; }
+        public IModelCollection<IEventRecord> EventRecords { get; }
+
+        public virtual void AddChild(ITimedRecordsGroup child) => ((ModelCollection<ITimedRecordsGroup>)Children).Assign(Children.Append(child));
+        public void AddRecord(IEventRecord record) => ((ModelCollection<IEventRecord>)EventRecords).Assign(EventRecords.Append(record));
+
+        public IEnumerable<IEventRecord> AllEventRecords => EventRecords.Concat(Children.OfType<RecordsGroup>().SelectMany(c => c.AllEventRecords));
+
+        protected override void OnDeleted()
+        {
+            foreach (var child in Children.ToList())
+            {
+                ((ModelObject)child).Delete();
+            }
+            foreach (var record in EventRecords.ToList())
+            {
+                ((ModelObject)record).Delete();
+            }
+        }
+    }
+
+    public class EventLogRoot : RecordsGroup, IEventLogRoot
+    {
+        public EventLogRoot(CommonModelRegistry registry) : base(registry, "EventLogRoot") { }
+
+        public int AutoClearHistoryStorageTimeInDays { get; set; }
+        public bool IsLoggingEnabledGlobal { get; set; } = true;
+        public bool IsAutoClearEnabled { get; set; }
+
+        public void ClearLog()
+        {
+            foreach (var child in Children.ToList())
+            {
+                ((ModelObject)child).Delete();
+            }
+            ((ModelCollection<ITimedRecordsGroup>)Children).Assign(Enumerable.Empty<ITimedRecordsGroup>());
+        }
+
+        public IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message) =>
+            AllEventRecords.Where(r => r.Message != null && r.Message.Contains(message, StringComparison.OrdinalIgnoreCase)).ToList();
+
+        public IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message, DateTime startDateTime, DateTime finishDateTime) =>
+            FindEventRecordsContainsMessage(message).Where(r => r.DateTime >= startDateTime && r.DateTime <= finishDateTime).ToList();
+    }
+
+    public abstract class TimedRecordsGroup : RecordsGroup, ITimedRecordsGroup
+    {
+        protected TimedRecordsGroup(CommonModelRegistry registry, string kind, DateTime openingDateTime, DateTime closingDateTime) : base(registry, kind)
+        {
+            OpeningDateTime = openingDateTime;
+            ClosingDateTime = closingDateTime;
+        }
+
+        public DateTime OpeningDateTime { get; }
+        public DateTime ClosingDateTime { get; set; }
+        public IUser User => null;
+        public IModelCollection<ITransactionRecordsGroup> TransactionRecordsGroups => new ModelCollection<ITransactionRecordsGroup>(SubscriptionsManager, Children.OfType<ITransactionRecordsGroup>());
+    }
+
+    public class SessionRecordsGroup : TimedRecordsGroup, ISessionRecordsGroup
+    {
+        public SessionRecordsGroup(CommonModelRegistry registry, string moduleName, string machineName, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result)
+            : base(registry, "SessionRecordsGroup", openingDateTime, closingDateTime)
+        {
+            ModuleName = moduleName;
+            MachineName = machineName;
+            SessionResult = result;
+        }
+
+        public string ModuleName { get; }
+        public string MachineName { get; }
+        public SessionResultTypes SessionResult { get; set; }
+    }
+
+    public class TransactionRecordsGroup : TimedRecordsGroup, ITransactionRecordsGroup
+    {
+        public TransactionRecordsGroup(CommonModelRegistry registry, DateTime openingDateTime, DateTime closingDateTime, TransactionResultTypes result)
+            : base(registry, "TransactionRecordsGroup", openingDateTime, closingDateTime)
+        {
+            TransactionResult = result;
+        }
+
+        public string Name => OpeningDateTime.ToString("s");
+        public TransactionResultTypes TransactionResult { get; set; }
+        public TransactionResultTypes Result => TransactionResult;
     }
 }

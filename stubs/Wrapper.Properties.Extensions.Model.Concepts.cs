@@ -84,4 +84,58 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConcept PartLibPresentationConcept { get; }
         IConcept PartLibSpcSectionConcept { get; }
     }
+
+    // The in-memory concepts package: its members are filled with the concept jobs.
+    public class ConceptsPackageRegistry : IConceptsPackageRegistry
+    {
+        private readonly CommonModelRegistry _common;
+
+        public ConceptsPackageRegistry(CommonModelRegistry common)
+        {
+            _common = common;
+        }
+
+        public IConceptManager ConceptManager => throw new NotSupportedException(nameof(ConceptManager));
+        public IModelCollection<IConcept> AllConcepts => throw new NotSupportedException(nameof(AllConcepts));
+        public IConcept CreateRootConcept(string name) => throw new NotSupportedException(nameof(CreateRootConcept));
+        public IConcept CreateRootConcept(Guid id, string name) => throw new NotSupportedException(nameof(CreateRootConcept));
+        public IConcept GetConceptByCode(string code) => throw new NotSupportedException(nameof(GetConceptByCode));
+        public IConcept GetConceptByAbsoluteCode(string absoluteCode) => throw new NotSupportedException(nameof(GetConceptByAbsoluteCode));
+        public IConceptPropertySource GetConceptPropertySourceByAbsoluteCode(string absoluteCode) => throw new NotSupportedException(nameof(GetConceptPropertySourceByAbsoluteCode));
+        public IConcept OwnConcept { get; }
+        public IConcept CodeConcept => throw new NotSupportedException(nameof(CodeConcept));
+        public IConcept ApplicabilityConcept => throw new NotSupportedException(nameof(ApplicabilityConcept));
+        public IConcept NameAndDescriptionConcept => throw new NotSupportedException(nameof(NameAndDescriptionConcept));
+        public IConcept ElementConcept => throw new NotSupportedException(nameof(ElementConcept));
+        public IConcept DocumentConcept => throw new NotSupportedException(nameof(DocumentConcept));
+        public IConcept GroupConcept => throw new NotSupportedException(nameof(GroupConcept));
+        public IConcept ViewpointConcept => throw new NotSupportedException(nameof(ViewpointConcept));
+        public IConcept FileConcept => throw new NotSupportedException(nameof(FileConcept));
+        public IConcept ExternalObjectsConcept => throw new NotSupportedException(nameof(ExternalObjectsConcept));
+        public IConcept IntegrationConcept => throw new NotSupportedException(nameof(IntegrationConcept));
+        public IConcept LinkTo1CConcept => throw new NotSupportedException(nameof(LinkTo1CConcept));
+        public IConcept LoodsmanConcept => throw new NotSupportedException(nameof(LoodsmanConcept));
+        public IConcept ManufacturerConcept => throw new NotSupportedException(nameof(ManufacturerConcept));
+        public IConcept ManufacturersSuppliersConcept => throw new NotSupportedException(nameof(ManufacturersSuppliersConcept));
+        public IConcept ProductManufacturerSupplierConcept => throw new NotSupportedException(nameof(ProductManufacturerSupplierConcept));
+        public IConcept MaterialsConcept => throw new NotSupportedException(nameof(MaterialsConcept));
+        public IConcept SortamentExemplarsConcept => throw new NotSupportedException(nameof(SortamentExemplarsConcept));
+        public IConcept StandardPartClassesConcept => throw new NotSupportedException(nameof(StandardPartClassesConcept));
+        public IConcept PartLibConcept => throw new NotSupportedException(nameof(PartLibConcept));
+        public IConcept PartLibCoatingConcept => throw new NotSupportedException(nameof(PartLibCoatingConcept));
+        public IConcept PartLibComponentConcept => throw new NotSupportedException(nameof(PartLibComponentConcept));
+        public IConcept PartLibComponentLibConcept => throw new NotSupportedException(nameof(PartLibComponentLibConcept));
+        public IConcept PartLibComponentPresentationConcept => throw new NotSupportedException(nameof(PartLibComponentPresentationConcept));
+        public IConcept PartLibElementConcept => throw new NotSupportedException(nameof(PartLibElementConcept));
+        public IConcept PartLibHotSpot1Concept => throw new NotSupportedException(nameof(PartLibHotSpot1Concept));
+        public IConcept PartLibHotSpot2Concept => throw new NotSupportedException(nameof(PartLibHotSpot2Concept));
+        public IConcept PartLibHotSpot3Concept => throw new NotSupportedException(nameof(PartLibHotSpot3Concept));
+        public IConcept PartLibHotSpotsConcept => throw new NotSupportedException(nameof(PartLibHotSpotsConcept));
+        public IConcept PartLibMassConcept => throw new NotSupportedException(nameof(PartLibMassConcept));
+        public IConcept PartLibMaterialConcept => throw new NotSupportedException(nameof(PartLibMaterialConcept));
+        public IConcept PartLibMethodConcept => throw new NotSupportedException(nameof(PartLibMethodConcept));
+        public IConcept PartLibPartConcept => throw new NotSupportedException(nameof(PartLibPartConcept));
+        public IConcept PartLibPresentationConcept => throw new NotSupportedException(nameof(PartLibPresentationConcept));
+        public IConcept PartLibSpcSectionConcept => throw new NotSupportedException(nameof(PartLibSpcSectionConcept));
+    }
 }

@@ -196,4 +196,54 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public static WrappersData EnsureWrappersData(this ICoreObjectManager coreObjectManager, IPropertiesModelRegistry registry) =>
             Slots.GetValue(coreObjectManager, _ => new WrappersData(new TransactionManager(registry.CommonModelRegistry.ObjectIdGenerator.EnsureTypeId("Transaction"))));
     }
+
+    // The in-memory properties registry: the hub that creates each package registry once, over the store.
+    public class PropertiesModelRegistry : IPropertiesModelRegistry
+    {
+        private readonly CommonModelRegistry _common;
+
+        public PropertiesModelRegistry(CommonModelRegistry common, IObjectSpace objectSpace)
+        {
+            _common = common;
+            ObjectSpace = objectSpace;
+        }
+
+        public IObjectSpace ObjectSpace { get; }
+        public ICommonModelRegistry CommonModelRegistry => _common;
+        public IStorageModelRegistry StorageModelRegistry => throw new NotSupportedException(nameof(StorageModelRegistry));
+        public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
+        public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
+        public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
+        private ConceptsPackageRegistry _concepts;
+        public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));
+        public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
+        public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
+        public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
+        public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
+        public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
+        public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
+        public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
+        public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
+        public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
+        public IDefinitionsSecurity DefinitionsSecurity => throw new NotSupportedException(nameof(DefinitionsSecurity));
+        public INotificationSystem NotificationSystem => throw new NotSupportedException(nameof(NotificationSystem));
+
+        public IModelObject GetObject(CoreObjectIdentifier identifier) => _common.GetObject(identifier);
+
+        public IModelObject GetAbleToHaveIdObject(Guid id, IEnumerable<IRunTimeClass> classes)
+        {
+            var typeIds = classes.Select(c => c.ShortClassId).ToHashSet();
+            return _common.GetObjects<IModelObject>().FirstOrDefault(o => typeIds.Contains(o.TypeId) && o is IAbleToHaveId withId && withId.Id == id);
+        }
+
+        // Every object of the in-memory engine is loaded already, so there is nothing to fetch.
+        public void FetchRoleObjects(IEnumerable<IIdentificable> objects, IRunTimeRole role, CoreObjectLoadType loadType) { }
+
+        public IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature) => throw new NotSupportedException(nameof(GetPropValue));
+        public bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash) => throw new NotSupportedException(nameof(CheckPropValueExists));
+        public bool IsPropertyDefinitionWithNameExists(string name) => throw new NotSupportedException(nameof(IsPropertyDefinitionWithNameExists));
+        public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) => throw new NotSupportedException(nameof(RegisterManualModifiedObject));
+        public void CleanUnusedPropValues() => throw new NotSupportedException(nameof(CleanUnusedPropValues));
+        public void UpdateObjectSpace() => throw new NotSupportedException(nameof(UpdateObjectSpace));
+    }
 }

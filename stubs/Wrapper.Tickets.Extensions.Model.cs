@@ -118,11 +118,29 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         IPropertyDefinition TicketStatusPropertyDefinition { get; }
     }
 
-    public static class TicketsModelRegistry
+    // The in-memory engine as a whole: its store and its properties registry, over one object space.
+    public class TicketsModelRegistry : ITicketsModelRegistry
     {
-        public static ITicketsModelRegistry Create(IObjectSpace objectSpace, IObjectIdGenerator objectIdGenerator)
+        private TicketsModelRegistry(IObjectSpace objectSpace, IObjectIdGenerator objectIdGenerator)
         {
-            throw new NotSupportedException(nameof(Create));
+            var common = new CommonModelRegistry(objectIdGenerator, objectSpace.SubscriptionsManager);
+            CommonModelRegistry = common;
+            PropertiesModelRegistry = new PropertiesModelRegistry(common, objectSpace);
         }
+
+        public static ITicketsModelRegistry Create(IObjectSpace objectSpace, IObjectIdGenerator objectIdGenerator) => new TicketsModelRegistry(objectSpace, objectIdGenerator);
+
+        public IPropertiesModelRegistry PropertiesModelRegistry { get; }
+        public ICommonModelRegistry CommonModelRegistry { get; }
+        public ITicketsManager TicketsManager => throw new NotSupportedException(nameof(TicketsManager));
+        public IConcept TicketConcept => throw new NotSupportedException(nameof(TicketConcept));
+        public IPropertyDefinition NumberPropertyDefinition => throw new NotSupportedException(nameof(NumberPropertyDefinition));
+        public IPropertyDefinition PlannedDateOfCompletionPropertyDefinition => throw new NotSupportedException(nameof(PlannedDateOfCompletionPropertyDefinition));
+        public IPropertyDefinition TicketCurrentAccountableUserPropertyDefinition => throw new NotSupportedException(nameof(TicketCurrentAccountableUserPropertyDefinition));
+        public IPropertyDefinition TicketInitiatorPropertyDefinition => throw new NotSupportedException(nameof(TicketInitiatorPropertyDefinition));
+        public IPropertyDefinition TicketNaturePropertyDefinition => throw new NotSupportedException(nameof(TicketNaturePropertyDefinition));
+        public IPropertyDefinition TicketPriorityPropertyDefinition => throw new NotSupportedException(nameof(TicketPriorityPropertyDefinition));
+        public IPropertyDefinition TicketStatusPropertyDefinition => throw new NotSupportedException(nameof(TicketStatusPropertyDefinition));
+        public IModelObject GetObject(CoreObjectIdentifier identifier) => PropertiesModelRegistry.GetObject(identifier);
     }
 }
