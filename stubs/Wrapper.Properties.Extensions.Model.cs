@@ -210,7 +210,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         public IObjectSpace ObjectSpace { get; }
         public ICommonModelRegistry CommonModelRegistry => _common;
-        public IStorageModelRegistry StorageModelRegistry => throw new NotSupportedException(nameof(StorageModelRegistry));
+        public IStorageModelRegistry StorageModelRegistry => _storage ??= new StorageModelRegistry(_common);
+        private StorageModelRegistry _storage;
         public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
         public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
@@ -226,7 +227,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
         public IDefinitionsSecurity DefinitionsSecurity => throw new NotSupportedException(nameof(DefinitionsSecurity));
-        public INotificationSystem NotificationSystem => throw new NotSupportedException(nameof(NotificationSystem));
+        public INotificationSystem NotificationSystem => _notificationSystem ??= new NotificationSystem(_common);
+        private NotificationSystem _notificationSystem;
 
         public IModelObject GetObject(CoreObjectIdentifier identifier) => _common.GetObject(identifier);
 

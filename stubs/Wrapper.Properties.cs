@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.Properties
     public enum MailAuthenticationMechanism { NoAuthentication, PasswordWithSasl, PasswordWithoutProtected }
     public enum MailBodyEncoding { KOI8R, None, Utf8, Windows1251 }
     [Flags] public enum MailSecureSocketOptions { Auto = 1, None = 0, SslOnConnect = 2, StartTls = 4, StartTlsWhenAvailable = 8 }
-    public enum NotificationTypes { Email, None }
+    [Flags] public enum NotificationTypes { None = 0, Email = 1 }
 
     // The runtime class of a kind, with the classes of the kinds that derive from it as its implementors.
     internal static class Kind
