@@ -26,18 +26,20 @@ public class StorageTests
         Assert.Equal(CanDoEnum.Yes, storage.AllowPropertyDefinitionDuplicateNames);
         Assert.Equal(CanDoEnum.AskUser, storage.DoAutoCreatePart);
         Assert.True(storage.RecalculateDoubleAfterMeasureUnitChanged);
+        Assert.Equal(("InMemory", "memory", "FullMdm"), (storage.DbmsType, storage.Server, storage.Database));
     }
 
     [Fact(Skip = NeedsSecurityRegistry)]
-    public void ComponentLibraryIsSetThroughTheStorageLogger()
+    public void ComponentLibraryIsSetAndLoggedOnlyWhenItChanges()
     {
         using var host = FullMdmHost.Open();
         var storage = host.Session.Storage;
 
         storage.ComponentLibrary = "Parts";
+        storage.ComponentLibrary = "Parts";
 
         Assert.Equal("Parts", storage.ComponentLibrary);
-        Assert.Equal("Parts", storage.WrapperStorage.ProductModelLibrary);
+        Assert.Single(host.Registry.EventLogRecordsModelRegistry.EventLogRoot.FindEventRecordsContainsMessage("StorageBkChanged"));
     }
 
     [Fact]
@@ -101,7 +103,7 @@ public class StorageTests
     }
 
     [Fact(Skip = NeedsSecurityRegistry)]
-    public void UseTableIsSetThroughTheLoggerOnlyWhenItChanges()
+    public void UseTableIsSetAndLoggedOnlyWhenItChanges()
     {
         using var host = FullMdmHost.Open();
         var table = host.Session.Storage.SimilarCharactersTable;
@@ -110,7 +112,7 @@ public class StorageTests
         table.UseTable = true;
 
         Assert.True(table.UseTable);
-        Assert.True(table.WrapperSimilarCharactersTable.UseTable);
+        Assert.Single(host.Registry.EventLogRecordsModelRegistry.EventLogRoot.FindEventRecordsContainsMessage("SimilarCharactersTablePropertyChanged"));
     }
 
     [Fact]
