@@ -23,6 +23,17 @@ public class AsyncOperationsTests
     }
 
     [Fact]
+    public void RecalculateAllRightsOperationComesFromTheStorage()
+    {
+        using var host = FullMdmHost.Open();
+
+        var operation = host.Session.Storage.RecalculateAllRightsAsync();
+
+        Assert.Equal(ObjectType.RecalculateAllRightsAsyncOperation, operation.Id.ObjectType);
+        Assert.Same(operation, Assert.Single(((FullMdmHost.OperationManager)host.Registry.OperationManager).Operations));
+    }
+
+    [Fact]
     public void OperationsOfOneTypeGetConsecutiveIds()
     {
         using var host = FullMdmHost.Open();
