@@ -15,9 +15,14 @@ public class AsyncOperationsTests
         var operation = host.Session.LoadFullTextIndexAsync();
         Assert.Same(operation, Assert.Single(operations));
         Assert.False(host.Registry.SearchEngineRegistry.Initialized);
+        Assert.Equal(AsyncOperationState.New, operation.OperationState);
 
-        operation.Execute();
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
 
+        Assert.True(operation.IsDone);
+        Assert.Equal(AsyncOperationState.Done, operation.OperationState);
         Assert.Equal(ObjectType.LoadFullTextIndexAsyncOperation, operation.Id.ObjectType);
         Assert.True(host.Registry.SearchEngineRegistry.Initialized);
     }

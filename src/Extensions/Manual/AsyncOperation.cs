@@ -33,11 +33,15 @@ public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T 
 
     public ApiObjectIdentifier Id { get; }
 
-    public AsyncOperationState OperationState => throw new System.NotImplementedException();
+    private System.Threading.Tasks.Task _task;
 
-    public bool IsRunning => throw new System.NotImplementedException();
+    private Exception _exception;
 
-    public bool IsDone => throw new System.NotImplementedException();
+    public AsyncOperationState OperationState { get; private set; } = AsyncOperationState.New;
+
+    public bool IsRunning => OperationState == AsyncOperationState.Run;
+
+    public bool IsDone => OperationState is AsyncOperationState.Done or AsyncOperationState.Abort or AsyncOperationState.Error;
 
     private int _current;
 
@@ -60,7 +64,21 @@ public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T 
 
     public void Start()
     {
-        throw new System.NotImplementedException();
+        // Execute runs on a worker thread; a failure there is kept for RethrowException.
+        OperationState = AsyncOperationState.Run;
+        _task = System.Threading.Tasks.Task.Run(() =>
+        {
+            try
+            {
+                Execute();
+                OperationState = Aborted ? AsyncOperationState.Abort : AsyncOperationState.Done;
+            }
+            catch (Exception exception)
+            {
+                _exception = exception;
+                OperationState = AsyncOperationState.Error;
+            }
+        });
     }
 
     public abstract void Execute();
@@ -73,12 +91,15 @@ public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T 
 
     public void RethrowException()
     {
-        throw new System.NotImplementedException();
+        if (_exception != null)
+        {
+            throw _exception;
+        }
     }
 
     public void Wait()
     {
-        throw new System.NotImplementedException();
+        _task?.Wait();
     }
 
     /// <summary>
