@@ -1,6 +1,7 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.
 
 using System.Collections;
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
@@ -119,11 +120,29 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
     public class CommonModelRegistry : ICommonModelRegistry, IModelRegistry
     {
         private readonly Dictionary<CoreObjectIdentifier, IModelObject> _objects = new Dictionary<CoreObjectIdentifier, IModelObject>();
+        private static readonly ConditionalWeakTable<IObjectIdGenerator, List<CommonModelRegistry>> StoresByGenerator = new ConditionalWeakTable<IObjectIdGenerator, List<CommonModelRegistry>>();
 
         public CommonModelRegistry(IObjectIdGenerator objectIdGenerator, ISubscriptionsManager subscriptionsManager)
         {
             ObjectIdGenerator = objectIdGenerator;
             SubscriptionsManager = subscriptionsManager;
+            lock (StoresByGenerator)
+            {
+                StoresByGenerator.GetOrCreateValue(objectIdGenerator).Add(this);
+            }
+        }
+
+        // The stores whose objects are numbered by the same generator (e.g. the model and the event log):
+        // an identifier names one object among all of them.
+        public IEnumerable<CommonModelRegistry> SharedStores
+        {
+            get
+            {
+                lock (StoresByGenerator)
+                {
+                    return StoresByGenerator.GetOrCreateValue(ObjectIdGenerator).ToList();
+                }
+            }
         }
 
         public IObjectIdGenerator ObjectIdGenerator { get; }

@@ -324,7 +324,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 
         public ISessionRecordsGroup CreateSessionRecordsGroup(IEventLogRoot root, string moduleName, string machineName, int userId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result)
         {
-            var group = new SessionRecordsGroup(_common, moduleName, machineName, openingDateTime, closingDateTime, result);
+            var group = new SessionRecordsGroup(_common, moduleName, machineName, userId, userTypeId, openingDateTime, closingDateTime, result);
             ((RecordsGroup)root).AddChild(group);
             return group;
         }
@@ -338,15 +338,19 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 
         public IEventRecord CreateEventRecord(ITimedRecordsGroup parent, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type, Guid referenceId)
         {
-            var record = new EventRecord(_common, message, dateTime, loggedObjectId, loggedTypeId, type);
+            var record = new EventRecord(_common, message, dateTime, loggedObjectId, loggedTypeId, type, referenceId);
             ((RecordsGroup)parent).AddRecord(record);
             return record;
         }
     }
 
-    public class EventRecord : ModelObject, IEventRecord
+    // A record points at the logged object by its type and object ids and at a reference by its id; the
+    // user and the result are those of the groups it is written in.
+    public class EventRecord : ModelObject, IEventRecord, IRecordWithUser, IRecordWithResult
     {
-        public EventRecord(CommonModelRegistry registry, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type)
+        private readonly Guid _referenceId;
+
+        public EventRecord(CommonModelRegistry registry, string message, DateTime dateTime, int loggedObjectId, short loggedTypeId, EventRecordTypes type, Guid referenceId)
             : base(registry, "EventRecord")
         {
             Message = message;
@@ -354,15 +358,27 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
             LoggedObjectId = loggedObjectId;
             LoggedTypeId = loggedTypeId;
             Type = type;
+            _referenceId = referenceId;
         }
 
+        public RecordsGroup Group { get; set; }
         public string Message { get; }
         public EventRecordTypes Type { get; }
         public DateTime DateTime { get; }
         public int LoggedObjectId { get; }
         public short LoggedTypeId { get; }
-        public IModelObject LoggedObject => null;
-        public IModelObject Reference => null;
+
+        public IModelObject LoggedObject => LoggedObjectId == 0
+            ? null
+            : Registry.SharedStores.Select(store => store.GetObject(CoreObjectIdentifier.Create(LoggedTypeId, LoggedObjectId))).FirstOrDefault(o => o != null);
+
+        public IModelObject Reference => _referenceId == Guid.Empty
+            ? null
+            : Registry.SharedStores.SelectMany(store => store.GetObjects<Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.IReference>())
+                .FirstOrDefault(reference => reference.Id == _referenceId);
+
+        public IUser User => (Group as TimedRecordsGroup)?.User;
+        public TransactionResultTypes Result => (Group as TimedRecordsGroup)?.Result ?? TransactionResultTypes.Undefined;
     }
 
     public abstract class RecordsGroup : ModelObject, IRecordsGroup
@@ -373,11 +389,21 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
             EventRecords = new ModelCollection<IEventRecord>(registry.SubscriptionsManager);
         }
 
+        public RecordsGroup Parent { get; private set; }
         public IModelCollection<ITimedRecordsGroup> Children { get; }
         public IModelCollection<IEventRecord> EventRecords { get; }
 
-        public virtual void AddChild(ITimedRecordsGroup child) => ((ModelCollection<ITimedRecordsGroup>)Children).Assign(Children.Append(child));
-        public void AddRecord(IEventRecord record) => ((ModelCollection<IEventRecord>)EventRecords).Assign(EventRecords.Append(record));
+        public virtual void AddChild(ITimedRecordsGroup child)
+        {
+            ((RecordsGroup)child).Parent = this;
+            ((ModelCollection<ITimedRecordsGroup>)Children).Assign(Children.Append(child));
+        }
+
+        public void AddRecord(EventRecord record)
+        {
+            record.Group = this;
+            ((ModelCollection<IEventRecord>)EventRecords).Assign(EventRecords.Append(record));
+        }
 
         public IEnumerable<IEventRecord> AllEventRecords => EventRecords.Concat(Children.OfType<RecordsGroup>().SelectMany(c => c.AllEventRecords));
 
@@ -390,6 +416,10 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
             foreach (var record in EventRecords.ToList())
             {
                 ((ModelObject)record).Delete();
+            }
+            if (Parent != null)
+            {
+                ((ModelCollection<ITimedRecordsGroup>)Parent.Children).Assign(Parent.Children.Where(c => c != this));
             }
         }
     }
@@ -408,11 +438,10 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
             {
                 ((ModelObject)child).Delete();
             }
-            ((ModelCollection<ITimedRecordsGroup>)Children).Assign(Enumerable.Empty<ITimedRecordsGroup>());
         }
 
         public IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message) =>
-            AllEventRecords.Where(r => r.Message != null && r.Message.Contains(message, StringComparison.OrdinalIgnoreCase)).ToList();
+            AllEventRecords.Where(r => r.Message != null && r.Message.Contains(message ?? string.Empty, StringComparison.OrdinalIgnoreCase)).ToList();
 
         public IEnumerable<IEventRecord> FindEventRecordsContainsMessage(string message, DateTime startDateTime, DateTime finishDateTime) =>
             FindEventRecordsContainsMessage(message).Where(r => r.DateTime >= startDateTime && r.DateTime <= finishDateTime).ToList();
@@ -424,27 +453,46 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         {
             OpeningDateTime = openingDateTime;
             ClosingDateTime = closingDateTime;
+            TransactionRecordsGroups = new ModelCollection<ITransactionRecordsGroup>(registry.SubscriptionsManager);
         }
 
         public DateTime OpeningDateTime { get; }
         public DateTime ClosingDateTime { get; set; }
-        public IUser User => null;
-        public IModelCollection<ITransactionRecordsGroup> TransactionRecordsGroups => new ModelCollection<ITransactionRecordsGroup>(SubscriptionsManager, Children.OfType<ITransactionRecordsGroup>());
+        public virtual IUser User => (Parent as TimedRecordsGroup)?.User;
+        public virtual TransactionResultTypes Result => (Parent as TimedRecordsGroup)?.Result ?? TransactionResultTypes.Undefined;
+        public IModelCollection<ITransactionRecordsGroup> TransactionRecordsGroups { get; }
+
+        public override void AddChild(ITimedRecordsGroup child)
+        {
+            base.AddChild(child);
+            ((ModelCollection<ITransactionRecordsGroup>)TransactionRecordsGroups).Assign(Children.OfType<ITransactionRecordsGroup>());
+        }
     }
 
+    // The user is kept by object id (and type id, when given) and looked up among the users of the model.
     public class SessionRecordsGroup : TimedRecordsGroup, ISessionRecordsGroup
     {
-        public SessionRecordsGroup(CommonModelRegistry registry, string moduleName, string machineName, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result)
+        private readonly int _userId;
+        private readonly short _userTypeId;
+
+        public SessionRecordsGroup(CommonModelRegistry registry, string moduleName, string machineName, int userId, short userTypeId, DateTime openingDateTime, DateTime closingDateTime, SessionResultTypes result)
             : base(registry, "SessionRecordsGroup", openingDateTime, closingDateTime)
         {
             ModuleName = moduleName;
             MachineName = machineName;
+            _userId = userId;
+            _userTypeId = userTypeId;
             SessionResult = result;
         }
 
         public string ModuleName { get; }
         public string MachineName { get; }
         public SessionResultTypes SessionResult { get; set; }
+
+        public override IUser User => _userId == 0
+            ? null
+            : Registry.SharedStores.SelectMany(store => store.GetObjects<IUser>())
+                .FirstOrDefault(user => user.ObjectId == _userId && (_userTypeId == 0 || user.TypeId == _userTypeId));
     }
 
     public class TransactionRecordsGroup : TimedRecordsGroup, ITransactionRecordsGroup
@@ -457,6 +505,6 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 
         public string Name => OpeningDateTime.ToString("s");
         public TransactionResultTypes TransactionResult { get; set; }
-        public TransactionResultTypes Result => TransactionResult;
+        public override TransactionResultTypes Result => TransactionResult;
     }
 }

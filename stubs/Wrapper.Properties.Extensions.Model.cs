@@ -211,7 +211,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IObjectSpace ObjectSpace { get; }
         public ICommonModelRegistry CommonModelRegistry => _common;
         public IStorageModelRegistry StorageModelRegistry => throw new NotSupportedException(nameof(StorageModelRegistry));
-        public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
+        public ISecurityModelRegistry SecurityModelRegistry => _security ??= new SecurityModelRegistry(_common, ObjectSpace);
+        private SecurityModelRegistry _security;
         public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
