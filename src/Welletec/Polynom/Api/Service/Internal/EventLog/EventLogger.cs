@@ -215,17 +215,17 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 
         /// <summary>
         /// The innermost group written while logging was on; records outside any session open a
-        /// session group on demand.
+        /// session group on demand. Groups deleted since (the log was cleared) are passed over.
         /// </summary>
         private ITimedRecordsGroup GetCurrentGroup()
         {
-            var transactionGroup = _transactionGroups.FirstOrDefault(group => group != null);
+            var transactionGroup = _transactionGroups.FirstOrDefault(group => group is { IsAlive: true });
             if (transactionGroup != null)
             {
                 return transactionGroup;
             }
 
-            return _sessionGroup ?? OpenSessionGroup();
+            return _sessionGroup is { IsAlive: true } ? _sessionGroup : OpenSessionGroup();
         }
 
         private ISessionRecordsGroup OpenSessionGroup()
