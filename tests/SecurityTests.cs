@@ -69,4 +69,105 @@ public class SecurityTests
         Assert.True(user.IsWindowsAutorization);
         Assert.ThrowsAny<Exception>(() => host.Session.SecurityManager.ImportUserFromDb("nobody-" + Guid.NewGuid()));
     }
+
+    [Fact]
+    public void DepartmentsAndPositionsMoveOnlyWhereTheHierarchyAllows()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var top = security.CreateDepartment("Top");
+        var sub = top.CreateSubDepartment("Sub");
+        var other = security.CreateDepartment("Other");
+        var position = sub.CreatePosition("Clerk");
+
+        Assert.False(top.CanMoveTo(sub));
+        Assert.ThrowsAny<Exception>(() => top.MoveTo(sub));
+        sub.MoveTo(other);
+        position.MoveTo(top);
+
+        Assert.Equal(other, sub.SuperDepartment);
+        Assert.Empty(top.SubDepartments);
+        Assert.Equal(top, position.Department);
+        Assert.Empty(sub.Positions);
+        Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("DepartmentMoved"));
+        Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("PositionMoved"));
+    }
+
+    [Fact]
+    public void RoleMembershipIsKeptOnBothSidesAndRemovalReportsWhetherItChanged()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var role = security.CreateRole("Readers");
+        var user = security.CreateUser("reader", "pw", false);
+
+        user.AddRole(role);
+        Assert.Contains(user, role.Users);
+        Assert.True(role.RemoveUser(user));
+        Assert.False(user.RemoveRole(role));
+        Assert.Empty(user.AllRoles);
+
+        role.AddUser(user);
+        role.Delete();
+        Assert.Empty(user.Roles);
+        Assert.DoesNotContain(role, security.AllRoles);
+    }
+
+    [Fact]
+    public void PermissionIsGrantedThroughTheRolesOfTheCurrentUserOrTheDefaultItem()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var administrator = security.CurrentUser;
+        var permission = security.CreatePermission("Approve", "APPROVE");
+        var administrators = host.Session.Objects.GetKnownRole(KnownRoleKind.Administrators);
+        administrator.IsAdministrator = false;
+
+        Assert.False(permission.CurrentUserHasPermission);
+        permission.PermissionItems.Single(item => item.Role == administrators).Value = true;
+        Assert.True(permission.CurrentUserHasPermission);
+        permission.PermissionItems.Single(item => item.Role == administrators).Value = false;
+        permission.PermissionItems.Single(item => item.Role == null).Value = true;
+        Assert.True(permission.CurrentUserHasPermission);
+
+        var log = host.Session.Objects.EventLogRoot;
+        Assert.Equal(2, log.FindEventRecordsContainsMessage("PermissionForRoleChanged").Count);
+        Assert.Single(log.FindEventRecordsContainsMessage("ValueChangedInPermission"));
+        var identifier = ((IApiEntity)permission).Identifier;
+        permission.Delete();
+        Assert.Equal(identifier, Assert.Single(log.FindEventRecordsContainsMessage("PermissionDeleted")).LoggedObjectId);
+    }
+
+    [Fact]
+    public void UsersMadeFromAHashKeepItAndAreListedAsAccounts()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var hash = new byte[] { 1, 2, 3 };
+        var salt = new byte[] { 4, 5 };
+
+        var user = security.CreateUser("hashed", hash, salt, 1, 500);
+        var account = security.GetUserAccounts(new Welletec.Polynom.Tools.User.UserAccount { UserName = "sa", Password = "pw" })
+            .Single(a => a.UserName == "hashed");
+
+        Assert.Equal(hash, account.PasswordHash.Hash);
+        Assert.Equal(salt, account.PasswordHash.Salt);
+        Assert.Equal(500, account.PasswordHash.IterationsCount);
+        Assert.Equal(user, security.GetSecurityAccessSubject(user.Id.ToString()));
+    }
+
+    [Fact]
+    public void OnlyARoleOfTheCurrentUserCanBeSelected()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var foreign = security.CreateRole("Foreign");
+        var administrators = host.Session.Objects.GetKnownRole(KnownRoleKind.Administrators);
+
+        security.SelectedRole = administrators;
+        Assert.Equal(administrators, security.SelectedRole);
+        Assert.ThrowsAny<Exception>(() => security.SelectedRole = foreign);
+        security.SelectedRole = null;
+        Assert.Null(security.SelectedRole);
+    }
 }

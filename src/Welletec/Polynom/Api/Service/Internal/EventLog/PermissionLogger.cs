@@ -128,9 +128,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             {
                 deletingAction();
 
-                // This success record is written without the type identifier, while the failure
-                // record below includes it.
-                _logger.AddEventRecord(EventKind.PermissionDeleted, [permissionName], permission.ObjectId);
+                _logger.AddEventRecord(EventKind.PermissionDeleted, [permissionName], permission.ObjectId, permission.TypeId);
             }
             catch (Exception ex)
             {
