@@ -91,6 +91,49 @@ public class SecurityTests
         Assert.Empty(sub.Positions);
         Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("DepartmentMoved"));
         Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("PositionMoved"));
+        sub.MoveTo(security);
+        Assert.Null(sub.SuperDepartment);
+        Assert.Empty(other.SubDepartments);
+    }
+
+    [Fact]
+    public void ADeletedUserLeavesItsRolesAndPositionsButTheCurrentUserStays()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var position = security.CreateDepartment("Staff").CreatePosition("Worker");
+        var user = security.CreateUser("worker", "pw", false);
+        var role = security.CreateRole("Workers");
+        user.AddPosition(position);
+        role.AddPosition(position);
+        Assert.Contains(user, role.AllUsers);
+
+        user.Delete();
+
+        Assert.Empty(position.Users);
+        Assert.Empty(role.AllUsers);
+        Assert.DoesNotContain(user, security.AllUsers);
+        Assert.ThrowsAny<Exception>(() => security.CurrentUser.Delete());
+        Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("UserDeletionError"));
+    }
+
+    [Fact]
+    public void ProfileChangesAreLoggedWithTheirValuesExceptThePhoto()
+    {
+        using var host = FullMdmHost.Open();
+        var user = host.Session.SecurityManager.CreateUser("sidorov", "pw", false, email: "old@mail");
+        var log = host.Session.Objects.EventLogRoot;
+
+        user.Email = "new@mail";
+        user.Email = "new@mail";
+        user.Photo = new byte[] { 1 };
+
+        var change = Assert.Single(log.FindEventRecordsContainsMessage("UserPropertyChanged:"));
+        Assert.Contains("old@mail", change.Message);
+        Assert.Contains("new@mail", change.Message);
+        Assert.Equal(user, change.LoggedObject);
+        Assert.Single(log.FindEventRecordsContainsMessage("UserPropertyChangedWithoutValues"));
+        Assert.True(user.HasPhoto);
     }
 
     [Fact]
