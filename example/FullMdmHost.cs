@@ -39,7 +39,8 @@ public sealed class FullMdmHost : IDisposable
         // 1. The engine: object spaces, model registries, subscriptions, ids, cache and operations.
         var subscriptionsManager = new SubscriptionsManager();
         var idGenerator = new ObjectIdGenerator();
-        var driver = DriverFactory.Create("InMemory", "memory", 0, "FullMdm", true, null, null, null);
+        // Each host has its own in-memory database, so exclusive mode in one host does not hold another.
+        var driver = DriverFactory.Create("InMemory", "memory", 0, $"FullMdm-{Guid.NewGuid():N}", true, null, null, null);
         var objectSpace = new ObjectSpace(driver, SessionInfoFactory.Create(ConcurrencyMode.Shared), null, idGenerator, subscriptionsManager: subscriptionsManager);
         var eventLogObjectSpace = new ObjectSpace(driver, SessionInfoFactory.Create(ConcurrencyMode.Shared), null, idGenerator, subscriptionsManager: subscriptionsManager);
         var ticketsModelRegistry = TicketsModelRegistry.Create(objectSpace, idGenerator);

@@ -212,7 +212,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public ICommonModelRegistry CommonModelRegistry => _common;
         public IStorageModelRegistry StorageModelRegistry => _storage ??= new StorageModelRegistry(_common);
         private StorageModelRegistry _storage;
-        public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
+
+        public ISecurityModelRegistry SecurityModelRegistry => _security ??= new SecurityModelRegistry(_common, ObjectSpace);
+        private SecurityModelRegistry _security;
+
         public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;

@@ -26,10 +26,11 @@ public class StorageTests
         Assert.Equal(CanDoEnum.Yes, storage.AllowPropertyDefinitionDuplicateNames);
         Assert.Equal(CanDoEnum.AskUser, storage.DoAutoCreatePart);
         Assert.True(storage.RecalculateDoubleAfterMeasureUnitChanged);
-        Assert.Equal(("InMemory", "memory", "FullMdm"), (storage.DbmsType, storage.Server, storage.Database));
+        Assert.Equal(("InMemory", "memory"), (storage.DbmsType, storage.Server));
+        Assert.StartsWith("FullMdm-", storage.Database);
     }
 
-    [Fact(Skip = NeedsSecurityRegistry)]
+    [Fact]
     public void ComponentLibraryIsSetAndLoggedOnlyWhenItChanges()
     {
         using var host = FullMdmHost.Open();
@@ -102,7 +103,7 @@ public class StorageTests
         Assert.Equal(('1', 'l'), (pair.SourceSymbol, pair.SimilarSymbol));
     }
 
-    [Fact(Skip = NeedsSecurityRegistry)]
+    [Fact]
     public void UseTableIsSetAndLoggedOnlyWhenItChanges()
     {
         using var host = FullMdmHost.Open();
