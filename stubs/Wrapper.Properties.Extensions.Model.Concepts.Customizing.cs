@@ -2,6 +2,7 @@
 
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing
 {
@@ -11,6 +12,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
         bool IsInherited { get; }
         void SetDisplayNameIncludingInheritors(string newDisplayName);
         CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry);
+    }
+
+    // A property source as a concept sees it; it is inherited when the source belongs to a super-concept.
+    public class ConceptPropertySource : ContractPropertySource, IConceptPropertySource
+    {
+        public ConceptPropertySource(Concept concept, IPropertySource propertySource) : base(concept, propertySource, "ConceptPropertySource")
+        {
+            Concept = concept;
+        }
+
+        public IConcept Concept { get; }
+        public bool IsInherited => PropertySource.OwnerContract != Concept;
+
+        // The same display name for this concept and every sub-concept that sees the source.
+        public void SetDisplayNameIncludingInheritors(string newDisplayName)
+        {
+            foreach (var concept in Concept.AllSubConcepts.Prepend(Concept))
+            {
+                concept.GetConceptPropertySource(PropertySource)?.SetDisplayName(newDisplayName);
+            }
+        }
+
+        public CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry) =>
+            throw new NotSupportedException(nameof(GetStatistic));
     }
 
     public enum ConceptPropertySourceDeleteStatisticOptions { None, All }

@@ -1,6 +1,8 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.
 
 using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Core.Exceptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
@@ -8,6 +10,8 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
@@ -85,57 +89,273 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         IConcept PartLibSpcSectionConcept { get; }
     }
 
-    // The in-memory concepts package: its members are filled with the concept jobs.
+    // A concept: a contract in a hierarchy. Its sources are its own and those of every super-concept.
+    public class Concept : Contract, IConcept
+    {
+        private readonly ConceptsPackageRegistry _package;
+        private readonly ModelCollection<IConcept> _subConcepts;
+        private readonly ModelCollection<IConcept> _allSuperConcepts;
+        private readonly ModelCollection<IConcept> _allSubConcepts;
+        private readonly ModelCollection<IConceptAppointer> _appointers;
+        private readonly ModelCollection<IConceptPropertySource> _conceptPropertySources;
+        private string _name;
+        private string _code;
+        private string _description;
+
+        public Concept(ConceptsPackageRegistry package, Concept superConcept, Guid? id, string name, string code = null,
+            CoreObjectStorageType storageType = CoreObjectStorageType.Persistent)
+            : base(package.Common, "Concept", id)
+        {
+            _package = package;
+            StorageType = storageType;
+            _name = name;
+            _code = code;
+            SuperConcept = superConcept;
+            _subConcepts = new ModelCollection<IConcept>(SubscriptionsManager);
+            _allSuperConcepts = new ModelCollection<IConcept>(SubscriptionsManager, superConcept == null
+                ? Enumerable.Empty<IConcept>() : superConcept.AllSuperConcepts.Prepend(superConcept));
+            _allSubConcepts = new ModelCollection<IConcept>(SubscriptionsManager);
+            _appointers = new ModelCollection<IConceptAppointer>(SubscriptionsManager);
+            _conceptPropertySources = new ModelCollection<IConceptPropertySource>(SubscriptionsManager);
+            LinkDefinitionEnds = new ModelCollection<ILinkDefinitionEnd>(SubscriptionsManager);
+            superConcept?.SubConceptAdded(this);
+            RefreshSources();
+            package.ConceptsChanged();
+        }
+
+        public override string Name
+        {
+            get => _name;
+            set { _name = value; Changed(nameof(Name)); }
+        }
+
+        public string Code
+        {
+            get => _code;
+            set { _code = value; Changed(nameof(Code)); }
+        }
+
+        public string Description
+        {
+            get => _description;
+            set { _description = value; Changed(nameof(Description)); }
+        }
+
+        // The codes from the root concept down to this one, joined by dots.
+        public override string AbsoluteCode => SuperConcept == null ? Code : SuperConcept.AbsoluteCode + "." + Code;
+
+        public IConcept SuperConcept { get; private set; }
+        public IModelCollection<IConcept> SubConcepts => _subConcepts;
+        public IModelCollection<IConcept> AllSuperConcepts => _allSuperConcepts;
+        public IModelCollection<IConcept> AllSubConcepts => _allSubConcepts;
+        public IModelCollection<IConceptAppointer> Appointers => _appointers;
+        public IModelCollection<IConceptPropertySource> ConceptPropertySources => _conceptPropertySources;
+        // Kept by the link definition ends that take this concept as a scope.
+        public IModelCollection<ILinkDefinitionEnd> LinkDefinitionEnds { get; }
+
+        public IConcept CreateSubConcept(string name, string code = null) => new Concept(_package, this, null, name, code);
+
+        public IConcept CreateSubConcept(Guid id, string name, string code = null) => new Concept(_package, this, id, name, code);
+
+        public bool IsKindOf(IConcept otherConcept) => otherConcept != null && (otherConcept == this || _allSuperConcepts.Contains(otherConcept));
+
+        public IAppointedConcept GetAppointedConcept(IGroup group) => group?.GetAppointedConcept(this);
+
+        public IConceptPropertySource GetConceptPropertySource(IPropertySource propertySource) =>
+            _conceptPropertySources.FirstOrDefault(source => source.PropertySource == propertySource);
+
+        public IConceptPropertySource GetConceptPropertySource(string propDefCode) =>
+            _conceptPropertySources.FirstOrDefault(source => !source.IsLinked && source.GetPropertyDefinition()?.Code == propDefCode);
+
+        public IEnumerable<IConceptPropertySource> GetConceptPropertySources(IPropertyDefinition propertyDefinition) =>
+            _conceptPropertySources.Where(source => source.GetPropertyDefinition() == propertyDefinition).ToList();
+
+        public object GetStatistic(StatisticOptions options, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) =>
+            throw new NotSupportedException(nameof(GetStatistic));
+
+        // An owner is in the concept when one of its contracts is this concept or a sub-concept of it.
+        public bool Contains(IPropertyOwner propertyOwner) =>
+            propertyOwner != null && propertyOwner.AllContracts.OfType<IConcept>().Any(concept => concept.IsKindOf(this));
+
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Except));
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Intersect));
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Union));
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException(nameof(LinkedWith));
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class =>
+            throw new NotSupportedException(nameof(GetPropertyOwnerScopeItems));
+        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
+            throw new NotSupportedException(nameof(GetScopeItems));
+
+        protected override IEnumerable<Contract> SuperContracts => _allSuperConcepts.Cast<Contract>().Reverse();
+        protected override IEnumerable<Contract> SubContracts => _subConcepts.Cast<Contract>();
+
+        protected override ContractPropertySource CreateContractPropertySource(IPropertySource propertySource) => new ConceptPropertySource(this, propertySource);
+
+        protected override void ContractPropertySourcesChanged() => _conceptPropertySources.Assign(ContractPropertySources.Cast<IConceptPropertySource>());
+
+        internal void AppointerChanged(IConceptAppointer appointer, bool appointed) =>
+            _appointers.Assign(appointed ? _appointers.Append(appointer).Distinct() : _appointers.Where(item => item != appointer));
+
+        private void SubConceptAdded(Concept subConcept)
+        {
+            _subConcepts.Assign(_subConcepts.Append(subConcept));
+            foreach (var concept in _allSuperConcepts.Cast<Concept>().Prepend(this))
+            {
+                concept._allSubConcepts.Assign(concept._allSubConcepts.Append(subConcept));
+            }
+        }
+
+        private void SubConceptRemoved(Concept subConcept)
+        {
+            _subConcepts.Assign(_subConcepts.Where(item => item != subConcept));
+            foreach (var concept in _allSuperConcepts.Cast<Concept>().Prepend(this))
+            {
+                concept._allSubConcepts.Assign(concept._allSubConcepts.Where(item => item != subConcept));
+            }
+        }
+
+        public override void Delete()
+        {
+            if (StorageType == CoreObjectStorageType.Permanent)
+            {
+                throw new ChangePermanentObjectException();
+            }
+            base.Delete();
+            _package.ConceptsChanged();
+        }
+
+        // The sub-concepts go first, then the appointments of this concept and its own sources.
+        protected override void OnDeleted()
+        {
+            foreach (var subConcept in _subConcepts.Cast<Concept>().ToList())
+            {
+                subConcept.Delete();
+            }
+            foreach (var appointer in _appointers.ToList())
+            {
+                appointer.RemoveConcept(this);
+            }
+            base.OnDeleted();
+            (SuperConcept as Concept)?.SubConceptRemoved(this);
+        }
+    }
+
+    public class ConceptManager : IConceptManager
+    {
+        public ConceptManager(IModelCollection<IConcept> rootConcepts)
+        {
+            RootConcepts = rootConcepts;
+        }
+
+        public IModelCollection<IConcept> RootConcepts { get; }
+    }
+
+    // The in-memory concepts package: every live concept, the roots, and the known concepts made at the start.
     public class ConceptsPackageRegistry : IConceptsPackageRegistry
     {
-        private readonly CommonModelRegistry _common;
+        private readonly ModelCollection<IConcept> _allConcepts;
+        private readonly ModelCollection<IConcept> _rootConcepts;
 
         public ConceptsPackageRegistry(CommonModelRegistry common)
         {
-            _common = common;
+            Common = common;
+            _allConcepts = new ModelCollection<IConcept>(common.SubscriptionsManager);
+            _rootConcepts = new ModelCollection<IConcept>(common.SubscriptionsManager);
+            ConceptManager = new ConceptManager(_rootConcepts);
+            NameAndDescriptionConcept = Known(null, "Name and description", "NameAndDescription");
+            OwnConcept = Known(null, "Own", "Own");
+            CodeConcept = Known(null, "Code", "Code");
+            ApplicabilityConcept = Known(null, "Applicability", "Applicability");
+            ElementConcept = Known(null, "Element", "Element");
+            GroupConcept = Known(null, "Group", "Group");
+            DocumentConcept = Known(null, "Document", "Document");
+            FileConcept = Known(null, "File", "File");
+            ViewpointConcept = Known(null, "Viewpoint", "Viewpoint");
+            MaterialsConcept = Known(null, "Materials", "Materials");
+            SortamentExemplarsConcept = Known(null, "Sortament exemplars", "SortamentExemplars");
+            StandardPartClassesConcept = Known(null, "Standard part classes", "StandardPartClasses");
+            ManufacturersSuppliersConcept = Known(null, "Manufacturers and suppliers", "ManufacturersSuppliers");
+            ManufacturerConcept = Known(ManufacturersSuppliersConcept, "Manufacturer", "Manufacturer");
+            ProductManufacturerSupplierConcept = Known(ManufacturersSuppliersConcept, "Product manufacturer or supplier", "ProductManufacturerSupplier");
+            IntegrationConcept = Known(null, "Integration", "Integration");
+            LinkTo1CConcept = Known(IntegrationConcept, "Link to 1C", "LinkTo1C");
+            LoodsmanConcept = Known(IntegrationConcept, "Loodsman", "Loodsman");
+            ExternalObjectsConcept = Known(IntegrationConcept, "External objects", "ExternalObjects");
+            PartLibConcept = Known(null, "Part library", "PartLib");
+            PartLibComponentLibConcept = Known(PartLibConcept, "Component library", "PartLibComponentLib");
+            PartLibComponentConcept = Known(PartLibConcept, "Component", "PartLibComponent");
+            PartLibPartConcept = Known(PartLibConcept, "Part", "PartLibPart");
+            PartLibElementConcept = Known(PartLibConcept, "Element", "PartLibElement");
+            PartLibMassConcept = Known(PartLibConcept, "Mass", "PartLibMass");
+            PartLibMaterialConcept = Known(PartLibConcept, "Material", "PartLibMaterial");
+            PartLibMethodConcept = Known(PartLibConcept, "Method", "PartLibMethod");
+            PartLibPresentationConcept = Known(PartLibConcept, "Presentation", "PartLibPresentation");
+            PartLibCoatingConcept = Known(PartLibConcept, "Coating", "PartLibCoating");
+            PartLibComponentPresentationConcept = Known(PartLibConcept, "Component presentation", "PartLibComponentPresentation");
+            PartLibSpcSectionConcept = Known(PartLibConcept, "Specification section", "PartLibSpcSection");
+            PartLibHotSpotsConcept = Known(PartLibConcept, "Hot spots", "PartLibHotSpots");
+            PartLibHotSpot1Concept = Known(PartLibHotSpotsConcept, "Hot spot 1", "PartLibHotSpot1");
+            PartLibHotSpot2Concept = Known(PartLibHotSpotsConcept, "Hot spot 2", "PartLibHotSpot2");
+            PartLibHotSpot3Concept = Known(PartLibHotSpotsConcept, "Hot spot 3", "PartLibHotSpot3");
         }
 
-        public IConceptManager ConceptManager => throw new NotSupportedException(nameof(ConceptManager));
-        public IModelCollection<IConcept> AllConcepts => throw new NotSupportedException(nameof(AllConcepts));
-        public IConcept CreateRootConcept(string name) => throw new NotSupportedException(nameof(CreateRootConcept));
-        public IConcept CreateRootConcept(Guid id, string name) => throw new NotSupportedException(nameof(CreateRootConcept));
-        public IConcept GetConceptByCode(string code) => throw new NotSupportedException(nameof(GetConceptByCode));
-        public IConcept GetConceptByAbsoluteCode(string absoluteCode) => throw new NotSupportedException(nameof(GetConceptByAbsoluteCode));
-        public IConceptPropertySource GetConceptPropertySourceByAbsoluteCode(string absoluteCode) => throw new NotSupportedException(nameof(GetConceptPropertySourceByAbsoluteCode));
+        public CommonModelRegistry Common { get; }
+        public IConceptManager ConceptManager { get; }
+        public IModelCollection<IConcept> AllConcepts => _allConcepts;
+
+        public IConcept CreateRootConcept(string name) => new Concept(this, null, null, name);
+        public IConcept CreateRootConcept(Guid id, string name) => new Concept(this, null, id, name);
+
+        public IConcept GetConceptByCode(string code) => _allConcepts.FirstOrDefault(concept => concept.Code == code);
+        public IConcept GetConceptByAbsoluteCode(string absoluteCode) => _allConcepts.FirstOrDefault(concept => concept.AbsoluteCode == absoluteCode);
+
+        public IConceptPropertySource GetConceptPropertySourceByAbsoluteCode(string absoluteCode) =>
+            _allConcepts.SelectMany(concept => concept.ConceptPropertySources).FirstOrDefault(source => source.AbsoluteCode == absoluteCode);
+
+        internal void ConceptsChanged()
+        {
+            var concepts = Common.GetObjects<Concept>().Where(concept => concept.IsAlive).OrderBy(concept => concept.ObjectId).ToList();
+            _allConcepts.Assign(concepts);
+            _rootConcepts.Assign(concepts.Where(concept => concept.SuperConcept == null));
+        }
+
+        private IConcept Known(IConcept superConcept, string name, string code) =>
+            new Concept(this, (Concept)superConcept, null, name, code, CoreObjectStorageType.Permanent);
+
         public IConcept OwnConcept { get; }
-        public IConcept CodeConcept => throw new NotSupportedException(nameof(CodeConcept));
-        public IConcept ApplicabilityConcept => throw new NotSupportedException(nameof(ApplicabilityConcept));
-        public IConcept NameAndDescriptionConcept => throw new NotSupportedException(nameof(NameAndDescriptionConcept));
-        public IConcept ElementConcept => throw new NotSupportedException(nameof(ElementConcept));
-        public IConcept DocumentConcept => throw new NotSupportedException(nameof(DocumentConcept));
-        public IConcept GroupConcept => throw new NotSupportedException(nameof(GroupConcept));
-        public IConcept ViewpointConcept => throw new NotSupportedException(nameof(ViewpointConcept));
-        public IConcept FileConcept => throw new NotSupportedException(nameof(FileConcept));
-        public IConcept ExternalObjectsConcept => throw new NotSupportedException(nameof(ExternalObjectsConcept));
-        public IConcept IntegrationConcept => throw new NotSupportedException(nameof(IntegrationConcept));
-        public IConcept LinkTo1CConcept => throw new NotSupportedException(nameof(LinkTo1CConcept));
-        public IConcept LoodsmanConcept => throw new NotSupportedException(nameof(LoodsmanConcept));
-        public IConcept ManufacturerConcept => throw new NotSupportedException(nameof(ManufacturerConcept));
-        public IConcept ManufacturersSuppliersConcept => throw new NotSupportedException(nameof(ManufacturersSuppliersConcept));
-        public IConcept ProductManufacturerSupplierConcept => throw new NotSupportedException(nameof(ProductManufacturerSupplierConcept));
-        public IConcept MaterialsConcept => throw new NotSupportedException(nameof(MaterialsConcept));
-        public IConcept SortamentExemplarsConcept => throw new NotSupportedException(nameof(SortamentExemplarsConcept));
-        public IConcept StandardPartClassesConcept => throw new NotSupportedException(nameof(StandardPartClassesConcept));
-        public IConcept PartLibConcept => throw new NotSupportedException(nameof(PartLibConcept));
-        public IConcept PartLibCoatingConcept => throw new NotSupportedException(nameof(PartLibCoatingConcept));
-        public IConcept PartLibComponentConcept => throw new NotSupportedException(nameof(PartLibComponentConcept));
-        public IConcept PartLibComponentLibConcept => throw new NotSupportedException(nameof(PartLibComponentLibConcept));
-        public IConcept PartLibComponentPresentationConcept => throw new NotSupportedException(nameof(PartLibComponentPresentationConcept));
-        public IConcept PartLibElementConcept => throw new NotSupportedException(nameof(PartLibElementConcept));
-        public IConcept PartLibHotSpot1Concept => throw new NotSupportedException(nameof(PartLibHotSpot1Concept));
-        public IConcept PartLibHotSpot2Concept => throw new NotSupportedException(nameof(PartLibHotSpot2Concept));
-        public IConcept PartLibHotSpot3Concept => throw new NotSupportedException(nameof(PartLibHotSpot3Concept));
-        public IConcept PartLibHotSpotsConcept => throw new NotSupportedException(nameof(PartLibHotSpotsConcept));
-        public IConcept PartLibMassConcept => throw new NotSupportedException(nameof(PartLibMassConcept));
-        public IConcept PartLibMaterialConcept => throw new NotSupportedException(nameof(PartLibMaterialConcept));
-        public IConcept PartLibMethodConcept => throw new NotSupportedException(nameof(PartLibMethodConcept));
-        public IConcept PartLibPartConcept => throw new NotSupportedException(nameof(PartLibPartConcept));
-        public IConcept PartLibPresentationConcept => throw new NotSupportedException(nameof(PartLibPresentationConcept));
-        public IConcept PartLibSpcSectionConcept => throw new NotSupportedException(nameof(PartLibSpcSectionConcept));
+        public IConcept CodeConcept { get; }
+        public IConcept ApplicabilityConcept { get; }
+        public IConcept NameAndDescriptionConcept { get; }
+        public IConcept ElementConcept { get; }
+        public IConcept DocumentConcept { get; }
+        public IConcept GroupConcept { get; }
+        public IConcept ViewpointConcept { get; }
+        public IConcept FileConcept { get; }
+        public IConcept ExternalObjectsConcept { get; }
+        public IConcept IntegrationConcept { get; }
+        public IConcept LinkTo1CConcept { get; }
+        public IConcept LoodsmanConcept { get; }
+        public IConcept ManufacturerConcept { get; }
+        public IConcept ManufacturersSuppliersConcept { get; }
+        public IConcept ProductManufacturerSupplierConcept { get; }
+        public IConcept MaterialsConcept { get; }
+        public IConcept SortamentExemplarsConcept { get; }
+        public IConcept StandardPartClassesConcept { get; }
+        public IConcept PartLibConcept { get; }
+        public IConcept PartLibCoatingConcept { get; }
+        public IConcept PartLibComponentConcept { get; }
+        public IConcept PartLibComponentLibConcept { get; }
+        public IConcept PartLibComponentPresentationConcept { get; }
+        public IConcept PartLibElementConcept { get; }
+        public IConcept PartLibHotSpot1Concept { get; }
+        public IConcept PartLibHotSpot2Concept { get; }
+        public IConcept PartLibHotSpot3Concept { get; }
+        public IConcept PartLibHotSpotsConcept { get; }
+        public IConcept PartLibMassConcept { get; }
+        public IConcept PartLibMaterialConcept { get; }
+        public IConcept PartLibMethodConcept { get; }
+        public IConcept PartLibPartConcept { get; }
+        public IConcept PartLibPresentationConcept { get; }
+        public IConcept PartLibSpcSectionConcept { get; }
     }
 }

@@ -1,5 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.
 
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
@@ -13,6 +14,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Codification = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 {
@@ -120,5 +122,289 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         int Current { get; }
         int Max { get; }
         void Execute(CancellationToken cancellationToken);
+    }
+
+    // A contract holds its own property sources; it sees those of its super-contracts too, each through one
+    // contract property source of its own, and hands changes on to its sub-contracts.
+    public abstract class Contract : ModelObject, IContract
+    {
+        private readonly ModelCollection<IPropertySource> _propertySources;
+        private readonly ModelCollection<IPropertySource> _allPropertySources;
+        private readonly ModelCollection<IContractPropertySource> _contractPropertySources;
+
+        protected Contract(CommonModelRegistry registry, string kind, Guid? id) : base(registry, kind, id)
+        {
+            _propertySources = new ModelCollection<IPropertySource>(SubscriptionsManager);
+            _allPropertySources = new ModelCollection<IPropertySource>(SubscriptionsManager);
+            _contractPropertySources = new ModelCollection<IContractPropertySource>(SubscriptionsManager);
+        }
+
+        public abstract string Name { get; set; }
+        public abstract string AbsoluteCode { get; }
+        public IModelCollection<IPropertySource> AllPropertySources => _allPropertySources;
+        public IModelCollection<IPropertySource> PropertySources => _propertySources;
+        public IModelCollection<IContractPropertySource> ContractPropertySources => _contractPropertySources;
+
+        // The super-contracts from the farthest one down, and the direct sub-contracts.
+        protected abstract IEnumerable<Contract> SuperContracts { get; }
+        protected abstract IEnumerable<Contract> SubContracts { get; }
+
+        protected abstract ContractPropertySource CreateContractPropertySource(IPropertySource propertySource);
+
+        protected virtual void ContractPropertySourcesChanged() { }
+
+        // A definition is given once per contract line: not when this contract, a super- or a sub-contract has it already.
+        public bool CanCreatePropertySource(IPropertyDefinition definition) =>
+            definition != null && definition.IsAlive && !Related().Any(contract => contract._propertySources.Any(source => !source.IsLinked && source.Definition == definition));
+
+        public bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource) =>
+            linkedConceptPropertySource != null && CanCreatePropertySource(linkDefinitionEnd, linkedConceptPropertySource.GetPropertyDefinition());
+
+        public bool CanCreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition) =>
+            linkDefinitionEnd != null && definition != null && !Related().Any(contract =>
+                contract._propertySources.Any(source => source.LinkDefinitionEnd == linkDefinitionEnd && source.Definition == definition));
+
+        public IPropertySource CreatePropertySource(IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            CanCreatePropertySource(definition) ? AddPropertySource(new PropertySource(this, definition, null, null, StorageOf(storageType)))
+                : throw new InvalidOperationException("The property source cannot be created in this contract.");
+
+        public IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            CanCreatePropertySource(linkDefinitionEnd, definition) ? AddPropertySource(new PropertySource(this, definition, linkDefinitionEnd, null, StorageOf(storageType)))
+                : throw new InvalidOperationException("The linked property source cannot be created in this contract.");
+
+        public IPropertySource CreatePropertySource(ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource, CoreObjectStorageType storageType) =>
+            CanCreatePropertySource(linkDefinitionEnd, linkedConceptPropertySource)
+                ? AddPropertySource(new PropertySource(this, linkedConceptPropertySource.GetPropertyDefinition(), linkDefinitionEnd, linkedConceptPropertySource, StorageOf(storageType)))
+                : throw new InvalidOperationException("The linked property source cannot be created in this contract.");
+
+        public bool DeletePropertySource(IPropertySource propertySource)
+        {
+            if (propertySource == null || !_propertySources.Contains(propertySource))
+            {
+                return false;
+            }
+            _propertySources.Assign(_propertySources.Where(source => source != propertySource));
+            ((ModelObject)propertySource).Delete();
+            RefreshSources();
+            return true;
+        }
+
+        public void UpdatePropertySource(IPropertySource propertySource, IPropertyDefinition definition) =>
+            Update(propertySource, definition, null, null);
+
+        public void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IPropertyDefinition definition) =>
+            Update(propertySource, definition, linkDefinitionEnd, null);
+
+        public void UpdatePropertySource(IPropertySource propertySource, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource) =>
+            Update(propertySource, linkedConceptPropertySource?.GetPropertyDefinition(), linkDefinitionEnd, linkedConceptPropertySource);
+
+        public IPropertySource GetPropertySource(string propDefCode) =>
+            _allPropertySources.FirstOrDefault(source => !source.IsLinked && source.Definition?.Code == propDefCode);
+
+        public IContractPropertySource GetContractPropertySource(IPropertySource propertySource) =>
+            _contractPropertySources.FirstOrDefault(source => source.PropertySource == propertySource);
+
+        public IContractRealization GetContractRealization(IPropertyOwner propertyOwner) => propertyOwner?.GetContractRealization(this);
+
+        // Sets the sources this contract sees from its line, keeps one contract property source per source, then does the same below.
+        protected void RefreshSources()
+        {
+            _allPropertySources.Assign(SuperContracts.Append(this).SelectMany(contract => contract._propertySources).ToList());
+            foreach (var stale in _contractPropertySources.Where(source => !_allPropertySources.Contains(source.PropertySource)).ToList())
+            {
+                ((ModelObject)stale).Delete();
+            }
+            var kept = _contractPropertySources.Where(source => source.IsAlive).ToList();
+            kept.AddRange(_allPropertySources.Where(source => kept.All(item => item.PropertySource != source)).Select(CreateContractPropertySource));
+            _contractPropertySources.Assign(kept.OrderBy(source => source.Position).ThenBy(source => _allPropertySources.ToList().IndexOf(source.PropertySource)));
+            ContractPropertySourcesChanged();
+            ContractsPackageRegistry.Of(Registry)?.Refresh();
+            foreach (var subContract in SubContracts)
+            {
+                subContract.RefreshSources();
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var source in _contractPropertySources.ToList())
+            {
+                ((ModelObject)source).Delete();
+            }
+            foreach (var source in _propertySources.ToList())
+            {
+                ((ModelObject)source).Delete();
+            }
+            _propertySources.Assign(null);
+            _contractPropertySources.Assign(null);
+            ContractsPackageRegistry.Of(Registry)?.Refresh();
+        }
+
+        private IPropertySource AddPropertySource(PropertySource propertySource)
+        {
+            _propertySources.Assign(_propertySources.Append(propertySource));
+            RefreshSources();
+            return propertySource;
+        }
+
+        private void Update(IPropertySource propertySource, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource)
+        {
+            if (propertySource is not PropertySource source || !_propertySources.Contains(source))
+            {
+                throw new InvalidOperationException("The property source is not one of this contract's own.");
+            }
+            source.Set(definition, linkDefinitionEnd, linkedConceptPropertySource);
+        }
+
+        private CoreObjectStorageType StorageOf(CoreObjectStorageType storageType) => storageType == CoreObjectStorageType.Default ? StorageType : storageType;
+
+        private IEnumerable<Contract> Related()
+        {
+            var related = new List<Contract>();
+            void Down(Contract contract)
+            {
+                related.Add(contract);
+                foreach (var sub in contract.SubContracts)
+                {
+                    Down(sub);
+                }
+            }
+            Down(this);
+            return related.Concat(SuperContracts);
+        }
+    }
+
+    // One property source as a contract sees it: its own display name, position and flags.
+    public class ContractPropertySource : ModelObject, IContractPropertySource
+    {
+        private string _displayName;
+        private int _position;
+        private IMeasureUnit _defaultMeasureUnit;
+        private readonly Dictionary<string, bool> _flags = new Dictionary<string, bool>();
+
+        public ContractPropertySource(Contract contract, IPropertySource propertySource, string kind = "ContractPropertySource")
+            : base(contract.Registry, kind)
+        {
+            Contract = contract;
+            PropertySource = propertySource;
+            StorageType = propertySource.StorageType;
+            _position = contract.ContractPropertySources.Count;
+        }
+
+        public IContract Contract { get; }
+        public IPropertySource PropertySource { get; }
+        public string DisplayName => IsNameManuallySet ? _displayName : GetAutoGeneratedNamePreview();
+        public bool IsLinked => PropertySource.IsLinked;
+        public string AbsoluteCode => Contract is Codification.IAbsoluteCodeableApiObject codeable ? codeable.AbsoluteCode + "." + PropertySource.Definition?.Code : null;
+        public IModelCollection<IFormula> AllFormulas => throw new NotSupportedException(nameof(AllFormulas));
+        public IModelCollection<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers => throw new NotSupportedException(nameof(NestedContractPropertySourceWrappers));
+        // Given by the property values package when a default value is assigned.
+        public IPropertyValue DefaultPropertyValue { get; set; }
+        public IPublisher DefaultPropertyValueProperty => null;
+        public IPropertyValueOwnerData Data => throw new NotSupportedException(nameof(Data));
+
+        public int Position
+        {
+            get => _position;
+            set { _position = value; Changed(nameof(Position)); }
+        }
+
+        public IMeasureUnit DefaultMeasureUnit
+        {
+            get => _defaultMeasureUnit;
+            set { _defaultMeasureUnit = value; Changed(nameof(DefaultMeasureUnit)); }
+        }
+
+        public bool IsMandatory { get => Flag(); set => SetFlag(value); }
+        public bool IsHidden { get => Flag(); set => SetFlag(value); }
+        public bool IsSpecial { get => Flag(); set => SetFlag(value); }
+        public bool IsUnique { get => Flag(); set => SetFlag(value); }
+        public bool IsIndexable { get => Flag(); set => SetFlag(value); }
+        public bool IsDefaultIfEmpty { get => Flag(); set => SetFlag(value); }
+        public bool IsDynamic { get => Flag(); set => SetFlag(value); }
+        public bool IsPublic { get => Flag(); set => SetFlag(value); }
+        public bool IsDisplayedForSelection { get => Flag(); set => SetFlag(value); }
+        public bool IsSetBeforeApplying { get => Flag(); set => SetFlag(value); }
+        public bool IsUsedInModelFamiliesDefault { get => Flag(); set => SetFlag(value); }
+        public bool IsReadOnly { get => Flag(); set => SetFlag(value); }
+        public bool IsNameManuallySet { get => Flag(); set => SetFlag(value); }
+
+        // A flag can be changed where the contract is not permanent; a linked source takes no default,
+        // is never unique and is not indexed.
+        private bool Changeable => Contract.StorageType != CoreObjectStorageType.Permanent;
+        public bool IsDefaultEnabled => Changeable && !IsLinked;
+        public bool IsMandatoryEnabled => Changeable;
+        public bool IsHiddenEnabled => Changeable;
+        public bool IsSpecialEnabled => Changeable;
+        public bool IsUniqueEnabled => Changeable && !IsLinked;
+        public bool IsIndexableEnabled => Changeable && !IsLinked;
+        public bool IsDefaultIfEmptyEnabled => IsDefaultEnabled;
+        public bool IsDynamicEnabled => Changeable;
+        public bool IsPublicEnabled => Changeable;
+        public bool IsDisplayedForSelectionEnabled => Changeable;
+        public bool IsSetBeforeApplyingEnabled => Changeable;
+        public bool IsUsedInModelFamiliesDefaultEnabled => Changeable;
+        public bool IsReadOnlyEnabled => Changeable;
+
+        public string GetAutoGeneratedNamePreview()
+        {
+            var name = PropertySource.Definition?.Name;
+            return PropertySource.LinkDefinitionEnd == null ? name : PropertySource.LinkDefinitionEnd.Name + "." + name;
+        }
+
+        public IPropertyDefinition GetPropertyDefinition() => PropertySource.Definition;
+        public IPropertyDefinition GetPropDef() => PropertySource.Definition;
+        public IAppointedFormula GetAppointedFormula(IFormulaAppointer formulaAppointer) => throw new NotSupportedException(nameof(GetAppointedFormula));
+
+        public void SetDisplayName(string newDisplayName)
+        {
+            _displayName = newDisplayName;
+            IsNameManuallySet = !string.IsNullOrEmpty(newDisplayName);
+            Changed(nameof(DisplayName));
+        }
+
+        public void SetDefaultMeasureUnitForAllValues() => throw new NotSupportedException(nameof(SetDefaultMeasureUnitForAllValues));
+        public IList<IPublisher> GetChangingMeasureUnitProgressPublishers() => throw new NotSupportedException(nameof(GetChangingMeasureUnitProgressPublishers));
+        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueAsyncOperation() => throw new NotSupportedException(nameof(CreateSetIsUniqueAsyncOperation));
+        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueAsyncOperation() => throw new NotSupportedException(nameof(CreateResetIsUniqueAsyncOperation));
+
+        private bool Flag([CallerMemberName] string name = null) => _flags.TryGetValue(name, out var value) && value;
+
+        private void SetFlag(bool value, [CallerMemberName] string name = null)
+        {
+            _flags[name] = value;
+            Changed(name);
+            ContractsPackageRegistry.Of(Registry)?.Refresh();
+        }
+    }
+
+    // The contract property sources that are indexed and those that are public, over the whole store.
+    public class ContractsPackageRegistry : IContractsPackageRegistry
+    {
+        private static readonly ConditionalWeakTable<CommonModelRegistry, ContractsPackageRegistry> Registries = new ConditionalWeakTable<CommonModelRegistry, ContractsPackageRegistry>();
+        private readonly CommonModelRegistry _common;
+        private readonly ModelCollection<IContractPropertySource> _indexable;
+        private readonly ModelCollection<IContractPropertySource> _public;
+
+        public ContractsPackageRegistry(CommonModelRegistry common)
+        {
+            _common = common;
+            _indexable = new ModelCollection<IContractPropertySource>(common.SubscriptionsManager);
+            _public = new ModelCollection<IContractPropertySource>(common.SubscriptionsManager);
+            Registries.AddOrUpdate(common, this);
+            Refresh();
+        }
+
+        public IModelCollection<IContractPropertySource> AllIndexableContractPropertySources => _indexable;
+        public IModelCollection<IContractPropertySource> AllPublicContractPropertySources => _public;
+
+        internal static ContractsPackageRegistry Of(CommonModelRegistry common) => Registries.TryGetValue(common, out var registry) ? registry : null;
+
+        internal void Refresh()
+        {
+            var sources = _common.GetObjects<IContractPropertySource>().Where(source => source.IsAlive).OrderBy(source => source.ObjectId).ToList();
+            _indexable.Assign(sources.Where(source => source.IsIndexable));
+            _public.Assign(sources.Where(source => source.IsPublic));
+        }
     }
 }

@@ -2,6 +2,7 @@
 
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
@@ -159,5 +160,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ICustomCondition Condition { get; set; }
         IOwnerScope OwnerScope { get; set; }
         IUserOptions UserOptions { get; }
+    }
+
+    // A property definition given by a contract, directly or through a link definition end.
+    public class PropertySource : ModelObject, IPropertySource
+    {
+        public PropertySource(IContract ownerContract, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd,
+            IConceptPropertySource linkedConceptPropertySource, CoreObjectStorageType storageType)
+            : base(((ModelObject)ownerContract).Registry, "PropertySource")
+        {
+            OwnerContract = ownerContract;
+            StorageType = storageType;
+            Set(definition, linkDefinitionEnd, linkedConceptPropertySource);
+        }
+
+        public IContract OwnerContract { get; }
+        public IPropertyDefinition Definition { get; private set; }
+        public ILinkDefinitionEnd LinkDefinitionEnd { get; private set; }
+        public IConceptPropertySource LinkedConceptPropertySource { get; private set; }
+        public bool IsLinked => LinkDefinitionEnd != null;
+        public string AbsoluteCode => (OwnerContract as IAbsoluteCodeableApiObject)?.AbsoluteCode + "." + Definition?.Code;
+
+        public IPropertyDefinition GetPropertyDefinition() => Definition;
+        public IContractPropertySource GetContractPropertySource(IContract contract) => contract?.GetContractPropertySource(this);
+
+        public void Set(IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, IConceptPropertySource linkedConceptPropertySource)
+        {
+            Definition = definition;
+            LinkDefinitionEnd = linkDefinitionEnd;
+            LinkedConceptPropertySource = linkedConceptPropertySource;
+            Changed(nameof(Definition));
+        }
     }
 }

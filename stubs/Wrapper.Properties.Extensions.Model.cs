@@ -215,7 +215,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
-        public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));
+        public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common); private ContractsPackageRegistry _contracts;
         public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
 	/// Интерфейс понятия
 	/// </summary>
 	[GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-	public interface IConcept : IContract, ILinkScope, IPropertyOwnerScope, IDeleteableApiObject
+	public interface IConcept : IContract, ILinkScope, IPropertyOwnerScope, IDeleteableApiObject, IAbleToHaveChangeableName, IAbleToHaveDescription
 	{
 
 		/// <summary>

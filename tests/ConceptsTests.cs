@@ -1,0 +1,131 @@
+using FullMdm.Example;
+using Welletec.Polynom.Engine.Core.Exceptions;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class ConceptsTests
+{
+    // Every logged change asks the security registry for the current user, which is not in the stand-in
+    // yet; until it is, the concept tests run with the event log switched off.
+    private static FullMdmHost Open()
+    {
+        var host = FullMdmHost.Open();
+        host.Registry.EventLoggersSource.IsLoggingEnabled = false;
+        return host;
+    }
+
+    [Fact]
+    public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+
+        // Read back inside the transaction: its commit stamps the creator, which needs the security registry.
+        objects.StartTransaction();
+        var root = objects.CreateConcept("Machine", "M", description: "Any machine");
+        var sub = root.CreateSubConcept("Pump", "P");
+        var leaf = objects.CreateConcept("Vane pump", "V", sub);
+
+        Assert.Equal(("Machine", "M", "Any machine"), (root.Name, root.Code, root.Description));
+        Assert.Same(root, sub.SuperConcept);
+        Assert.Equal(new[] { sub }, root.SubConcepts);
+        Assert.Equal(new[] { sub, leaf }, root.AllSubConcepts);
+        Assert.Equal(new[] { sub, root }, leaf.AllSuperConcepts);
+        Assert.Equal("M.P.V", leaf.AbsoluteCode);
+        Assert.True(leaf.IsKindOf(root));
+        Assert.False(root.IsKindOf(leaf));
+        Assert.Contains(root, objects.RootConcepts);
+        Assert.DoesNotContain(sub, objects.RootConcepts);
+        Assert.Contains(leaf, objects.AllConcepts);
+        Assert.Same(sub, objects.GetByCode<IConcept>("P"));
+        Assert.Same(leaf, objects.Get<IConcept>("M.P.V"));
+    }
+
+    [Fact]
+    public void KnownConceptsAreThereFromTheStart()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+
+        var element = objects.GetKnownConcept(KnownConceptKind.Element);
+        var hotSpot = objects.GetKnownConcept(KnownConceptKind.PartLibHotSpot1);
+
+        Assert.Equal("Element", element.Name);
+        Assert.Equal(ObjectStorageType.Permanent, element.StorageType);
+        Assert.Same(objects.GetKnownConcept(KnownConceptKind.PartLibHotSpots), hotSpot.SuperConcept);
+        Assert.Contains(element, objects.RootConcepts);
+        Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownConcept((KnownConceptKind)(-1)));
+    }
+
+    [Fact]
+    public void ContractPropertySourcesStartEmptyAndLookupsWithoutAKeyGiveNull()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var concept = objects.CreateConcept("Valve");
+
+        Assert.Empty(concept.ContractPropertySources);
+        Assert.Empty(concept.ConceptPropertySources);
+        Assert.Empty(concept.AllPropertySources);
+        Assert.Null(concept.GetConceptPropertySource(""));
+        Assert.Null(concept.GetConceptPropertySource((string)null));
+        Assert.Null(concept.GetConceptPropertySource((IPropertyDefinition)null));
+        Assert.Null(concept.GetPropertySource(""));
+        Assert.Null(concept.GetConceptPropertySource((IPropertySource)null));
+        Assert.Empty(objects.AllIndexableContractPropertySources);
+    }
+
+    [Fact]
+    public void PermanentConceptRefusesPropertySourcesAndDeletion()
+    {
+        using var host = Open();
+        var known = host.Session.Objects.GetKnownConcept(KnownConceptKind.Document);
+
+        Assert.Throws<Exception>(() => known.CreatePropertySource((IPropertyDefinition)null));
+        Assert.Throws<ChangePermanentObjectException>(() => known.DeletePropertySource(null));
+        Assert.Throws<ChangePermanentObjectException>(() => known.Delete());
+        Assert.True(known.IsAlive());
+    }
+
+    [Fact]
+    public void BlankCodeAndDescriptionAreLeftOutOnCreationButAnEmptySubConceptDescriptionIsWritten()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var id = Guid.NewGuid();
+
+        var concept = objects.CreateConcept("Tank", "  ", description: " ", id: id);
+        var sub = concept.CreateSubConcept("Open tank", description: "");
+
+        Assert.Equal(id, concept.Id);
+        Assert.Null(concept.Code);
+        Assert.Null(concept.Description);
+        Assert.Equal("", sub.Description);
+        Assert.Null(objects.GetByCode<IConcept>(""));
+    }
+
+    [Fact]
+    public void DeletingAConceptDeletesItsSubConceptsAndDropsThemFromTheCollections()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var root = objects.CreateConcept("Vehicle", "VH");
+        var sub = root.CreateSubConcept("Car", "CR");
+        var other = objects.CreateConcept("Ship", "SH", root);
+
+        sub.Delete();
+
+        Assert.False(sub.IsAlive());
+        Assert.Equal(new[] { other }, root.SubConcepts);
+        Assert.DoesNotContain(sub, objects.AllConcepts);
+        Assert.Null(objects.GetByCode<IConcept>("CR"));
+
+        root.Delete();
+
+        Assert.False(other.IsAlive());
+        Assert.DoesNotContain(root, objects.RootConcepts);
+    }
+}
