@@ -48,14 +48,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
         private bool _isMandatory;
         private bool _isInheritable = true;
 
-        public AppointedConcept(ConceptAppointer conceptAppointer, IConcept concept, bool isPredefined = false)
-            : base(conceptAppointer.Registry, "AppointedConcept")
+        private readonly ConceptAppointing _appointing;
+
+        public AppointedConcept(ConceptAppointing appointing, IConcept concept, bool isPredefined = false)
+            : base(appointing.Appointer.Registry, "AppointedConcept")
         {
-            ConceptAppointer = conceptAppointer;
+            _appointing = appointing;
+            ConceptAppointer = (IConceptAppointer)appointing.Appointer;
             Concept = concept;
             IsPredefined = isPredefined;
-            StorageType = conceptAppointer.StorageType;
-            _position = conceptAppointer.AppointedConcepts.Count;
+            StorageType = appointing.Appointer.StorageType;
+            _position = appointing.AppointedConcepts.Count;
         }
 
         public IConcept Concept { get; }
@@ -74,21 +77,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
         {
             field = value;
             Changed(name);
-            ((ConceptAppointer)ConceptAppointer).Refresh();
+            _appointing.Refresh();
         }
     }
 
     // An appointment inherited from a super-appointer, as a sub-appointer overrides it.
     public class OverlappedAppointedConcept : ModelObject, IOverlappedAppointedConcept
     {
+        private readonly ConceptAppointing _appointing;
         private bool _isDisabled;
 
-        public OverlappedAppointedConcept(ConceptAppointer conceptAppointer, IAppointedConcept appointedConcept)
-            : base(conceptAppointer.Registry, "OverlappedAppointedConcept")
+        public OverlappedAppointedConcept(ConceptAppointing appointing, IAppointedConcept appointedConcept)
+            : base(appointing.Appointer.Registry, "OverlappedAppointedConcept")
         {
-            ConceptAppointer = conceptAppointer;
+            _appointing = appointing;
+            ConceptAppointer = (IConceptAppointer)appointing.Appointer;
             AppointedConcept = appointedConcept;
-            StorageType = conceptAppointer.StorageType;
+            StorageType = appointing.Appointer.StorageType;
         }
 
         public IAppointedConcept AppointedConcept { get; }
@@ -101,17 +106,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             {
                 _isDisabled = value;
                 Changed(nameof(IsDisabled));
-                ((ConceptAppointer)ConceptAppointer).Refresh();
+                _appointing.Refresh();
             }
         }
     }
 
-    // Base of the objects that appoint concepts (catalogs, groups and others). Its own appointments come
-    // first in all appointments, then the inheritable ones of the super-appointer; the effective ones are
-    // those not disabled here. A derived appointer gives its place in the hierarchy and calls Refresh when
-    // that place changes.
-    public abstract class ConceptAppointer : ModelObject, IConceptAppointer
+    // What an object that appoints concepts (a catalog, a group, ...) keeps: it holds one of these and hands its
+    // IConceptAppointer members to it. Its own appointments come first in all appointments, then the inheritable
+    // ones of the super-appointer; the effective ones are those not disabled here. The appointer calls Refresh
+    // when its place in the hierarchy changes and RemoveAll when it is deleted.
+    public class ConceptAppointing
     {
+        private static readonly ConditionalWeakTable<IConceptAppointer, ConceptAppointing> Appointings = new ConditionalWeakTable<IConceptAppointer, ConceptAppointing>();
+        private readonly Func<IConceptAppointer> _superAppointer;
+        private readonly Func<IEnumerable<IConceptAppointer>> _subAppointers;
         private readonly ModelCollection<IAppointedConcept> _appointedConcepts;
         private readonly ModelCollection<IAppointedConcept> _allAppointedConcepts;
         private readonly ModelCollection<IAppointedConcept> _effectiveAppointedConcepts;
@@ -119,16 +127,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
         private readonly List<OverlappedAppointedConcept> _overlapped = new List<OverlappedAppointedConcept>();
         private bool _isReverseOrder;
 
-        protected ConceptAppointer(CommonModelRegistry registry, string kind, Guid? id = null) : base(registry, kind, id)
+        public ConceptAppointing(ModelObject appointer, Func<IConceptAppointer> superAppointer, Func<IEnumerable<IConceptAppointer>> subAppointers)
         {
-            _appointedConcepts = new ModelCollection<IAppointedConcept>(SubscriptionsManager);
-            _allAppointedConcepts = new ModelCollection<IAppointedConcept>(SubscriptionsManager);
-            _effectiveAppointedConcepts = new ModelCollection<IAppointedConcept>(SubscriptionsManager);
-            _concepts = new ModelCollection<IConcept>(SubscriptionsManager);
+            Appointer = appointer;
+            _superAppointer = superAppointer;
+            _subAppointers = subAppointers;
+            _appointedConcepts = new ModelCollection<IAppointedConcept>(appointer.SubscriptionsManager);
+            _allAppointedConcepts = new ModelCollection<IAppointedConcept>(appointer.SubscriptionsManager);
+            _effectiveAppointedConcepts = new ModelCollection<IAppointedConcept>(appointer.SubscriptionsManager);
+            _concepts = new ModelCollection<IConcept>(appointer.SubscriptionsManager);
+            Appointings.AddOrUpdate((IConceptAppointer)appointer, this);
+            RefreshOwn();
         }
 
-        public abstract IConceptAppointer SuperAppointer { get; }
-        public abstract IModelCollection<IConceptAppointer> SubAppointers { get; }
+        public ModelObject Appointer { get; }
         public IModelCollection<IAppointedConcept> AppointedConcepts => _appointedConcepts;
         public IModelCollection<IAppointedConcept> AllAppointedConcepts => _allAppointedConcepts;
         public IModelCollection<IAppointedConcept> EffectiveAppointedConcepts => _effectiveAppointedConcepts;
@@ -140,7 +152,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             set
             {
                 _isReverseOrder = value;
-                Changed(nameof(IsReverseOrder));
                 Refresh();
             }
         }
@@ -159,7 +170,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             }
             appointedConcept = new AppointedConcept(this, concept);
             _appointedConcepts.Assign(_appointedConcepts.Append(appointedConcept));
-            (concept as Concept)?.AppointerChanged(this, true);
+            (concept as Concept)?.AppointerChanged((IConceptAppointer)Appointer, true);
             Refresh();
             return appointedConcept;
         }
@@ -172,7 +183,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
                 return false;
             }
             _appointedConcepts.Assign(_appointedConcepts.Where(item => item != appointedConcept));
-            (concept as Concept)?.AppointerChanged(this, false);
+            (concept as Concept)?.AppointerChanged((IConceptAppointer)Appointer, false);
             ((ModelObject)appointedConcept).Delete();
             Refresh();
             return true;
@@ -183,7 +194,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
         // Only an appointment inherited from above can be overlapped here; the overlap is made when first asked for.
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept)
         {
-            if (appointedConcept == null || appointedConcept.ConceptAppointer == this || !_allAppointedConcepts.Contains(appointedConcept))
+            if (appointedConcept == null || appointedConcept.ConceptAppointer == Appointer || !_allAppointedConcepts.Contains(appointedConcept))
             {
                 return null;
             }
@@ -198,9 +209,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
 
         public void Refresh()
         {
+            RefreshOwn();
+            foreach (var subAppointer in _subAppointers() ?? Enumerable.Empty<IConceptAppointer>())
+            {
+                if (Appointings.TryGetValue(subAppointer, out var subAppointing))
+                {
+                    subAppointing.Refresh();
+                }
+            }
+        }
+
+        private void RefreshOwn()
+        {
             _overlapped.RemoveAll(item => !item.AppointedConcept.IsAlive);
             var own = _appointedConcepts.OrderBy(item => item.Position).ToList();
-            var inherited = SuperAppointer?.AllAppointedConcepts.Where(item => item.IsInheritable && !own.Any(mine => mine.Concept == item.Concept))
+            var inherited = _superAppointer()?.AllAppointedConcepts.Where(item => item.IsInheritable && !own.Any(mine => mine.Concept == item.Concept))
                 ?? Enumerable.Empty<IAppointedConcept>();
             var all = own.Concat(inherited).ToList();
             if (_isReverseOrder)
@@ -210,13 +233,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             _allAppointedConcepts.Assign(all);
             _effectiveAppointedConcepts.Assign(all.Where(item => !item.IsDisabled && !_overlapped.Any(over => over.AppointedConcept == item && over.IsDisabled)));
             _concepts.Assign(_effectiveAppointedConcepts.Select(item => item.Concept));
-            foreach (var subAppointer in SubAppointers.OfType<ConceptAppointer>())
-            {
-                subAppointer.Refresh();
-            }
         }
 
-        protected override void OnDeleted()
+        public void RemoveAll()
         {
             foreach (var appointedConcept in _appointedConcepts.ToList())
             {

@@ -10,6 +10,11 @@ public class ConceptsTests
 {
     // Every logged change asks the security registry for the current user, which is not in the stand-in
     // yet; until it is, the concept tests run with the event log switched off.
+    // Run once the property definitions package (h17) and the references package (h18, with its catalogs and
+    // groups handing their IConceptAppointer members to a ConceptAppointing) are merged in.
+    private const string NeedsPropertyDefinitions = "Needs the property definitions package";
+    private const string NeedsAppointingGroups = "Needs catalogs and groups that appoint concepts";
+
     private static FullMdmHost Open()
     {
         var host = FullMdmHost.Open();
@@ -127,5 +132,86 @@ public class ConceptsTests
 
         Assert.False(other.IsAlive());
         Assert.DoesNotContain(root, objects.RootConcepts);
+    }
+
+    [Fact(Skip = NeedsPropertyDefinitions)]
+    public void PropertySourcesAreInheritedAndSeenThroughConceptPropertySources()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
+        var flow = group.CreateDoublePropertyDefinition("Flow", "FLOW");
+        var vanes = group.CreateIntegerPropertyDefinition("Vanes", "VANES");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var vanePump = pump.CreateSubConcept("Vane pump", "VP");
+
+        var flowSource = pump.CreatePropertySource(flow);
+        var vanesSource = vanePump.CreatePropertySource(vanes);
+
+        Assert.Same(pump, flowSource.OwnerContract);
+        Assert.Equal(new[] { flowSource, vanesSource }, vanePump.AllPropertySources);
+        Assert.Equal(new[] { flowSource }, pump.AllPropertySources);
+        var inherited = vanePump.GetConceptPropertySource(flow);
+        Assert.True(inherited.IsInherited);
+        Assert.Same(vanePump, inherited.Concept);
+        Assert.Equal("Flow", inherited.DisplayName);
+        Assert.False(vanePump.GetConceptPropertySource("VANES").IsInherited);
+        Assert.Same(inherited, objects.Get<IConceptPropertySource>("PMP.VP.FLOW"));
+        Assert.False(vanePump.CanCreatePropertySource(flow));
+        Assert.Throws<InvalidOperationException>(() => vanePump.CreatePropertySource(flow));
+    }
+
+    [Fact(Skip = NeedsPropertyDefinitions)]
+    public void ConceptPropertySourceFlagsAndDisplayNameAreKeptPerConcept()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var root = objects.CreateConcept("Part", "PRT");
+        var sub = root.CreateSubConcept("Bolt", "BLT");
+        var source = root.CreatePropertySource(label);
+        var own = root.GetConceptPropertySource(source);
+
+        own.IsIndexable = true;
+        own.IsMandatory = true;
+        own.SetDisplayNameIncludingInheritors("Marking");
+
+        Assert.True(own.IsMandatory);
+        Assert.False(sub.GetConceptPropertySource(source).IsMandatory);
+        Assert.Equal("Marking", sub.GetConceptPropertySource(source).DisplayName);
+        Assert.Equal(new IContractPropertySource[] { own }, objects.AllIndexableContractPropertySources);
+        Assert.True(root.DeletePropertySource(source));
+        Assert.Empty(sub.ConceptPropertySources);
+        Assert.Empty(objects.AllIndexableContractPropertySources);
+        Assert.False(root.DeletePropertySource(source));
+    }
+
+    [Fact(Skip = NeedsAppointingGroups)]
+    public void ConceptsAppointedToAGroupReachItsSubGroupsUnlessDisabledThere()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var hexBolts = bolts.CreateGroup("Hex bolts");
+        var bolt = objects.CreateConcept("Bolt", "BOLT");
+
+        var appointed = bolts.AddAppointedConcept(bolt);
+
+        Assert.Same(appointed, bolts.AddAppointedConcept(bolt));
+        Assert.Same(bolts, appointed.ConceptAppointer);
+        Assert.Equal(new[] { bolt }, hexBolts.Concepts);
+        Assert.Equal(new IConceptAppointer[] { bolts }, bolt.Appointers);
+        Assert.Same(appointed, bolt.GetAppointedConcept(hexBolts));
+        Assert.Null(appointed.GetOverlappedAppointedConcept(bolts));
+
+        appointed.GetOverlappedAppointedConcept(hexBolts).IsDisabled = true;
+        Assert.Empty(hexBolts.Concepts);
+        Assert.Equal(new[] { appointed }, hexBolts.AllAppointedConcepts);
+
+        Assert.True(bolts.RemoveAppointedConcept(bolt));
+        Assert.False(bolts.RemoveAppointedConcept(bolt));
+        Assert.Empty(bolt.Appointers);
+        Assert.Empty(hexBolts.AllAppointedConcepts);
     }
 }
