@@ -126,6 +126,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
             var common = new CommonModelRegistry(objectIdGenerator, objectSpace.SubscriptionsManager);
             CommonModelRegistry = common;
             PropertiesModelRegistry = new PropertiesModelRegistry(common, objectSpace);
+            TicketConcept = new Concept((ConceptsPackageRegistry)PropertiesModelRegistry.ConceptsPackageRegistry, null, null, "Ticket", "Ticket", Engine.Core.Entity.CoreObjectStorageType.Permanent);
         }
 
         public static ITicketsModelRegistry Create(IObjectSpace objectSpace, IObjectIdGenerator objectIdGenerator) => new TicketsModelRegistry(objectSpace, objectIdGenerator);
@@ -133,7 +134,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public IPropertiesModelRegistry PropertiesModelRegistry { get; }
         public ICommonModelRegistry CommonModelRegistry { get; }
         public ITicketsManager TicketsManager => throw new NotSupportedException(nameof(TicketsManager));
-        public IConcept TicketConcept => throw new NotSupportedException(nameof(TicketConcept));
+        public IConcept TicketConcept { get; }
         public IPropertyDefinition NumberPropertyDefinition => throw new NotSupportedException(nameof(NumberPropertyDefinition));
         public IPropertyDefinition PlannedDateOfCompletionPropertyDefinition => throw new NotSupportedException(nameof(PlannedDateOfCompletionPropertyDefinition));
         public IPropertyDefinition TicketCurrentAccountableUserPropertyDefinition => throw new NotSupportedException(nameof(TicketCurrentAccountableUserPropertyDefinition));

@@ -62,6 +62,7 @@ public class ConceptsTests
         Assert.Equal(ObjectStorageType.Permanent, element.StorageType);
         Assert.Same(objects.GetKnownConcept(KnownConceptKind.PartLibHotSpots), hotSpot.SuperConcept);
         Assert.Contains(element, objects.RootConcepts);
+        Assert.Equal("Ticket", objects.GetKnownConcept(KnownConceptKind.Ticket).Name);
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownConcept((KnownConceptKind)(-1)));
     }
 
