@@ -1,0 +1,213 @@
+using FullMdm.Example;
+using Welletec.Polynom.Engine.Core.Exceptions;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class ConceptsTests
+{
+    // Every logged change asks the security registry for the current user, which is not in the stand-in
+    // yet; until it is, the concept tests run with the event log switched off.
+    // Run once the property definitions package (h17) and the references package (h18, with its catalogs and
+    // groups handing their IConceptAppointer members to a ConceptAppointing) are merged in.
+    private const string NeedsPropertyDefinitions = "Needs the property definitions package";
+    private const string NeedsAppointingGroups = "Needs catalogs and groups that appoint concepts";
+
+    private static FullMdmHost Open() => FullMdmHost.Open();
+
+    [Fact]
+    public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+
+        // Read back inside the transaction: its commit stamps the creator, which needs the security registry.
+        objects.StartTransaction();
+        var root = objects.CreateConcept("Machine", "M", description: "Any machine");
+        var sub = root.CreateSubConcept("Pump", "P");
+        var leaf = objects.CreateConcept("Vane pump", "V", sub);
+
+        Assert.Equal(("Machine", "M", "Any machine"), (root.Name, root.Code, root.Description));
+        Assert.Same(root, sub.SuperConcept);
+        Assert.Equal(new[] { sub }, root.SubConcepts);
+        Assert.Equal(new[] { sub, leaf }, root.AllSubConcepts);
+        Assert.Equal(new[] { sub, root }, leaf.AllSuperConcepts);
+        Assert.Equal("M.P.V", leaf.AbsoluteCode);
+        Assert.True(leaf.IsKindOf(root));
+        Assert.False(root.IsKindOf(leaf));
+        Assert.Contains(root, objects.RootConcepts);
+        Assert.DoesNotContain(sub, objects.RootConcepts);
+        Assert.Contains(leaf, objects.AllConcepts);
+        Assert.Same(sub, objects.GetByCode<IConcept>("P"));
+        Assert.Same(leaf, objects.Get<IConcept>("M.P.V"));
+    }
+
+    [Fact]
+    public void KnownConceptsAreThereFromTheStart()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+
+        var element = objects.GetKnownConcept(KnownConceptKind.Element);
+        var hotSpot = objects.GetKnownConcept(KnownConceptKind.PartLibHotSpot1);
+
+        Assert.Equal("Element", element.Name);
+        Assert.Equal(ObjectStorageType.Permanent, element.StorageType);
+        Assert.Same(objects.GetKnownConcept(KnownConceptKind.PartLibHotSpots), hotSpot.SuperConcept);
+        Assert.Contains(element, objects.RootConcepts);
+        Assert.Equal("Ticket", objects.GetKnownConcept(KnownConceptKind.Ticket).Name);
+        Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownConcept((KnownConceptKind)(-1)));
+    }
+
+    [Fact]
+    public void ContractPropertySourcesStartEmptyAndLookupsWithoutAKeyGiveNull()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var concept = objects.CreateConcept("Valve");
+
+        Assert.Empty(concept.ContractPropertySources);
+        Assert.Empty(concept.ConceptPropertySources);
+        Assert.Empty(concept.AllPropertySources);
+        Assert.Null(concept.GetConceptPropertySource(""));
+        Assert.Null(concept.GetConceptPropertySource((string)null));
+        Assert.Null(concept.GetConceptPropertySource((IPropertyDefinition)null));
+        Assert.Null(concept.GetPropertySource(""));
+        Assert.Null(concept.GetConceptPropertySource((IPropertySource)null));
+        Assert.Empty(objects.AllIndexableContractPropertySources);
+    }
+
+    [Fact]
+    public void PermanentConceptRefusesPropertySourcesAndDeletion()
+    {
+        using var host = Open();
+        var known = host.Session.Objects.GetKnownConcept(KnownConceptKind.Document);
+
+        Assert.Throws<Exception>(() => known.CreatePropertySource((IPropertyDefinition)null));
+        Assert.Throws<ChangePermanentObjectException>(() => known.DeletePropertySource(null));
+        Assert.Throws<ChangePermanentObjectException>(() => known.Delete());
+        Assert.True(known.IsAlive());
+    }
+
+    [Fact]
+    public void BlankCodeAndDescriptionAreLeftOutOnCreationButAnEmptySubConceptDescriptionIsWritten()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var id = Guid.NewGuid();
+
+        var concept = objects.CreateConcept("Tank", "  ", description: " ", id: id);
+        var sub = concept.CreateSubConcept("Open tank", description: "");
+
+        Assert.Equal(id, concept.Id);
+        Assert.Null(concept.Code);
+        Assert.Null(concept.Description);
+        Assert.Equal("", sub.Description);
+        Assert.Null(objects.GetByCode<IConcept>(""));
+    }
+
+    [Fact]
+    public void DeletingAConceptDeletesItsSubConceptsAndDropsThemFromTheCollections()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var root = objects.CreateConcept("Vehicle", "VH");
+        var sub = root.CreateSubConcept("Car", "CR");
+        var other = objects.CreateConcept("Ship", "SH", root);
+
+        sub.Delete();
+
+        Assert.False(sub.IsAlive());
+        Assert.Equal(new[] { other }, root.SubConcepts);
+        Assert.DoesNotContain(sub, objects.AllConcepts);
+        Assert.Null(objects.GetByCode<IConcept>("CR"));
+
+        root.Delete();
+
+        Assert.False(other.IsAlive());
+        Assert.DoesNotContain(root, objects.RootConcepts);
+    }
+
+    [Fact(Skip = NeedsPropertyDefinitions)]
+    public void PropertySourcesAreInheritedAndSeenThroughConceptPropertySources()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
+        var flow = group.CreateDoublePropertyDefinition("Flow", "FLOW");
+        var vanes = group.CreateIntegerPropertyDefinition("Vanes", "VANES");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var vanePump = pump.CreateSubConcept("Vane pump", "VP");
+
+        var flowSource = pump.CreatePropertySource(flow);
+        var vanesSource = vanePump.CreatePropertySource(vanes);
+
+        Assert.Same(pump, flowSource.OwnerContract);
+        Assert.Equal(new[] { flowSource, vanesSource }, vanePump.AllPropertySources);
+        Assert.Equal(new[] { flowSource }, pump.AllPropertySources);
+        var inherited = vanePump.GetConceptPropertySource(flow);
+        Assert.True(inherited.IsInherited);
+        Assert.Same(vanePump, inherited.Concept);
+        Assert.Equal("Flow", inherited.DisplayName);
+        Assert.False(vanePump.GetConceptPropertySource("VANES").IsInherited);
+        Assert.Same(inherited, objects.Get<IConceptPropertySource>("PMP.VP.FLOW"));
+        Assert.False(vanePump.CanCreatePropertySource(flow));
+        Assert.Throws<InvalidOperationException>(() => vanePump.CreatePropertySource(flow));
+    }
+
+    [Fact(Skip = NeedsPropertyDefinitions)]
+    public void ConceptPropertySourceFlagsAndDisplayNameAreKeptPerConcept()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var root = objects.CreateConcept("Part", "PRT");
+        var sub = root.CreateSubConcept("Bolt", "BLT");
+        var source = root.CreatePropertySource(label);
+        var own = root.GetConceptPropertySource(source);
+
+        own.IsIndexable = true;
+        own.IsMandatory = true;
+        own.SetDisplayNameIncludingInheritors("Marking");
+
+        Assert.True(own.IsMandatory);
+        Assert.False(sub.GetConceptPropertySource(source).IsMandatory);
+        Assert.Equal("Marking", sub.GetConceptPropertySource(source).DisplayName);
+        Assert.Equal(new IContractPropertySource[] { own }, objects.AllIndexableContractPropertySources);
+        Assert.True(root.DeletePropertySource(source));
+        Assert.Empty(sub.ConceptPropertySources);
+        Assert.Empty(objects.AllIndexableContractPropertySources);
+        Assert.False(root.DeletePropertySource(source));
+    }
+
+    [Fact(Skip = NeedsAppointingGroups)]
+    public void ConceptsAppointedToAGroupReachItsSubGroupsUnlessDisabledThere()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var hexBolts = bolts.CreateGroup("Hex bolts");
+        var bolt = objects.CreateConcept("Bolt", "BOLT");
+
+        var appointed = bolts.AddAppointedConcept(bolt);
+
+        Assert.Same(appointed, bolts.AddAppointedConcept(bolt));
+        Assert.Same(bolts, appointed.ConceptAppointer);
+        Assert.Equal(new[] { bolt }, hexBolts.Concepts);
+        Assert.Equal(new IConceptAppointer[] { bolts }, bolt.Appointers);
+        Assert.Same(appointed, bolt.GetAppointedConcept(hexBolts));
+        Assert.Null(appointed.GetOverlappedAppointedConcept(bolts));
+
+        appointed.GetOverlappedAppointedConcept(hexBolts).IsDisabled = true;
+        Assert.Empty(hexBolts.Concepts);
+        Assert.Equal(new[] { appointed }, hexBolts.AllAppointedConcepts);
+
+        Assert.True(bolts.RemoveAppointedConcept(bolt));
+        Assert.False(bolts.RemoveAppointedConcept(bolt));
+        Assert.Empty(bolt.Appointers);
+        Assert.Empty(hexBolts.AllAppointedConcepts);
+    }
+}
