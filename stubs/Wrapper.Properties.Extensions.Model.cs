@@ -212,7 +212,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public ICommonModelRegistry CommonModelRegistry => _common;
         public IStorageModelRegistry StorageModelRegistry => throw new NotSupportedException(nameof(StorageModelRegistry));
         public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
-        public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
+        public IMeasurementsModelRegistry MeasurementsModelRegistry => _measurements ??= new MeasurementsModelRegistry(_common);
+        private MeasurementsModelRegistry _measurements;
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
         public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));

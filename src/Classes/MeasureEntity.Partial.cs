@@ -127,6 +127,9 @@ internal partial class MeasureEntity
         // Creation runs inside the unit logger so it is recorded.
         var measureUnit = Registry.EventLoggersSource.MeasureUnitLogger.LogCreating(() => id.HasId() ? WrapperMeasureEntity.CreateMeasureUnit(id.Value, name) : WrapperMeasureEntity.CreateMeasureUnit(name));
 
+        measureUnit.FromBasicFactor = fromBasicFactor;
+        measureUnit.FromBasicOffset = fromBasicOffset;
+
         // Designation and code are written only when given, so null keeps the wrapper defaults.
         if (designation != null)
         {
