@@ -21,6 +21,16 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.Statistic;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences
 {
@@ -102,5 +112,821 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IStringAttribute> ExtraLocations { get; }
         IModelCollection<ILinkDefinitionEnd> AvailableLinkDefinitionEndsForCompatibilitySearch { get; }
         IStringAttribute AddExtraLocation(string extraLocation);
+    }
+
+    // The in-memory standard references package: references hold catalogs, catalogs and groups hold groups,
+    // groups hold elements (an element may sit in more groups through multi-cataloged items).
+    public class StandardReferencesPackageRegistry : IStandardReferencesPackageRegistry
+    {
+        private readonly CommonModelRegistry _common;
+        private readonly AllStandardReferences _allStandardReferences;
+
+        public StandardReferencesPackageRegistry(CommonModelRegistry common)
+        {
+            _common = common;
+            _allStandardReferences = new AllStandardReferences(common);
+        }
+
+        public IAllStandardReferences AllStandardReferences => _allStandardReferences;
+        public IModelCollection<IReference> AllStandardReferencesCollection => _allStandardReferences.AllStandardReferencesOrderedCollection;
+
+        public IReference CreateReference(Guid id, string name)
+        {
+            var reference = new Reference(_common, _allStandardReferences, id, name);
+            _allStandardReferences.Add(reference);
+            return reference;
+        }
+
+        public IGroup CreateGroup(Guid id, IGroup parentGroup, string name) => ((Group)parentGroup).CreateGroup(id, name);
+        public IGroup CreateGroup(Guid id, ICatalog catalog, string name) => catalog.CreateGroup(id, name);
+
+        public IElement GetClassificationItemByUniqueId(string uniqueId) =>
+            uniqueId == null ? null : _common.GetObjects<Element>().FirstOrDefault(e => e.UniqueId == uniqueId);
+
+        public IElement GetClassificationItemByExtraLocation(string location) =>
+            location == null ? null : _common.GetObjects<Element>().FirstOrDefault(e => e.ExtraLocations.Any(l => l.Value == location));
+    }
+
+    public class AllStandardReferences : ModelObject, IAllStandardReferences
+    {
+        private readonly ModelCollection<IReference> _references;
+
+        public AllStandardReferences(CommonModelRegistry registry) : base(registry, "AllStandardReferences")
+        {
+            _references = new ModelCollection<IReference>(registry.SubscriptionsManager);
+        }
+
+        public IModelCollection<IReference> AllStandardReferencesOrderedCollection => _references;
+
+        internal void Add(IReference reference) => _references.Assign(_references.Append(reference));
+        internal void Remove(IReference reference) => _references.Assign(_references.Where(r => r != reference));
+
+        public bool Contains(IPropertyOwner propertyOwner) => _references.Any(r => r.Contains(propertyOwner));
+
+        // Members that none of this project's jobs reach.
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+    }
+
+    // What catalogs and groups share: name, description, icon, entry flag and their place in a reference.
+    public abstract class StructureNode : ModelObject
+    {
+        private string _name;
+        private string _description;
+        private int _iconCode;
+        private bool _isEntry;
+
+        protected StructureNode(CommonModelRegistry registry, string kind, Guid id, string name) : base(registry, kind, id)
+        {
+            _name = name;
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+
+        public bool IsEntry
+        {
+            get => _isEntry;
+            set
+            {
+                _isEntry = value;
+                if (value)
+                {
+                    StructureItemReference.EnsureRoleEntry((IReferenceEntry)this);
+                }
+                else
+                {
+                    StructureItemReference.DeleteReferenceEntry((IReferenceEntry)this);
+                }
+                Changed(nameof(IsEntry));
+            }
+        }
+
+        public abstract IReference StructureItemReference { get; }
+        public abstract IModelCollection<IGroup> Groups { get; }
+
+        // Every element below the node, each once.
+        public IEnumerable<IElement> AllElements => Groups.OfType<Group>().SelectMany(g => g.Elements.Concat(g.AllElements)).Distinct();
+
+        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
+
+        internal Group NewGroup(Guid id, string name, Catalog catalog, Group parentGroup)
+        {
+            var group = new Group(Registry, catalog, parentGroup, id, name);
+            ((ModelCollection<IGroup>)Groups).Assign(Groups.Append(group));
+            return group;
+        }
+
+        internal void RemoveGroup(IGroup group) => ((ModelCollection<IGroup>)Groups).Assign(Groups.Where(g => g != group));
+        internal void AddGroup(IGroup group) => ((ModelCollection<IGroup>)Groups).Assign(Groups.Append(group));
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in Groups.ToList())
+            {
+                group.Delete();
+            }
+            if (_isEntry && StructureItemReference.IsAlive)
+            {
+                StructureItemReference.DeleteReferenceEntry((IReferenceEntry)this);
+            }
+        }
+    }
+
+    public class Reference : ModelObject, IReference
+    {
+        private readonly AllStandardReferences _all;
+        private readonly ModelCollection<ICatalog> _catalogs;
+        private readonly ModelCollection<IReferenceEntry> _entries;
+        private string _name;
+        private string _description;
+        private int _iconCode;
+
+        public Reference(CommonModelRegistry registry, AllStandardReferences all, Guid id, string name) : base(registry, "Reference", id)
+        {
+            _all = all;
+            _name = name;
+            _catalogs = new ModelCollection<ICatalog>(registry.SubscriptionsManager);
+            _entries = new ModelCollection<IReferenceEntry>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+        public IModelCollection<ICatalog> Catalogs => _catalogs;
+        public IModelCollection<IReferenceEntry> Entries => _entries;
+        public IReference StructureItemReference => this;
+
+        public ICatalog CreateCatalog(Guid id, string name)
+        {
+            var catalog = new Catalog(Registry, this, id, name);
+            _catalogs.Assign(_catalogs.Append(catalog));
+            return catalog;
+        }
+
+        public void EnsureRoleEntry(IReferenceEntry entry)
+        {
+            if (!_entries.Contains(entry))
+            {
+                _entries.Assign(_entries.Append(entry));
+            }
+        }
+
+        public void DeleteReferenceEntry(IReferenceEntry entry) => _entries.Assign(_entries.Where(e => e != entry));
+
+        public IReference Copy(string nameOfTheCopy, ClassificationCopyingOptions options)
+        {
+            var copy = new Reference(Registry, _all, Guid.NewGuid(), nameOfTheCopy) { Description = Description, IconCode = IconCode };
+            _all.Add(copy);
+            foreach (var catalog in _catalogs.ToList())
+            {
+                catalog.CopyTo(copy, catalog.Name, options, null);
+            }
+            return copy;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => _catalogs.OfType<Catalog>().Any(c => c.Contains(propertyOwner));
+
+        internal void RemoveCatalog(ICatalog catalog) => _catalogs.Assign(_catalogs.Where(c => c != catalog));
+        internal void AddCatalog(ICatalog catalog) => _catalogs.Assign(_catalogs.Append(catalog));
+
+        protected override void OnDeleted()
+        {
+            foreach (var catalog in _catalogs.ToList())
+            {
+                catalog.Delete();
+            }
+            _all.Remove(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
+        IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
+        IReferenceSecurity IReference.Security { get => throw new NotSupportedException("Security"); }
+        IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
+        IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
+        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    public class Catalog : StructureNode, ICatalog
+    {
+        private readonly Reference _reference;
+        private readonly ModelCollection<IGroup> _groups;
+
+        public Catalog(CommonModelRegistry registry, Reference reference, Guid id, string name) : base(registry, "Catalog", id, name)
+        {
+            _reference = reference;
+            _groups = new ModelCollection<IGroup>(registry.SubscriptionsManager);
+        }
+
+        public IReference Reference => _reference;
+        public override IReference StructureItemReference => _reference;
+        public override IModelCollection<IGroup> Groups => _groups;
+
+        public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, this, null);
+
+        public ICatalog CopyTo(IReference destinationReference, string nameOfTheCopy, ClassificationCopyingOptions options, ICheckProtectionCallback checkProtectionCallback)
+        {
+            var copy = (Catalog)destinationReference.CreateCatalog(Guid.NewGuid(), nameOfTheCopy);
+            copy.Description = Description;
+            copy.IconCode = IconCode;
+            if (options.HasFlag(ClassificationCopyingOptions.Structure))
+            {
+                foreach (var group in _groups.ToList())
+                {
+                    group.CopyTo(copy, group.Name, options);
+                }
+            }
+            return copy;
+        }
+
+        protected override void OnDeleted()
+        {
+            base.OnDeleted();
+            _reference.RemoveCatalog(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        IReference IReferenceEntry.DerivedReference { get => throw new NotSupportedException("DerivedReference"); }
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+    }
+
+    public class Group : StructureNode, IGroup
+    {
+        private readonly ModelCollection<IGroup> _groups;
+        private readonly ModelCollection<IElement> _elements;
+        private readonly ModelCollection<IMultiCatalogedItem> _multiCatalogedItems;
+        private Catalog _catalog;
+        private Group _parentGroup;
+        private ApplicabilityKind _applicability;
+        private bool _hasElementFactory;
+
+        public Group(CommonModelRegistry registry, Catalog catalog, Group parentGroup, Guid id, string name) : base(registry, "Group", id, name)
+        {
+            _catalog = catalog ?? parentGroup._catalog;
+            _parentGroup = parentGroup;
+            _groups = new ModelCollection<IGroup>(registry.SubscriptionsManager);
+            _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
+            _multiCatalogedItems = new ModelCollection<IMultiCatalogedItem>(registry.SubscriptionsManager);
+        }
+
+        public ICatalog ParentCatalog => _catalog;
+        public IGroup ParentGroup => _parentGroup;
+        public IBaseCatalog BaseCatalog => _catalog;
+        public IBaseGroup BaseParentGroup => _parentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
+        public override IReference StructureItemReference => _catalog.Reference;
+        public override IModelCollection<IGroup> Groups => _groups;
+
+        // The elements of the group: those it owns and those added to it as multi-cataloged items.
+        public IModelCollection<IElement> Elements => _elements;
+        public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
+        public IModelCollection<IModelObject> ApplicableChildItemsOrdered =>
+            new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_elements.Where(e => e.Applicability != ApplicabilityKind.Forbidden)));
+
+        public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
+        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; Changed(nameof(HasElementFactory)); } }
+
+        public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, _catalog, this);
+
+        public IElement CreateElement(string name, byte protection) => CreateElement(Guid.NewGuid(), name, protection);
+
+        public IElement CreateElement(Guid id, string name, byte protection)
+        {
+            var element = new Element(Registry, this, id, name, protection);
+            AddOwnElement(element);
+            return element;
+        }
+
+        public IMultiCatalogedItem AddElement(IElement element) => AddElement(element, Guid.NewGuid());
+
+        public IMultiCatalogedItem AddElement(IElement element, Guid multiCatalogedItemId)
+        {
+            if (element == null)
+            {
+                throw new ArgumentNullException(nameof(element));
+            }
+            if (_elements.Contains(element))
+            {
+                throw new WrappersException($"The element '{element.Name}' is in the group '{Name}' already.");
+            }
+            var item = new MultiCatalogedItem(Registry, (Element)element, this, multiCatalogedItemId);
+            _multiCatalogedItems.Assign(_multiCatalogedItems.Append(item));
+            AddOwnElement(element);
+            return item;
+        }
+
+        public bool RemoveMultiCatalogedItem(IMultiCatalogedItem multiCatalogedItem)
+        {
+            if (!_multiCatalogedItems.Contains(multiCatalogedItem))
+            {
+                return false;
+            }
+            ((ModelObject)multiCatalogedItem).Delete();
+            return true;
+        }
+
+        // Takes the element out of this group; when this is its last group it is deleted only if asked to.
+        public bool ExcludeMultiCatalogedElement(IGroupPropertyOwner groupPropertyOwner, bool deleteLastItem)
+        {
+            if (groupPropertyOwner is not Element element || !_elements.Contains(element))
+            {
+                return false;
+            }
+            if (element.ParentGroups.Count == 1)
+            {
+                if (!deleteLastItem)
+                {
+                    return false;
+                }
+                element.Delete();
+                return true;
+            }
+            element.LeaveGroup(this);
+            return true;
+        }
+
+        public bool CanMoveTo(IBaseGroup group) => group is Group target && target != this && !target.AllParentNodes.Contains(this) && target.StructureItemReference == StructureItemReference;
+        public bool CanMoveTo(ICatalog catalog) => catalog is Catalog target && target.Reference == StructureItemReference;
+
+        public bool MoveTo(IBaseGroup group)
+        {
+            if (!CanMoveTo(group))
+            {
+                return false;
+            }
+            var target = (Group)group;
+            Detach();
+            _parentGroup = target;
+            SetCatalog(target._catalog);
+            target.AddGroup(this);
+            Changed(nameof(ParentGroup));
+            return true;
+        }
+
+        public bool MoveTo(ICatalog catalog)
+        {
+            if (!CanMoveTo(catalog))
+            {
+                return false;
+            }
+            var target = (Catalog)catalog;
+            Detach();
+            _parentGroup = null;
+            SetCatalog(target);
+            target.AddGroup(this);
+            Changed(nameof(ParentCatalog));
+            return true;
+        }
+
+        public IGroup CopyTo(IGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
+        {
+            var copy = groupOwner switch
+            {
+                Group group => (Group)group.CreateGroup(Guid.NewGuid(), nameOfTheCopy),
+                Catalog catalog => (Group)catalog.CreateGroup(Guid.NewGuid(), nameOfTheCopy),
+                _ => throw new ArgumentException("A group is copied into a catalog or a group.", nameof(groupOwner))
+            };
+            copy.Description = Description;
+            copy.IconCode = IconCode;
+            copy.Applicability = Applicability;
+            if (options.HasFlag(ClassificationCopyingOptions.Elements))
+            {
+                foreach (var element in _elements.ToList())
+                {
+                    element.CopyTo(copy, element.Name, ClassificationItemCopyingOptions.None, null, false);
+                }
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.Structure))
+            {
+                foreach (var group in _groups.ToList())
+                {
+                    group.CopyTo(copy, group.Name, options);
+                }
+            }
+            return copy;
+        }
+
+        internal void AddOwnElement(IElement element)
+        {
+            _elements.Assign(_elements.Append(element));
+            ((Element)element).JoinGroup(this);
+        }
+
+        // Takes the element and its multi-cataloged item out of the group.
+        internal void RemoveElementOnly(IElement element)
+        {
+            _elements.Assign(_elements.Where(e => e != element));
+            var items = _multiCatalogedItems.Where(i => i.GroupPropertyOwner == element).ToList();
+            _multiCatalogedItems.Assign(_multiCatalogedItems.Except(items));
+            foreach (var item in items)
+            {
+                ((ModelObject)item).Delete();
+            }
+        }
+
+        internal void RemoveItemOnly(IMultiCatalogedItem item) => _multiCatalogedItems.Assign(_multiCatalogedItems.Where(i => i != item));
+
+        private void Detach()
+        {
+            if (_parentGroup != null)
+            {
+                _parentGroup.RemoveGroup(this);
+            }
+            else
+            {
+                _catalog.RemoveGroup(this);
+            }
+        }
+
+        private void SetCatalog(Catalog catalog)
+        {
+            _catalog = catalog;
+            foreach (var group in _groups.OfType<Group>())
+            {
+                group.SetCatalog(catalog);
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            base.OnDeleted();
+            foreach (var element in _elements.OfType<Element>().ToList())
+            {
+                if (element.ParentGroups.Count == 1)
+                {
+                    element.Delete();
+                }
+                else
+                {
+                    element.LeaveGroup(this);
+                }
+            }
+            Detach();
+        }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+        IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
+        CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
+        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        IReference IReferenceEntry.DerivedReference { get => throw new NotSupportedException("DerivedReference"); }
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    public class Element : ModelObject, IElement
+    {
+        private readonly ModelCollection<IMultiGroup> _parentGroups;
+        private readonly ModelCollection<IStringAttribute> _extraLocations;
+        private readonly byte _protection;
+        private Group _ownerGroup;
+        private string _name;
+        private string _description;
+        private string _uniqueId;
+        private ApplicabilityKind _applicability;
+
+        public Element(CommonModelRegistry registry, Group ownerGroup, Guid id, string name, byte protection) : base(registry, "Element", id)
+        {
+            _ownerGroup = ownerGroup;
+            _name = name;
+            _protection = protection;
+            _parentGroups = new ModelCollection<IMultiGroup>(registry.SubscriptionsManager);
+            _extraLocations = new ModelCollection<IStringAttribute>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
+        public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
+        public IModelCollection<IMultiGroup> ParentGroups => _parentGroups;
+        public IGroup OwnerGroup => _ownerGroup;
+        public IElement LinkedElement => this;
+        public IModelCollection<IStringAttribute> ExtraLocations => _extraLocations;
+
+        public IBaseGroup OwnerBaseGroup
+        {
+            get => _ownerGroup;
+            set => MoveTo((IMultiGroup)value);
+        }
+
+        public byte GetProtection() => _protection;
+
+        public IStringAttribute AddExtraLocation(string extraLocation)
+        {
+            if (string.IsNullOrEmpty(extraLocation))
+            {
+                throw new ArgumentException("An extra location may not be empty.", nameof(extraLocation));
+            }
+            var attribute = new StringAttribute(Registry, this, extraLocation, a => _extraLocations.Assign(_extraLocations.Where(l => l != a)));
+            _extraLocations.Assign(_extraLocations.Append(attribute));
+            return attribute;
+        }
+
+        // Moves the element out of its owner group into the target; a group it sits in already by a
+        // multi-cataloged item becomes its owner group.
+        public void MoveTo(IMultiGroup group)
+        {
+            if (group is not Group target)
+            {
+                throw new ArgumentNullException(nameof(group));
+            }
+            if (target == _ownerGroup)
+            {
+                return;
+            }
+            var oldGroup = _ownerGroup;
+            var item = target.MultiCatalogedItems.FirstOrDefault(i => i.GroupPropertyOwner == this);
+            if (item != null)
+            {
+                target.RemoveItemOnly(item);
+                ((ModelObject)item).Delete();
+            }
+            else
+            {
+                target.AddOwnElement(this);
+            }
+            _ownerGroup = target;
+            LeaveGroup(oldGroup);
+            Changed(nameof(OwnerGroup));
+        }
+
+        public IGroupPropertyOwner CopyTo(IMultiGroup destinationGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options,
+            ICheckProtectionCallback checkProtectionCallback, bool checkLinkScopes)
+        {
+            if (destinationGroup is not Group target)
+            {
+                throw new ArgumentNullException(nameof(destinationGroup));
+            }
+            var copy = (Element)target.CreateElement(nameOfTheCopy, _protection);
+            copy.Description = Description;
+            copy.Applicability = Applicability;
+            return copy;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner == this;
+
+        internal void JoinGroup(Group group)
+        {
+            if (!_parentGroups.Contains(group))
+            {
+                _parentGroups.Assign(_parentGroups.Append(group));
+            }
+        }
+
+        // Leaves one group; when it was the owner group, the next group it sits in becomes the owner.
+        internal void LeaveGroup(Group group)
+        {
+            group.RemoveElementOnly(this);
+            _parentGroups.Assign(_parentGroups.Where(g => g != group));
+            if (_ownerGroup == group)
+            {
+                var next = (Group)_parentGroups.FirstOrDefault();
+                if (next != null)
+                {
+                    var item = next.MultiCatalogedItems.FirstOrDefault(i => i.GroupPropertyOwner == this);
+                    if (item != null)
+                    {
+                        next.RemoveItemOnly(item);
+                        ((ModelObject)item).Delete();
+                    }
+                }
+                _ownerGroup = next;
+                Changed(nameof(OwnerGroup));
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _parentGroups.OfType<Group>().ToList())
+            {
+                group.RemoveElementOnly(this);
+            }
+            _parentGroups.Assign(Enumerable.Empty<IMultiGroup>());
+            foreach (var location in _extraLocations.ToList())
+            {
+                location.Delete();
+            }
+        }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IViewpoint> IElement.Viewpoints { get => throw new NotSupportedException("Viewpoints"); }
+        IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
+        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    // One more group that an element sits in, besides its owner group.
+    public class MultiCatalogedItem : ModelObject, IMultiCatalogedItem
+    {
+        private readonly Element _element;
+        private readonly Group _group;
+
+        public MultiCatalogedItem(CommonModelRegistry registry, Element element, Group group, Guid id) : base(registry, "MultiCatalogedItem", id)
+        {
+            _element = element;
+            _group = group;
+        }
+
+        public IGroupPropertyOwner GroupPropertyOwner => _element;
+        public IMultiGroup MultiGroup => _group;
+        public string Name => _element.Name;
+
+        // Deleting the item takes the element out of the group.
+        protected override void OnDeleted()
+        {
+            if (_group.MultiCatalogedItems.Contains(this))
+            {
+                _group.RemoveItemOnly(this);
+                _element.LeaveGroup(_group);
+            }
+        }
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
+        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
+        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 }

@@ -219,7 +219,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));
         public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
-        public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
+        public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => _standardReferences ??= new StandardReferencesPackageRegistry(_common);
+        private StandardReferencesPackageRegistry _standardReferences;
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
         public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
