@@ -33,4 +33,44 @@ public class MeasurementsTests
         Assert.Equal(2.5, millimetre.ConvertTo(metre, 2500));
         Assert.Equal("Length", millimetre.MeasureEntity.Name);
     }
+
+    [Fact]
+    public void ConversionAppliesOffsetBothWaysAndPassesThroughWithoutTarget()
+    {
+        using var host = Open();
+        var temperature = host.Session.Objects.CreateMeasureEntity("Temperature");
+        var celsius = temperature.CreateMeasureUnit("Celsius");
+        var fahrenheit = temperature.CreateMeasureUnit("Fahrenheit", fromBasicFactor: 1.8, fromBasicOffset: 32);
+        var kelvin = temperature.CreateMeasureUnit("Kelvin", fromBasicOffset: 273.15);
+
+        Assert.Equal(212, celsius.ConvertTo(fahrenheit, 100), 9);
+        Assert.Equal(100, fahrenheit.ConvertTo(celsius, 212), 9);
+        Assert.Equal(373.15, fahrenheit.ConvertTo(kelvin, 212), 9);
+        Assert.Equal(42, kelvin.ConvertTo(null, 42));
+
+        temperature.BasicUnit = kelvin;
+        Assert.True(kelvin.IsBasic);
+        Assert.False(celsius.IsBasic);
+    }
+
+    [Fact]
+    public void EntitiesAndUnitsAreFoundByCodeAndGoWhenDeleted()
+    {
+        using var host = Open();
+        var objects = host.Session.Objects;
+        var mass = objects.CreateMeasureEntity("Mass", code: "MASS");
+        var kilogram = mass.CreateMeasureUnit("Kilogram", code: "KG");
+        var gram = mass.CreateMeasureUnit("Gram", fromBasicFactor: 1000, code: "G");
+
+        Assert.Same(mass.WrapperMeasureEntity, objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>("MASS").WrapperMeasureEntity);
+        Assert.Equal("Gram", objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>("G").Name);
+
+        gram.Delete();
+        Assert.Equal("Kilogram", Assert.Single(mass.Units).Name);
+        Assert.Null(objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>("G"));
+
+        mass.Delete();
+        Assert.False(kilogram.IsAlive());
+        Assert.DoesNotContain(objects.AllMeasureEntities, e => e.Name == "Mass");
+    }
 }

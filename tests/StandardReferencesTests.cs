@@ -50,4 +50,82 @@ public class StandardReferencesTests
         Assert.False(element.IsAlive());
         Assert.Empty(nuts.Elements);
     }
+
+    [Fact]
+    public void GroupMovesOnlyWhereItMayAndCopiesItsStructure()
+    {
+        using var host = MeasurementsTests.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var fasteners = reference.CreateCatalog("Fasteners");
+        var tools = reference.CreateCatalog("Tools");
+        var bolts = fasteners.CreateGroup("Bolts");
+        var hexBolts = bolts.CreateGroup("Hex bolts");
+        hexBolts.CreateElement("M8x40");
+
+        Assert.False(bolts.CanMoveTo(hexBolts));
+        Assert.False(bolts.MoveTo(hexBolts));
+        Assert.False(bolts.MoveTo(null));
+        Assert.True(bolts.MoveTo(tools));
+        Assert.Empty(fasteners.Groups);
+        Assert.Equal("Tools", hexBolts.ParentCatalog.Name);
+
+        var copy = bolts.CopyTo(fasteners, "Bolts 2", ClassificationCopyingOptions.Structure | ClassificationCopyingOptions.Elements);
+        Assert.Equal("Bolts 2", Assert.Single(fasteners.Groups).Name);
+        Assert.Equal("M8x40", Assert.Single(Assert.Single(copy.Groups).Elements).Name);
+    }
+
+    [Fact]
+    public void ElementInTwoGroupsIsRemovedFromOneAndDeletedFromTheLast()
+    {
+        using var host = MeasurementsTests.Open();
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var standard = catalog.CreateGroup("Standard");
+        var element = bolts.CreateElement("M8x40");
+
+        var item = standard.AddElement(element);
+        Assert.Equal("Standard", item.MultiGroup.Name);
+        Assert.Equal(2, element.ParentGroups.Count);
+        Assert.Single(standard.MultiCatalogedItems);
+
+        Assert.True(bolts.RemoveElement(element));
+        Assert.True(element.IsAlive());
+        Assert.Equal("Standard", element.OwnerGroup.Name);
+        Assert.Empty(standard.MultiCatalogedItems);
+
+        Assert.True(standard.RemoveElement(element));
+        Assert.False(element.IsAlive());
+    }
+
+    [Fact]
+    public void ElementIsFoundByUniqueIdAndExtraLocation()
+    {
+        using var host = MeasurementsTests.Open();
+        var objects = host.Session.Objects;
+        var element = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts").CreateElement("M8x40");
+        element.UniqueId = "U-1";
+        var location = element.CreateExtraLocation("Parts.Old.M8x40");
+
+        Assert.Equal("M8x40", objects.GetByUniqueId("U-1").Name);
+        Assert.Equal("Parts.Old.M8x40", Assert.Single(element.ExtraLocations).Value);
+        Assert.Same(element.WrapperElement, host.Registry.PropertiesModelRegistry.StandardReferencesPackageRegistry.GetClassificationItemByExtraLocation(location.Value));
+    }
+
+    [Fact]
+    public void ReferenceCopyCarriesCatalogsAndDeleteTakesThemAway()
+    {
+        using var host = MeasurementsTests.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        catalog.CreateGroup("Bolts").CreateElement("M8x40");
+
+        var copy = reference.Copy("Parts 2", ClassificationCopyingOptions.Structure);
+        Assert.Equal("Bolts", Assert.Single(Assert.Single(copy.Catalogs).Groups).Name);
+        Assert.Empty(copy.Catalogs[0].Groups[0].Elements);
+
+        reference.Delete();
+        Assert.False(catalog.IsAlive());
+        Assert.Equal(new[] { "Parts 2" }, objects.AllReferences.Select(r => r.Name));
+    }
 }
