@@ -4,6 +4,7 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customizing;
@@ -14,6 +15,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using Welletec.Polynom.Engine.Core.Entity;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
@@ -159,5 +161,71 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ICustomCondition Condition { get; set; }
         IOwnerScope OwnerScope { get; set; }
         IUserOptions UserOptions { get; }
+    }
+
+    // The in-memory search package: only the object search by one property value is in so far.
+    public class SearchPackageRegistry : ISearchPackageRegistry
+    {
+        private readonly CommonModelRegistry _common;
+
+        public SearchPackageRegistry(CommonModelRegistry common)
+        {
+            _common = common;
+        }
+
+        // The owners that realize the contract and whose value of the definition matches the value.
+        public IObjectsSearch SearchObjects(IContract contract, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, ConditionOperation operation,
+            StringComparisonMode comparisonMode, PropertyValueProxy value, bool includeLinked)
+        {
+            if (linkDefinitionEnd != null || includeLinked)
+            {
+                throw new NotSupportedException("SearchObjects through links");
+            }
+            var found = _common.GetObjects<IPropertyOwner>()
+                .Where(owner => owner.IsAlive && owner is not IPropertyOwnerScopeItem && owner.Realizes(contract)
+                                && Matches(owner.GetPropertyValue(definition.Code)?.ToProxy(), value, comparisonMode))
+                .ToList();
+            return new ObjectsSearch(found, definition);
+        }
+
+        private static bool Matches(PropertyValueProxy ownValue, PropertyValueProxy value, StringComparisonMode comparisonMode)
+        {
+            if (ownValue is StringPropertyValueProxy ownString && value is StringPropertyValueProxy wanted)
+            {
+                return string.Equals(ownString.Value, wanted.Value,
+                    comparisonMode == StringComparisonMode.IgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
+            }
+            return Equals(ownValue, value);
+        }
+
+        // Members that none of this project's jobs reach.
+        IComplexCondition ISearchPackageRegistry.CreateComplexCondition(CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
+        IComplexCondition ISearchPackageRegistry.CreateComplexCondition(Guid id, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
+        IStoredCondition ISearchPackageRegistry.CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) => throw new NotSupportedException("CreateStoredCondition");
+        ICompatibilityConditionForElement ISearchPackageRegistry.CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForElement");
+        ICompatibilityConditionForPropValue ISearchPackageRegistry.CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForPropValue");
+    }
+
+    public class ObjectsSearch : IObjectsSearch
+    {
+        private readonly IReadOnlyList<IPropertyOwner> _found;
+        private readonly IPropertyQualifier _qualifier;
+
+        public ObjectsSearch(IReadOnlyList<IPropertyOwner> found, IPropertyQualifier qualifier)
+        {
+            _found = found;
+            _qualifier = qualifier;
+        }
+
+        public IEnumerable<IPropertyOwnerScopeItem> Search<T>() where T : class =>
+            _found.OfType<T>().Select(owner => new PropertyOwnerScopeItem((IPropertyOwner)owner, new[] { _qualifier })).ToList();
+
+        public void Dispose() { }
     }
 }

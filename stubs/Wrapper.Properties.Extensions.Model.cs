@@ -223,7 +223,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private StandardReferencesPackageRegistry _standardReferences;
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
-        public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
+        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
+        private SearchPackageRegistry _search;
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));

@@ -128,4 +128,18 @@ public class StandardReferencesTests
         Assert.False(catalog.IsAlive());
         Assert.Equal(new[] { "Parts 2" }, objects.AllReferences.Select(r => r.Name));
     }
+
+    [Fact(Skip = "Runs once the element concept (concepts) and the name property definition with element values (ownership) are in the stand-in.")]
+    public void SimilarNameIsAnotherElementWithTheSameNameCaseIncluded()
+    {
+        using var host = MeasurementsTests.Open();
+        var objects = host.Session.Objects;
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        var first = bolts.CreateElement("M8x40");
+        var second = bolts.CreateElement("M8x50");
+
+        Assert.True(objects.CheckSimilarName(second, "M8x40"));
+        Assert.False(objects.CheckSimilarName(first, "M8x40"));
+        Assert.False(objects.CheckSimilarName(second, "m8x40"));
+    }
 }
