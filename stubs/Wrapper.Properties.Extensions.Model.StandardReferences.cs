@@ -208,7 +208,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
 
         public abstract IReference StructureItemReference { get; }
+        public IReference DerivedReference => StructureItemReference;
         public abstract IModelCollection<IGroup> Groups { get; }
+
+        // The item publishes the changes of its own data.
+        public IPublisher Data => this;
 
         // Every element below the node, each once.
         public IEnumerable<IElement> AllElements => Groups.OfType<Group>().SelectMany(g => g.Elements.Concat(g.AllElements)).Distinct();
@@ -261,6 +265,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IModelCollection<ICatalog> Catalogs => _catalogs;
         public IModelCollection<IReferenceEntry> Entries => _entries;
         public IReference StructureItemReference => this;
+        public IPublisher Data => this;
 
         public ICatalog CreateCatalog(Guid id, string name)
         {
@@ -310,7 +315,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IReferenceSecurity IReference.Security { get => throw new NotSupportedException("Security"); }
         IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
         IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
-        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -363,7 +367,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
         IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
         IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
@@ -390,7 +393,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IReference IReferenceEntry.DerivedReference { get => throw new NotSupportedException("DerivedReference"); }
         LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
@@ -623,7 +625,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
         IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
         IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IPublisher IStructureItem.Data { get => throw new NotSupportedException("Data"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
@@ -650,7 +651,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IReference IReferenceEntry.DerivedReference { get => throw new NotSupportedException("DerivedReference"); }
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
         IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
         IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
