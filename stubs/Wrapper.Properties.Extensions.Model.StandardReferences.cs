@@ -214,8 +214,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // The item publishes the changes of its own data.
         public IPublisher Data => this;
 
-        // Every element below the node, each once.
-        public IEnumerable<IElement> AllElements => Groups.OfType<Group>().SelectMany(g => g.Elements.Concat(g.AllElements)).Distinct();
+        // Every element in the node and below it, each once.
+        public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
+        protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
 
         public bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
 
@@ -433,6 +434,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // The elements of the group: those it owns and those added to it as multi-cataloged items.
         public IModelCollection<IElement> Elements => _elements;
+        protected override IEnumerable<IElement> OwnElements => _elements;
         public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
         public IModelCollection<IModelObject> ApplicableChildItemsOrdered =>
             new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_elements.Where(e => e.Applicability != ApplicabilityKind.Forbidden)));

@@ -37,6 +37,7 @@ public class StandardReferencesTests
         var element = bolts.CreateElement("M8x40", protection: Protection.None);
         Assert.Equal("M8x40", Assert.Single(bolts.Elements).Name);
         Assert.True(catalog.Contains(element));
+        Assert.True(bolts.Contains(element));
 
         element.OwnerGroup = nuts;
         Assert.Empty(bolts.Elements);
