@@ -299,7 +299,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public bool Contains(IPropertyOwner propertyOwner) => _catalogs.OfType<Catalog>().Any(c => c.Contains(propertyOwner));
 
         internal void RemoveCatalog(ICatalog catalog) => _catalogs.Assign(_catalogs.Where(c => c != catalog));
-        internal void AddCatalog(ICatalog catalog) => _catalogs.Assign(_catalogs.Append(catalog));
 
         protected override void OnDeleted()
         {
@@ -417,7 +416,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         public Group(CommonModelRegistry registry, Catalog catalog, Group parentGroup, Guid id, string name) : base(registry, "Group", id, name)
         {
-            _catalog = catalog ?? parentGroup._catalog;
+            _catalog = catalog;
             _parentGroup = parentGroup;
             _groups = new ModelCollection<IGroup>(registry.SubscriptionsManager);
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
