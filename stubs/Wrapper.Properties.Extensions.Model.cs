@@ -216,16 +216,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public ISecurityModelRegistry SecurityModelRegistry => _security ??= new SecurityModelRegistry(_common, ObjectSpace);
         private SecurityModelRegistry _security;
 
-        public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
+        public IMeasurementsModelRegistry MeasurementsModelRegistry => _measurements ??= new MeasurementsModelRegistry(_common);
+        private MeasurementsModelRegistry _measurements;
+
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
         public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common); private ContractsPackageRegistry _contracts;
         public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
-        public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
+        public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => _standardReferences ??= new StandardReferencesPackageRegistry(_common);
+        private StandardReferencesPackageRegistry _standardReferences;
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
-        public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
+        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
+        private SearchPackageRegistry _search;
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));

@@ -15,12 +15,10 @@ public class ConceptsTests
     private const string NeedsPropertyDefinitions = "Needs the property definitions package";
     private const string NeedsAppointingGroups = "Needs catalogs and groups that appoint concepts";
 
-    private static FullMdmHost Open() => FullMdmHost.Open();
-
     [Fact]
     public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
         // Read back inside the transaction: its commit stamps the creator, which needs the security registry.
@@ -47,7 +45,7 @@ public class ConceptsTests
     [Fact]
     public void KnownConceptsAreThereFromTheStart()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
         var element = objects.GetKnownConcept(KnownConceptKind.Element);
@@ -64,7 +62,7 @@ public class ConceptsTests
     [Fact]
     public void ContractPropertySourcesStartEmptyAndLookupsWithoutAKeyGiveNull()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var concept = objects.CreateConcept("Valve");
 
@@ -82,7 +80,7 @@ public class ConceptsTests
     [Fact]
     public void PermanentConceptRefusesPropertySourcesAndDeletion()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var known = host.Session.Objects.GetKnownConcept(KnownConceptKind.Document);
 
         Assert.Throws<Exception>(() => known.CreatePropertySource((IPropertyDefinition)null));
@@ -94,7 +92,7 @@ public class ConceptsTests
     [Fact]
     public void BlankCodeAndDescriptionAreLeftOutOnCreationButAnEmptySubConceptDescriptionIsWritten()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var id = Guid.NewGuid();
 
@@ -111,7 +109,7 @@ public class ConceptsTests
     [Fact]
     public void DeletingAConceptDeletesItsSubConceptsAndDropsThemFromTheCollections()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var root = objects.CreateConcept("Vehicle", "VH");
         var sub = root.CreateSubConcept("Car", "CR");
@@ -133,7 +131,7 @@ public class ConceptsTests
     [Fact(Skip = NeedsPropertyDefinitions)]
     public void PropertySourcesAreInheritedAndSeenThroughConceptPropertySources()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var group = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
         var flow = group.CreateDoublePropertyDefinition("Flow", "FLOW");
@@ -160,7 +158,7 @@ public class ConceptsTests
     [Fact(Skip = NeedsPropertyDefinitions)]
     public void ConceptPropertySourceFlagsAndDisplayNameAreKeptPerConcept()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
         var root = objects.CreateConcept("Part", "PRT");
@@ -185,7 +183,7 @@ public class ConceptsTests
     [Fact(Skip = NeedsAppointingGroups)]
     public void ConceptsAppointedToAGroupReachItsSubGroupsUnlessDisabledThere()
     {
-        using var host = Open();
+        using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
         var bolts = catalog.CreateGroup("Bolts");
