@@ -306,13 +306,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 catalog.Delete();
             }
+            _security?.Delete();
             _all.Remove(this);
         }
+
+        public IReferenceSecurity Security => _security ??= new ReferenceSecurity(Registry, this);
+        private ReferenceSecurity _security;
 
         // Members that none of this project's jobs reach.
         IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
         IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
-        IReferenceSecurity IReference.Security { get => throw new NotSupportedException("Security"); }
         IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
         IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
@@ -360,30 +363,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         protected override void OnDeleted()
         {
             base.OnDeleted();
+            _appointing?.RemoveAll();
+            _security?.Delete();
             _reference.RemoveCatalog(this);
         }
 
+        public ICatalogSecurity Security => _security ??= new CatalogSecurity(Registry, this);
+        private CatalogSecurity _security;
+        IStructureSecurity IStructureItemWithSecurity.Security => Security;
+        public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => null, () => Groups);
+        private ConceptAppointing _appointing;
+        public IModelCollection<IConcept> Concepts => Appointing.Concepts;
+        public IModelCollection<IAppointedConcept> AppointedConcepts => Appointing.AppointedConcepts;
+        public IModelCollection<IAppointedConcept> AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        public IModelCollection<IAppointedConcept> EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        public IConceptAppointer SuperAppointer => null;
+        public IModelCollection<IConceptAppointer> SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager, Groups);
+        public bool IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        public IAppointedConcept AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        public bool RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
+
         // Members that none of this project's jobs reach.
-        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -515,6 +524,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             SetCatalog(target._catalog);
             target.AddGroup(this);
             Changed(nameof(ParentGroup));
+            _appointing?.Refresh();
             return true;
         }
 
@@ -530,6 +540,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             SetCatalog(target);
             target.AddGroup(this);
             Changed(nameof(ParentCatalog));
+            _appointing?.Refresh();
             return true;
         }
 
@@ -616,33 +627,39 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                     element.LeaveGroup(this);
                 }
             }
+            _appointing?.RemoveAll();
+            _security?.Delete();
             Detach();
         }
+
+        public IGroupSecurity Security => _security ??= new GroupSecurity(Registry, this, () => (IStructureItemWithSecurity)_parentGroup ?? _catalog);
+        private GroupSecurity _security;
+        IStructureSecurity IStructureItemWithSecurity.Security => Security;
+        public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => (IConceptAppointer)_parentGroup ?? _catalog, () => Groups);
+        private ConceptAppointing _appointing;
+        public IModelCollection<IConcept> Concepts => Appointing.Concepts;
+        public IModelCollection<IAppointedConcept> AppointedConcepts => Appointing.AppointedConcepts;
+        public IModelCollection<IAppointedConcept> AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        public IModelCollection<IAppointedConcept> EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        public IConceptAppointer SuperAppointer => (IConceptAppointer)_parentGroup ?? _catalog;
+        public IModelCollection<IConceptAppointer> SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager, Groups);
+        public bool IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        public IAppointedConcept AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        public bool RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
         IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
-        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }

@@ -173,6 +173,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         void RecalculateAllRights();
     }
 
+    // The rights on the definitions (concepts, measure entities, ...) follow those of the users at once in memory;
+    // recalculating tells each definition's subscribers that its rights may have changed.
+    public class DefinitionsSecurity : IDefinitionsSecurity
+    {
+        private readonly CommonModelRegistry _common;
+
+        public DefinitionsSecurity(CommonModelRegistry common)
+        {
+            _common = common;
+        }
+
+        public void RecalculateAllRights()
+        {
+            foreach (var definition in _common.GetObjects<IConcept>().Cast<IModelObject>().Concat(_common.GetObjects<IMeasureEntity>()).ToList())
+            {
+                _common.SubscriptionsManager.EmitEvent(definition, new Welletec.Polynom.Engine.Core.Entity.Subscriptions.RightChangedEvent());
+            }
+        }
+    }
+
     // What the wrappers keep for one object space: its transaction manager and its full-text manager.
     public class WrappersData
     {
@@ -233,7 +253,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
-        public IDefinitionsSecurity DefinitionsSecurity => throw new NotSupportedException(nameof(DefinitionsSecurity));
+        public IDefinitionsSecurity DefinitionsSecurity => _definitionsSecurity ??= new DefinitionsSecurity(_common);
+        private DefinitionsSecurity _definitionsSecurity;
         public INotificationSystem NotificationSystem => _notificationSystem ??= new NotificationSystem(_common);
         private NotificationSystem _notificationSystem;
 

@@ -10,10 +10,8 @@ public class ConceptsTests
 {
     // Every logged change asks the security registry for the current user, which is not in the stand-in
     // yet; until it is, the concept tests run with the event log switched off.
-    // Run once the property definitions package (h17) and the references package (h18, with its catalogs and
-    // groups handing their IConceptAppointer members to a ConceptAppointing) are merged in.
+    // Run once the property definitions package (h17) is merged in.
     private const string NeedsPropertyDefinitions = "Needs the property definitions package";
-    private const string NeedsAppointingGroups = "Needs catalogs and groups that appoint concepts";
 
     [Fact]
     public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
@@ -180,7 +178,7 @@ public class ConceptsTests
         Assert.False(root.DeletePropertySource(source));
     }
 
-    [Fact(Skip = NeedsAppointingGroups)]
+    [Fact]
     public void ConceptsAppointedToAGroupReachItsSubGroupsUnlessDisabledThere()
     {
         using var host = FullMdmHost.Open();
