@@ -210,7 +210,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
                 RightRules.Announce(Registry, catalog);
             }
         }
-
     }
 
     public class ReferenceRight : ModelObject, IReferenceRight
@@ -452,7 +451,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
                 throw new WrappersException("The right cannot be changed here.");
             }
             _level = level;
-            Changed(nameof(Level));
+            Changed(nameof(Read));
+            Changed(nameof(ReadWrite));
+            Changed(nameof(CreatingDeleting));
             RightRules.Announce(Registry, Security.StructureItem);
         }
 

@@ -1,5 +1,7 @@
 using FullMdm.Example;
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
@@ -226,5 +228,28 @@ public class RightsTests
         var right = Assert.Single(bolts.Security.Rights);
         Assert.Same(fitters, right.Subject);
         Assert.True(right.ReadWrite);
+    }
+
+    [Fact]
+    public void SecuritiesTellWhenWhatTheCurrentUserMayDoCanHaveChanged()
+    {
+        using var host = FullMdmHost.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var role = host.Session.SecurityManager.CreateRole("Designers");
+        var right = Run(catalog.Security.AddRightAsync(role));
+        var changes = new List<string>();
+        var subscriber = new Subscriber(host.Registry.SubscriptionsManager) { EventProcessing = (_, _, _, e) => changes.Add((e as PropertyEvent)?.PropertyName) };
+        subscriber.SubscribeTo(reference.Security);
+        subscriber.SubscribeTo(bolts.Security);
+
+        right.CreatingDeleting = true;
+        Assert.Equal(new[] { nameof(IGroupSecurity.CurrentUserCanCreateAndDeleteChildItems) }, changes.Distinct());
+        Assert.True(bolts.Security.CurrentUserCanCreateAndDeleteChildItems);
+
+        changes.Clear();
+        Run(reference.Security.AddRightAsync(role));
+        Assert.Contains(nameof(IReferenceSecurity.CurrentUserCanEditReferenceStructure), changes);
     }
 }
