@@ -4,8 +4,10 @@ using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
@@ -36,11 +38,13 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
     }
 
     // A tree view: its nodes are built, level by level when first read, from the node objects
-    // GetChildNodeObjects gives for each parent (null for the root level).
+    // GetChildNodeObjects gives for each parent (null for the root level). A built level follows what
+    // it was built from: the parent's object and the collections GetChildNodeObjects passed to Watch.
     public class Tree : ITree
     {
         private static int _lastObjectId;
         private TreeElement _rootNode;
+        private List<IPublisher> _watched;
 
         protected Tree() : this(null)
         {
@@ -49,6 +53,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         protected Tree(ISubscriptionsManager subscriptionsManager)
         {
             SubscriptionsManager = subscriptionsManager;
+            TypeId = new ObjectIdGenerator().EnsureTypeId(GetType().Name);
             ObjectId = Interlocked.Increment(ref _lastObjectId);
             Filter = new TreeFilter(this);
         }
@@ -57,7 +62,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public int ObjectId { get; }
 
-        public short TypeId => 0;
+        public short TypeId { get; }
 
         public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
 
@@ -83,7 +88,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         public void SignAllDerived()
         {
             _rootNode = null;
+            Changed(nameof(RootNode));
         }
+
+        internal void Changed(string propertyName) => SubscriptionsManager?.EmitEvent(this, new PropertyChangedEvent(propertyName));
 
         public Tree EnsureCoreTree() => this;
 
@@ -104,7 +112,28 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         protected virtual IEnumerable<object> GetChildNodeObjects(object parent) => Enumerable.Empty<object>();
 
-        internal IEnumerable<object> ChildNodeObjectsOf(object parent) => GetChildNodeObjects(parent) ?? Enumerable.Empty<object>();
+        // Marks a collection the level being built is taken from: when it changes, the level is built again.
+        protected T Watch<T>(T items)
+        {
+            if (items is IPublisher publisher && _watched != null && !_watched.Contains(publisher))
+            {
+                _watched.Add(publisher);
+            }
+            return items;
+        }
+
+        internal List<object> ChildNodeObjectsOf(object parent, List<IPublisher> watched)
+        {
+            _watched = watched;
+            try
+            {
+                return (GetChildNodeObjects(parent) ?? Enumerable.Empty<object>()).ToList();
+            }
+            finally
+            {
+                _watched = null;
+            }
+        }
 
         // The element and everything below it, parents before children.
         internal static IEnumerable<TreeElement> Enumerate(TreeElement treeElement)
@@ -139,6 +168,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         private static int _lastObjectId;
         private readonly Tree _tree;
         private List<TreeElement> _children;
+        private Subscriber _subscriber;
 
         internal TreeElement(Tree tree, TreeElement parent, object nodeObject, int index)
         {
@@ -153,7 +183,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public int ObjectId { get; }
 
-        public short TypeId => 0;
+        public short TypeId { get; } = new ObjectIdGenerator().EnsureTypeId(nameof(TreeElement));
 
         public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
 
@@ -182,13 +212,50 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
                     {
                         path.Add(element.NodeObject);
                     }
+                    var watched = new List<IPublisher>();
                     // An object already on the path to the root is not shown again below itself.
-                    _children = _tree.ChildNodeObjectsOf(NodeObject)
+                    _children = _tree.ChildNodeObjectsOf(NodeObject, watched)
                         .Where(child => child != null && !path.Contains(child))
                         .Select((child, index) => new TreeElement(_tree, this, child, index))
                         .ToList();
+                    Follow(watched);
                 }
                 return _children;
+            }
+        }
+
+        // Once subscribed, a change of the node object is passed on from this node, and a change of a
+        // watched collection drops the children so they are built again.
+        private void Follow(List<IPublisher> watched)
+        {
+            if (SubscriptionsManager == null)
+            {
+                return;
+            }
+            if (_subscriber == null)
+            {
+                _subscriber = new Subscriber(SubscriptionsManager) { EventProcessing = OnEvent };
+                if (NodeObject is IPublisher nodePublisher)
+                {
+                    _subscriber.SubscribeTo(nodePublisher);
+                }
+            }
+            foreach (var publisher in watched)
+            {
+                _subscriber.SubscribeTo(publisher);
+            }
+        }
+
+        private void OnEvent(IPublisher publisher, ISubscriber subscriber, SubscriptionInfo info, Welletec.Polynom.Common.Subscriptions.Event anEvent)
+        {
+            if (ReferenceEquals(publisher, NodeObject))
+            {
+                SubscriptionsManager.EmitEvent(this, anEvent);
+            }
+            else if (_children != null)
+            {
+                _children = null;
+                SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Children)));
             }
         }
 
@@ -230,12 +297,14 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
         {
             FilterString = filterString;
             Options = options;
+            _tree.Changed(nameof(Tree.FilterString));
         }
 
         public void ClearFilter()
         {
             FilterString = null;
             Options = TreeFilterOptions.Name;
+            _tree.Changed(nameof(Tree.FilterString));
         }
 
         public IEnumerable<TreeFilterOptions> GetAvailableTreeFilterOptions()

@@ -19,7 +19,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
             _registry = registry;
             _subscriptionsManager = subscriptionsManager;
             _propertiesModelRegistry = propertiesModelRegistry;
-            EventLogFilter = new EventLogTreeViewFilter();
+            EventLogFilter = new EventLogTreeViewFilter(SignAllDerived);
         }
 
         public EventLogTreeViewFilter EventLogFilter { get; }
@@ -34,16 +34,23 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
                 return Enumerable.Empty<object>();
             }
 
-            var children = (group.Children ?? Enumerable.Empty<ITimedRecordsGroup>())
+            var children = (Watch(group.Children) ?? Enumerable.Empty<ITimedRecordsGroup>())
                 .Where(child => (EventLogFilter.From == null || child.OpeningDateTime >= EventLogFilter.From)
                     && (EventLogFilter.To == null || child.OpeningDateTime <= EventLogFilter.To));
-            return children.Cast<object>().Concat(group.EventRecords ?? Enumerable.Empty<IEventRecord>());
+            return children.Cast<object>().Concat(Watch(group.EventRecords) ?? Enumerable.Empty<IEventRecord>());
         }
     }
 
-    // Holds the filter the tree is shown with; Filter applies the given information.
+    // Holds the filter the tree is shown with; Filter applies the given information and has the tree built again.
     public class EventLogTreeViewFilter
     {
+        private readonly Action _applied;
+
+        public EventLogTreeViewFilter(Action applied)
+        {
+            _applied = applied;
+        }
+
         public EventLogTreeViewFilterInformation FilterInfo { get; private set; } = new EventLogTreeViewFilterInformation();
 
         public DateTime? From => FilterInfo.From;
@@ -53,6 +60,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
         public void Filter(EventLogTreeViewFilterInformation filterInfo)
         {
             FilterInfo = filterInfo ?? new EventLogTreeViewFilterInformation();
+            _applied?.Invoke();
         }
     }
 

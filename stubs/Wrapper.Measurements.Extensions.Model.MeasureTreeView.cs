@@ -23,8 +23,8 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model.MeasureTreeView
         {
             return parent switch
             {
-                null => _registry?.AllMeasureEntities ?? Enumerable.Empty<IMeasureEntity>(),
-                IMeasureEntity entity => entity.Units ?? Enumerable.Empty<IMeasureUnit>(),
+                null => Watch(_registry?.AllMeasureEntities) ?? Enumerable.Empty<IMeasureEntity>(),
+                IMeasureEntity entity => Watch(entity.Units) ?? Enumerable.Empty<IMeasureUnit>(),
                 _ => Enumerable.Empty<object>()
             };
         }

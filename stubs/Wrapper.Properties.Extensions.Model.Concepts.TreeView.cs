@@ -32,8 +32,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
         {
             var concepts = nodeObject switch
             {
-                null => _conceptManager?.RootConcepts as IEnumerable<IConcept>,
-                IConcept concept => concept.SubConcepts as IEnumerable<IConcept>,
+                null => Watch(_conceptManager?.RootConcepts) as IEnumerable<IConcept>,
+                IConcept concept => Watch(concept.SubConcepts) as IEnumerable<IConcept>,
                 _ => null
             };
             return concepts ?? Enumerable.Empty<IConcept>();
@@ -67,11 +67,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
         public ConceptPropertySourceTreeItemsSource ItemsSource { get; }
 
         private IEnumerable<IConcept> Concepts =>
-            (_registry?.ConceptsPackageRegistry?.AllConcepts as IEnumerable<IConcept> ?? Enumerable.Empty<IConcept>())
+            (Watch(_registry?.ConceptsPackageRegistry?.AllConcepts) as IEnumerable<IConcept> ?? Enumerable.Empty<IConcept>())
                 .Where(concept => !_exceptConcepts.Contains(concept));
 
         private IEnumerable<IConceptPropertySource> SourcesOf(IConcept concept) =>
-            (concept.ConceptPropertySources as IEnumerable<IConceptPropertySource> ?? Enumerable.Empty<IConceptPropertySource>())
+            (Watch(concept.ConceptPropertySources) as IEnumerable<IConceptPropertySource> ?? Enumerable.Empty<IConceptPropertySource>())
                 .Where(source => Options.HasFlag(ConceptPropertySourcesTreeViewOptions.ShowInheritedConceptPropertySources) || !source.IsInherited)
                 .Where(source => _allowedPropertyTypes == null || _allowedPropertyTypes.Contains(source.GetPropertyDefinition().Type));
 

@@ -31,9 +31,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
             {
                 return Enumerable.Empty<object>();
             }
-            var children = ScopeItems.Items(item.FavoritesGroups).Cast<object>();
+            var children = ScopeItems.Items(Watch(item.FavoritesGroups)).Cast<object>();
             return FavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites)
-                ? children.Concat(ScopeItems.Items(item.Favorites))
+                ? children.Concat(ScopeItems.Items(Watch(item.Favorites)))
                 : children;
         }
     }

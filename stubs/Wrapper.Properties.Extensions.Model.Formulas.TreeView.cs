@@ -29,9 +29,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
             switch (parent)
             {
                 case null:
-                    return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(_catalog.FormulaGroups);
+                    return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(Watch(_catalog.FormulaGroups));
                 case IFormulaGroup group:
-                    return ScopeItems.Items(group.FormulaGroups).Cast<object>().Concat(ScopeItems.Items(group.Formulas));
+                    return ScopeItems.Items(Watch(group.FormulaGroups)).Cast<object>().Concat(ScopeItems.Items(Watch(group.Formulas)));
                 default:
                     return Enumerable.Empty<object>();
             }

@@ -36,13 +36,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             switch (nodeObject)
             {
                 case null:
-                    return _registry?.PropertyDefinitionsPackageRegistry?.AllPropDefsCatalog?.PropDefGroups as IEnumerable<object> ?? Enumerable.Empty<object>();
+                    return Watch(_registry?.PropertyDefinitionsPackageRegistry?.AllPropDefsCatalog?.PropDefGroups) as IEnumerable<object> ?? Enumerable.Empty<object>();
                 case IPropDefGroup group:
-                    var groups = group.PropDefGroups as IEnumerable<object> ?? Enumerable.Empty<object>();
-                    var definitions = (group.PropertyDefinitions as IEnumerable<IPropertyDefinition> ?? Enumerable.Empty<IPropertyDefinition>()).Where(IsAllowed);
+                    var groups = Watch(group.PropDefGroups) as IEnumerable<object> ?? Enumerable.Empty<object>();
+                    var definitions = (Watch(group.PropertyDefinitions) as IEnumerable<IPropertyDefinition> ?? Enumerable.Empty<IPropertyDefinition>()).Where(IsAllowed);
                     return groups.Concat(definitions);
                 case ITablePropertyDefinition table when Options.HasFlag(PropDefClassificationTreeOptions.ShowTablePropertyDefinitionColumns):
-                    return table.Columns as IEnumerable<object> ?? Enumerable.Empty<object>();
+                    return Watch(table.Columns) as IEnumerable<object> ?? Enumerable.Empty<object>();
                 default:
                     return Enumerable.Empty<object>();
             }

@@ -11,9 +11,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     [Flags]
     public enum ClassificationTreeOptions
     {
-        None = 0, Default = 1, Documents = 2, DocumentsCatalog = 4, Elements = 8, Files = 16, OnlyDocumentsCatalog = 32, OnlyEntries = 64,
-        ShowDocumentCatalog = 128, ShowDocuments = 256, ShowElements = 512, ShowFiles = 1024, ShowOnlyDocumentCatalog = 2048, ShowOnlyEntries = 4096,
-        ShowViewpointCatalog = 8192, ShowViewpoints = 16384, Viewpoints = 32768, ViewpointsCatalog = 65536
+        None = 0, OnlyEntries = 1, Elements = 2, DocumentsCatalog = 4, Documents = 8, Files = 16, OnlyDocumentsCatalog = 32, ViewpointsCatalog = 64, Viewpoints = 128
     }
 
     [Flags]
@@ -78,12 +76,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                     }
                     break;
                 case IReference reference:
-                    AddAll(children, reference.Catalogs);
-                    if (Has(ClassificationTreeOptions.ShowDocumentCatalog) && reference.DocumentCatalog != null)
+                    if (!Has(ClassificationTreeOptions.OnlyDocumentsCatalog))
+                    {
+                        AddAll(children, Has(ClassificationTreeOptions.OnlyEntries) ? reference.Entries : reference.Catalogs);
+                    }
+                    if ((Has(ClassificationTreeOptions.DocumentsCatalog) || Has(ClassificationTreeOptions.OnlyDocumentsCatalog)) && reference.DocumentCatalog != null)
                     {
                         children.Add(reference.DocumentCatalog);
                     }
-                    if (Has(ClassificationTreeOptions.ShowViewpointCatalog) && reference.ViewpointCatalog != null)
+                    if (Has(ClassificationTreeOptions.ViewpointsCatalog) && reference.ViewpointCatalog != null)
                     {
                         children.Add(reference.ViewpointCatalog);
                     }
@@ -92,11 +93,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                     AddAll(children, groupOwner.Groups);
                     if (groupOwner is IGroup group)
                     {
-                        if (Has(ClassificationTreeOptions.ShowElements))
+                        if (Has(ClassificationTreeOptions.Elements))
                         {
                             AddAll(children, group.Elements);
                         }
-                        if (Has(ClassificationTreeOptions.ShowDocuments))
+                        if (Has(ClassificationTreeOptions.Documents))
                         {
                             AddAll(children, group.Documents);
                         }
@@ -104,19 +105,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                     break;
                 case IDocumentGroupOwner documentGroupOwner:
                     AddAll(children, documentGroupOwner.DocumentGroups);
-                    if (documentGroupOwner is IDocumentGroup documentGroup && Has(ClassificationTreeOptions.ShowDocuments))
+                    if (documentGroupOwner is IDocumentGroup documentGroup && Has(ClassificationTreeOptions.Documents))
                     {
                         AddAll(children, documentGroup.Documents);
                     }
                     break;
                 case IViewpointGroupOwner viewpointGroupOwner:
                     AddAll(children, viewpointGroupOwner.ViewpointGroups);
-                    if (viewpointGroupOwner is IViewpointGroup viewpointGroup && Has(ClassificationTreeOptions.ShowViewpoints))
+                    if (viewpointGroupOwner is IViewpointGroup viewpointGroup && Has(ClassificationTreeOptions.Viewpoints))
                     {
                         AddAll(children, viewpointGroup.Viewpoints);
                     }
                     break;
-                case IDocument document when Has(ClassificationTreeOptions.ShowFiles):
+                case IDocument document when Has(ClassificationTreeOptions.Files):
                     AddAll(children, document.Files);
                     break;
             }
@@ -125,9 +126,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         private bool Has(ClassificationTreeOptions option) => (Options & option) == option;
 
-        private static void AddAll(List<object> children, object items)
+        private void AddAll(List<object> children, object items)
         {
-            if (items is System.Collections.IEnumerable enumerable)
+            if (Watch(items) is System.Collections.IEnumerable enumerable)
             {
                 children.AddRange(enumerable.Cast<object>());
             }

@@ -25,13 +25,13 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model.TreeView
             switch (parent)
             {
                 case null:
-                    return (_registry?.SecurityManager?.AllDepartments ?? Enumerable.Empty<IDepartment>())
+                    return (Watch(_registry?.SecurityManager?.AllDepartments) ?? Enumerable.Empty<IDepartment>())
                         .Where(department => department.SuperDepartment == null);
                 case IDepartment department:
-                    return (department.SubDepartments ?? Enumerable.Empty<IDepartment>()).Cast<object>()
-                        .Concat(department.Positions ?? Enumerable.Empty<IPosition>());
+                    return (Watch(department.SubDepartments) ?? Enumerable.Empty<IDepartment>()).Cast<object>()
+                        .Concat(Watch(department.Positions) ?? Enumerable.Empty<IPosition>());
                 case IPosition position:
-                    return position.Users ?? Enumerable.Empty<IUser>();
+                    return Watch(position.Users) ?? Enumerable.Empty<IUser>();
                 default:
                     return Enumerable.Empty<object>();
             }
