@@ -214,6 +214,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // The item publishes the changes of its own data.
         public IPublisher Data => this;
 
+        // A catalog or a group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location((ILocateableApiObject)this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
+
         // Every element in the node and below it, each once.
         public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
@@ -267,6 +271,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IModelCollection<IReferenceEntry> Entries => _entries;
         public IReference StructureItemReference => this;
         public IPublisher Data => this;
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public ICatalog CreateCatalog(Guid id, string name)
         {
@@ -321,8 +327,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Catalog : StructureNode, ICatalog
@@ -393,8 +397,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -685,8 +687,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Element : ModelObject, IElement
@@ -717,6 +717,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IGroup OwnerGroup => _ownerGroup;
         public IElement LinkedElement => this;
         public IModelCollection<IStringAttribute> ExtraLocations => _extraLocations;
+
+        // An element is located in its owner group.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_ownerGroup, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public IBaseGroup OwnerBaseGroup
         {
@@ -863,8 +867,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     // One more group that an element sits in, besides its owner group.
