@@ -140,13 +140,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm
 
             // A single location that resolves to nothing returns null rather than throwing, since
             // there is no appended original to report.
-            if (locateWrapperOptions.HasFlag(LocateWrapperOptions.NoThrow) || locations.Length == 1)
+            if (locateWrapperOptions.HasFlag(LocateWrapperOptions.NoException) || locations.Length == 1)
             {
                 return null;
             }
 
             var last = locations.Last();
-            throw new Exception(string.Format(ErrorResources.StandardItemNotFound, last));
+            throw new Exception(string.Format(ErrorResources.StandardItemNotFound, last, string.Empty, last));
         }
 
         /// <summary>
@@ -468,7 +468,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
             // The first prefix must start the string; each later prefix is searched after it in
             // order, and the first one found ends the prefix section.
             var first = prefixes.Length > 0 ? prefixes[0] : null;
-            if (prefixes.Length == 0 || !inputLocation.StartsWith(first))
+            if (prefixes.Length == 0 || !inputLocation.StartsWith(first, StringComparison.Ordinal))
             {
                 return false;
             }

@@ -110,7 +110,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
                
                 // Only a single trailing space is removed, and the shortened value is kept only
                 // when it appears in description21698. Any other value keeps its space.
-                if (vParams[i][vParams[i].Length - 1] == ' ')
+                if (vParams[i].EndsWith(' '))
                 {
                     string vNew = vParams[i].Remove(vParams[i].Length - 1);
                     // производим проверку

@@ -15,7 +15,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider
     }
 
     [Flags]
-    public enum LocateWrapperOptions { BaseObject = 1, Group = 2, NoCheckCompLib = 4, NoException = 8, NoThrow = 16 }
+    public enum LocateWrapperOptions { BaseObject = 1, Group = 2, NoCheckCompLib = 4, NoException = 8 }
 
     public class LocationableObjectInfo
     {

@@ -5,15 +5,16 @@ using Welletec.Polynom.Engine.Runtimemodel.Interfaces;
 
 namespace Welletec.Polynom.Wrapper.Common
 {
-    // The runtime class of each model object kind of this namespace; the class of a kind is named like the kind.
+    // The runtime class of each model object kind of this namespace; the class of a kind is named like the kind
+    // (the classes of catalogs and groups have the catalog and group classes as their implementors).
     public static class BaseCatalogData
     {
-        public static IRunTimeClass RunTimeClass() => Engine.Runtimemodel.Entity.RunTimeClass.Ensure("BaseCatalog");
+        public static IRunTimeClass RunTimeClass() => IBaseCatalogDataProxy.RunTimeInterface();
     }
 
     public static class BaseGroupData
     {
-        public static IRunTimeClass RunTimeClass() => Engine.Runtimemodel.Entity.RunTimeClass.Ensure("BaseGroup");
+        public static IRunTimeClass RunTimeClass() => IBaseGroupDataProxy.RunTimeInterface();
     }
 
     public static class NumeratorData
