@@ -21,7 +21,9 @@ namespace Welletec.Polynom.Engine.Common.Identificable
 
         public static CoreObjectIdentifier Create(short typeId, int objectId = 0) => new CoreObjectIdentifier(typeId, objectId);
 
-        public static CoreObjectIdentifier Create(IIdentificable identificable) => new CoreObjectIdentifier(identificable.TypeId, identificable.ObjectId);
+        // No object has the empty identifier.
+        public static CoreObjectIdentifier Create(IIdentificable identificable) =>
+            identificable == null ? Empty : new CoreObjectIdentifier(identificable.TypeId, identificable.ObjectId);
 
         public bool Equals(CoreObjectIdentifier other) => other is not null && other.TypeId == TypeId && other.ObjectId == ObjectId;
         public override bool Equals(object obj) => Equals(obj as CoreObjectIdentifier);

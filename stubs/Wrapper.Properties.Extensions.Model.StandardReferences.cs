@@ -885,6 +885,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IMultiGroup MultiGroup => _group;
         public string Name => _element.Name;
 
+        // The item is located in the group it adds the element to.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_group, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
+
         // Deleting the item takes the element out of the group.
         protected override void OnDeleted()
         {
@@ -929,7 +933,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 }

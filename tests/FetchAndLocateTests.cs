@@ -122,6 +122,7 @@ public class FetchAndLocateTests
         Assert.Null(objects.Get<IConcept>("P.Q"));
         Assert.Null(objects.GetByCode<IRole>(administrators.Code));
         Assert.Null(objects.GetByUniqueId(""));
+        Assert.Null(objects.GetByUniqueId("U-9"));
         // The general codeable and contract types look for a concept first.
         Assert.Same(pump, objects.Get<IAbsoluteCodeableApiObject>("P"));
         Assert.Same(pump, objects.Get<IContract>("P"));
@@ -136,8 +137,10 @@ public class FetchAndLocateTests
         var catalog = reference.CreateCatalog("Fasteners");
         var group = catalog.CreateGroup("Bolts");
         var element = group.CreateElement("M8x40");
+        var item = catalog.CreateGroup("Standard").AddElement(element);
 
         Assert.Same(element, objects.Locate(element.GetDefaultLocation()));
+        Assert.Same(item, objects.Locate(item.GetDefaultLocation()));
         Assert.Same(group, objects.Locate(group.GetDefaultLocation()));
         Assert.Same(catalog, objects.Locate(catalog.GetDefaultLocation()));
         Assert.Same(reference, objects.Locate(reference.GetDefaultLocation()));
