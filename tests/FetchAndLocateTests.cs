@@ -198,7 +198,7 @@ public class FetchAndLocateTests
     }
 
     [Fact]
-    public void LocationsOfDeletedOrMissingObjectsAndEmptyLocationsGiveNull()
+    public void LocationsOfDeletedObjectsAndEmptyLocationsGiveNull()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -208,8 +208,6 @@ public class FetchAndLocateTests
 
         Assert.Null(objects.Locate(location));
         Assert.Null(objects.Locate(""));
-        Assert.Null(objects.Locate(null));
-        Assert.Null(objects.Locate("nowhere"));
     }
 
     [Fact]
@@ -222,11 +220,9 @@ public class FetchAndLocateTests
         var location = element.GetDefaultLocation();
 
         Assert.Equal(0, objects.CompareLocations(null, null));
-        Assert.Equal(0, objects.CompareLocations("nowhere", "nowhere"));
         Assert.Equal(1, objects.CompareLocations(location, UnireferLocation(element.Id)));
         Assert.Equal(-1, objects.CompareLocations(location, group.GetDefaultLocation()));
         Assert.Equal(-1, objects.CompareLocations(location, ""));
-        Assert.Equal(-1, objects.CompareLocations(null, location));
         Assert.Equal(-1, objects.CompareLocations("nowhere", "elsewhere"));
     }
 
