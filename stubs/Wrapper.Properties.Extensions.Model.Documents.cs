@@ -1,6 +1,8 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents.
 
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
@@ -14,6 +16,22 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointing;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 {
@@ -88,5 +106,798 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         DateTime ModificationDate { get; set; }
         bool IsEmpty { get; }
         int Size { get; }
+    }
+
+    // The documents a document owner is linked to, and the links themselves, kept for every owner (elements, groups).
+    public class DocumentOwnerLinks
+    {
+        private static readonly ConditionalWeakTable<IDocumentOwner, DocumentOwnerLinks> Links = new ConditionalWeakTable<IDocumentOwner, DocumentOwnerLinks>();
+
+        private DocumentOwnerLinks(IDocumentOwner owner)
+        {
+            Documents = new ModelCollection<IDocument>(owner.SubscriptionsManager);
+            AllDocuments = new ModelCollection<IOwnedDocument>(owner.SubscriptionsManager);
+        }
+
+        public ModelCollection<IDocument> Documents { get; }
+        public ModelCollection<IOwnedDocument> AllDocuments { get; }
+
+        public static DocumentOwnerLinks Of(IDocumentOwner owner) => Links.GetValue(owner, o => new DocumentOwnerLinks(o));
+    }
+
+    // The document catalog of a reference: it holds the top document groups.
+    public class DocumentCatalog : ModelObject, IDocumentCatalog
+    {
+        private readonly Reference _reference;
+        private readonly ModelCollection<IDocumentGroup> _groups;
+        private string _name;
+        private bool _isEntry;
+
+        public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", id)
+        {
+            _reference = reference;
+            _name = "Documents";
+            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public IReference Reference => _reference;
+        public IReference StructureItemReference => _reference;
+        public IReference DerivedReference => _reference;
+        public IPublisher Data => this;
+        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+
+        public bool IsEntry
+        {
+            get => _isEntry;
+            set
+            {
+                _isEntry = value;
+                if (value)
+                {
+                    _reference.EnsureRoleEntry(this);
+                }
+                else
+                {
+                    _reference.DeleteReferenceEntry(this);
+                }
+                Changed(nameof(IsEntry));
+            }
+        }
+
+        public IDocumentGroup CreateDocumentCatalogNode(string name) => CreateDocumentCatalogNode(Guid.NewGuid(), name);
+
+        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name)
+        {
+            var group = new DocumentGroup(Registry, this, null, id, name);
+            AddGroup(group);
+            return group;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<DocumentGroup>().Any(g => g.Contains(propertyOwner));
+
+        internal void AddGroup(IDocumentGroup group) => _groups.Assign(_groups.Append(group));
+        internal void RemoveGroup(IDocumentGroup group) => _groups.Assign(_groups.Where(g => g != group));
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _groups.ToList())
+            {
+                group.Delete();
+            }
+            if (_isEntry && _reference.IsAlive)
+            {
+                _reference.DeleteReferenceEntry(this);
+            }
+            _reference.ForgetCatalog(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+    }
+
+    // A node of a document catalog: it holds groups and documents (its own and those added to it).
+    public class DocumentGroup : ModelObject, IDocumentGroup
+    {
+        private readonly ModelCollection<IDocumentGroup> _groups;
+        private readonly ModelCollection<IDocument> _documents;
+        private readonly ModelCollection<IMultiCatalogedItem> _multiCatalogedItems;
+        private DocumentCatalog _catalog;
+        private DocumentGroup _parentGroup;
+        private string _name;
+        private string _description;
+        private int _iconCode;
+        private bool _isEntry;
+
+        public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", id)
+        {
+            _catalog = catalog;
+            _parentGroup = parentGroup;
+            _name = name;
+            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
+            _documents = new ModelCollection<IDocument>(registry.SubscriptionsManager);
+            _multiCatalogedItems = new ModelCollection<IMultiCatalogedItem>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+        public IDocumentCatalog ParentCatalog => _catalog;
+        public IDocumentGroup ParentGroup => _parentGroup;
+        public IBaseCatalog BaseCatalog => _catalog;
+        public IBaseGroup BaseParentGroup => _parentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
+        public IReference StructureItemReference => _catalog.Reference;
+        public IReference DerivedReference => _catalog.Reference;
+        public IPublisher Data => this;
+        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+        public IModelCollection<IDocument> Documents => _documents;
+        public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
+        public IModelCollection<IModelObject> ApplicableChildItemsOrdered =>
+            new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_documents.Where(d => d.Applicability != ApplicabilityKind.Forbidden)));
+
+        public bool IsEntry
+        {
+            get => _isEntry;
+            set
+            {
+                _isEntry = value;
+                if (value)
+                {
+                    StructureItemReference.EnsureRoleEntry(this);
+                }
+                else
+                {
+                    StructureItemReference.DeleteReferenceEntry(this);
+                }
+                Changed(nameof(IsEntry));
+            }
+        }
+
+        public IDocumentGroup CreateDocumentCatalogNode(string name) => CreateDocumentCatalogNode(Guid.NewGuid(), name);
+
+        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name)
+        {
+            var group = new DocumentGroup(Registry, _catalog, this, id, name);
+            _groups.Assign(_groups.Append(group));
+            return group;
+        }
+
+        public IDocument CreateDocument(string name, byte protection) => CreateDocument(Guid.NewGuid(), name, protection);
+
+        public IDocument CreateDocument(Guid id, string name, byte protection)
+        {
+            var document = new Document(Registry, this, id, name, protection);
+            AddOwnDocument(document);
+            return document;
+        }
+
+        public IMultiCatalogedItem AddDocument(IDocument document) => AddDocument(document, Guid.NewGuid());
+
+        public IMultiCatalogedItem AddDocument(IDocument document, Guid multiCatalogedItemId)
+        {
+            if (document == null)
+            {
+                throw new ArgumentNullException(nameof(document));
+            }
+            if (_documents.Contains(document))
+            {
+                throw new WrappersException($"The document '{document.Name}' is in the group '{Name}' already.");
+            }
+            var item = new MultiCatalogedDocument(Registry, (Document)document, this, multiCatalogedItemId);
+            _multiCatalogedItems.Assign(_multiCatalogedItems.Append(item));
+            AddOwnDocument(document);
+            return item;
+        }
+
+        public bool RemoveMultiCatalogedItem(IMultiCatalogedItem multiCatalogedItem)
+        {
+            if (!_multiCatalogedItems.Contains(multiCatalogedItem))
+            {
+                return false;
+            }
+            ((ModelObject)multiCatalogedItem).Delete();
+            return true;
+        }
+
+        // Takes the document out of this group; when this is its last group it is deleted only if asked to.
+        public bool ExcludeMultiCatalogedElement(IGroupPropertyOwner groupPropertyOwner, bool deleteLastItem)
+        {
+            if (groupPropertyOwner is not Document document || !_documents.Contains(document))
+            {
+                return false;
+            }
+            if (document.ParentGroups.Count == 1)
+            {
+                if (!deleteLastItem)
+                {
+                    return false;
+                }
+                document.Delete();
+                return true;
+            }
+            document.LeaveGroup(this);
+            return true;
+        }
+
+        // A null target stands for the top of the group's own catalog.
+        public bool CanMoveTo(IBaseGroup group) =>
+            group == null ? _parentGroup != null : group is DocumentGroup target && target != this && !target.AllParentNodes.Contains(this) && target._catalog == _catalog;
+
+        public bool MoveTo(IBaseGroup group)
+        {
+            if (!CanMoveTo(group))
+            {
+                return false;
+            }
+            Detach();
+            _parentGroup = (DocumentGroup)group;
+            if (_parentGroup == null)
+            {
+                _catalog.AddGroup(this);
+            }
+            else
+            {
+                _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
+            }
+            Changed(nameof(ParentGroup));
+            return true;
+        }
+
+        public IDocumentGroup CopyTo(IDocumentGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
+        {
+            var copy = groupOwner switch
+            {
+                DocumentGroup group => (DocumentGroup)group.CreateDocumentCatalogNode(nameOfTheCopy),
+                DocumentCatalog catalog => (DocumentGroup)catalog.CreateDocumentCatalogNode(nameOfTheCopy),
+                _ => throw new ArgumentException("A document group is copied into a document catalog or group.", nameof(groupOwner))
+            };
+            copy.Description = Description;
+            copy.IconCode = IconCode;
+            if (options.HasFlag(ClassificationCopyingOptions.Documents))
+            {
+                foreach (var document in _documents.ToList())
+                {
+                    document.CopyTo(copy, document.Name, ClassificationItemCopyingOptions.None, null, false);
+                }
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.Structure))
+            {
+                foreach (var group in _groups.ToList())
+                {
+                    group.CopyTo(copy, group.Name, options);
+                }
+            }
+            return copy;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) =>
+            propertyOwner is IDocument document && (_documents.Contains(document) || _groups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
+
+        internal void AddOwnDocument(IDocument document)
+        {
+            _documents.Assign(_documents.Append(document));
+            ((Document)document).JoinGroup(this);
+        }
+
+        // Takes the document and its multi-cataloged item out of the group.
+        internal void RemoveDocumentOnly(IDocument document)
+        {
+            _documents.Assign(_documents.Where(d => d != document));
+            var items = _multiCatalogedItems.Where(i => i.GroupPropertyOwner == document).ToList();
+            _multiCatalogedItems.Assign(_multiCatalogedItems.Except(items));
+            foreach (var item in items)
+            {
+                ((ModelObject)item).Delete();
+            }
+        }
+
+        internal void RemoveItemOnly(IMultiCatalogedItem item) => _multiCatalogedItems.Assign(_multiCatalogedItems.Where(i => i != item));
+
+        private void Detach()
+        {
+            if (_parentGroup != null)
+            {
+                _parentGroup._groups.Assign(_parentGroup._groups.Where(g => g != this));
+            }
+            else
+            {
+                _catalog.RemoveGroup(this);
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _groups.ToList())
+            {
+                group.Delete();
+            }
+            foreach (var document in _documents.OfType<Document>().ToList())
+            {
+                if (document.ParentGroups.Count == 1)
+                {
+                    document.Delete();
+                }
+                else
+                {
+                    document.LeaveGroup(this);
+                }
+            }
+            if (_isEntry && StructureItemReference.IsAlive)
+            {
+                StructureItemReference.DeleteReferenceEntry(this);
+            }
+            Detach();
+        }
+
+        // Members that none of this project's jobs reach.
+        CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
+        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    public class Document : ModelObject, IDocument
+    {
+        private readonly ModelCollection<IMultiGroup> _parentGroups;
+        private readonly ModelCollection<IFile> _files;
+        private readonly ModelCollection<IDocumentOwner> _owners;
+        private readonly ModelCollection<IElement> _elements;
+        private readonly List<OwnedDocument> _links = new List<OwnedDocument>();
+        private readonly byte _protection;
+        private DocumentGroup _ownerGroup;
+        private string _name;
+        private string _description;
+        private string _designation;
+        private string _uniqueId;
+        private DateTime _creationDate = DateTime.UtcNow;
+        private ApplicabilityKind _applicability;
+
+        public Document(CommonModelRegistry registry, DocumentGroup ownerGroup, Guid id, string name, byte protection) : base(registry, "Document", id)
+        {
+            _ownerGroup = ownerGroup;
+            _name = name;
+            _protection = protection;
+            _parentGroups = new ModelCollection<IMultiGroup>(registry.SubscriptionsManager);
+            _files = new ModelCollection<IFile>(registry.SubscriptionsManager);
+            _owners = new ModelCollection<IDocumentOwner>(registry.SubscriptionsManager);
+            _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public string Designation { get => _designation; set { _designation = value; Changed(nameof(Designation)); } }
+        public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
+        public DateTime CreationDate { get => _creationDate; set { _creationDate = value; Changed(nameof(CreationDate)); } }
+        public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
+        public IDocumentGroup OwnerGroup => _ownerGroup;
+        public IModelCollection<IMultiGroup> ParentGroups => _parentGroups;
+        public IModelCollection<IFile> Files => _files;
+        public IModelCollection<IDocumentOwner> DocumentOwners => _owners;
+
+        // The elements among the document's owners.
+        public IModelCollection<IElement> Elements => _elements;
+
+        public IBaseGroup OwnerBaseGroup
+        {
+            get => _ownerGroup;
+            set => MoveTo((IMultiGroup)value);
+        }
+
+        public byte GetProtection() => _protection;
+
+        public IFile AddFile(byte[] body, string name, Guid id)
+        {
+            var file = new File(Registry, this, id, name, body);
+            _files.Assign(_files.Append(file));
+            return file;
+        }
+
+        internal void RemoveFile(IFile file) => _files.Assign(_files.Where(f => f != file));
+
+        // Links the document to the owner once; a second link gives back the first.
+        public IOwnedDocument LinkDocumentToOwner(IDocumentOwner documentOwner)
+        {
+            if (documentOwner == null)
+            {
+                throw new ArgumentNullException(nameof(documentOwner));
+            }
+            var existing = _links.FirstOrDefault(l => l.DocumentOwner == documentOwner);
+            if (existing != null)
+            {
+                return existing;
+            }
+            var link = new OwnedDocument(Registry, this, documentOwner);
+            _links.Add(link);
+            var ownerLinks = DocumentOwnerLinks.Of(documentOwner);
+            ownerLinks.Documents.Assign(ownerLinks.Documents.Append(this));
+            ownerLinks.AllDocuments.Assign(ownerLinks.AllDocuments.Append(link));
+            AssignOwners();
+            return link;
+        }
+
+        public bool UnlinkDocumentFromOwner(IDocumentOwner documentOwner)
+        {
+            var link = _links.FirstOrDefault(l => l.DocumentOwner == documentOwner);
+            if (link == null)
+            {
+                return false;
+            }
+            link.Delete();
+            return true;
+        }
+
+        internal void ForgetLink(OwnedDocument link)
+        {
+            _links.Remove(link);
+            var ownerLinks = DocumentOwnerLinks.Of(link.DocumentOwner);
+            ownerLinks.Documents.Assign(ownerLinks.Documents.Where(d => d != this));
+            ownerLinks.AllDocuments.Assign(ownerLinks.AllDocuments.Where(l => l != link));
+            AssignOwners();
+        }
+
+        private void AssignOwners()
+        {
+            _owners.Assign(_links.Select(l => l.DocumentOwner));
+            _elements.Assign(_links.Select(l => l.DocumentOwner).OfType<IElement>());
+        }
+
+        // Moves the document out of its owner group into the target; a group it sits in already by a
+        // multi-cataloged item becomes its owner group.
+        public void MoveTo(IMultiGroup group)
+        {
+            if (group is not DocumentGroup target)
+            {
+                throw new ArgumentNullException(nameof(group));
+            }
+            if (target == _ownerGroup)
+            {
+                return;
+            }
+            var oldGroup = _ownerGroup;
+            var item = target.MultiCatalogedItems.FirstOrDefault(i => i.GroupPropertyOwner == this);
+            if (item != null)
+            {
+                target.RemoveItemOnly(item);
+                ((ModelObject)item).Delete();
+            }
+            else
+            {
+                target.AddOwnDocument(this);
+            }
+            _ownerGroup = target;
+            LeaveGroup(oldGroup);
+            Changed(nameof(OwnerGroup));
+        }
+
+        public IGroupPropertyOwner CopyTo(IMultiGroup destinationGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options,
+            ICheckProtectionCallback checkProtectionCallback, bool checkLinkScopes)
+        {
+            if (destinationGroup is not DocumentGroup target)
+            {
+                throw new ArgumentNullException(nameof(destinationGroup));
+            }
+            var copy = (Document)target.CreateDocument(nameOfTheCopy, _protection);
+            copy.Description = Description;
+            copy.Designation = Designation;
+            copy.Applicability = Applicability;
+            if (options.HasFlag(ClassificationItemCopyingOptions.Files))
+            {
+                foreach (var file in _files.OfType<File>())
+                {
+                    file.CopyTo(copy);
+                }
+            }
+            return copy;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner == this;
+
+        internal void JoinGroup(DocumentGroup group)
+        {
+            if (!_parentGroups.Contains(group))
+            {
+                _parentGroups.Assign(_parentGroups.Append(group));
+            }
+        }
+
+        // Leaves one group; when it was the owner group, the next group it sits in becomes the owner.
+        internal void LeaveGroup(DocumentGroup group)
+        {
+            group.RemoveDocumentOnly(this);
+            _parentGroups.Assign(_parentGroups.Where(g => g != group));
+            if (_ownerGroup == group)
+            {
+                var next = (DocumentGroup)_parentGroups.FirstOrDefault();
+                if (next != null)
+                {
+                    var item = next.MultiCatalogedItems.FirstOrDefault(i => i.GroupPropertyOwner == this);
+                    if (item != null)
+                    {
+                        next.RemoveItemOnly(item);
+                        ((ModelObject)item).Delete();
+                    }
+                }
+                _ownerGroup = next;
+                Changed(nameof(OwnerGroup));
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _parentGroups.OfType<DocumentGroup>().ToList())
+            {
+                group.RemoveDocumentOnly(this);
+            }
+            _parentGroups.Assign(Enumerable.Empty<IMultiGroup>());
+            foreach (var file in _files.ToList())
+            {
+                file.Delete();
+            }
+            foreach (var link in _links.ToList())
+            {
+                link.Delete();
+            }
+        }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    // One more document group that a document sits in, besides its owner group.
+    public class MultiCatalogedDocument : ModelObject, IMultiCatalogedItem
+    {
+        private readonly Document _document;
+        private readonly DocumentGroup _group;
+
+        public MultiCatalogedDocument(CommonModelRegistry registry, Document document, DocumentGroup group, Guid id) : base(registry, "MultiCatalogedItem", id)
+        {
+            _document = document;
+            _group = group;
+        }
+
+        public IGroupPropertyOwner GroupPropertyOwner => _document;
+        public IMultiGroup MultiGroup => _group;
+        public string Name => _document.Name;
+
+        // Deleting the item takes the document out of the group.
+        protected override void OnDeleted()
+        {
+            if (_group.MultiCatalogedItems.Contains(this))
+            {
+                _group.RemoveItemOnly(this);
+                _document.LeaveGroup(_group);
+            }
+        }
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
+        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
+        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    // The link of a document to one of its owners.
+    public class OwnedDocument : ModelObject, IOwnedDocument
+    {
+        private readonly Document _document;
+
+        public OwnedDocument(CommonModelRegistry registry, Document document, IDocumentOwner documentOwner) : base(registry, "OwnedDocument")
+        {
+            _document = document;
+            DocumentOwner = documentOwner;
+        }
+
+        public IDocument Document => _document;
+        public IDocumentOwner DocumentOwner { get; }
+
+        protected override void OnDeleted() => _document.ForgetLink(this);
+    }
+
+    // A file of a document: its bytes are kept in memory.
+    public class File : ModelObject, IFile
+    {
+        private readonly Document _owner;
+        private byte[] _body;
+        private string _name;
+        private string _description;
+        private DateTime _creationDate = DateTime.UtcNow;
+        private DateTime _modificationDate = DateTime.UtcNow;
+
+        public File(CommonModelRegistry registry, Document owner, Guid id, string name, byte[] body) : base(registry, "File", id)
+        {
+            _owner = owner;
+            _name = name;
+            _body = body;
+        }
+
+        public IFilesOwner FilesOwner => _owner;
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public DateTime CreationDate { get => _creationDate; set { _creationDate = value; Changed(nameof(CreationDate)); } }
+        public DateTime ModificationDate { get => _modificationDate; set { _modificationDate = value; Changed(nameof(ModificationDate)); } }
+        public bool IsEmpty => _body == null || _body.Length == 0;
+        public int Size => _body?.Length ?? 0;
+
+        // A new body is a modification of the file.
+        public byte[] Body
+        {
+            get => _body;
+            set
+            {
+                _body = value;
+                _modificationDate = DateTime.UtcNow;
+                Changed(nameof(Body));
+                Changed(nameof(Size));
+            }
+        }
+
+        public byte GetProtection() => _owner.GetProtection();
+
+        internal void CopyTo(Document document)
+        {
+            var copy = (File)document.AddFile(_body?.ToArray(), _name, Guid.NewGuid());
+            copy.Description = _description;
+        }
+
+        protected override void OnDeleted() => _owner.RemoveFile(this);
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
     }
 }

@@ -12,6 +12,27 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
+using System.Runtime.CompilerServices;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Applicability;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ClassIds;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
 {
@@ -68,5 +89,354 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
     {
         IElementFactory ElementFactory { get; }
         bool IsReverseOrder { get; set; }
+    }
+
+    // The element factory of a group: its tables of elements to make, and the template viewpoint tables.
+    public class ElementFactory : ModelObject, IElementFactory
+    {
+        private readonly Group _group;
+        private readonly ModelCollection<IElementFactoryTable> _tables;
+        private readonly ModelCollection<IViewpointTableDefinition> _templates;
+        private readonly ModelCollection<IContractPropertySource> _locationSources;
+        private string _code;
+
+        public ElementFactory(CommonModelRegistry registry, Group group) : base(registry, "ElementFactory")
+        {
+            _group = group;
+            _tables = new ModelCollection<IElementFactoryTable>(registry.SubscriptionsManager);
+            _templates = new ModelCollection<IViewpointTableDefinition>(registry.SubscriptionsManager);
+            _locationSources = new ModelCollection<IContractPropertySource>(registry.SubscriptionsManager);
+        }
+
+        public IGroup Group => _group;
+        public IModelCollection<IElementFactoryTable> ElementFactoryTables => _tables;
+        public IModelCollection<IViewpointTableDefinition> TemplateViewpointTableDefinitions => _templates;
+        public IModelCollection<IContractPropertySource> LocationContractPropertySources => _locationSources;
+        public string Code { get => _code; set { _code = value; Changed(nameof(Code)); Changed(nameof(AbsoluteCode)); } }
+        public string AbsoluteCode => _code;
+
+        public void AddLocationContractPropertySource(IContractPropertySource contractPropertySource)
+        {
+            if (contractPropertySource == null)
+            {
+                throw new ArgumentNullException(nameof(contractPropertySource));
+            }
+            if (!_locationSources.Contains(contractPropertySource))
+            {
+                _locationSources.Assign(_locationSources.Append(contractPropertySource));
+            }
+        }
+
+        public void RemoveLocationContractPropertySource(IContractPropertySource contractPropertySource) =>
+            _locationSources.Assign(_locationSources.Where(s => s != contractPropertySource));
+
+        // A new table is named after its place among the factory's tables.
+        public IElementFactoryTable CreateElementFactoryTable()
+        {
+            var table = new ElementFactoryTable(Registry, this, $"Table {_tables.Count + 1}");
+            _tables.Assign(_tables.Append(table));
+            return table;
+        }
+
+        public IViewpointTableDefinition CreateTemplateViewpointTableDefinition()
+        {
+            var definition = new ViewpointTableDefinition(Registry, this);
+            _templates.Assign(_templates.Append(definition));
+            return definition;
+        }
+
+        internal void RemoveTable(IElementFactoryTable table) => _tables.Assign(_tables.Where(t => t != table));
+        internal void RemoveTemplate(IViewpointTableDefinition definition) => _templates.Assign(_templates.Where(d => d != definition));
+
+        protected override void OnDeleted()
+        {
+            foreach (var table in _tables.ToList())
+            {
+                table.Delete();
+            }
+            foreach (var definition in _templates.ToList())
+            {
+                definition.Delete();
+            }
+            _group.ForgetElementFactory(this);
+        }
+    }
+
+    // A table of an element factory: its rows, and the contract property sources every row is made of.
+    public class ElementFactoryTable : ModelObject, IElementFactoryTable
+    {
+        private readonly ElementFactory _factory;
+        private readonly ModelCollection<IElementFactoryTableRow> _rows;
+        private readonly ModelCollection<IContractPropertySource> _coreSources;
+        private readonly ModelCollection<IContract> _coreContracts;
+        private string _name;
+        private string _prefix;
+
+        public ElementFactoryTable(CommonModelRegistry registry, ElementFactory factory, string name) : base(registry, "ElementFactoryTable")
+        {
+            _factory = factory;
+            _name = name;
+            _rows = new ModelCollection<IElementFactoryTableRow>(registry.SubscriptionsManager);
+            _coreSources = new ModelCollection<IContractPropertySource>(registry.SubscriptionsManager);
+            _coreContracts = new ModelCollection<IContract>(registry.SubscriptionsManager);
+        }
+
+        public IElementFactory ElementFactory => _factory;
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Prefix { get => _prefix; set { _prefix = value; Changed(nameof(Prefix)); } }
+        public string AbsoluteCode => _factory.AbsoluteCode + "." + _name;
+        public IModelCollection<IElementFactoryTableRow> ElementFactoryTableRows => _rows;
+        public IModelCollection<IContractPropertySource> CoreContractPropertySources => _coreSources;
+
+        // The contracts of the core contract property sources, each once.
+        public IModelCollection<IContract> CoreContracts => _coreContracts;
+
+        public void AddCoreContractPropertySource(IContractPropertySource contractPropertySource)
+        {
+            if (contractPropertySource == null)
+            {
+                throw new ArgumentNullException(nameof(contractPropertySource));
+            }
+            if (!_coreSources.Contains(contractPropertySource))
+            {
+                _coreSources.Assign(_coreSources.Append(contractPropertySource));
+                _coreContracts.Assign(_coreSources.Select(s => s.Contract).Distinct());
+            }
+        }
+
+        public void RemoveCoreContractPropertySource(IContractPropertySource contractPropertySource)
+        {
+            _coreSources.Assign(_coreSources.Where(s => s != contractPropertySource));
+            _coreContracts.Assign(_coreSources.Select(s => s.Contract).Distinct());
+        }
+
+        public IElementFactoryTableRow CreateElementFactoryTableRow()
+        {
+            var row = new ElementFactoryTableRow(Registry, this);
+            _rows.Assign(_rows.Append(row));
+            return row;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElementFactoryTableRow row && _rows.Contains(row);
+
+        internal void RemoveRow(IElementFactoryTableRow row) => _rows.Assign(_rows.Where(r => r != row));
+
+        protected override void OnDeleted()
+        {
+            foreach (var row in _rows.ToList())
+            {
+                row.Delete();
+            }
+            _factory.RemoveTable(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IUser> IElementFactoryTable.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+    }
+
+    // A row of an element factory table: one element to make, with its own viewpoint factory tables.
+    public class ElementFactoryTableRow : ModelObject, IElementFactoryTableRow
+    {
+        private readonly ElementFactoryTable _table;
+        private readonly ModelCollection<IViewpointFactoryTable> _viewpointTables;
+        private readonly ModelCollection<IProperty> _coreProperties;
+        private Guid _guid = Guid.NewGuid();
+
+        public ElementFactoryTableRow(CommonModelRegistry registry, ElementFactoryTable table) : base(registry, "ElementFactoryTableRow")
+        {
+            _table = table;
+            _viewpointTables = new ModelCollection<IViewpointFactoryTable>(registry.SubscriptionsManager);
+            _coreProperties = new ModelCollection<IProperty>(registry.SubscriptionsManager);
+        }
+
+        public Guid Guid { get => _guid; set { _guid = value; Changed(nameof(Guid)); } }
+        public IElementFactoryTable ElementFactoryTable => _table;
+        public string AbsoluteCode => _table.AbsoluteCode + "." + (_table.ElementFactoryTableRows.ToList().IndexOf(this) + 1);
+        public IModelCollection<IViewpointFactoryTable> ViewpointFactoryTables => _viewpointTables;
+        public IModelCollection<IProperty> CoreProperties => _coreProperties;
+        public byte GetProtection() => 0;
+
+        public IViewpointFactoryTable CreateViewpointFactoryTable()
+        {
+            var table = new ViewpointFactoryTable(Registry, this);
+            _viewpointTables.Assign(_viewpointTables.Append(table));
+            return table;
+        }
+
+        internal void RemoveViewpointTable(IViewpointFactoryTable table) => _viewpointTables.Assign(_viewpointTables.Where(t => t != table));
+
+        protected override void OnDeleted()
+        {
+            foreach (var table in _viewpointTables.ToList())
+            {
+                table.Delete();
+            }
+            _table.RemoveRow(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+    }
+
+    // The viewpoints to make for one element factory table row, kept under one group name.
+    public class ViewpointFactoryTable : ModelObject, IViewpointFactoryTable
+    {
+        private readonly ElementFactoryTableRow _row;
+        private readonly ModelCollection<IViewpointFactoryTableRow> _rows;
+        private string _groupName;
+
+        public ViewpointFactoryTable(CommonModelRegistry registry, ElementFactoryTableRow row) : base(registry, "ViewpointFactoryTable")
+        {
+            _row = row;
+            _rows = new ModelCollection<IViewpointFactoryTableRow>(registry.SubscriptionsManager);
+        }
+
+        public string GroupName { get => _groupName; set { _groupName = value; Changed(nameof(GroupName)); } }
+        public IElementFactoryTableRow ElementFactoryTableRow => _row;
+        public IModelCollection<IViewpointFactoryTableRow> ViewpointFactoryTableRows => _rows;
+
+        public IViewpointFactoryTableRow CreateViewpointFactoryTableRow()
+        {
+            var row = new ViewpointFactoryTableRow(Registry, this);
+            _rows.Assign(_rows.Append(row));
+            return row;
+        }
+
+        internal void RemoveRow(IViewpointFactoryTableRow row) => _rows.Assign(_rows.Where(r => r != row));
+
+        protected override void OnDeleted()
+        {
+            foreach (var row in _rows.ToList())
+            {
+                row.Delete();
+            }
+            _row.RemoveViewpointTable(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+    }
+
+    public class ViewpointFactoryTableRow : ModelObject, IViewpointFactoryTableRow
+    {
+        private readonly ViewpointFactoryTable _table;
+
+        public ViewpointFactoryTableRow(CommonModelRegistry registry, ViewpointFactoryTable table) : base(registry, "ViewpointFactoryTableRow")
+        {
+            _table = table;
+        }
+
+        public IViewpointFactoryTable ViewpointFactoryTable => _table;
+        public byte GetProtection() => 0;
+
+        protected override void OnDeleted() => _table.RemoveRow(this);
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+    }
+
+    public class ViewpointTableDefinition : ModelObject, IViewpointTableDefinition
+    {
+        private readonly ElementFactory _factory;
+        private bool _isReverseOrder;
+
+        public ViewpointTableDefinition(CommonModelRegistry registry, ElementFactory factory) : base(registry, "ViewpointTableDefinition")
+        {
+            _factory = factory;
+        }
+
+        public IElementFactory ElementFactory => _factory;
+        public bool IsReverseOrder { get => _isReverseOrder; set { _isReverseOrder = value; Changed(nameof(IsReverseOrder)); } }
+
+        protected override void OnDeleted() => _factory.RemoveTemplate(this);
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
     }
 }

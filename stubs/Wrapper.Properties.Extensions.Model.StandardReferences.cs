@@ -258,6 +258,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _name = name;
             _catalogs = new ModelCollection<ICatalog>(registry.SubscriptionsManager);
             _entries = new ModelCollection<IReferenceEntry>(registry.SubscriptionsManager);
+            _documentCatalog = new DocumentCatalog(registry, this, Guid.NewGuid());
+            _viewpointCatalog = new ViewpointCatalog(registry, this, Guid.NewGuid());
+        }
+
+        // The reference comes with its own document and viewpoint catalogs; a deleted one may be made anew.
+        private IDocumentCatalog _documentCatalog;
+        private IViewpointCatalog _viewpointCatalog;
+        public IDocumentCatalog DocumentCatalog => _documentCatalog;
+        public IViewpointCatalog ViewpointCatalog => _viewpointCatalog;
+        public IDocumentCatalog CreateDocumentCatalog(Guid id) => _documentCatalog = _documentCatalog?.IsAlive == true ? throw new WrappersException("The reference has a document catalog already.") : new DocumentCatalog(Registry, this, id);
+        public IViewpointCatalog CreateViewpointCatalog(Guid id) => _viewpointCatalog = _viewpointCatalog?.IsAlive == true ? throw new WrappersException("The reference has a viewpoint catalog already.") : new ViewpointCatalog(Registry, this, id);
+
+        internal void ForgetCatalog(IModelObject catalog)
+        {
+            if (catalog == _documentCatalog) _documentCatalog = null;
+            if (catalog == _viewpointCatalog) _viewpointCatalog = null;
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
@@ -306,15 +322,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 catalog.Delete();
             }
+            _documentCatalog?.Delete();
+            _viewpointCatalog?.Delete();
             _all.Remove(this);
         }
 
         // Members that none of this project's jobs reach.
-        IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
-        IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
         IReferenceSecurity IReference.Security { get => throw new NotSupportedException("Security"); }
-        IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
-        IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -439,7 +453,32 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_elements.Where(e => e.Applicability != ApplicabilityKind.Forbidden)));
 
         public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
-        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; Changed(nameof(HasElementFactory)); } }
+        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; SetElementFactory(value); Changed(nameof(HasElementFactory)); } }
+
+        // A group that has an element factory holds one; taking the flag away deletes it.
+        private ElementFactory _elementFactory;
+        public IElementFactory ElementFactory => _elementFactory;
+
+        private void SetElementFactory(bool has)
+        {
+            if (has && _elementFactory == null)
+            {
+                _elementFactory = new ElementFactory(Registry, this);
+            }
+            else if (!has)
+            {
+                _elementFactory?.Delete();
+            }
+        }
+
+        internal void ForgetElementFactory(ElementFactory factory)
+        {
+            if (_elementFactory == factory)
+            {
+                _elementFactory = null;
+                _hasElementFactory = false;
+            }
+        }
 
         public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, _catalog, this);
 
@@ -621,7 +660,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
         IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
@@ -676,8 +714,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -824,7 +862,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
 
         // Members that none of this project's jobs reach.
-        IModelCollection<IViewpoint> IElement.Viewpoints { get => throw new NotSupportedException("Viewpoints"); }
+        IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
@@ -854,8 +892,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
         void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
         void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
         ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");

@@ -1,5 +1,7 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints.
 
+using System.Runtime.CompilerServices;
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
@@ -16,6 +18,21 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPackage;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Engine.Common.Identificable;
+using Welletec.Polynom.Engine.Common.Interfaces;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.StringAttributes;
+using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Applicability;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.Statistic;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 {
@@ -62,4 +79,410 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
     }
 
     public enum ViewpointFileFormat : byte { StepAp203 = 0, Vrml = 1, Acis = 2, Parasolid = 3, Iges = 4, Stl = 5, Kompas3D = 6, Jt = 7, C3D = 8 }
+
+    // The viewpoints linked to each element.
+    public static class ElementViewpoints
+    {
+        private static readonly ConditionalWeakTable<IElement, ModelCollection<IViewpoint>> Viewpoints = new ConditionalWeakTable<IElement, ModelCollection<IViewpoint>>();
+
+        public static ModelCollection<IViewpoint> Of(IElement element) => Viewpoints.GetValue(element, e => new ModelCollection<IViewpoint>(e.SubscriptionsManager));
+    }
+
+    // The viewpoint catalog of a reference: it holds the top viewpoint groups.
+    public class ViewpointCatalog : ModelObject, IViewpointCatalog
+    {
+        private readonly Reference _reference;
+        private readonly ModelCollection<IViewpointGroup> _groups;
+        private string _name;
+
+        public ViewpointCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "ViewpointCatalog", id)
+        {
+            _reference = reference;
+            _name = "Viewpoints";
+            _groups = new ModelCollection<IViewpointGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public IReference Reference => _reference;
+        public IReference StructureItemReference => _reference;
+        public IPublisher Data => this;
+        public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
+
+
+        public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
+
+        public IViewpointGroup CreateViewpointCatalogNode(Guid id, string name)
+        {
+            var group = new ViewpointGroup(Registry, this, null, id, name);
+            AddGroup(group);
+            return group;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<ViewpointGroup>().Any(g => g.Contains(propertyOwner));
+
+        internal void AddGroup(IViewpointGroup group) => _groups.Assign(_groups.Append(group));
+        internal void RemoveGroup(IViewpointGroup group) => _groups.Assign(_groups.Where(g => g != group));
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _groups.ToList())
+            {
+                group.Delete();
+            }
+            _reference.ForgetCatalog(this);
+        }
+
+        // Members that none of this project's jobs reach.
+        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    public class ViewpointGroup : ModelObject, IViewpointGroup
+    {
+        private readonly ModelCollection<IViewpointGroup> _groups;
+        private readonly ModelCollection<IViewpoint> _viewpoints;
+        private readonly ViewpointCatalog _catalog;
+        private ViewpointGroup _parentGroup;
+        private string _name;
+        private string _description;
+        private int _iconCode;
+
+        public ViewpointGroup(CommonModelRegistry registry, ViewpointCatalog catalog, ViewpointGroup parentGroup, Guid id, string name) : base(registry, "ViewpointGroup", id)
+        {
+            _catalog = catalog;
+            _parentGroup = parentGroup;
+            _name = name;
+            _groups = new ModelCollection<IViewpointGroup>(registry.SubscriptionsManager);
+            _viewpoints = new ModelCollection<IViewpoint>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+        public IViewpointCatalog ParentCatalog => _catalog;
+        public IViewpointGroup ParentGroup => _parentGroup;
+        public IBaseCatalog BaseCatalog => _catalog;
+        public IBaseGroup BaseParentGroup => _parentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
+        public IReference StructureItemReference => _catalog.Reference;
+        public IPublisher Data => this;
+        public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
+        public IModelCollection<IViewpoint> Viewpoints => _viewpoints;
+
+
+        public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
+
+        public IViewpointGroup CreateViewpointCatalogNode(Guid id, string name)
+        {
+            var group = new ViewpointGroup(Registry, _catalog, this, id, name);
+            _groups.Assign(_groups.Append(group));
+            return group;
+        }
+
+        public IViewpoint CreateViewpoint(string name, byte protection) => CreateViewpoint(Guid.NewGuid(), name, protection);
+
+        public IViewpoint CreateViewpoint(Guid id, string name, byte protection)
+        {
+            var viewpoint = new Viewpoint(Registry, this, id, name, protection);
+            AddViewpoint(viewpoint);
+            return viewpoint;
+        }
+
+        // A null target stands for the top of the group's own catalog.
+        public bool CanMoveTo(IViewpointGroup group) =>
+            group == null ? _parentGroup != null : group is ViewpointGroup target && target != this && !target.AllParentNodes.Contains(this) && target._catalog == _catalog;
+
+        public bool MoveTo(IViewpointGroup group)
+        {
+            if (!CanMoveTo(group))
+            {
+                return false;
+            }
+            Detach();
+            _parentGroup = (ViewpointGroup)group;
+            if (_parentGroup == null)
+            {
+                _catalog.AddGroup(this);
+            }
+            else
+            {
+                _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
+            }
+            Changed(nameof(ParentGroup));
+            return true;
+        }
+
+        public IViewpointGroup CopyTo(IViewpointGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
+        {
+            var copy = groupOwner switch
+            {
+                ViewpointGroup group => (ViewpointGroup)group.CreateViewpointCatalogNode(nameOfTheCopy),
+                ViewpointCatalog catalog => (ViewpointGroup)catalog.CreateViewpointCatalogNode(nameOfTheCopy),
+                _ => throw new ArgumentException("A viewpoint group is copied into a viewpoint catalog or group.", nameof(groupOwner))
+            };
+            copy.Description = Description;
+            copy.IconCode = IconCode;
+            if (options.HasFlag(ClassificationCopyingOptions.Elements))
+            {
+                foreach (var viewpoint in _viewpoints.ToList())
+                {
+                    viewpoint.CopyTo(copy, viewpoint.Name, ClassificationItemCopyingOptions.None, null);
+                }
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.Structure))
+            {
+                foreach (var group in _groups.ToList())
+                {
+                    group.CopyTo(copy, group.Name, options);
+                }
+            }
+            return copy;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) =>
+            propertyOwner is IViewpoint viewpoint && (_viewpoints.Contains(viewpoint) || _groups.OfType<ViewpointGroup>().Any(g => g.Contains(viewpoint)));
+
+        internal void AddViewpoint(IViewpoint viewpoint) => _viewpoints.Assign(_viewpoints.Append(viewpoint));
+        internal void RemoveViewpoint(IViewpoint viewpoint) => _viewpoints.Assign(_viewpoints.Where(v => v != viewpoint));
+
+        private void Detach()
+        {
+            if (_parentGroup != null)
+            {
+                _parentGroup._groups.Assign(_parentGroup._groups.Where(g => g != this));
+            }
+            else
+            {
+                _catalog.RemoveGroup(this);
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var group in _groups.ToList())
+            {
+                group.Delete();
+            }
+            foreach (var viewpoint in _viewpoints.ToList())
+            {
+                viewpoint.Delete();
+            }
+            Detach();
+        }
+
+        // Members that none of this project's jobs reach.
+        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("AddAppointedFormula");
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException("CanAddAppointedFormula");
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException("GetFormulaAppointedOwners");
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    public class Viewpoint : ModelObject, IViewpoint
+    {
+        private readonly ModelCollection<IElement> _elements;
+        private readonly byte _protection;
+        private ViewpointGroup _ownerGroup;
+        private string _name;
+        private string _description;
+        private string _uniqueId;
+
+        public Viewpoint(CommonModelRegistry registry, ViewpointGroup ownerGroup, Guid id, string name, byte protection) : base(registry, "Viewpoint", id)
+        {
+            _ownerGroup = ownerGroup;
+            _name = name;
+            _protection = protection;
+            _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
+        public IViewpointGroup OwnerGroup => _ownerGroup;
+        public IModelCollection<IElement> Elements => _elements;
+
+        public IBaseGroup OwnerBaseGroup
+        {
+            get => _ownerGroup;
+            set => MoveTo((IViewpointGroup)value);
+        }
+
+        public byte GetProtection() => _protection;
+
+        public void MoveTo(IViewpointGroup group)
+        {
+            if (group is not ViewpointGroup target)
+            {
+                throw new ArgumentNullException(nameof(group));
+            }
+            if (target == _ownerGroup)
+            {
+                return;
+            }
+            _ownerGroup.RemoveViewpoint(this);
+            _ownerGroup = target;
+            target.AddViewpoint(this);
+            Changed(nameof(OwnerGroup));
+        }
+
+        public IViewpoint CopyTo(IViewpointGroup destinationGroup, string nameOfTheCopy, ClassificationItemCopyingOptions options, ICheckProtectionCallback checkProtectionCallback)
+        {
+            if (destinationGroup is not ViewpointGroup target)
+            {
+                throw new ArgumentNullException(nameof(destinationGroup));
+            }
+            var copy = (Viewpoint)target.CreateViewpoint(nameOfTheCopy, _protection);
+            copy.Description = Description;
+            if (options.HasFlag(ClassificationItemCopyingOptions.ViewpointElements))
+            {
+                foreach (var element in _elements.ToList())
+                {
+                    copy.LinkViewpointToClassificationItem(element);
+                }
+            }
+            return copy;
+        }
+
+        public void LinkViewpointToClassificationItem(IElement element)
+        {
+            if (element == null)
+            {
+                throw new ArgumentNullException(nameof(element));
+            }
+            if (_elements.Contains(element))
+            {
+                return;
+            }
+            _elements.Assign(_elements.Append(element));
+            var viewpoints = ElementViewpoints.Of(element);
+            viewpoints.Assign(viewpoints.Append(this));
+        }
+
+        public bool UnlinkViewpointFromClassificationItem(IElement element)
+        {
+            if (element == null || !_elements.Contains(element))
+            {
+                return false;
+            }
+            _elements.Assign(_elements.Where(e => e != element));
+            var viewpoints = ElementViewpoints.Of(element);
+            viewpoints.Assign(viewpoints.Where(v => v != this));
+            return true;
+        }
+
+        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner == this;
+
+        protected override void OnDeleted()
+        {
+            foreach (var element in _elements.ToList())
+            {
+                UnlinkViewpointFromClassificationItem(element);
+            }
+            _ownerGroup.RemoveViewpoint(this);
+        }
+
+        // Members that none of this project's jobs reach; a preview or another format of a viewpoint needs a
+        // converter of its model, which the in-memory engine does not have.
+        string IViewpoint.GetPreviewPath(IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetPreviewPath");
+        string IViewpoint.GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetSpecificFormatPath");
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
 }

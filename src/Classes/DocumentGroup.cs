@@ -383,28 +383,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         private Welletec.Polynom.Wrapper.FullMdm.Extensions.ICollectionWrappingMember<global::Welletec.Polynom.Wrapper.FullMdm.Interfaces.IDocumentGroup>? _documentGroupsMember;
         private readonly IFullMdmFactory _factory;
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
 
         [MetaOperationOptions(OperationOptions.Unsafe)]
         public IMultiCatalogedItem? AddDocument(IDocument document)
