@@ -661,8 +661,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return copy;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner == this;
-
         internal void JoinGroup(DocumentGroup group)
         {
             if (!_parentGroups.Contains(group))

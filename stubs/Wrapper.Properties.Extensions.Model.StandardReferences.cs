@@ -267,13 +267,35 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         private IViewpointCatalog _viewpointCatalog;
         public IDocumentCatalog DocumentCatalog => _documentCatalog;
         public IViewpointCatalog ViewpointCatalog => _viewpointCatalog;
-        public IDocumentCatalog CreateDocumentCatalog(Guid id) => _documentCatalog = _documentCatalog?.IsAlive == true ? throw new WrappersException("The reference has a document catalog already.") : new DocumentCatalog(Registry, this, id);
-        public IViewpointCatalog CreateViewpointCatalog(Guid id) => _viewpointCatalog = _viewpointCatalog?.IsAlive == true ? throw new WrappersException("The reference has a viewpoint catalog already.") : new ViewpointCatalog(Registry, this, id);
+        public IDocumentCatalog CreateDocumentCatalog(Guid id)
+        {
+            if (_documentCatalog != null)
+            {
+                throw new WrappersException("The reference has a document catalog already.");
+            }
+            return _documentCatalog = new DocumentCatalog(Registry, this, id);
+        }
 
+        public IViewpointCatalog CreateViewpointCatalog(Guid id)
+        {
+            if (_viewpointCatalog != null)
+            {
+                throw new WrappersException("The reference has a viewpoint catalog already.");
+            }
+            return _viewpointCatalog = new ViewpointCatalog(Registry, this, id);
+        }
+
+        // A deleted catalog leaves the reference without one.
         internal void ForgetCatalog(IModelObject catalog)
         {
-            if (catalog == _documentCatalog) _documentCatalog = null;
-            if (catalog == _viewpointCatalog) _viewpointCatalog = null;
+            if (catalog == _documentCatalog)
+            {
+                _documentCatalog = null;
+            }
+            if (catalog == _viewpointCatalog)
+            {
+                _viewpointCatalog = null;
+            }
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }

@@ -108,7 +108,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         public IPublisher Data => this;
         public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
 
-
         public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
 
         public IViewpointGroup CreateViewpointCatalogNode(Guid id, string name)
@@ -203,7 +202,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         public IPublisher Data => this;
         public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
         public IModelCollection<IViewpoint> Viewpoints => _viewpoints;
-
 
         public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
 
@@ -436,8 +434,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             viewpoints.Assign(viewpoints.Where(v => v != this));
             return true;
         }
-
-        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner == this;
 
         protected override void OnDeleted()
         {
