@@ -57,4 +57,30 @@ public class ElementFactoriesTests
         Assert.False(factory.IsAlive());
         Assert.Null(bolts.ElementFactory);
     }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void CoreSourcesGiveEachContractOnceAndLocationSourcesComeAndGo()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Bolt data");
+        var bolt = objects.CreateConcept("Bolt", "BLT");
+        bolt.CreatePropertySource(group.CreateDoublePropertyDefinition("Length", "LEN"));
+        bolt.CreatePropertySource(group.CreateDoublePropertyDefinition("Diameter", "DIA"));
+        var length = bolt.GetConceptPropertySource("LEN");
+        var diameter = bolt.GetConceptPropertySource("DIA");
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        bolts.HasElementFactory = true;
+        var factory = bolts.ElementFactory;
+        var table = factory.CreateElementFactoryTable("Hex bolts");
+
+        table.AddCoreContractPropertySource(length);
+        table.AddCoreContractPropertySource(diameter);
+        Assert.Equal(2, table.CoreContractPropertySources.Count);
+        Assert.Same(bolt, Assert.Single(table.CoreContracts));
+
+        factory.AddLocationContractPropertySource(length);
+        factory.RemoveLocationContractPropertySource(length);
+        Assert.Empty(factory.LocationContractPropertySources);
+    }
 }
