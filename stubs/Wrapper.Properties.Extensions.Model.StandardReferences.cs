@@ -262,6 +262,44 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _name = name;
             _catalogs = new ModelCollection<ICatalog>(registry.SubscriptionsManager);
             _entries = new ModelCollection<IReferenceEntry>(registry.SubscriptionsManager);
+            _documentCatalog = new DocumentCatalog(registry, this, Guid.NewGuid());
+            _viewpointCatalog = new ViewpointCatalog(registry, this, Guid.NewGuid());
+        }
+
+        // The reference comes with its own document and viewpoint catalogs; a deleted one may be made anew.
+        private IDocumentCatalog _documentCatalog;
+        private IViewpointCatalog _viewpointCatalog;
+        public IDocumentCatalog DocumentCatalog => _documentCatalog;
+        public IViewpointCatalog ViewpointCatalog => _viewpointCatalog;
+        public IDocumentCatalog CreateDocumentCatalog(Guid id)
+        {
+            if (_documentCatalog != null)
+            {
+                throw new WrappersException("The reference has a document catalog already.");
+            }
+            return _documentCatalog = new DocumentCatalog(Registry, this, id);
+        }
+
+        public IViewpointCatalog CreateViewpointCatalog(Guid id)
+        {
+            if (_viewpointCatalog != null)
+            {
+                throw new WrappersException("The reference has a viewpoint catalog already.");
+            }
+            return _viewpointCatalog = new ViewpointCatalog(Registry, this, id);
+        }
+
+        // A deleted catalog leaves the reference without one.
+        internal void ForgetCatalog(IModelObject catalog)
+        {
+            if (catalog == _documentCatalog)
+            {
+                _documentCatalog = null;
+            }
+            if (catalog == _viewpointCatalog)
+            {
+                _viewpointCatalog = null;
+            }
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
@@ -313,6 +351,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                 catalog.Delete();
             }
             _security?.Delete();
+            _documentCatalog?.Delete();
+            _viewpointCatalog?.Delete();
             _all.Remove(this);
         }
 
@@ -320,10 +360,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         private ReferenceSecurity _security;
 
         // Members that none of this project's jobs reach.
-        IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
-        IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
-        IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
-        IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -450,7 +486,32 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_elements.Where(e => e.Applicability != ApplicabilityKind.Forbidden)));
 
         public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
-        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; Changed(nameof(HasElementFactory)); } }
+        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; SetElementFactory(value); Changed(nameof(HasElementFactory)); } }
+
+        // A group that has an element factory holds one; taking the flag away deletes it.
+        private ElementFactory _elementFactory;
+        public IElementFactory ElementFactory => _elementFactory;
+
+        private void SetElementFactory(bool has)
+        {
+            if (has && _elementFactory == null)
+            {
+                _elementFactory = new ElementFactory(Registry, this);
+            }
+            else if (!has)
+            {
+                _elementFactory?.Delete();
+            }
+        }
+
+        internal void ForgetElementFactory(ElementFactory factory)
+        {
+            if (_elementFactory == factory)
+            {
+                _elementFactory = null;
+                _hasElementFactory = false;
+            }
+        }
 
         public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, _catalog, this);
 
@@ -654,7 +715,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
@@ -695,8 +755,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -845,7 +905,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
 
         // Members that none of this project's jobs reach.
-        IModelCollection<IViewpoint> IElement.Viewpoints { get => throw new NotSupportedException("Viewpoints"); }
+        IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
@@ -875,8 +935,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
         void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
         void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
         ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
