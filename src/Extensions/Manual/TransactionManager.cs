@@ -97,9 +97,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     throw new WrappersException(ErrorResources.NoActiveTransaction);
                 }
 
-                if (_fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction).Equals(transactionId) == false)
+                var activeTransactionId = _fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction);
+                if (activeTransactionId.Equals(transactionId) == false)
                 {
-                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, transactionId));
+                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, activeTransactionId, transactionId));
                 }
             }
         }
