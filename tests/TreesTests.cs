@@ -55,4 +55,74 @@ public class TreesTests
         var sessionNode = Assert.Single(objects.CreateEventLogTree().RootNode.Children);
         Assert.Contains(AllNodes(sessionNode), n => n.NodeObject is IEventRecord r && r.Message == "hello tree");
     }
+
+    [Fact]
+    public void NodeFollowsNewAndDeletedChildrenAndTellsItsSubscribers()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var catalogNode = Child(Child(objects.CreateClassificationTree(ClassificationTreeOptions.None).RootNode, "Parts"), "Fasteners");
+        Assert.Single(catalogNode.Children);
+        var changes = new List<string>();
+        new Subscriber(host.Registry.SubscriptionsManager) { EventProcessing = (_, _, _, e) => changes.Add((e as PropertyEvent)?.PropertyName) }
+            .SubscribeTo(catalogNode);
+
+        catalog.CreateGroup("Nuts");
+        Assert.Contains("Children", changes);
+        Assert.Equal(new[] { "Bolts", "Nuts" }, catalogNode.Children.Select(n => n.DisplayName));
+
+        bolts.Delete();
+        Assert.Equal("Nuts", Assert.Single(catalogNode.Children).DisplayName);
+        Assert.Equal(0, Assert.Single(catalogNode.Children).GetIndex());
+    }
+
+    [Fact]
+    public void NodesAreFoundByObjectByLocationAndUnderANode()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var element = bolts.CreateElement("M8x40");
+        var tree = objects.CreateClassificationTree(ClassificationTreeOptions.ShowElements);
+        var referenceNode = Child(tree.RootNode, "Parts");
+
+        Assert.Same(element, Assert.Single(tree.FindNodeRecursive(element)).NodeObject);
+        Assert.Same(bolts, Assert.Single(referenceNode.FindNodeRecursive(bolts)).NodeObject);
+        Assert.Same(catalog, referenceNode.FindNode(catalog).NodeObject);
+        Assert.Null(referenceNode.FindNode(bolts));
+        Assert.Null(tree.FindNodeRecursive(null));
+        Assert.Same(bolts, tree.FindNode(bolts.GetDefaultLocation()).NodeObject);
+        Assert.Empty(Child(objects.CreateClassificationTree(ClassificationTreeOptions.ShowElements).RootNode, "Parts").FindNodeRecursive(reference));
+    }
+
+    [Fact]
+    public void FilterFindsSuitableNodesForwardAndBack()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        catalog.CreateGroup("Hex bolts");
+        catalog.CreateGroup("Nuts");
+        catalog.CreateGroup("Carriage bolts");
+        var tree = objects.CreateClassificationTree(ClassificationTreeOptions.None);
+        Assert.False(tree.IsFiltered);
+
+        tree.Filter("BOLT");
+        Assert.True(tree.IsFiltered);
+        Assert.Equal(("BOLT", TreeFilterOptions.Name), (tree.FilterString, tree.FilterOptions));
+        var first = tree.GetNextFilterSuitableTreeNode(tree.RootNode);
+        Assert.Equal("Hex bolts", first.DisplayName);
+        var second = tree.GetNextFilterSuitableTreeNode(first);
+        Assert.Equal("Carriage bolts", second.DisplayName);
+        Assert.Null(tree.GetNextFilterSuitableTreeNode(second));
+        Assert.Equal("Hex bolts", tree.GetPreviousFilterSuitableTreeNode(second).DisplayName);
+
+        tree.ClearFilter();
+        Assert.False(tree.IsFiltered);
+        Assert.Equal("Parts", tree.GetNextFilterSuitableTreeNode(tree.RootNode).DisplayName);
+    }
 }
