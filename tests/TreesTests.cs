@@ -125,4 +125,59 @@ public class TreesTests
         Assert.False(tree.IsFiltered);
         Assert.Equal("Parts", tree.GetNextFilterSuitableTreeNode(tree.RootNode).DisplayName);
     }
+
+    [Fact]
+    public void OptionsChooseEntriesDocumentsAndViewpointsUnderAReference()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        reference.CreateCatalog("Fasteners", isEntry: true);
+        reference.CreateCatalog("Drafts");
+        var drawings = reference.DocumentCatalog.CreateDocumentGroup("Drawings");
+        drawings.CreateDocument("Gearbox");
+
+        var byDefault = Child(objects.CreateClassificationTree().RootNode, "Parts").Children.Select(n => n.NodeObject).ToList();
+        Assert.Equal(4, byDefault.Count);
+        Assert.Contains(reference.DocumentCatalog, byDefault);
+        Assert.Contains(reference.ViewpointCatalog, byDefault);
+        Assert.Equal(new[] { "Fasteners" }, Child(objects.CreateClassificationTree(ClassificationTreeOptions.ShowOnlyEntries).RootNode, "Parts").Children.Select(n => n.DisplayName));
+        var documentCatalogNode = Assert.Single(Child(objects.CreateClassificationTree(ClassificationTreeOptions.ShowOnlyDocumentCatalog | ClassificationTreeOptions.ShowDocuments).RootNode, "Parts").Children);
+        Assert.Equal("Gearbox", Assert.Single(Child(documentCatalogNode, "Drawings").Children).DisplayName);
+    }
+
+    [Fact]
+    public void EventLogTreeShowsOnlyGroupsOpenedWithinTheFilterDates()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        objects.EventLogRoot.AddRecord("hello tree", EventRecordType.Event);
+        var tree = objects.CreateEventLogTree();
+        Assert.Single(tree.RootNode.Children);
+
+        tree.Filter(null, DateTime.Now.AddDays(1), null);
+        Assert.Empty(tree.RootNode.Children);
+        Assert.NotNull(tree.FilteredFrom);
+
+        tree.Filter(null, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
+        Assert.Single(tree.RootNode.Children);
+    }
+
+    [Fact]
+    public void ConceptPropertySourceTreeLeavesOutTheExceptedConcepts()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        objects.CreateConcept("Machine");
+        var pump = objects.CreateConcept("Pump");
+
+        var names = objects.CreateConceptPropertySourceTree(exceptConcepts: new[] { pump }).RootNode.Children.Select(n => n.DisplayName).ToList();
+        Assert.Contains("Machine", names);
+        Assert.DoesNotContain("Pump", names);
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void PropDefTreeShowsGroupsAndDefinitionsOfTheAllowedTypes()
+    {
+    }
 }
