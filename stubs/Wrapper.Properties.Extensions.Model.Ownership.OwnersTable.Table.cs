@@ -3,6 +3,7 @@
 using System.Collections;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
@@ -18,10 +19,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     {
         private static int _lastObjectId;
 
-        protected OwnersTableObject(ISubscriptionsManager subscriptionsManager, short typeId)
+        protected OwnersTableObject(ISubscriptionsManager subscriptionsManager, string kind)
         {
             SubscriptionsManager = subscriptionsManager;
-            TypeId = typeId;
+            TypeId = new ObjectIdGenerator().EnsureTypeId(kind);
             ObjectId = Interlocked.Increment(ref _lastObjectId);
         }
 
@@ -83,7 +84,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     public class TableCellValue : OwnersTableObject, ITableCellValue
     {
         public TableCellValue(IPropertyValue propertyValue, IPropertyDefinition propertyDefinition, IMeasureUnit measureUnit, IPropertiesModelRegistry registry)
-            : base(null, 9001)
+            : base(null, "TableCellValue")
         {
             PropertyValue = propertyValue;
             PropertyDefinition = propertyDefinition;
@@ -121,7 +122,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
 
         public Table(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IOwnersTableRowSource rowSource,
             IOwnersTableColumnSource columnSource, ICheckProtectionCallback checkProtectionCallback)
-            : base(subscriptionsManager, 9002)
+            : base(subscriptionsManager, "Table")
         {
             _registry = registry;
             _rowSource = rowSource;
@@ -225,7 +226,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         private readonly OwnersTableCollection<ITableCellValue> _uniqueCellValues;
 
         public OwnersTableColumn(Table table, IPropertyQualifier propertyQualifier)
-            : base(table.SubscriptionsManager, 9003)
+            : base(table.SubscriptionsManager, "TableColumn")
         {
             _table = table;
             PropertyQualifier = propertyQualifier;
@@ -273,7 +274,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         private readonly OwnersTableCollection<ITableCell> _cells;
 
         public OwnersTableRow(Table table, IPropertyOwner owner)
-            : base(table.SubscriptionsManager, 9004)
+            : base(table.SubscriptionsManager, "TableRow")
         {
             _table = table;
             Owner = owner;
@@ -305,7 +306,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     public class OwnersTableCell : OwnersTableObject, ITableCell
     {
         public OwnersTableCell(OwnersTableRow row, ITableColumn column, IPropertyValue propertyValue, IMeasureUnit measureUnit)
-            : base(row.SubscriptionsManager, 9005)
+            : base(row.SubscriptionsManager, "TableCell")
         {
             Row = row;
             Column = column;

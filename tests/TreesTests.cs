@@ -179,5 +179,15 @@ public class TreesTests
     [Fact(Skip = "Needs property definitions and values")]
     public void PropDefTreeShowsGroupsAndDefinitionsOfTheAllowedTypes()
     {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var sizes = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        sizes.CreateStringPropertyDefinition("Thread", "THR");
+        sizes.CreateIntegerPropertyDefinition("Length", "LEN");
+
+        var groupNode = Child(objects.CreatePropDefClassificationTree().RootNode, "Sizes");
+        Assert.Equal(new[] { "Thread", "Length" }, groupNode.Children.Select(n => n.DisplayName));
+        var onlyStrings = objects.CreatePropDefClassificationTree(allowedPropertyTypes: new[] { PropertyType.String });
+        Assert.Equal("Thread", Assert.Single(Child(onlyStrings.RootNode, "Sizes").Children).DisplayName);
     }
 }
