@@ -31,4 +31,53 @@ public class OwnerTablesTests
         Assert.Empty(table.Rows);
         Assert.Equal(0, table.RowsCount);
     }
+
+    [Fact]
+    public void GroupSettingsAreInheritedFromTheNearestOverridingParent()
+    {
+        using var host = FullMdmHost.Open();
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var hexBolts = bolts.CreateGroup("Hex bolts");
+
+        Assert.True(catalog.TableSettings.IsOverridden);
+        Assert.Equal(catalog, hexBolts.TableSettings.InheritedFrom);
+        Assert.True(hexBolts.TableSettings.Inherit);
+
+        bolts.TableSettings.IsOverridden = true;
+        Assert.Equal(bolts, hexBolts.TableSettings.InheritedFrom);
+        Assert.Equal(bolts, bolts.TableSettings.StructureItem);
+
+        bolts.TableSettings.Inherit = true;
+        Assert.Equal(catalog, hexBolts.TableSettings.InheritedFrom);
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void ColumnsFollowTheSettingsInTheirOrderAndRowsTheLiveElementsByName()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var sizes = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        var thread = sizes.CreateStringPropertyDefinition("Thread", "THR");
+        var length = sizes.CreateIntegerPropertyDefinition("Length", "LEN");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        bolts.CreateElement("M8");
+        bolts.CreateElement("M10");
+        bolts.CreateElement("M6").Delete();
+        catalog.TableSettings.CreateTableColumnDefinition(thread);
+        catalog.TableSettings.CreateTableColumnDefinition(length);
+
+        var table = Fill(bolts.CreateTableAsync());
+        Assert.Equal(new[] { "Thread", "Length" }, table.Columns.Select(c => c.DisplayName));
+        Assert.Equal(new[] { "M10", "M8" }, table.Rows.Select(r => ((IAbleToHaveName)r.Owner).Name));
+        Assert.Equal(2, Assert.IsAssignableFrom<ITableRow>(table.Rows[0]).Cells.Count);
+
+        catalog.TableSettings.SetColumnPosition(length, 0);
+        Assert.Equal(new[] { "Length", "Thread" }, Fill(bolts.CreateTableAsync()).Columns.Select(c => c.DisplayName));
+        bolts.TableSettings.IsOverridden = true;
+        bolts.TableSettings.DeleteTableColumnDefinition(thread);
+        Assert.Equal(new[] { "Length" }, Fill(bolts.CreateTableAsync()).Columns.Select(c => c.DisplayName));
+        Assert.Equal(2, catalog.TableSettings.TableColumnDefinitions.Count);
+    }
 }
