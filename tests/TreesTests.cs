@@ -127,6 +127,26 @@ public class TreesTests
     }
 
     [Fact]
+    public void FilterOptionsChooseWhichTextsOfTheNodesAreSearched()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        objects.CreateConcept("Machine", "MCH", description: "Rotating parts").CreateSubConcept("Pump", "PMP", description: "Moves water");
+        var tree = objects.CreateConceptClassificationTree();
+        Assert.Contains(TreeFilterOptions.Description, tree.GetAvailableTreeFilterOptions());
+
+        tree.Filter("water", TreeFilterOptions.Description);
+        Assert.Equal("Pump", tree.GetNextFilterSuitableTreeNode(tree.RootNode).DisplayName);
+        tree.Filter("water");
+        Assert.Null(tree.GetNextFilterSuitableTreeNode(tree.RootNode));
+        tree.Filter("mch.pmp", TreeFilterOptions.AbsoluteCode);
+        Assert.Equal("Pump", tree.GetNextFilterSuitableTreeNode(tree.RootNode).DisplayName);
+        tree.Filter("PMP", TreeFilterOptions.Name | TreeFilterOptions.Code);
+        Assert.Equal(TreeFilterOptions.Name | TreeFilterOptions.Code, tree.FilterOptions);
+        Assert.Equal("Pump", tree.GetNextFilterSuitableTreeNode(tree.RootNode).DisplayName);
+    }
+
+    [Fact]
     public void OptionsChooseEntriesDocumentsAndViewpointsUnderAReference()
     {
         using var host = FullMdmHost.Open();
@@ -144,6 +164,23 @@ public class TreesTests
         Assert.Equal(new[] { "Fasteners" }, Child(objects.CreateClassificationTree(ClassificationTreeOptions.ShowOnlyEntries).RootNode, "Parts").Children.Select(n => n.DisplayName));
         var documentCatalogNode = Assert.Single(Child(objects.CreateClassificationTree(ClassificationTreeOptions.ShowOnlyDocumentCatalog | ClassificationTreeOptions.ShowDocuments).RootNode, "Parts").Children);
         Assert.Equal("Gearbox", Assert.Single(Child(documentCatalogNode, "Drawings").Children).DisplayName);
+    }
+
+    [Fact]
+    public void ScopeClassificationTreeStartsAtTheGivenScopes()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var fasteners = reference.CreateCatalog("Fasteners");
+        fasteners.CreateGroup("Bolts").CreateElement("M8x40");
+        reference.CreateCatalog("Tools");
+
+        var tree = objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { fasteners, fasteners });
+
+        var catalogNode = Assert.Single(tree.RootNode.Children);
+        Assert.Same(fasteners, catalogNode.NodeObject);
+        Assert.Equal("M8x40", Assert.Single(Child(catalogNode, "Bolts").Children).DisplayName);
     }
 
     [Fact]
