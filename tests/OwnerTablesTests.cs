@@ -30,6 +30,13 @@ public class OwnerTablesTests
         Assert.Empty(table.Columns);
         Assert.Empty(table.Rows);
         Assert.Equal(0, table.RowsCount);
+
+        var update = table.UpdateAsync();
+        update.Start();
+        update.Wait();
+        update.RethrowException();
+        Assert.True(update.IsDone);
+        Assert.True(table.WrapperTable.Initialized);
     }
 
     [Fact]
