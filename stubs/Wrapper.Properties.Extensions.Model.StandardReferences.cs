@@ -826,7 +826,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // Members that none of this project's jobs reach.
         IModelCollection<IViewpoint> IElement.Viewpoints { get => throw new NotSupportedException("Viewpoints"); }
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
-        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
         IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
         IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }

@@ -231,7 +231,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
         private SearchPackageRegistry _search;
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
-        public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
+        public IRestrictedListPackageRegistry RestrictedListPackageRegistry => Model.RestrictedLists.RestrictedListPackageRegistry.Of(_common);
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
         public IDefinitionsSecurity DefinitionsSecurity => throw new NotSupportedException(nameof(DefinitionsSecurity));
         public INotificationSystem NotificationSystem => _notificationSystem ??= new NotificationSystem(_common);
