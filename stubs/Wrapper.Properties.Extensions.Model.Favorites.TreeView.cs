@@ -6,8 +6,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeView
 {
-    public class FavoritesTree : Tree
+    public class FavoritesTree : Tree, Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
     {
+        // The tree is known by its own kind, so the API finds its favorites tree for it.
+        public new short TypeId => Welletec.Polynom.Engine.Runtimemodel.Entity.RunTimeClass.Ensure("FavoritesTree").ShortClassId;
+
         private readonly object _securityModelRegistry;
         private readonly ISubscriptionsManager _subscriptionsManager;
         private readonly IFavoritesCatalog _catalog;
@@ -23,7 +26,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
 
         public FavoritesTreeOptions FavoritesTreeOptions { get; }
 
-        // The nodes: the groups under the catalog or a group, followed by its favorites when they are shown.
+        // The nodes: the groups under the catalog or a group, followed by its favorites when categories are
+        // shown (the API's "show favorites" comes here as ShowCategories).
         protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             var item = parent == null ? _catalog : parent as IFavoritesStructureItem;
@@ -32,11 +36,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites.TreeVie
                 return Enumerable.Empty<object>();
             }
             var children = ScopeItems.Items(item.FavoritesGroups).Cast<object>();
-            return FavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites)
+            return FavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowCategories)
                 ? children.Concat(ScopeItems.Items(item.Favorites))
                 : children;
         }
     }
 
-    [Flags] public enum FavoritesTreeOptions { None = 0, ShowCategories = 1, ShowFavorites = 2 }
+    [Flags] public enum FavoritesTreeOptions { None = 0, ShowCategories = 1 }
 }

@@ -239,7 +239,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        IStoredCondition ISearchPackageRegistry.CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) => throw new NotSupportedException("CreateStoredCondition");
+        // A stored condition of a user: a condition with the scope it searches in.
+        public IStoredCondition CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) =>
+            new StoredCondition(_common, (global::Welletec.Polynom.Wrapper.Security.Extensions.Model.UserOptions)userOptions, name, complexCondition,
+                ownerScope as IOwnerScope ?? throw new WrappersException("A stored condition needs an owner scope."));
         ICompatibilityConditionForElement ISearchPackageRegistry.CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForElement");
         ICompatibilityConditionForPropValue ISearchPackageRegistry.CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForPropValue");
     }
@@ -259,5 +262,31 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             _found.OfType<T>().Select(owner => new PropertyOwnerScopeItem((IPropertyOwner)owner, new[] { _qualifier })).ToList();
 
         public void Dispose() { }
+    }
+
+    // A condition and scope kept by a user under a name, in the user's options.
+    public class StoredCondition : ModelObject, IStoredCondition, global::Welletec.Polynom.Wrapper.Security.Extensions.Model.Conditions.IStoredConditionFromSecurity
+    {
+        private readonly global::Welletec.Polynom.Wrapper.Security.Extensions.Model.UserOptions _userOptions;
+        private string _name;
+        private ICustomCondition _condition;
+        private IOwnerScope _ownerScope;
+
+        public StoredCondition(CommonModelRegistry registry, global::Welletec.Polynom.Wrapper.Security.Extensions.Model.UserOptions userOptions, string name,
+            ICustomCondition condition, IOwnerScope ownerScope) : base(registry, "StoredCondition")
+        {
+            _userOptions = userOptions;
+            _name = name;
+            _condition = condition ?? throw new ArgumentNullException(nameof(condition));
+            _ownerScope = ownerScope;
+            userOptions.AddStoredCondition(this);
+        }
+
+        public IUserOptions UserOptions => _userOptions;
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public ICustomCondition Condition { get => _condition; set { _condition = value ?? throw new ArgumentNullException(nameof(value)); Changed(nameof(Condition)); } }
+        public IOwnerScope OwnerScope { get => _ownerScope; set { _ownerScope = value; Changed(nameof(OwnerScope)); } }
+
+        protected override void OnDeleted() => _userOptions.RemoveStoredCondition(this);
     }
 }

@@ -669,7 +669,8 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         public byte[] PasswordSalt { get; private set; }
         public int PasswordAlgorithm { get; private set; }
         public int PasswordIterationsCount { get; private set; }
-        public IUserOptions Options => throw new NotSupportedException(nameof(Options));
+        public IUserOptions Options => _options ??= new UserOptions(Registry, this);
+        private UserOptions _options;
         public IModelCollection<IRole> Roles { get; }
         public IModelCollection<IRole> AllRoles { get; }
         public IModelCollection<IPosition> Positions { get; }
@@ -722,6 +723,89 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
 
         private T Get<T>(T fallback = default, [System.Runtime.CompilerServices.CallerMemberName] string name = null) =>
             _values.TryGetValue(name, out var value) ? (T)value : fallback;
+
+        private void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            _values[name] = value;
+            Changed(name);
+        }
+    }
+
+    // The options of one user: settings kept by name, the favorites catalog, the recent objects, the stored
+    // conditions and the options of the properties model.
+    public class UserOptions : ModelObject, IUserOptions
+    {
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        private readonly ModelCollection<IAbleToBeRecent> _recent;
+        private readonly ModelCollection<IStoredConditionFromSecurity> _storedConditions;
+        private Properties.Extensions.Model.Favorites.FavoritesCatalog _favoritesCatalog;
+        private Properties.Extensions.Model.Security.PropertiesAdditionalUserOptions _additionalUserOptions;
+
+        public UserOptions(CommonModelRegistry registry, User user) : base(registry, "UserOptions")
+        {
+            User = user;
+            _recent = new ModelCollection<IAbleToBeRecent>(SubscriptionsManager);
+            _storedConditions = new ModelCollection<IStoredConditionFromSecurity>(SubscriptionsManager);
+        }
+
+        public User User { get; }
+        public override bool WriteAccess => User.Manager.CurrentUser == User || (User.Manager.CurrentUser?.IsAdministrator ?? false);
+        public bool ImDensityCheck { get => Get<bool>(); set => Set(value); }
+        public bool ImHatchCheck { get => Get<bool>(); set => Set(value); }
+        public int ImLastSelectedMaxCount { get => Get<int>(); set => Set(value); }
+        public bool ImLockStampEditing { get => Get<bool>(); set => Set(value); }
+        public bool ImSelectionMethod { get => Get<bool>(); set => Set(value); }
+        public bool ImShowMainWindow { get => Get<bool>(); set => Set(value); }
+        public string ImStartUpLocation { get => Get<string>(); set => Set(value); }
+        public bool IspAutoConjuration { get => Get<bool>(); set => Set(value); }
+        public bool IspAutoDimensionByGeometry { get => Get<bool>(); set => Set(value); }
+        public bool IspChangeMaterialMsg { get => Get<bool>(); set => Set(value); }
+        public bool IspCreateSpcObject { get => Get<bool>(); set => Set(value); }
+        public bool IspEditSpcObject { get => Get<bool>(); set => Set(value); }
+        public bool IspOpenAutoSize { get => Get<bool>(); set => Set(value); }
+        public bool IspPosLeader3D { get => Get<bool>(); set => Set(value); }
+        public bool IspRestoreSelect { get => Get<bool>(); set => Set(value); }
+        public bool IspSpcRefresh { get => Get<bool>(); set => Set(value); }
+        public string IspStartUpLocation { get => Get<string>(); set => Set(value); }
+        public bool ObjectsAutoSave { get => Get<bool>(); set => Set(value); }
+        public bool OpenAllPartSizes { get => Get<bool>(); set => Set(value); }
+        public bool ViewApplicableOnly { get => Get<bool>(); set => Set(value); }
+        public ApplyColor ImApplyColor { get => Get<ApplyColor>(); set => Set(value); }
+        public ColorHighlight ClientColorHighlight { get => Get<ColorHighlight>(); set => Set(value); }
+        public ColorTheme ClientColorTheme { get => Get<ColorTheme>(); set => Set(value); }
+        public GroupDisplayMode DefaultGroupDisplayMode { get => Get<GroupDisplayMode>(); set => Set(value); }
+        public int FastSearchStartSymbolsCount { get => Get<int>(); set => Set(value); }
+        public IFavoritesCatalogFromSecurity FavoritesCatalog => _favoritesCatalog ??= new Properties.Extensions.Model.Favorites.FavoritesCatalog(Registry, this);
+        public IModelCollection<IAbleToBeRecent> Recent => _recent;
+        public IModelCollection<IStoredConditionFromSecurity> StoredConditions => _storedConditions;
+        public IModelObject AdditionalUserOptions => _additionalUserOptions ??= new Properties.Extensions.Model.Security.PropertiesAdditionalUserOptions(Registry);
+
+        // The newest comes first; when a largest count is set, the oldest beyond it drop out.
+        public void PushRecent(IAbleToBeRecent ableToBeRecent)
+        {
+            if (ableToBeRecent == null)
+            {
+                throw new ArgumentNullException(nameof(ableToBeRecent));
+            }
+            var items = new[] { ableToBeRecent }.Concat(_recent.Where(r => r != ableToBeRecent));
+            _recent.Assign(ImLastSelectedMaxCount > 0 ? items.Take(ImLastSelectedMaxCount) : items);
+        }
+
+        public bool RemoveRecent(IAbleToBeRecent ableToBeRecent)
+        {
+            if (!_recent.Contains(ableToBeRecent))
+            {
+                return false;
+            }
+            _recent.Assign(_recent.Where(r => r != ableToBeRecent));
+            return true;
+        }
+
+        public void AddStoredCondition(IStoredConditionFromSecurity condition) => _storedConditions.Assign(_storedConditions.Append(condition));
+        public void RemoveStoredCondition(IStoredConditionFromSecurity condition) => _storedConditions.Assign(_storedConditions.Where(c => c != condition));
+
+        private T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string name = null) =>
+            _values.TryGetValue(name, out var value) ? (T)value : default;
 
         private void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
         {

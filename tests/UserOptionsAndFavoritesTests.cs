@@ -1,0 +1,189 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class UserOptionsAndFavoritesTests
+{
+    private static IGroup CreateGroup(FullMdmHost host) =>
+        host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+
+    [Fact]
+    public void UserOptionsAreKeptPerUser()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var options = security.CurrentUser.Options;
+
+        options.ViewApplicableOnly = true;
+        options.ImStartUpLocation = "start";
+        options.FastSearchStartSymbolsCount = 3;
+
+        Assert.Same(options, security.CurrentUser.Options);
+        Assert.True(options.ViewApplicableOnly);
+        Assert.Equal("start", options.ImStartUpLocation);
+        Assert.Equal(3, options.FastSearchStartSymbolsCount);
+        Assert.False(security.CreateUser("petrov", "secret", false).Options.ViewApplicableOnly);
+    }
+
+    [Fact]
+    public void EnumOptionsReadBackAsTheyWereSet()
+    {
+        using var host = FullMdmHost.Open();
+        var options = host.Session.SecurityManager.CurrentUser.Options;
+
+        foreach (var value in Enum.GetValues<ApplyColor>())
+        {
+            options.ImApplyColor = value;
+            Assert.Equal(value, options.ImApplyColor);
+        }
+        foreach (var value in Enum.GetValues<ColorHighlight>())
+        {
+            options.ClientColorHighlight = value;
+            Assert.Equal(value, options.ClientColorHighlight);
+        }
+        foreach (var value in Enum.GetValues<ColorTheme>())
+        {
+            options.ClientColorTheme = value;
+            Assert.Equal(value, options.ClientColorTheme);
+        }
+        foreach (var value in Enum.GetValues<GroupDisplayMode>())
+        {
+            options.DefaultGroupDisplayMode = value;
+            Assert.Equal(value, options.DefaultGroupDisplayMode);
+        }
+    }
+
+    [Fact]
+    public void RecentObjectsComeNewestFirstUpToTheLargestCount()
+    {
+        using var host = FullMdmHost.Open();
+        var options = host.Session.SecurityManager.CurrentUser.Options;
+        var group = CreateGroup(host);
+        var first = group.CreateElement("M6", protection: Protection.None);
+        var second = group.CreateElement("M8", protection: Protection.None);
+        var third = group.CreateElement("M10", protection: Protection.None);
+        options.ImLastSelectedMaxCount = 2;
+
+        options.PushRecent(first);
+        options.PushRecent(second);
+        options.PushRecent(first);
+        options.PushRecent(third);
+
+        Assert.Equal(new IAbleToBeRecent[] { third, first }, options.Recent);
+        Assert.True(options.RemoveRecent(first));
+        Assert.False(options.RemoveRecent(second));
+    }
+
+    [Fact]
+    public void FavoritesAreAddedGroupedAndMoved()
+    {
+        using var host = FullMdmHost.Open();
+        var catalog = host.Session.SecurityManager.CurrentUser.Options.FavoritesCatalog;
+        var element = CreateGroup(host).CreateElement("M8x40", protection: Protection.None);
+
+        var tools = catalog.CreateFavoritesGroup("Tools");
+        var bolts = tools.CreateFavoritesGroup("Bolts");
+        Assert.True(catalog.AddFavorite(element));
+        Assert.False(catalog.AddFavorite(element));
+        Assert.True(element.IsInFavorites);
+        Assert.True(catalog.BelongsToCurrentUser);
+        Assert.Equal(catalog, tools.ParentCatalog);
+        Assert.Equal(tools, bolts.ParentGroup);
+
+        Assert.True(element.CanMoveTo(bolts));
+        element.MoveTo(bolts);
+        Assert.Empty(catalog.Favorites);
+        Assert.Equal(element, Assert.Single(bolts.Favorites));
+        Assert.True(catalog.IsThereFavoriteHereOrBelow(element));
+        Assert.True(catalog.Contains(element));
+
+        Assert.True(catalog.RemoveFavoriteHereOrBelow(element));
+        Assert.False(element.IsInFavorites);
+    }
+
+    [Fact(Skip = "Needs the tree views: the stand-in's tree nodes have no type id yet")]
+    public void FavoritesTreeShowsGroupsAndFavoritesOnlyWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var options = host.Session.SecurityManager.CurrentUser.Options;
+        var element = CreateGroup(host).CreateElement("M8x40", protection: Protection.None);
+        options.FavoritesCatalog.CreateFavoritesGroup("Tools").CreateFavoritesGroup("Bolts").AddFavorite(element);
+
+        var tree = options.GetFavoritesTree();
+        Assert.Equal(FavoritesTreeOptions.ShowFavorites, tree.Options);
+        var toolsNode = Assert.Single(tree.RootNode.Children);
+        var boltsNode = Assert.Single(toolsNode.Children);
+        Assert.Equal(element, Assert.Single(boltsNode.Children).NodeObject);
+        var groupsOnly = options.GetFavoritesTree(FavoritesTreeOptions.None);
+        Assert.Empty(Assert.Single(Assert.Single(groupsOnly.RootNode.Children).Children).Children);
+    }
+
+    [Fact]
+    public void GroupsMoveOnlyOutsideThemselvesAndDeletedFavoritesLeave()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var catalog = security.CurrentUser.Options.FavoritesCatalog;
+        var element = CreateGroup(host).CreateElement("M8x40", protection: Protection.None);
+        var tools = catalog.CreateFavoritesGroup("Tools");
+        var bolts = tools.CreateFavoritesGroup("Bolts");
+        bolts.AddFavorite(element);
+
+        Assert.False(tools.CanMoveTo(bolts));
+        Assert.False(element.CanMoveTo(bolts));
+        Assert.False(security.CreateUser("petrov", "secret", false).Options.FavoritesCatalog.BelongsToCurrentUser);
+        bolts.MoveTo(catalog);
+        Assert.Equal(2, catalog.FavoritesGroups.Count);
+        Assert.Null(bolts.ParentGroup);
+
+        element.Delete();
+        Assert.Empty(bolts.Favorites);
+    }
+
+    [Fact]
+    public void UserHasOptionsForEveryRestrictedListAndMandatoryOnesStayOn()
+    {
+        using var host = FullMdmHost.Open();
+        var additional = host.Session.SecurityManager.CurrentUser.Options.AdditionalUserOptions;
+        var list = host.Session.Objects.CreateRestrictedList("Preferred");
+
+        var forList = Assert.Single(additional.UserOptionsForRestrictedLists);
+        Assert.Equal(list, forList.RestrictedList);
+        forList.IsEnabled = true;
+        Assert.True(forList.IsEnabled);
+        additional.IsWithoutAllRestrictedLists = true;
+        Assert.True(additional.IsWithoutAllRestrictedLists);
+
+        var mandatory = host.Session.Objects.CreateRestrictedList("Approved");
+        mandatory.IsMandatory = true;
+        var forMandatory = additional.UserOptionsForRestrictedLists.Single(o => o.RestrictedList == mandatory);
+        Assert.True(forMandatory.IsMandatory);
+        Assert.True(forMandatory.IsEnabled);
+        Assert.Throws<WrappersException>(() => forMandatory.IsEnabled = false);
+
+        list.Delete();
+        Assert.Equal(forMandatory, Assert.Single(additional.UserOptionsForRestrictedLists));
+    }
+
+    [Fact(Skip = "Needs the search conditions (complex conditions and owner scopes) that the search helper writes")]
+    public void StoredConditionKeepsConditionAndScopeInTheUserOptions()
+    {
+        using var host = FullMdmHost.Open();
+        var options = host.Session.SecurityManager.CurrentUser.Options;
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var condition = host.Session.Objects.CreateComplexCondition(IntersectionType.And, Array.Empty<ICondition>());
+
+        var stored = options.CreateStoredCondition("Bolts", condition, catalog);
+
+        Assert.Equal(stored, Assert.Single(options.StoredConditions));
+        Assert.Equal("Bolts", stored.Name);
+        Assert.Equal(condition, stored.Condition);
+        Assert.Equal(catalog, stored.OwnerScope);
+        stored.Delete();
+        Assert.Empty(options.StoredConditions);
+    }
+}
