@@ -145,6 +145,33 @@ public class UserOptionsAndFavoritesTests
     }
 
     [Fact]
+    public void TableSettingsAreKeptPerUserAndGoWithTheUser()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var group = catalog.CreateGroup("Bolts");
+        var petrov = security.CreateUser("petrov", "secret", false);
+
+        var settings = group.CreateTableSettingsForUser(petrov);
+        Assert.Same(settings, group.CreateTableSettingsForUser(petrov));
+        Assert.Same(settings, group.GetTableSettingsForUser(petrov));
+        Assert.Equal(group, settings.StructureItem);
+        Assert.Equal(petrov, Assert.Single(group.UsersWithOwnTableSettings));
+        Assert.False(group.TableSettingsAreOverriddenForCurrentUser);
+
+        catalog.TableSettingsAreOverriddenForCurrentUser = true;
+        Assert.Equal(catalog, catalog.TableSettingsForCurrentUser.StructureItem);
+        Assert.Equal(security.CurrentUser, Assert.Single(catalog.UsersWithOwnTableSettings));
+        catalog.TableSettingsAreOverriddenForCurrentUser = false;
+        Assert.Empty(catalog.UsersWithOwnTableSettings);
+
+        petrov.Delete();
+        Assert.Empty(group.UsersWithOwnTableSettings);
+        Assert.False(settings.IsAlive());
+    }
+
+    [Fact]
     public void UserHasOptionsForEveryRestrictedListAndMandatoryOnesStayOn()
     {
         using var host = FullMdmHost.Open();
