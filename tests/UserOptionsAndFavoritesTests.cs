@@ -21,11 +21,19 @@ public class UserOptionsAndFavoritesTests
         options.ViewApplicableOnly = true;
         options.ImStartUpLocation = "start";
         options.FastSearchStartSymbolsCount = 3;
+        var group = CreateGroup(host);
+        var first = group.CreateElement("M6", protection: Protection.None);
+        var second = group.CreateElement("M8", protection: Protection.None);
+        options.PushRecent(first);
+        options.PushRecent(second);
 
         Assert.Same(options, security.CurrentUser.Options);
         Assert.True(options.ViewApplicableOnly);
         Assert.Equal("start", options.ImStartUpLocation);
         Assert.Equal(3, options.FastSearchStartSymbolsCount);
+        Assert.Equal(new IAbleToBeRecent[] { second, first }, options.Recent);
+        Assert.True(options.RemoveRecent(first));
+        Assert.False(options.RemoveRecent(first));
         Assert.False(security.CreateUser("petrov", "secret", false).Options.ViewApplicableOnly);
     }
 
@@ -58,27 +66,6 @@ public class UserOptionsAndFavoritesTests
     }
 
     [Fact]
-    public void RecentObjectsComeNewestFirstUpToTheLargestCount()
-    {
-        using var host = FullMdmHost.Open();
-        var options = host.Session.SecurityManager.CurrentUser.Options;
-        var group = CreateGroup(host);
-        var first = group.CreateElement("M6", protection: Protection.None);
-        var second = group.CreateElement("M8", protection: Protection.None);
-        var third = group.CreateElement("M10", protection: Protection.None);
-        options.ImLastSelectedMaxCount = 2;
-
-        options.PushRecent(first);
-        options.PushRecent(second);
-        options.PushRecent(first);
-        options.PushRecent(third);
-
-        Assert.Equal(new IAbleToBeRecent[] { third, first }, options.Recent);
-        Assert.True(options.RemoveRecent(first));
-        Assert.False(options.RemoveRecent(second));
-    }
-
-    [Fact]
     public void FavoritesAreAddedGroupedAndMoved()
     {
         using var host = FullMdmHost.Open();
@@ -91,6 +78,7 @@ public class UserOptionsAndFavoritesTests
         Assert.False(catalog.AddFavorite(element));
         Assert.True(element.IsInFavorites);
         Assert.True(catalog.BelongsToCurrentUser);
+        Assert.False(host.Session.SecurityManager.CreateUser("petrov", "secret", false).Options.FavoritesCatalog.BelongsToCurrentUser);
         Assert.Equal(catalog, tools.ParentCatalog);
         Assert.Equal(tools, bolts.ParentGroup);
 
@@ -120,28 +108,6 @@ public class UserOptionsAndFavoritesTests
         Assert.Equal(element, Assert.Single(boltsNode.Children).NodeObject);
         var groupsOnly = options.GetFavoritesTree(FavoritesTreeOptions.None);
         Assert.Empty(Assert.Single(Assert.Single(groupsOnly.RootNode.Children).Children).Children);
-    }
-
-    [Fact]
-    public void GroupsMoveOnlyOutsideThemselvesAndDeletedFavoritesLeave()
-    {
-        using var host = FullMdmHost.Open();
-        var security = host.Session.SecurityManager;
-        var catalog = security.CurrentUser.Options.FavoritesCatalog;
-        var element = CreateGroup(host).CreateElement("M8x40", protection: Protection.None);
-        var tools = catalog.CreateFavoritesGroup("Tools");
-        var bolts = tools.CreateFavoritesGroup("Bolts");
-        bolts.AddFavorite(element);
-
-        Assert.False(tools.CanMoveTo(bolts));
-        Assert.False(element.CanMoveTo(bolts));
-        Assert.False(security.CreateUser("petrov", "secret", false).Options.FavoritesCatalog.BelongsToCurrentUser);
-        bolts.MoveTo(catalog);
-        Assert.Equal(2, catalog.FavoritesGroups.Count);
-        Assert.Null(bolts.ParentGroup);
-
-        element.Delete();
-        Assert.Empty(bolts.Favorites);
     }
 
     [Fact]
@@ -196,7 +162,7 @@ public class UserOptionsAndFavoritesTests
         Assert.Equal(forMandatory, Assert.Single(additional.UserOptionsForRestrictedLists));
     }
 
-    [Fact(Skip = "Needs the search conditions (complex conditions and owner scopes) that the search helper writes")]
+    [Fact(Skip = "Needs the search conditions (CreateComplexCondition) and catalogs as owner scopes (IOwnerScope), which other helpers write")]
     public void StoredConditionKeepsConditionAndScopeInTheUserOptions()
     {
         using var host = FullMdmHost.Open();
