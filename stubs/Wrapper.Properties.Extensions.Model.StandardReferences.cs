@@ -214,6 +214,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // The item publishes the changes of its own data.
         public IPublisher Data => this;
 
+        // A catalog or a group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location((ILocateableApiObject)this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
+
         // Every element in the node and below it, each once.
         public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
@@ -267,6 +271,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IModelCollection<IReferenceEntry> Entries => _entries;
         public IReference StructureItemReference => this;
         public IPublisher Data => this;
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public ICatalog CreateCatalog(Guid id, string name)
         {
@@ -306,13 +312,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 catalog.Delete();
             }
+            _security?.Delete();
             _all.Remove(this);
         }
+
+        public IReferenceSecurity Security => _security ??= new ReferenceSecurity(Registry, this);
+        private ReferenceSecurity _security;
 
         // Members that none of this project's jobs reach.
         IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
         IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
-        IReferenceSecurity IReference.Security { get => throw new NotSupportedException("Security"); }
         IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
         IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
@@ -321,8 +330,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Catalog : StructureNode, ICatalog
@@ -360,30 +367,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         protected override void OnDeleted()
         {
             base.OnDeleted();
+            _appointing?.RemoveAll();
+            _security?.Delete();
             _reference.RemoveCatalog(this);
         }
 
+        public ICatalogSecurity Security => _security ??= new CatalogSecurity(Registry, this);
+        private CatalogSecurity _security;
+        IStructureSecurity IStructureItemWithSecurity.Security => Security;
+        public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => null, () => Groups);
+        private ConceptAppointing _appointing;
+        public IModelCollection<IConcept> Concepts => Appointing.Concepts;
+        public IModelCollection<IAppointedConcept> AppointedConcepts => Appointing.AppointedConcepts;
+        public IModelCollection<IAppointedConcept> AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        public IModelCollection<IAppointedConcept> EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        public IConceptAppointer SuperAppointer => null;
+        public IModelCollection<IConceptAppointer> SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager, Groups);
+        public bool IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        public IAppointedConcept AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        public bool RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
+
         // Members that none of this project's jobs reach.
-        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -393,8 +406,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
@@ -515,6 +526,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             SetCatalog(target._catalog);
             target.AddGroup(this);
             Changed(nameof(ParentGroup));
+            _appointing?.Refresh();
             return true;
         }
 
@@ -530,6 +542,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             SetCatalog(target);
             target.AddGroup(this);
             Changed(nameof(ParentCatalog));
+            _appointing?.Refresh();
             return true;
         }
 
@@ -616,33 +629,39 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                     element.LeaveGroup(this);
                 }
             }
+            _appointing?.RemoveAll();
+            _security?.Delete();
             Detach();
         }
+
+        public IGroupSecurity Security => _security ??= new GroupSecurity(Registry, this, () => (IStructureItemWithSecurity)_parentGroup ?? _catalog);
+        private GroupSecurity _security;
+        IStructureSecurity IStructureItemWithSecurity.Security => Security;
+        public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => (IConceptAppointer)_parentGroup ?? _catalog, () => Groups);
+        private ConceptAppointing _appointing;
+        public IModelCollection<IConcept> Concepts => Appointing.Concepts;
+        public IModelCollection<IAppointedConcept> AppointedConcepts => Appointing.AppointedConcepts;
+        public IModelCollection<IAppointedConcept> AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        public IModelCollection<IAppointedConcept> EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        public IConceptAppointer SuperAppointer => (IConceptAppointer)_parentGroup ?? _catalog;
+        public IModelCollection<IConceptAppointer> SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager, Groups);
+        public bool IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        public IAppointedConcept AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        public bool RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
         IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
-        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -685,8 +704,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Element : ModelObject, IElement
@@ -717,6 +734,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IGroup OwnerGroup => _ownerGroup;
         public IElement LinkedElement => this;
         public IModelCollection<IStringAttribute> ExtraLocations => _extraLocations;
+
+        // An element is located in its owner group.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_ownerGroup, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public IBaseGroup OwnerBaseGroup
         {
@@ -863,8 +884,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     // One more group that an element sits in, besides its owner group.
@@ -882,6 +901,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IGroupPropertyOwner GroupPropertyOwner => _element;
         public IMultiGroup MultiGroup => _group;
         public string Name => _element.Name;
+
+        // The item is located in the group it adds the element to.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_group, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         // Deleting the item takes the element out of the group.
         protected override void OnDeleted()
@@ -927,7 +950,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 }
