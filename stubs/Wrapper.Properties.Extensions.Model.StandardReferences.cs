@@ -428,11 +428,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -717,11 +717,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -907,7 +907,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // Members that none of this project's jobs reach.
         IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
-        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
         IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
         IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
@@ -941,9 +941,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
         ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
     }
 
     // One more group that an element sits in, besides its owner group.
