@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties
 {
@@ -12,5 +14,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Bo
     public interface IBooleanPropertyValue : IPropertyValue, IModelObject, IIdentificable, IAbleToDie, IStoreable
     {
         bool Value { get; }
+    }
+
+    public class BooleanPropertyDefinition : PropertyDefinition, IBooleanPropertyDefinition
+    {
+        public BooleanPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "BooleanPropertyDefinition", id, PropertyDefinitionType.Boolean, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new BooleanPropertyValueProxy(false, Registry);
     }
 }

@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties
 {
@@ -13,5 +15,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Co
     {
         System.Drawing.Color Color { get; }
         byte[] ToBytes();
+    }
+
+    public class ColorPropertyDefinition : PropertyDefinition, IColorPropertyDefinition
+    {
+        public ColorPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "ColorPropertyDefinition", id, PropertyDefinitionType.Color, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new ColorPropertyValueProxy(System.Drawing.Color.Black, Registry);
     }
 }

@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties
 {
@@ -13,5 +15,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Da
     {
         DateTime Value { get; }
         bool UseTime { get; }
+    }
+
+    public class DateTimePropertyDefinition : PropertyDefinition, IDateTimePropertyDefinition
+    {
+        public DateTimePropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "DateTimePropertyDefinition", id, PropertyDefinitionType.DateTime, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new DateTimePropertyValueProxy(DateTime.Today, false, Registry);
     }
 }

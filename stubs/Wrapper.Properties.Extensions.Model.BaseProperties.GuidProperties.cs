@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties
 {
@@ -13,5 +15,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Gu
     {
         Guid Value { get; }
         byte[] ToBytes();
+    }
+
+    public class GuidPropertyDefinition : PropertyDefinition, IGuidPropertyDefinition
+    {
+        public GuidPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "GuidPropertyDefinition", id, PropertyDefinitionType.Guid, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new GuidPropertyValueProxy(Guid.Empty, Registry);
     }
 }

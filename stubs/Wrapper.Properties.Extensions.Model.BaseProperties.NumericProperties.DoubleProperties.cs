@@ -7,6 +7,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values.Double;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties
 {
@@ -29,5 +31,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         IMeasureUnit MeasureUnit { get; }
         int MeasureUnitObjectId { get; }
         byte[] ToBytes();
+    }
+
+    // A number of the measure entity; changing the entity converts nothing here, as no values are kept on the definition.
+    public class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDefinition
+    {
+        private IMeasureEntity _measureEntity;
+
+        public DoublePropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "DoublePropertyDefinition", id, PropertyDefinitionType.Double, name, code) { }
+
+        public IMeasureEntity MeasureEntity
+        {
+            get => _measureEntity;
+            set { _measureEntity = value; Changed(nameof(MeasureEntity)); }
+        }
+
+        public void ChangeMeasureEntity(IMeasureEntity measureEntity, IMeasureUnit measureUnit) => MeasureEntity = measureEntity;
+
+        public IList<IPublisher> GetChangingMeasureEntityProgressPublishers() => new List<IPublisher>();
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() =>
+            new DoublePropertyValueProxy(0, 0, 0, 0, 0, DoubleValueKind.Simple, null, Registry);
     }
 }

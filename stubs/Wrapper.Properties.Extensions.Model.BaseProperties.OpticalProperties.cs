@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties
 {
@@ -18,5 +20,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Op
         double Specularity { get; }
         double Transparency { get; }
         byte[] ToBytes();
+    }
+
+    public class OpticPropertyDefinition : PropertyDefinition, IOpticPropertyDefinition
+    {
+        public OpticPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "OpticPropertyDefinition", id, PropertyDefinitionType.Optic, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new OpticalPropertyValueProxy(0, 0, 0, 0, 0, 0, Registry);
     }
 }

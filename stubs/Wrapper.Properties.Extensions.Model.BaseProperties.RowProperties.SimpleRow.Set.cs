@@ -5,6 +5,9 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set
 {
@@ -20,5 +23,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     {
         IList<EnumItem> SetItems { get; }
         byte[] ToBytes();
+    }
+
+    public class SetPropertyDefinition : SimpleRowPropertyDefinition<SetPropertyDefinitionItem>, ISetPropertyDefinition
+    {
+        public SetPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "SetPropertyDefinition", id, PropertyDefinitionType.Set, name, code) { }
+
+        IModelCollection<ISetPropertyDefinitionItem> ISetPropertyDefinition.Items => Items;
+        ISetPropertyDefinitionItem ISetPropertyDefinition.AddItem(string value) => AddItem(value);
+        protected override SetPropertyDefinitionItem NewItem(string value) => new SetPropertyDefinitionItem(this, value);
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new SetPropertyValueProxy(Array.Empty<EnumItem>(), Registry);
+    }
+
+    public class SetPropertyDefinitionItem : SimpleRowPropertyDefinitionItem, ISetPropertyDefinitionItem
+    {
+        public SetPropertyDefinitionItem(SetPropertyDefinition definition, string value) : base(definition.Registry, "SetPropertyDefinitionItem", definition, value) { }
+
+        protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((SetPropertyDefinition)PropertyDefinition).Items;
+        protected override void MoveTo(int position) => ((SetPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 }

@@ -4,6 +4,10 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool
 {
@@ -24,5 +28,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     public interface IEnumBoolPropertyValue : IEnumWithDescriptionPropertyValue
     {
         IEnumBoolItem Value { get; }
+    }
+
+    public class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyDefinition<EnumBoolItem, bool>, IEnumBoolPropertyDefinition
+    {
+        public EnumBoolPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "EnumBoolPropertyDefinition", id, PropertyDefinitionType.EnumBool, name, code) { }
+
+        IModelCollection<IEnumBoolItem> IEnumBoolPropertyDefinition.Items => Items;
+        IEnumBoolItem IEnumBoolPropertyDefinition.AddItem(bool value, string description) => AddItem(value, description);
+        protected override EnumBoolItem NewItem(bool value, string description) => new EnumBoolItem(this, value, description);
+    }
+
+    public class EnumBoolItem : EnumWithDescriptionItem<bool>, IEnumBoolItem
+    {
+        public EnumBoolItem(EnumBoolPropertyDefinition definition, bool value, string description) : base(definition.Registry, "EnumBoolItem", value, description)
+        {
+            PropertyDefinition = definition;
+        }
+
+        public IEnumBoolPropertyDefinition PropertyDefinition { get; }
+        protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumBoolPropertyDefinition)PropertyDefinition).Items;
+        protected override void MoveTo(int position) => ((EnumBoolPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 }

@@ -4,6 +4,10 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double
 {
@@ -24,5 +28,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     public interface IEnumDoublePropertyValue : IEnumWithDescriptionPropertyValue
     {
         IEnumDoubleItem Value { get; }
+    }
+
+    public class EnumDoublePropertyDefinition : EnumWithDescriptionPropertyDefinition<EnumDoubleItem, double>, IEnumDoublePropertyDefinition
+    {
+        public EnumDoublePropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "EnumDoublePropertyDefinition", id, PropertyDefinitionType.EnumDouble, name, code) { }
+
+        IModelCollection<IEnumDoubleItem> IEnumDoublePropertyDefinition.Items => Items;
+        IEnumDoubleItem IEnumDoublePropertyDefinition.AddItem(double value, string description) => AddItem(value, description);
+        protected override EnumDoubleItem NewItem(double value, string description) => new EnumDoubleItem(this, value, description);
+    }
+
+    public class EnumDoubleItem : EnumWithDescriptionItem<double>, IEnumDoubleItem
+    {
+        public EnumDoubleItem(EnumDoublePropertyDefinition definition, double value, string description) : base(definition.Registry, "EnumDoubleItem", value, description)
+        {
+            PropertyDefinition = definition;
+        }
+
+        public IEnumDoublePropertyDefinition PropertyDefinition { get; }
+        protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumDoublePropertyDefinition)PropertyDefinition).Items;
+        protected override void MoveTo(int position) => ((EnumDoublePropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 }

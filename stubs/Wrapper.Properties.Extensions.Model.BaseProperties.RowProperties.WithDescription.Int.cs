@@ -4,6 +4,10 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int
 {
@@ -24,5 +28,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     public interface IEnumIntPropertyValue : IEnumWithDescriptionPropertyValue
     {
         IEnumIntItem Value { get; }
+    }
+
+    public class EnumIntPropertyDefinition : EnumWithDescriptionPropertyDefinition<EnumIntItem, int>, IEnumIntPropertyDefinition
+    {
+        public EnumIntPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "EnumIntPropertyDefinition", id, PropertyDefinitionType.EnumInt, name, code) { }
+
+        IModelCollection<IEnumIntItem> IEnumIntPropertyDefinition.Items => Items;
+        IEnumIntItem IEnumIntPropertyDefinition.AddItem(int value, string description) => AddItem(value, description);
+        protected override EnumIntItem NewItem(int value, string description) => new EnumIntItem(this, value, description);
+    }
+
+    public class EnumIntItem : EnumWithDescriptionItem<int>, IEnumIntItem
+    {
+        public EnumIntItem(EnumIntPropertyDefinition definition, int value, string description) : base(definition.Registry, "EnumIntItem", value, description)
+        {
+            PropertyDefinition = definition;
+        }
+
+        public IEnumIntPropertyDefinition PropertyDefinition { get; }
+        protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumIntPropertyDefinition)PropertyDefinition).Items;
+        protected override void MoveTo(int position) => ((EnumIntPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 }

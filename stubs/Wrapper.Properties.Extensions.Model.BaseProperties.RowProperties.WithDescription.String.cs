@@ -4,6 +4,10 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String
 {
@@ -24,5 +28,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
     public interface IEnumStringPropertyValue : IEnumWithDescriptionPropertyValue
     {
         IEnumStringItem Value { get; }
+    }
+
+    public class EnumStringPropertyDefinition : EnumWithDescriptionPropertyDefinition<EnumStringItem, string>, IEnumStringPropertyDefinition
+    {
+        public EnumStringPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "EnumStringPropertyDefinition", id, PropertyDefinitionType.EnumString, name, code) { }
+
+        IModelCollection<IEnumStringItem> IEnumStringPropertyDefinition.Items => Items;
+        IEnumStringItem IEnumStringPropertyDefinition.AddItem(string value, string description) => AddItem(value, description);
+        protected override EnumStringItem NewItem(string value, string description) => new EnumStringItem(this, value, description);
+    }
+
+    public class EnumStringItem : EnumWithDescriptionItem<string>, IEnumStringItem
+    {
+        public EnumStringItem(EnumStringPropertyDefinition definition, string value, string description) : base(definition.Registry, "EnumStringItem", value, description)
+        {
+            PropertyDefinition = definition;
+        }
+
+        public IEnumStringPropertyDefinition PropertyDefinition { get; }
+        protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumStringPropertyDefinition)PropertyDefinition).Items;
+        protected override void MoveTo(int position) => ((EnumStringPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 }

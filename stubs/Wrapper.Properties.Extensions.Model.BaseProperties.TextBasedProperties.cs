@@ -4,6 +4,8 @@ using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties
 {
@@ -22,5 +24,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Te
         string Value { get; }
         string PlainText { get; }
         byte[] ToBytes();
+    }
+
+    public class StringPropertyDefinition : PropertyDefinition, IStringPropertyDefinition
+    {
+        public StringPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "StringPropertyDefinition", id, PropertyDefinitionType.String, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new StringPropertyValueProxy(string.Empty, Registry);
+    }
+
+    public class RtfPropertyDefinition : PropertyDefinition, IRtfPropertyDefinition
+    {
+        public RtfPropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package, "RtfPropertyDefinition", id, PropertyDefinitionType.Rtf, name, code) { }
+
+        public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new RtfPropertyValueProxy(string.Empty, string.Empty, Registry);
     }
 }

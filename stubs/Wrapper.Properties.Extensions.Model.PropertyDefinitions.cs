@@ -10,7 +10,16 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Definitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
@@ -255,5 +264,701 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IPropertyDefinition Volume { get; }
         IPropertyDefinition WhomIssued { get; }
         IPropertyDefinition Width { get; }
+    }
+
+    // The catalog of property definitions: the root of the groups.
+    public class PropDefCatalog : ModelObject, IPropDefCatalog
+    {
+        public PropDefCatalog(CommonModelRegistry registry, string name) : base(registry, "PropDefCatalog")
+        {
+            Name = name;
+            PropDefGroups = new ModelCollection<IPropDefGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get; }
+        public ModelCollection<IPropDefGroup> PropDefGroups { get; }
+        IModelCollection<IPropDefGroup> IPropDefGroupOwner.PropDefGroups => PropDefGroups;
+        internal PropertyDefinitionsPackageRegistry Package { get; set; }
+        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
+        public string GetDefaultLocation() => Name;
+
+        public IPropDefGroup CreatePropertyDefinitionCatalogNode(string name) => CreatePropertyDefinitionCatalogNode(Guid.NewGuid(), name);
+
+        public IPropDefGroup CreatePropertyDefinitionCatalogNode(Guid id, string name)
+        {
+            var group = new PropDefGroup(Registry, id, this, null, name);
+            PropDefGroups.Assign(PropDefGroups.Append(group));
+            return group;
+        }
+    }
+
+    // A group of the catalog: it holds sub-groups and property definitions.
+    public class PropDefGroup : ModelObject, IPropDefGroup
+    {
+        private string _name;
+        private string _description;
+
+        public PropDefGroup(CommonModelRegistry registry, Guid id, PropDefCatalog catalog, PropDefGroup parent, string name) : base(registry, "PropDefGroup", id)
+        {
+            Catalog = catalog;
+            ParentGroup = parent;
+            _name = name;
+            PropDefGroups = new ModelCollection<IPropDefGroup>(registry.SubscriptionsManager);
+            PropertyDefinitions = new ModelCollection<IPropertyDefinition>(registry.SubscriptionsManager);
+        }
+
+        public IPropDefCatalog Catalog { get; }
+        public IPropDefGroup ParentGroup { get; private set; }
+        public ModelCollection<IPropDefGroup> PropDefGroups { get; }
+        IModelCollection<IPropDefGroup> IPropDefGroupOwner.PropDefGroups => PropDefGroups;
+        public ModelCollection<IPropertyDefinition> PropertyDefinitions { get; }
+        IModelCollection<IPropertyDefinition> IPropDefGroup.PropertyDefinitions => PropertyDefinitions;
+        public IBaseCatalog BaseCatalog => Catalog;
+        public IBaseGroup BaseParentGroup => ParentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes
+        {
+            get
+            {
+                for (var group = ParentGroup; group != null; group = group.ParentGroup)
+                {
+                    yield return group;
+                }
+            }
+        }
+
+        public string Name
+        {
+            get => _name;
+            set { _name = value; Changed(nameof(Name)); }
+        }
+
+        public string Description
+        {
+            get => _description;
+            set { _description = value; Changed(nameof(Description)); }
+        }
+
+        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
+        public string GetDefaultLocation() => (ParentGroup?.GetDefaultLocation() ?? Catalog.GetDefaultLocation()) + "\\" + Name;
+
+        public IPropDefGroup CreatePropertyDefinitionCatalogNode(string name) => CreatePropertyDefinitionCatalogNode(Guid.NewGuid(), name);
+
+        public IPropDefGroup CreatePropertyDefinitionCatalogNode(Guid id, string name)
+        {
+            var group = new PropDefGroup(Registry, id, (PropDefCatalog)Catalog, this, name);
+            PropDefGroups.Assign(PropDefGroups.Append(group));
+            return group;
+        }
+
+        // A group may go under another group of the same catalog that is not itself or one of its sub-groups, or to the catalog.
+        public bool CanMoveTo(IBaseGroup destination) =>
+            destination is PropDefGroup group && group.IsAlive && group.Catalog == Catalog && group != this && !group.AllParentNodes.Contains(this);
+
+        public void MoveTo(IBaseGroup destination)
+        {
+            if (!CanMoveTo(destination))
+            {
+                throw new WrappersException("The group cannot be moved there.");
+            }
+            var group = (PropDefGroup)destination;
+            Detach();
+            ParentGroup = group;
+            group.PropDefGroups.Assign(group.PropDefGroups.Append(this));
+            Changed(nameof(ParentGroup));
+        }
+
+        private void Detach()
+        {
+            var owner = ParentGroup != null ? ((PropDefGroup)ParentGroup).PropDefGroups : ((PropDefCatalog)Catalog).PropDefGroups;
+            owner.Assign(owner.Where(g => g != this));
+        }
+
+        protected override void OnDeleted()
+        {
+            foreach (var definition in PropertyDefinitions.ToList())
+            {
+                definition.Delete();
+            }
+            foreach (var group in PropDefGroups.ToList())
+            {
+                group.Delete();
+            }
+            Detach();
+        }
+    }
+
+    // Base of every kind of property definition: its place in a group, its name, code and description.
+    public abstract class PropertyDefinition : ModelObject, IPropertyDefinition
+    {
+        private string _name;
+        private string _code;
+        private string _description;
+
+        protected PropertyDefinition(PropertyDefinitionsPackageRegistry package, string kind, Guid id, PropertyDefinitionType type, string name, string code)
+            : base(package.Common, kind, id)
+        {
+            Package = package;
+            Type = type;
+            _name = name;
+            _code = code;
+            ContractsWhereThisPropertyDefinitionIsUsed = new ModelCollection<IContract>(package.Common.SubscriptionsManager);
+        }
+
+        public PropertyDefinitionsPackageRegistry Package { get; }
+        public PropertyDefinitionType Type { get; }
+        public IPropertyDefinitionMetadata Meta => Package.Common.FullMetaInformation?.GetPropertyDefinitionMetadata(Type);
+        public ModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
+        IModelCollection<IContract> IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed => ContractsWhereThisPropertyDefinitionIsUsed;
+        public bool HasValues => Package.HasValues(this);
+        public IEnumerable<IStatisticItem> Statistic => throw new NotSupportedException(nameof(Statistic));
+        public IContract Contract => null;
+        public string DisplayName => Name;
+        public IPropertyDefinition GetPropDef() => this;
+
+        public string Name
+        {
+            get => _name;
+            set { _name = value; Changed(nameof(Name)); }
+        }
+
+        public string Code
+        {
+            get => _code;
+            set
+            {
+                if (!string.IsNullOrEmpty(value) && Package.GetPropertyDefinitionByCode(value) is { } other && other != this)
+                {
+                    throw new WrappersException($"The code '{value}' is taken already.");
+                }
+                _code = value;
+                Changed(nameof(Code));
+            }
+        }
+
+        public string AbsoluteCode => Code;
+
+        public string Description
+        {
+            get => _description;
+            set { _description = value; Changed(nameof(Description)); }
+        }
+
+        public IPropDefGroup OwnerGroup
+        {
+            get => _ownerGroup;
+            set => MoveTo(value);
+        }
+        private IPropDefGroup _ownerGroup;
+
+        public IBaseGroup OwnerBaseGroup
+        {
+            get => OwnerGroup;
+            set => MoveTo((IPropDefGroup)value);
+        }
+
+        public bool CanMoveTo(IDefinitionGroup destinationGroup) => destinationGroup is PropDefGroup group && group.IsAlive;
+
+        public void MoveTo(IPropDefGroup destinationGroup)
+        {
+            if (!CanMoveTo(destinationGroup))
+            {
+                throw new WrappersException("The property definition cannot be moved there.");
+            }
+            if (_ownerGroup is PropDefGroup old)
+            {
+                old.PropertyDefinitions.Assign(old.PropertyDefinitions.Where(d => d != this));
+            }
+            var group = (PropDefGroup)destinationGroup;
+            _ownerGroup = group;
+            group.PropertyDefinitions.Assign(group.PropertyDefinitions.Append(this));
+            Changed(nameof(OwnerGroup));
+        }
+
+        public abstract IPropertyValueProxy CreateDefaultPropertyValueProxy();
+
+        protected override void OnDeleted()
+        {
+            if (_ownerGroup is PropDefGroup group)
+            {
+                group.PropertyDefinitions.Assign(group.PropertyDefinitions.Where(d => d != this));
+            }
+            Package.Removed(this);
+        }
+    }
+
+    // The in-memory property definitions package: the catalog, every definition, the values by their signature,
+    // and the well-known definitions that it creates at start in their own group.
+    public class PropertyDefinitionsPackageRegistry : IPropertyDefinitionsPackageRegistry
+    {
+        private static readonly (string Name, PropertyDefinitionType Type)[] KnownDefinitions =
+        {
+            ("NamePropDef", PropertyDefinitionType.String),
+            ("DescriptionPropDef", PropertyDefinitionType.String),
+            ("DesignationPropDef", PropertyDefinitionType.String),
+            ("DesignationKdPropDef", PropertyDefinitionType.String),
+            ("DateOfCreationPropDef", PropertyDefinitionType.DateTime),
+            ("DateOfLastChangePropDef", PropertyDefinitionType.DateTime),
+            ("DocumentTypePropDef", PropertyDefinitionType.String),
+            ("SizePropDef", PropertyDefinitionType.Integer),
+            ("CodePropDef", PropertyDefinitionType.String),
+            ("UniqueIdPropDef", PropertyDefinitionType.String),
+            ("ApplicabilityPropDef", PropertyDefinitionType.String),
+            ("PartLibCodePropDef", PropertyDefinitionType.String),
+            ("PartLibLocationPropDef", PropertyDefinitionType.String),
+            ("PartLibMethodLocationPropDef", PropertyDefinitionType.String),
+            ("PartLibMassPropDef", PropertyDefinitionType.Double),
+            ("PartLibProductClassPropDef", PropertyDefinitionType.String),
+            ("PartLibProductGroupPropDef", PropertyDefinitionType.String),
+            ("OkpCodePropDef", PropertyDefinitionType.String),
+            ("Okpd2CodePropDef", PropertyDefinitionType.String),
+            ("PicturePropDef", PropertyDefinitionType.Image),
+            ("Picture2PropDef", PropertyDefinitionType.Image),
+            ("Picture3PropDef", PropertyDefinitionType.Image),
+            ("PartLibDocDesignationPropDef", PropertyDefinitionType.String),
+            ("PartLibDimensionTypePropDef", PropertyDefinitionType.String),
+            ("PartLibSpcSectionPropDef", PropertyDefinitionType.String),
+            ("PartLibSpcSubSectionPropDef", PropertyDefinitionType.String),
+            ("PartLibSpcNestedSectionPropDef", PropertyDefinitionType.String),
+            ("PartLibSpcNestedBlockPropDef", PropertyDefinitionType.String),
+            ("PartLibSpcAdditionalBlockPropDef", PropertyDefinitionType.String),
+            ("PartLibSpcSectionNamePropDef", PropertyDefinitionType.String),
+            ("PartLibSpcColumnsPropDef", PropertyDefinitionType.String),
+            ("PartLibViewPropDef", PropertyDefinitionType.String),
+            ("PartLibDetalizationPropDef", PropertyDefinitionType.String),
+            ("PartLibFragmentNamePropDef", PropertyDefinitionType.String),
+            ("PartLibInstrumentPropDef", PropertyDefinitionType.String),
+            ("PartLibShowAxisPropDef", PropertyDefinitionType.Boolean),
+            ("PartLibUrlPropDef", PropertyDefinitionType.String),
+            ("PartLibMethodBodyPropDef", PropertyDefinitionType.Rtf),
+            ("PartLibPresentationTypePropDef", PropertyDefinitionType.String),
+            ("PartLibHotPointAttrCodePropDef", PropertyDefinitionType.String),
+            ("PartLibHotPointAttrValuePropDef", PropertyDefinitionType.String),
+            ("PartLibHotPointHintPropDef", PropertyDefinitionType.String),
+            ("PartLibHotPointKxPropDef", PropertyDefinitionType.Double),
+            ("PartLibHotPointKyPropDef", PropertyDefinitionType.Double),
+            ("PartLibHotPointKzPropDef", PropertyDefinitionType.Double),
+            ("PartLibHotPointTitlePropDef", PropertyDefinitionType.String),
+            ("PartLibHotPointVisiblePropDef", PropertyDefinitionType.Boolean),
+            ("PartLibHotPointXPropDef", PropertyDefinitionType.Double),
+            ("PartLibHotPointYPropDef", PropertyDefinitionType.Double),
+            ("PartLibHotPointZPropDef", PropertyDefinitionType.Double),
+            ("EmailPropDef", PropertyDefinitionType.String),
+            ("WebSitePropDef", PropertyDefinitionType.String),
+            ("AddressPropDef", PropertyDefinitionType.String),
+            ("LogoPropDef", PropertyDefinitionType.Image),
+            ("FullOrgNamePropDef", PropertyDefinitionType.String),
+            ("PhonePropDef", PropertyDefinitionType.String),
+            ("FaxPropDef", PropertyDefinitionType.String),
+            ("DesignationK3DPropDef", PropertyDefinitionType.String),
+            ("DesignationSwPropDef", PropertyDefinitionType.String),
+            ("Library1CPropDef", PropertyDefinitionType.String),
+            ("Code1СPropDef", PropertyDefinitionType.String),
+            ("Name1СPropDef", PropertyDefinitionType.String),
+            ("PartLibConfigurationPropDef", PropertyDefinitionType.String),
+            ("PartLibExchangeFilePropDef", PropertyDefinitionType.String),
+            ("ExternalObjectsParamsPropDef", PropertyDefinitionType.String),
+            ("LoodsmanNamePropDef", PropertyDefinitionType.String),
+            ("LoodsmanObjectPropDef", PropertyDefinitionType.String),
+            ("LoodsmanVersionPropDef", PropertyDefinitionType.String),
+            ("LoodsmanTypePropDef", PropertyDefinitionType.String),
+            ("LoodsmanNumericIDPropDef", PropertyDefinitionType.Integer),
+            ("CutIntoSectionsPropDef", PropertyDefinitionType.Boolean),
+            ("ProductNameInOrderPropDef", PropertyDefinitionType.String),
+            ("DeliveryDocumentTypePropDef", PropertyDefinitionType.String),
+            ("OriginPlacePropDef", PropertyDefinitionType.String),
+            ("VariantPropDef", PropertyDefinitionType.String),
+            ("Creator", PropertyDefinitionType.String),
+            ("Editor", PropertyDefinitionType.String),
+            ("PermanentRegistrationAddress", PropertyDefinitionType.String),
+            ("ActualResidenceAddress", PropertyDefinitionType.String),
+            ("EmailAddress", PropertyDefinitionType.String),
+            ("DriverLicense", PropertyDefinitionType.String),
+            ("Citizenship", PropertyDefinitionType.String),
+            ("EmailType", PropertyDefinitionType.String),
+            ("IssueDate", PropertyDefinitionType.DateTime),
+            ("PermanentRegistrationDate", PropertyDefinitionType.DateTime),
+            ("AcceptanceApprovalDate", PropertyDefinitionType.DateTime),
+            ("ApplicationFeatures", PropertyDefinitionType.String),
+            ("Approved", PropertyDefinitionType.Boolean),
+            ("ApprovedDocument", PropertyDefinitionType.String),
+            ("ApprovingAuthority", PropertyDefinitionType.String),
+            ("ArticleNumber", PropertyDefinitionType.String),
+            ("Barcode", PropertyDefinitionType.String),
+            ("BirthDate", PropertyDefinitionType.DateTime),
+            ("BirthPlace", PropertyDefinitionType.String),
+            ("ChangeNumber", PropertyDefinitionType.String),
+            ("ChangeRevisionDate", PropertyDefinitionType.DateTime),
+            ("ChangeType", PropertyDefinitionType.String),
+            ("CivilStatus", PropertyDefinitionType.String),
+            ("Colour", PropertyDefinitionType.String),
+            ("CompleteSet", PropertyDefinitionType.String),
+            ("ComplianceDocument", PropertyDefinitionType.String),
+            ("ContactPhone", PropertyDefinitionType.String),
+            ("ContactType", PropertyDefinitionType.String),
+            ("CountryManufacturer", PropertyDefinitionType.String),
+            ("DegreeComplianceStandard", PropertyDefinitionType.String),
+            ("Depth", PropertyDefinitionType.Double),
+            ("DeveloperDocument", PropertyDefinitionType.String),
+            ("Distributor", PropertyDefinitionType.String),
+            ("DocumentClass", PropertyDefinitionType.String),
+            ("DocumentIndex", PropertyDefinitionType.String),
+            ("DocumentStatus", PropertyDefinitionType.String),
+            ("DsopBelonging", PropertyDefinitionType.String),
+            ("Education", PropertyDefinitionType.String),
+            ("EuropeanArticleNumber", PropertyDefinitionType.String),
+            ("ExpirationDate", PropertyDefinitionType.DateTime),
+            ("FinishDate", PropertyDefinitionType.DateTime),
+            ("FullName", PropertyDefinitionType.String),
+            ("GrossMass", PropertyDefinitionType.Double),
+            ("GuaranteePeriod", PropertyDefinitionType.String),
+            ("HarmonizationDegree", PropertyDefinitionType.String),
+            ("Height", PropertyDefinitionType.Double),
+            ("IdentityDocument", PropertyDefinitionType.String),
+            ("IdentityDocumentType", PropertyDefinitionType.String),
+            ("InformationChangingName", PropertyDefinitionType.String),
+            ("InnSeriesNumber", PropertyDefinitionType.String),
+            ("KgsGroup", PropertyDefinitionType.String),
+            ("Length", PropertyDefinitionType.Double),
+            ("LoodsmanDocGuid", PropertyDefinitionType.String),
+            ("LoodsmanDocKeyAttr", PropertyDefinitionType.String),
+            ("LoodsmanDocType", PropertyDefinitionType.String),
+            ("LoodsmanDocVersion", PropertyDefinitionType.String),
+            ("Manufacturer", PropertyDefinitionType.String),
+            ("ManufacturerCode", PropertyDefinitionType.String),
+            ("MedicalInsurancePolicy", PropertyDefinitionType.String),
+            ("MksCode", PropertyDefinitionType.String),
+            ("ModelName", PropertyDefinitionType.String),
+            ("NetMass", PropertyDefinitionType.Double),
+            ("Note", PropertyDefinitionType.String),
+            ("NumberDesignationDocument", PropertyDefinitionType.String),
+            ("OksCode", PropertyDefinitionType.String),
+            ("PackageLength", PropertyDefinitionType.Double),
+            ("PackingHeight", PropertyDefinitionType.Double),
+            ("PackingWidth", PropertyDefinitionType.Double),
+            ("Parameter", PropertyDefinitionType.String),
+            ("PatronymicName", PropertyDefinitionType.String),
+            ("PersonName", PropertyDefinitionType.String),
+            ("Photo", PropertyDefinitionType.Image),
+            ("Price", PropertyDefinitionType.Double),
+            ("ProcedureApplicationDocument", PropertyDefinitionType.String),
+            ("ProductionDate", PropertyDefinitionType.DateTime),
+            ("PublicationInfo", PropertyDefinitionType.String),
+            ("ReplacedByInsteadOf", PropertyDefinitionType.String),
+            ("ReplacementDocument", PropertyDefinitionType.String),
+            ("ReplacementDocuments", PropertyDefinitionType.String),
+            ("ScientificDegreeRank", PropertyDefinitionType.String),
+            ("Series", PropertyDefinitionType.String),
+            ("SeriesNumber", PropertyDefinitionType.String),
+            ("ServiceLife", PropertyDefinitionType.String),
+            ("Sex", PropertyDefinitionType.String),
+            ("Snils", PropertyDefinitionType.String),
+            ("StartDate", PropertyDefinitionType.DateTime),
+            ("StorageTemperature", PropertyDefinitionType.Double),
+            ("SubdivisionCode", PropertyDefinitionType.String),
+            ("Surname", PropertyDefinitionType.String),
+            ("ValidFrom", PropertyDefinitionType.DateTime),
+            ("Validity", PropertyDefinitionType.String),
+            ("ValueAddedTax", PropertyDefinitionType.String),
+            ("Volume", PropertyDefinitionType.Double),
+            ("WhomIssued", PropertyDefinitionType.String),
+            ("Width", PropertyDefinitionType.Double)
+        };
+
+        private readonly Dictionary<string, IPropertyDefinition> _known = new Dictionary<string, IPropertyDefinition>();
+        private readonly Dictionary<IPropertyDefinition, Dictionary<Guid, IPropertyValue>> _values = new Dictionary<IPropertyDefinition, Dictionary<Guid, IPropertyValue>>();
+        private readonly ModelCollection<IPropertyDefinition> _all;
+
+        public PropertyDefinitionsPackageRegistry(CommonModelRegistry common)
+        {
+            Common = common;
+            _all = new ModelCollection<IPropertyDefinition>(common.SubscriptionsManager);
+            var catalog = new PropDefCatalog(common, "Property definitions") { Package = this };
+            AllPropDefsCatalog = catalog;
+            var knownGroup = catalog.CreatePropertyDefinitionCatalogNode("System");
+            foreach (var (name, type) in KnownDefinitions)
+            {
+                var shortName = name.EndsWith("PropDef") ? name[..^"PropDef".Length] : name;
+                _known[name] = CreatePropertyDefinition(knownGroup, type, shortName, shortName);
+            }
+        }
+
+        public CommonModelRegistry Common { get; }
+        public IPropDefCatalog AllPropDefsCatalog { get; }
+        public IModelCollection<IPropertyDefinition> AllPropertyDefinitions => _all;
+
+        public IPropertyDefinition GetPropertyDefinitionByCode(string code) => _all.FirstOrDefault(d => d.Code == code);
+        public IPropertyDefinition GetPropertyDefinitionByAbsoluteCode(string absoluteCode) => _all.FirstOrDefault(d => d.AbsoluteCode == absoluteCode);
+
+        public IPropertyDefinition CreatePropertyDefinition(IPropDefGroup group, PropertyDefinitionType type, string name, string code) => CreatePropertyDefinition(Guid.NewGuid(), group, type, name, code);
+
+        public IPropertyDefinition CreatePropertyDefinition(Guid id, IPropDefGroup group, PropertyDefinitionType type, string name, string code)
+        {
+            if (!string.IsNullOrEmpty(code) && GetPropertyDefinitionByCode(code) != null)
+            {
+                throw new WrappersException($"The code '{code}' is taken already.");
+            }
+            PropertyDefinition definition = type switch
+            {
+                PropertyDefinitionType.String => new StringPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Rtf => new RtfPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Integer => new IntegerPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Double => new DoublePropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Boolean => new BooleanPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.DateTime => new DateTimePropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Guid => new GuidPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Binary => new BinaryPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Image => new ImagePropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Color => new ColorPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Optic => new OpticPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Enum => new EnumPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.Set => new SetPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.EnumInt => new EnumIntPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.EnumDouble => new EnumDoublePropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.EnumBool => new EnumBoolPropertyDefinition(this, id, name, code),
+                PropertyDefinitionType.EnumString => new EnumStringPropertyDefinition(this, id, name, code),
+                _ => throw new NotSupportedException(type.ToString())
+            };
+            definition.MoveTo(group);
+            _all.Assign(_all.Append(definition));
+            return definition;
+        }
+
+        public IBooleanPropertyDefinition CreatePropDefBoolean(IPropDefGroup group, string name, string code) => (IBooleanPropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.Boolean, name, code);
+        public IBooleanPropertyDefinition CreatePropDefBoolean(Guid id, IPropDefGroup group, string name, string code) => (IBooleanPropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Boolean, name, code);
+        public IDateTimePropertyDefinition CreateDateTimePropertyDefinition(IPropDefGroup group, string name, string code) => (IDateTimePropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.DateTime, name, code);
+        public IDateTimePropertyDefinition CreateDateTimePropertyDefinition(Guid id, IPropDefGroup group, string name, string code) => (IDateTimePropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.DateTime, name, code);
+        public IEnumPropertyDefinition CreateEnumPropertyDefinition(IPropDefGroup group, string name, string code) => (IEnumPropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.Enum, name, code);
+        public IEnumPropertyDefinition CreateEnumPropertyDefinition(Guid id, IPropDefGroup group, string name, string code) => (IEnumPropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Enum, name, code);
+        public IImagePropertyDefinition CreatePropDefImage(IPropDefGroup group, string name, string code) => (IImagePropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.Image, name, code);
+        public IImagePropertyDefinition CreatePropDefImage(Guid id, IPropDefGroup group, string name, string code) => (IImagePropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Image, name, code);
+        public IIntegerPropertyDefinition CreatePropDefInteger(IPropDefGroup group, string name, string code) => (IIntegerPropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.Integer, name, code);
+        public IIntegerPropertyDefinition CreatePropDefInteger(Guid id, IPropDefGroup group, string name, string code) => (IIntegerPropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Integer, name, code);
+        public IRtfPropertyDefinition CreatePropDefRtf(IPropDefGroup group, string name, string code) => (IRtfPropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.Rtf, name, code);
+        public IRtfPropertyDefinition CreatePropDefRtf(Guid id, IPropDefGroup group, string name, string code) => (IRtfPropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Rtf, name, code);
+        public IStringPropertyDefinition CreateStringPropertyDefinition(IPropDefGroup group, string name, string code) => (IStringPropertyDefinition)CreatePropertyDefinition(group, PropertyDefinitionType.String, name, code);
+        public IStringPropertyDefinition CreateStringPropertyDefinition(Guid id, IPropDefGroup group, string name, string code) => (IStringPropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.String, name, code);
+        public IDoublePropertyDefinition CreatePropDefDouble(IPropDefGroup group, string name, IMeasureEntity measureEntity, string code) => CreatePropDefDouble(Guid.NewGuid(), group, name, measureEntity, code);
+
+        public IDoublePropertyDefinition CreatePropDefDouble(Guid id, IPropDefGroup group, string name, IMeasureEntity measureEntity, string code)
+        {
+            var definition = (IDoublePropertyDefinition)CreatePropertyDefinition(id, group, PropertyDefinitionType.Double, name, code);
+            definition.MeasureEntity = measureEntity;
+            return definition;
+        }
+
+        public ITablePropertyDefinition CreatePropDefTable(IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
+        public ITablePropertyDefinition CreatePropDefTable(Guid id, IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
+
+        public bool IsNameTaken(string name) => _all.Any(d => d.Name == name);
+
+        // The one stored value of the definition with this signature, or null.
+        public IPropertyValue GetValue(IPropertyDefinition definition, Guid signature) =>
+            _values.TryGetValue(definition, out var values) && values.TryGetValue(signature, out var value) && value.IsAlive ? value : null;
+
+        public void AddValue(IPropertyValue value)
+        {
+            if (!_values.TryGetValue(value.Definition, out var values))
+            {
+                values = new Dictionary<Guid, IPropertyValue>();
+                _values.Add(value.Definition, values);
+            }
+            values[value.GetSignature()] = value;
+        }
+
+        // How many owners hold each value: a value that nobody holds is dropped by CleanUnusedValues.
+        private readonly Dictionary<IPropertyValue, int> _uses = new Dictionary<IPropertyValue, int>();
+
+        public void Use(IPropertyValue value) => _uses[value] = _uses.GetValueOrDefault(value) + 1;
+
+        public void Release(IPropertyValue value) => _uses[value] = Math.Max(0, _uses.GetValueOrDefault(value) - 1);
+
+        public void CleanUnusedValues()
+        {
+            foreach (var value in _values.Values.SelectMany(v => v.Values).Where(v => _uses.GetValueOrDefault(v) == 0).ToList())
+            {
+                _values[value.Definition].Remove(value.GetSignature());
+                _uses.Remove(value);
+                (value as IDeleteable)?.Delete();
+            }
+        }
+
+        public bool HasValues(IPropertyDefinition definition) => _values.TryGetValue(definition, out var values) && values.Count > 0;
+
+        internal void Removed(IPropertyDefinition definition)
+        {
+            _all.Assign(_all.Where(d => d != definition));
+            _values.Remove(definition);
+        }
+
+        public IStringPropertyDefinition NamePropDef => (IStringPropertyDefinition)_known[nameof(NamePropDef)];
+        public IPropertyDefinition DescriptionPropDef => (IPropertyDefinition)_known[nameof(DescriptionPropDef)];
+        public IPropertyDefinition DesignationPropDef => (IPropertyDefinition)_known[nameof(DesignationPropDef)];
+        public IPropertyDefinition DesignationKdPropDef => (IPropertyDefinition)_known[nameof(DesignationKdPropDef)];
+        public IDateTimePropertyDefinition DateOfCreationPropDef => (IDateTimePropertyDefinition)_known[nameof(DateOfCreationPropDef)];
+        public IDateTimePropertyDefinition DateOfLastChangePropDef => (IDateTimePropertyDefinition)_known[nameof(DateOfLastChangePropDef)];
+        public IPropertyDefinition DocumentTypePropDef => (IPropertyDefinition)_known[nameof(DocumentTypePropDef)];
+        public IPropertyDefinition SizePropDef => (IPropertyDefinition)_known[nameof(SizePropDef)];
+        public IPropertyDefinition CodePropDef => (IPropertyDefinition)_known[nameof(CodePropDef)];
+        public IPropertyDefinition UniqueIdPropDef => (IPropertyDefinition)_known[nameof(UniqueIdPropDef)];
+        public IPropertyDefinition ApplicabilityPropDef => (IPropertyDefinition)_known[nameof(ApplicabilityPropDef)];
+        public IPropertyDefinition PartLibCodePropDef => (IPropertyDefinition)_known[nameof(PartLibCodePropDef)];
+        public IPropertyDefinition PartLibLocationPropDef => (IPropertyDefinition)_known[nameof(PartLibLocationPropDef)];
+        public IPropertyDefinition PartLibMethodLocationPropDef => (IPropertyDefinition)_known[nameof(PartLibMethodLocationPropDef)];
+        public IPropertyDefinition PartLibMassPropDef => (IPropertyDefinition)_known[nameof(PartLibMassPropDef)];
+        public IPropertyDefinition PartLibProductClassPropDef => (IPropertyDefinition)_known[nameof(PartLibProductClassPropDef)];
+        public IPropertyDefinition PartLibProductGroupPropDef => (IPropertyDefinition)_known[nameof(PartLibProductGroupPropDef)];
+        public IPropertyDefinition OkpCodePropDef => (IPropertyDefinition)_known[nameof(OkpCodePropDef)];
+        public IPropertyDefinition Okpd2CodePropDef => (IPropertyDefinition)_known[nameof(Okpd2CodePropDef)];
+        public IPropertyDefinition PicturePropDef => (IPropertyDefinition)_known[nameof(PicturePropDef)];
+        public IPropertyDefinition Picture2PropDef => (IPropertyDefinition)_known[nameof(Picture2PropDef)];
+        public IPropertyDefinition Picture3PropDef => (IPropertyDefinition)_known[nameof(Picture3PropDef)];
+        public IPropertyDefinition PartLibDocDesignationPropDef => (IPropertyDefinition)_known[nameof(PartLibDocDesignationPropDef)];
+        public IPropertyDefinition PartLibDimensionTypePropDef => (IPropertyDefinition)_known[nameof(PartLibDimensionTypePropDef)];
+        public IPropertyDefinition PartLibSpcSectionPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcSectionPropDef)];
+        public IPropertyDefinition PartLibSpcSubSectionPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcSubSectionPropDef)];
+        public IPropertyDefinition PartLibSpcNestedSectionPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcNestedSectionPropDef)];
+        public IPropertyDefinition PartLibSpcNestedBlockPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcNestedBlockPropDef)];
+        public IPropertyDefinition PartLibSpcAdditionalBlockPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcAdditionalBlockPropDef)];
+        public IPropertyDefinition PartLibSpcSectionNamePropDef => (IPropertyDefinition)_known[nameof(PartLibSpcSectionNamePropDef)];
+        public IPropertyDefinition PartLibSpcColumnsPropDef => (IPropertyDefinition)_known[nameof(PartLibSpcColumnsPropDef)];
+        public IPropertyDefinition PartLibViewPropDef => (IPropertyDefinition)_known[nameof(PartLibViewPropDef)];
+        public IPropertyDefinition PartLibDetalizationPropDef => (IPropertyDefinition)_known[nameof(PartLibDetalizationPropDef)];
+        public IPropertyDefinition PartLibFragmentNamePropDef => (IPropertyDefinition)_known[nameof(PartLibFragmentNamePropDef)];
+        public IPropertyDefinition PartLibInstrumentPropDef => (IPropertyDefinition)_known[nameof(PartLibInstrumentPropDef)];
+        public IPropertyDefinition PartLibShowAxisPropDef => (IPropertyDefinition)_known[nameof(PartLibShowAxisPropDef)];
+        public IPropertyDefinition PartLibUrlPropDef => (IPropertyDefinition)_known[nameof(PartLibUrlPropDef)];
+        public IPropertyDefinition PartLibMethodBodyPropDef => (IPropertyDefinition)_known[nameof(PartLibMethodBodyPropDef)];
+        public IPropertyDefinition PartLibPresentationTypePropDef => (IPropertyDefinition)_known[nameof(PartLibPresentationTypePropDef)];
+        public IPropertyDefinition PartLibHotPointAttrCodePropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointAttrCodePropDef)];
+        public IPropertyDefinition PartLibHotPointAttrValuePropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointAttrValuePropDef)];
+        public IPropertyDefinition PartLibHotPointHintPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointHintPropDef)];
+        public IPropertyDefinition PartLibHotPointKxPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointKxPropDef)];
+        public IPropertyDefinition PartLibHotPointKyPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointKyPropDef)];
+        public IPropertyDefinition PartLibHotPointKzPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointKzPropDef)];
+        public IPropertyDefinition PartLibHotPointTitlePropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointTitlePropDef)];
+        public IPropertyDefinition PartLibHotPointVisiblePropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointVisiblePropDef)];
+        public IPropertyDefinition PartLibHotPointXPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointXPropDef)];
+        public IPropertyDefinition PartLibHotPointYPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointYPropDef)];
+        public IPropertyDefinition PartLibHotPointZPropDef => (IPropertyDefinition)_known[nameof(PartLibHotPointZPropDef)];
+        public IPropertyDefinition EmailPropDef => (IPropertyDefinition)_known[nameof(EmailPropDef)];
+        public IPropertyDefinition WebSitePropDef => (IPropertyDefinition)_known[nameof(WebSitePropDef)];
+        public IPropertyDefinition AddressPropDef => (IPropertyDefinition)_known[nameof(AddressPropDef)];
+        public IPropertyDefinition LogoPropDef => (IPropertyDefinition)_known[nameof(LogoPropDef)];
+        public IPropertyDefinition FullOrgNamePropDef => (IPropertyDefinition)_known[nameof(FullOrgNamePropDef)];
+        public IPropertyDefinition PhonePropDef => (IPropertyDefinition)_known[nameof(PhonePropDef)];
+        public IPropertyDefinition FaxPropDef => (IPropertyDefinition)_known[nameof(FaxPropDef)];
+        public IPropertyDefinition DesignationK3DPropDef => (IPropertyDefinition)_known[nameof(DesignationK3DPropDef)];
+        public IPropertyDefinition DesignationSwPropDef => (IPropertyDefinition)_known[nameof(DesignationSwPropDef)];
+        public IPropertyDefinition Library1CPropDef => (IPropertyDefinition)_known[nameof(Library1CPropDef)];
+        public IPropertyDefinition Code1СPropDef => (IPropertyDefinition)_known[nameof(Code1СPropDef)];
+        public IPropertyDefinition Name1СPropDef => (IPropertyDefinition)_known[nameof(Name1СPropDef)];
+        public IPropertyDefinition PartLibConfigurationPropDef => (IPropertyDefinition)_known[nameof(PartLibConfigurationPropDef)];
+        public IPropertyDefinition PartLibExchangeFilePropDef => (IPropertyDefinition)_known[nameof(PartLibExchangeFilePropDef)];
+        public IPropertyDefinition ExternalObjectsParamsPropDef => (IPropertyDefinition)_known[nameof(ExternalObjectsParamsPropDef)];
+        public IPropertyDefinition LoodsmanNamePropDef => (IPropertyDefinition)_known[nameof(LoodsmanNamePropDef)];
+        public IPropertyDefinition LoodsmanObjectPropDef => (IPropertyDefinition)_known[nameof(LoodsmanObjectPropDef)];
+        public IPropertyDefinition LoodsmanVersionPropDef => (IPropertyDefinition)_known[nameof(LoodsmanVersionPropDef)];
+        public IPropertyDefinition LoodsmanTypePropDef => (IPropertyDefinition)_known[nameof(LoodsmanTypePropDef)];
+        public IPropertyDefinition LoodsmanNumericIDPropDef => (IPropertyDefinition)_known[nameof(LoodsmanNumericIDPropDef)];
+        public IPropertyDefinition CutIntoSectionsPropDef => (IPropertyDefinition)_known[nameof(CutIntoSectionsPropDef)];
+        public IPropertyDefinition ProductNameInOrderPropDef => (IPropertyDefinition)_known[nameof(ProductNameInOrderPropDef)];
+        public IPropertyDefinition DeliveryDocumentTypePropDef => (IPropertyDefinition)_known[nameof(DeliveryDocumentTypePropDef)];
+        public IPropertyDefinition OriginPlacePropDef => (IPropertyDefinition)_known[nameof(OriginPlacePropDef)];
+        public IPropertyDefinition VariantPropDef => (IPropertyDefinition)_known[nameof(VariantPropDef)];
+        public IStringPropertyDefinition Creator => (IStringPropertyDefinition)_known[nameof(Creator)];
+        public IStringPropertyDefinition Editor => (IStringPropertyDefinition)_known[nameof(Editor)];
+        public IPropertyDefinition PermanentRegistrationAddress => (IPropertyDefinition)_known[nameof(PermanentRegistrationAddress)];
+        public IPropertyDefinition ActualResidenceAddress => (IPropertyDefinition)_known[nameof(ActualResidenceAddress)];
+        public IPropertyDefinition EmailAddress => (IPropertyDefinition)_known[nameof(EmailAddress)];
+        public IPropertyDefinition DriverLicense => (IPropertyDefinition)_known[nameof(DriverLicense)];
+        public IPropertyDefinition Citizenship => (IPropertyDefinition)_known[nameof(Citizenship)];
+        public IPropertyDefinition EmailType => (IPropertyDefinition)_known[nameof(EmailType)];
+        public IPropertyDefinition IssueDate => (IPropertyDefinition)_known[nameof(IssueDate)];
+        public IPropertyDefinition PermanentRegistrationDate => (IPropertyDefinition)_known[nameof(PermanentRegistrationDate)];
+        public IPropertyDefinition AcceptanceApprovalDate => (IPropertyDefinition)_known[nameof(AcceptanceApprovalDate)];
+        public IPropertyDefinition ApplicationFeatures => (IPropertyDefinition)_known[nameof(ApplicationFeatures)];
+        public IPropertyDefinition Approved => (IPropertyDefinition)_known[nameof(Approved)];
+        public IPropertyDefinition ApprovedDocument => (IPropertyDefinition)_known[nameof(ApprovedDocument)];
+        public IPropertyDefinition ApprovingAuthority => (IPropertyDefinition)_known[nameof(ApprovingAuthority)];
+        public IPropertyDefinition ArticleNumber => (IPropertyDefinition)_known[nameof(ArticleNumber)];
+        public IPropertyDefinition Barcode => (IPropertyDefinition)_known[nameof(Barcode)];
+        public IPropertyDefinition BirthDate => (IPropertyDefinition)_known[nameof(BirthDate)];
+        public IPropertyDefinition BirthPlace => (IPropertyDefinition)_known[nameof(BirthPlace)];
+        public IPropertyDefinition ChangeNumber => (IPropertyDefinition)_known[nameof(ChangeNumber)];
+        public IPropertyDefinition ChangeRevisionDate => (IPropertyDefinition)_known[nameof(ChangeRevisionDate)];
+        public IPropertyDefinition ChangeType => (IPropertyDefinition)_known[nameof(ChangeType)];
+        public IPropertyDefinition CivilStatus => (IPropertyDefinition)_known[nameof(CivilStatus)];
+        public IPropertyDefinition Colour => (IPropertyDefinition)_known[nameof(Colour)];
+        public IPropertyDefinition CompleteSet => (IPropertyDefinition)_known[nameof(CompleteSet)];
+        public IPropertyDefinition ComplianceDocument => (IPropertyDefinition)_known[nameof(ComplianceDocument)];
+        public IPropertyDefinition ContactPhone => (IPropertyDefinition)_known[nameof(ContactPhone)];
+        public IPropertyDefinition ContactType => (IPropertyDefinition)_known[nameof(ContactType)];
+        public IPropertyDefinition CountryManufacturer => (IPropertyDefinition)_known[nameof(CountryManufacturer)];
+        public IPropertyDefinition DegreeComplianceStandard => (IPropertyDefinition)_known[nameof(DegreeComplianceStandard)];
+        public IPropertyDefinition Depth => (IPropertyDefinition)_known[nameof(Depth)];
+        public IPropertyDefinition DeveloperDocument => (IPropertyDefinition)_known[nameof(DeveloperDocument)];
+        public IPropertyDefinition Distributor => (IPropertyDefinition)_known[nameof(Distributor)];
+        public IPropertyDefinition DocumentClass => (IPropertyDefinition)_known[nameof(DocumentClass)];
+        public IPropertyDefinition DocumentIndex => (IPropertyDefinition)_known[nameof(DocumentIndex)];
+        public IPropertyDefinition DocumentStatus => (IPropertyDefinition)_known[nameof(DocumentStatus)];
+        public IPropertyDefinition DsopBelonging => (IPropertyDefinition)_known[nameof(DsopBelonging)];
+        public IPropertyDefinition Education => (IPropertyDefinition)_known[nameof(Education)];
+        public IPropertyDefinition EuropeanArticleNumber => (IPropertyDefinition)_known[nameof(EuropeanArticleNumber)];
+        public IPropertyDefinition ExpirationDate => (IPropertyDefinition)_known[nameof(ExpirationDate)];
+        public IPropertyDefinition FinishDate => (IPropertyDefinition)_known[nameof(FinishDate)];
+        public IPropertyDefinition FullName => (IPropertyDefinition)_known[nameof(FullName)];
+        public IPropertyDefinition GrossMass => (IPropertyDefinition)_known[nameof(GrossMass)];
+        public IPropertyDefinition GuaranteePeriod => (IPropertyDefinition)_known[nameof(GuaranteePeriod)];
+        public IPropertyDefinition HarmonizationDegree => (IPropertyDefinition)_known[nameof(HarmonizationDegree)];
+        public IPropertyDefinition Height => (IPropertyDefinition)_known[nameof(Height)];
+        public IPropertyDefinition IdentityDocument => (IPropertyDefinition)_known[nameof(IdentityDocument)];
+        public IPropertyDefinition IdentityDocumentType => (IPropertyDefinition)_known[nameof(IdentityDocumentType)];
+        public IPropertyDefinition InformationChangingName => (IPropertyDefinition)_known[nameof(InformationChangingName)];
+        public IPropertyDefinition InnSeriesNumber => (IPropertyDefinition)_known[nameof(InnSeriesNumber)];
+        public IPropertyDefinition KgsGroup => (IPropertyDefinition)_known[nameof(KgsGroup)];
+        public IPropertyDefinition Length => (IPropertyDefinition)_known[nameof(Length)];
+        public IPropertyDefinition LoodsmanDocGuid => (IPropertyDefinition)_known[nameof(LoodsmanDocGuid)];
+        public IPropertyDefinition LoodsmanDocKeyAttr => (IPropertyDefinition)_known[nameof(LoodsmanDocKeyAttr)];
+        public IPropertyDefinition LoodsmanDocType => (IPropertyDefinition)_known[nameof(LoodsmanDocType)];
+        public IPropertyDefinition LoodsmanDocVersion => (IPropertyDefinition)_known[nameof(LoodsmanDocVersion)];
+        public IPropertyDefinition Manufacturer => (IPropertyDefinition)_known[nameof(Manufacturer)];
+        public IPropertyDefinition ManufacturerCode => (IPropertyDefinition)_known[nameof(ManufacturerCode)];
+        public IPropertyDefinition MedicalInsurancePolicy => (IPropertyDefinition)_known[nameof(MedicalInsurancePolicy)];
+        public IPropertyDefinition MksCode => (IPropertyDefinition)_known[nameof(MksCode)];
+        public IPropertyDefinition ModelName => (IPropertyDefinition)_known[nameof(ModelName)];
+        public IPropertyDefinition NetMass => (IPropertyDefinition)_known[nameof(NetMass)];
+        public IPropertyDefinition Note => (IPropertyDefinition)_known[nameof(Note)];
+        public IPropertyDefinition NumberDesignationDocument => (IPropertyDefinition)_known[nameof(NumberDesignationDocument)];
+        public IPropertyDefinition OksCode => (IPropertyDefinition)_known[nameof(OksCode)];
+        public IPropertyDefinition PackageLength => (IPropertyDefinition)_known[nameof(PackageLength)];
+        public IPropertyDefinition PackingHeight => (IPropertyDefinition)_known[nameof(PackingHeight)];
+        public IPropertyDefinition PackingWidth => (IPropertyDefinition)_known[nameof(PackingWidth)];
+        public IPropertyDefinition Parameter => (IPropertyDefinition)_known[nameof(Parameter)];
+        public IPropertyDefinition PatronymicName => (IPropertyDefinition)_known[nameof(PatronymicName)];
+        public IPropertyDefinition PersonName => (IPropertyDefinition)_known[nameof(PersonName)];
+        public IPropertyDefinition Photo => (IPropertyDefinition)_known[nameof(Photo)];
+        public IPropertyDefinition Price => (IPropertyDefinition)_known[nameof(Price)];
+        public IPropertyDefinition ProcedureApplicationDocument => (IPropertyDefinition)_known[nameof(ProcedureApplicationDocument)];
+        public IPropertyDefinition ProductionDate => (IPropertyDefinition)_known[nameof(ProductionDate)];
+        public IPropertyDefinition PublicationInfo => (IPropertyDefinition)_known[nameof(PublicationInfo)];
+        public IPropertyDefinition ReplacedByInsteadOf => (IPropertyDefinition)_known[nameof(ReplacedByInsteadOf)];
+        public IPropertyDefinition ReplacementDocument => (IPropertyDefinition)_known[nameof(ReplacementDocument)];
+        public IPropertyDefinition ReplacementDocuments => (IPropertyDefinition)_known[nameof(ReplacementDocuments)];
+        public IPropertyDefinition ScientificDegreeRank => (IPropertyDefinition)_known[nameof(ScientificDegreeRank)];
+        public IPropertyDefinition Series => (IPropertyDefinition)_known[nameof(Series)];
+        public IPropertyDefinition SeriesNumber => (IPropertyDefinition)_known[nameof(SeriesNumber)];
+        public IPropertyDefinition ServiceLife => (IPropertyDefinition)_known[nameof(ServiceLife)];
+        public IPropertyDefinition Sex => (IPropertyDefinition)_known[nameof(Sex)];
+        public IPropertyDefinition Snils => (IPropertyDefinition)_known[nameof(Snils)];
+        public IPropertyDefinition StartDate => (IPropertyDefinition)_known[nameof(StartDate)];
+        public IPropertyDefinition StorageTemperature => (IPropertyDefinition)_known[nameof(StorageTemperature)];
+        public IPropertyDefinition SubdivisionCode => (IPropertyDefinition)_known[nameof(SubdivisionCode)];
+        public IPropertyDefinition Surname => (IPropertyDefinition)_known[nameof(Surname)];
+        public IPropertyDefinition ValidFrom => (IPropertyDefinition)_known[nameof(ValidFrom)];
+        public IPropertyDefinition Validity => (IPropertyDefinition)_known[nameof(Validity)];
+        public IPropertyDefinition ValueAddedTax => (IPropertyDefinition)_known[nameof(ValueAddedTax)];
+        public IPropertyDefinition Volume => (IPropertyDefinition)_known[nameof(Volume)];
+        public IPropertyDefinition WhomIssued => (IPropertyDefinition)_known[nameof(WhomIssued)];
+        public IPropertyDefinition Width => (IPropertyDefinition)_known[nameof(Width)];
     }
 }

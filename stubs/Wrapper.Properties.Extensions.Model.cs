@@ -211,12 +211,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IObjectSpace ObjectSpace { get; }
         public ICommonModelRegistry CommonModelRegistry => _common;
         public IStorageModelRegistry StorageModelRegistry => throw new NotSupportedException(nameof(StorageModelRegistry));
-        public ISecurityModelRegistry SecurityModelRegistry => throw new NotSupportedException(nameof(SecurityModelRegistry));
+        // Until the security registry is in (another helper's part), there is none: nobody is logged in.
+        public ISecurityModelRegistry SecurityModelRegistry => null;
         public IMeasurementsModelRegistry MeasurementsModelRegistry => throw new NotSupportedException(nameof(MeasurementsModelRegistry));
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
         public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));
-        public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
+        public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => PropertyDefinitions;
+        private PropertyDefinitionsPackageRegistry PropertyDefinitions => _propertyDefinitions ??= new PropertyDefinitionsPackageRegistry(_common);
+        private PropertyDefinitionsPackageRegistry _propertyDefinitions;
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
@@ -239,11 +242,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         // Every object of the in-memory engine is loaded already, so there is nothing to fetch.
         public void FetchRoleObjects(IEnumerable<IIdentificable> objects, IRunTimeRole role, CoreObjectLoadType loadType) { }
 
-        public IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature) => throw new NotSupportedException(nameof(GetPropValue));
-        public bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash) => throw new NotSupportedException(nameof(CheckPropValueExists));
-        public bool IsPropertyDefinitionWithNameExists(string name) => throw new NotSupportedException(nameof(IsPropertyDefinitionWithNameExists));
-        public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) => throw new NotSupportedException(nameof(RegisterManualModifiedObject));
-        public void CleanUnusedPropValues() => throw new NotSupportedException(nameof(CleanUnusedPropValues));
-        public void UpdateObjectSpace() => throw new NotSupportedException(nameof(UpdateObjectSpace));
+        public IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature) => PropertyDefinitions.GetValue(propertyDefinition, signature);
+        public bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash) => PropertyDefinitions.GetValue(propertyDefinition, bigHash) != null;
+        public bool IsPropertyDefinitionWithNameExists(string name) => PropertyDefinitions.IsNameTaken(name);
+
+        public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) =>
+            ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterManualModifiedObject(modifiedObject, propertyDefinition);
+
+        public void CleanUnusedPropValues() => PropertyDefinitions.CleanUnusedValues();
+
+        // Every change of the in-memory engine is in the store at once, so there is nothing to bring up to date.
+        public void UpdateObjectSpace() { }
     }
 }

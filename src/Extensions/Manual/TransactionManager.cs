@@ -99,7 +99,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 
                 if (_fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction).Equals(transactionId) == false)
                 {
-                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, transactionId));
+                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, ErrorResources.NoActiveTransaction, transactionId));
                 }
             }
         }
@@ -110,7 +110,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             {
                 lock (_syncObj)
                 {
-                    return _fullMdmRegistry.Factory.CreateTransaction(Manager.GetActiveTransaction());
+                    // Null when no transaction is active (the factory wraps only a real transaction).
+                    Transaction activeTransaction = Manager.GetActiveTransaction();
+                    return activeTransaction == null ? null : _fullMdmRegistry.Factory.CreateTransaction(activeTransaction);
                 }
             }
         }

@@ -1,0 +1,34 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class TransactionsTests
+{
+    [Fact]
+    public void TransactionStartsAndRollsBack()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+
+        var transaction = objects.StartTransaction();
+        Assert.Equal(transaction, objects.GetActiveTransaction());
+        transaction.Rollback();
+        Assert.Null(objects.GetActiveTransaction());
+    }
+
+    [Fact]
+    public void OnlyTheActiveTransactionCanBeEnded()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+
+        var outer = objects.StartTransaction();
+        var inner = objects.StartTransaction();
+        Assert.Throws<WrappersException>(() => outer.Rollback());
+        inner.Rollback();
+        outer.Rollback();
+        Assert.Throws<WrappersException>(() => outer.Rollback());
+    }
+}
