@@ -350,8 +350,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             return group;
         }
 
-        // A group may go under another group of the same catalog that is not itself or one of its sub-groups, or to the catalog.
-        public bool CanMoveTo(IBaseGroup destination) =>
+        // A group may go to the catalog (null) or under another group of the same catalog that is not itself or one of its sub-groups.
+        public bool CanMoveTo(IBaseGroup destination) => destination == null ||
             destination is PropDefGroup group && group.IsAlive && group.Catalog == Catalog && group != this && !group.AllParentNodes.Contains(this);
 
         public void MoveTo(IBaseGroup destination)
@@ -360,10 +360,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             {
                 throw new WrappersException("The group cannot be moved there.");
             }
-            var group = (PropDefGroup)destination;
             Detach();
-            ParentGroup = group;
-            group.PropDefGroups.Assign(group.PropDefGroups.Append(this));
+            ParentGroup = (PropDefGroup)destination;
+            var owner = ParentGroup != null ? ((PropDefGroup)ParentGroup).PropDefGroups : ((PropDefCatalog)Catalog).PropDefGroups;
+            owner.Assign(owner.Append(this));
             Changed(nameof(ParentGroup));
         }
 

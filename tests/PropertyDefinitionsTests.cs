@@ -34,7 +34,7 @@ public class PropertyDefinitionsTests
         group.CreateEnumStringPropertyDefinition("Grade", "GRD");
 
         Assert.Equal(17, group.PropertyDefinitions.Count);
-        Assert.Equal("a label", text.WrapperPropertyDefinition.Description);
+        Assert.Equal("a label", text.Description);
         Assert.Equal(new[] { "a", "b" }, kind.Items.Select(i => i.Value));
         Assert.Equal(2, set.Items.Count);
         Assert.Equal("small", Assert.Single(sizes.Items).Description);
@@ -49,9 +49,59 @@ public class PropertyDefinitionsTests
         var objects = host.Session.Objects;
 
         var name = objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Name);
-        Assert.Equal("Name", name.Code);
+        Assert.Equal("Name", name.Name);
         Assert.IsAssignableFrom<IStringPropertyDefinition>(name);
         Assert.IsAssignableFrom<IDateTimePropertyDefinition>(objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.CreationDate));
         Assert.Contains(objects.AllPropertyDefinitions, d => d.Code == "Creator");
+    }
+
+    [Fact]
+    public void GroupMovesUnderAnotherGroupOrBackToTheCatalogButNotUnderItsOwnSubGroup()
+    {
+        using var host = FullMdmHost.Open();
+        var catalog = host.Session.Objects.PropDefCatalog;
+        var outer = catalog.CreatePropDefGroup("Outer");
+        var inner = outer.CreatePropDefGroup("Inner");
+
+        Assert.False(outer.CanMoveTo(inner));
+        inner.MoveTo(catalog);
+        Assert.Null(inner.ParentGroup);
+        Assert.Contains(inner, catalog.PropDefGroups);
+        outer.MoveTo(inner);
+        Assert.Equal(inner, outer.ParentGroup);
+        Assert.Empty(outer.PropDefGroups);
+    }
+
+    [Fact]
+    public void DefinitionMovesBetweenGroupsAndGoesWithItsDeletedGroup()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var first = objects.PropDefCatalog.CreatePropDefGroup("First");
+        var second = objects.PropDefCatalog.CreatePropDefGroup("Second");
+        var definition = first.CreateStringPropertyDefinition("Label", "LBL", id: new Guid("5f0c7a52-0d2b-4c8e-9f5e-0a1b2c3d4e5f"));
+
+        definition.MoveTo(second);
+        Assert.Equal(second, definition.OwnerGroup);
+        Assert.Empty(first.PropertyDefinitions);
+        Assert.Equal(new Guid("5f0c7a52-0d2b-4c8e-9f5e-0a1b2c3d4e5f"), definition.Id);
+
+        second.Delete();
+        Assert.DoesNotContain(objects.AllPropertyDefinitions, d => d.Code == "LBL");
+    }
+
+    [Fact]
+    public void TakenCodeIsRefusedAndUnchangedCodeIsKept()
+    {
+        using var host = FullMdmHost.Open();
+        var group = host.Session.Objects.PropDefCatalog.CreatePropDefGroup("Group");
+        var first = group.CreateIntegerPropertyDefinition("Count", "CNT");
+        var second = group.CreateIntegerPropertyDefinition("Total", "TTL");
+
+        Assert.ThrowsAny<Exception>(() => group.CreateBooleanPropertyDefinition("Ready", "CNT"));
+        Assert.ThrowsAny<Exception>(() => second.Code = "CNT");
+        first.Code = "CNT";
+        Assert.Equal("TTL", second.Code);
+        Assert.Equal(2, group.PropertyDefinitions.Count);
     }
 }

@@ -12,7 +12,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// Группа определений свойств  
     /// </summary>
     [GenerationOptions(GenerationOptions.ShouldBeGenerated)]
-    public interface IPropDefGroup : IBaseGroup, IPropDefGroupOwner
+    public interface IPropDefGroup : IBaseGroup, IPropDefGroupOwner, IDeleteableApiObject
     {
         #region Роли
 

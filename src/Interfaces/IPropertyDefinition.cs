@@ -13,7 +13,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Interfaces
     /// </summary>
     /// <group>Свойства</group>
     [Extensions.Manual.GenerationOptions(Extensions.Manual.GenerationOptions.ShouldBeGenerated)]
-    public interface IPropertyDefinition : IDeleteableApiObject, ICodeableApiObject, IBaseGroupMember, IPropertyQualifier
+    public interface IPropertyDefinition : IDeleteableApiObject, ICodeableApiObject, IBaseGroupMember, IPropertyQualifier, IAbleToHaveChangeableName, IAbleToHaveDescription
     {
         /// <summary>
         /// Возвращает описание по умолчанию в виде нетипизрированного значения.
