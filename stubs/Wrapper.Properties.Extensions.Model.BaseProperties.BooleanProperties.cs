@@ -22,4 +22,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Bo
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new BooleanPropertyValueProxy(false, Registry);
     }
+
+    public class BooleanPropertyValue : PropertyValue<BooleanPropertyValueProxy>, IBooleanPropertyValue
+    {
+        public BooleanPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, BooleanPropertyValueProxy proxy) : base(registry, "BooleanPropertyValue", definition, proxy) { }
+
+        public bool Value => Proxy.Value;
+    }
 }

@@ -23,4 +23,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Co
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new ColorPropertyValueProxy(System.Drawing.Color.Black, Registry);
     }
+
+    public class ColorPropertyValue : PropertyValue<ColorPropertyValueProxy>, IColorPropertyValue
+    {
+        public ColorPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, ColorPropertyValueProxy proxy) : base(registry, "ColorPropertyValue", definition, proxy) { }
+
+        public System.Drawing.Color Color => Proxy.Color;
+    }
 }

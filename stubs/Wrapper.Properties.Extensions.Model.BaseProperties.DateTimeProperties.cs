@@ -23,4 +23,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Da
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new DateTimePropertyValueProxy(DateTime.Today, false, Registry);
     }
+
+    public class DateTimePropertyValue : PropertyValue<DateTimePropertyValueProxy>, IDateTimePropertyValue
+    {
+        public DateTimePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, DateTimePropertyValueProxy proxy) : base(registry, "DateTimePropertyValue", definition, proxy) { }
+
+        public DateTime Value => Proxy.Value;
+        public bool UseTime => Proxy.UseTime;
+    }
 }

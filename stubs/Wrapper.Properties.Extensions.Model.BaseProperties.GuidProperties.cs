@@ -23,4 +23,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Gu
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new GuidPropertyValueProxy(Guid.Empty, Registry);
     }
+
+    public class GuidPropertyValue : PropertyValue<GuidPropertyValueProxy>, IGuidPropertyValue
+    {
+        public GuidPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, GuidPropertyValueProxy proxy) : base(registry, "GuidPropertyValue", definition, proxy) { }
+
+        public Guid Value => Proxy.Value;
+    }
 }

@@ -18,4 +18,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Im
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new ImagePropertyValueProxy(Array.Empty<byte>(), Registry);
     }
+
+    public class ImagePropertyValue : PropertyValue<ImagePropertyValueProxy>, IImagePropertyValue
+    {
+        public ImagePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, ImagePropertyValueProxy proxy) : base(registry, "ImagePropertyValue", definition, proxy) { }
+
+        public byte[] Value => Proxy.Value;
+    }
 }

@@ -53,4 +53,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() =>
             new DoublePropertyValueProxy(0, 0, 0, 0, 0, DoubleValueKind.Simple, null, Registry);
     }
+
+    public class DoublePropertyValue : PropertyValue<DoublePropertyValueProxy>, IDoublePropertyValue
+    {
+        public DoublePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, DoublePropertyValueProxy proxy) : base(registry, "DoublePropertyValue", definition, proxy) { }
+
+        public double Value => Proxy.Value;
+        public double MinValue => Proxy.MinValue;
+        public double MaxValue => Proxy.MaxValue;
+        public double LowerTolerance => Proxy.LowerTolerance;
+        public double UpperTolerance => Proxy.UpperTolerance;
+        public DoubleValueKind Kind => Proxy.Kind;
+        public DoubleValueKind FormatType => Proxy.Kind;
+        public IMeasureUnit MeasureUnit => Proxy.MeasureUnitId == null ? null : Registry.GetObject(Proxy.MeasureUnitId) as IMeasureUnit;
+        public int MeasureUnitObjectId => Proxy.MeasureUnitId?.ObjectId ?? 0;
+    }
 }

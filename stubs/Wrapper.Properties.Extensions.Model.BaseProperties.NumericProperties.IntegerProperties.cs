@@ -22,4 +22,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new IntegerPropertyValueProxy(0, Registry);
     }
+
+    public class IntegerPropertyValue : PropertyValue<IntegerPropertyValueProxy>, IIntegerPropertyValue
+    {
+        public IntegerPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, IntegerPropertyValueProxy proxy) : base(registry, "IntegerPropertyValue", definition, proxy) { }
+
+        public int Value => Proxy.Value;
+    }
 }

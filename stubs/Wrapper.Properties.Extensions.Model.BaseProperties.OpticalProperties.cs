@@ -28,4 +28,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Op
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new OpticalPropertyValueProxy(0, 0, 0, 0, 0, 0, Registry);
     }
+
+    public class OpticPropertyValue : PropertyValue<OpticalPropertyValueProxy>, IOpticPropertyValue
+    {
+        public OpticPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, OpticalPropertyValueProxy proxy) : base(registry, "OpticPropertyValue", definition, proxy) { }
+
+        public double Ambient => Proxy.Ambient;
+        public double Diffuse => Proxy.Diffuse;
+        public double Emission => Proxy.Emission;
+        public double Shininess => Proxy.Shininess;
+        public double Specularity => Proxy.Specularity;
+        public double Transparency => Proxy.Transparency;
+    }
 }

@@ -43,4 +43,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumPropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((EnumPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
+
+    public class EnumPropertyValue : PropertyValue<EnumPropertyValueProxy>, IEnumPropertyValue
+    {
+        public EnumPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueProxy proxy) : base(registry, "EnumPropertyValue", definition, proxy) { }
+
+        public EnumItem Item => Proxy.Item;
+        public string Value => Proxy.Item?.Value;
+    }
 }

@@ -42,4 +42,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((SetPropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((SetPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
+
+    public class SetPropertyValue : PropertyValue<SetPropertyValueProxy>, ISetPropertyValue
+    {
+        public SetPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, SetPropertyValueProxy proxy) : base(registry, "SetPropertyValue", definition, proxy) { }
+
+        public IList<EnumItem> SetItems => Proxy.SetItems.ToList();
+    }
 }

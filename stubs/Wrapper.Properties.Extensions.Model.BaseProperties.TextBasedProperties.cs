@@ -39,4 +39,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Te
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new RtfPropertyValueProxy(string.Empty, string.Empty, Registry);
     }
+
+    public class StringPropertyValue : PropertyValue<StringPropertyValueProxy>, IStringPropertyValue
+    {
+        public StringPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, StringPropertyValueProxy proxy) : base(registry, "StringPropertyValue", definition, proxy) { }
+
+        public string Value => Proxy.Value;
+    }
+
+    public class RtfPropertyValue : PropertyValue<RtfPropertyValueProxy>, IRtfPropertyValue
+    {
+        public RtfPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, RtfPropertyValueProxy proxy) : base(registry, "RtfPropertyValue", definition, proxy) { }
+
+        public string Value => Proxy.Value;
+        public string PlainText => Proxy.PlainText;
+    }
 }

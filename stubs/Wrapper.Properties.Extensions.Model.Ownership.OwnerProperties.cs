@@ -7,6 +7,7 @@ using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties
 {
@@ -67,5 +68,53 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
     {
         public OwnerPropertyEvent(PropertyValueDifference difference) { Difference = difference; }
         public PropertyValueDifference Difference { get; }
+    }
+
+    // One property of an owner: the value that the owner holds for the qualifier (a definition or a contract's property source).
+    public class Property : ModelObject, IDirectProperty, IConceptualProperty
+    {
+        private readonly OwnerPropertyValues _values;
+
+        public Property(CommonModelRegistry registry, IPropertyValueOwner owner, IPropertyQualifier qualifier, OwnerPropertyValues values) : base(registry, "Property")
+        {
+            ValueOwner = owner;
+            Qualifier = qualifier;
+            _values = values;
+        }
+
+        public IPropertyValueOwner ValueOwner { get; }
+        public IPropertyOwner Owner => ValueOwner as IPropertyOwner;
+        public IPropertyOwner PropertyOwner => Owner;
+        public IPropertyQualifier Qualifier { get; }
+        public string DisplayName => Qualifier.DisplayName;
+        public IContract Contract => Qualifier.Contract;
+        public IPropertyDefinition Definition => Qualifier.GetPropDef();
+        public IContractPropertySource ContractPropertySource => Qualifier as IContractPropertySource;
+        public IPropertyValue Value => _values.GetValue(Qualifier);
+        public IMeasureUnit MeasureUnit => _values.GetMeasureUnit(Qualifier);
+        public bool IsOwn => Qualifier is IPropertyDefinition;
+        public bool IsLinked => ContractPropertySource?.IsLinked ?? false;
+        public bool IgnoreEvents => false;
+        public ILinkedPropertyInfo LinkedPropertyInfo => null;
+        public IEvaluationPropertyInfo EvaluationPropertyInfo => null;
+
+        public void Assign(IPropertyValueProxy propertyValueProxy, IMeasureUnit measureUnit = null) =>
+            _values.Assign(Qualifier, (PropertyValueProxy)propertyValueProxy, DetectMeasureUnit(measureUnit));
+
+        public void Assign(IPropertyValue propertyValue, IMeasureUnit measureUnit) => _values.Assign(Qualifier, propertyValue, DetectMeasureUnit(measureUnit));
+
+        // The given unit, else the one held, else the basic unit of the double definition's measure entity.
+        public IMeasureUnit DetectMeasureUnit(IMeasureUnit measureUnit) =>
+            measureUnit ?? MeasureUnit ?? (Definition as IDoublePropertyDefinition)?.MeasureEntity?.BasicUnit;
+
+        public void DeleteValue() => _values.Assign(Qualifier, (IPropertyValue)null, null);
+
+        public void Evaluate() => throw new NotSupportedException(nameof(Evaluate));
+
+        internal void ValueChanged()
+        {
+            Changed(nameof(Value));
+            SubscriptionsManager?.EmitEvent(this, new OwnerPropertyEvent(PropertyValueDifference.Value));
+        }
     }
 }

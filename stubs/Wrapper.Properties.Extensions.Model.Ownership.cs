@@ -10,6 +10,21 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Common.Values.Double;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BinaryProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.BooleanProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ColorProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.DateTimeProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.GuidProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.ImageProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.IntegerProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.OpticalProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
@@ -73,5 +88,147 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
     public interface IAssignedPropValue
     {
         IPropertyValue PropertyValue { get; }
+    }
+
+    // Base of the stored values: a value is its proxy, shared by every owner that holds the same value of the definition.
+    public abstract class PropertyValue<TProxy> : ModelObject, IPropertyValue, IDeleteable where TProxy : PropertyValueProxy
+    {
+        protected PropertyValue(CommonModelRegistry registry, string kind, IPropertyDefinition definition, TProxy proxy) : base(registry, kind)
+        {
+            Definition = definition;
+            Proxy = proxy;
+        }
+
+        public IPropertyDefinition Definition { get; }
+        protected TProxy Proxy { get; }
+        public int Hash => Proxy.Hash;
+        public Guid GetSignature() => Proxy.GetSignature();
+        public PropertyValueProxy ToProxy() => Proxy;
+        public byte[] ToBytes() => Proxy.ToBytes();
+    }
+
+    public static class PropertyValueFactory
+    {
+        // The value of the proxy's kind, for the definition.
+        public static IPropertyValue Create(CommonModelRegistry registry, IPropertyDefinition definition, PropertyValueProxy proxy) => proxy switch
+        {
+            StringPropertyValueProxy p => new StringPropertyValue(registry, definition, p),
+            RtfPropertyValueProxy p => new RtfPropertyValue(registry, definition, p),
+            IntegerPropertyValueProxy p => new IntegerPropertyValue(registry, definition, p),
+            DoublePropertyValueProxy p => new DoublePropertyValue(registry, definition, p),
+            BooleanPropertyValueProxy p => new BooleanPropertyValue(registry, definition, p),
+            DateTimePropertyValueProxy p => new DateTimePropertyValue(registry, definition, p),
+            GuidPropertyValueProxy p => new GuidPropertyValue(registry, definition, p),
+            BinaryPropertyValueProxy p => new BinaryPropertyValue(registry, definition, p),
+            ImagePropertyValueProxy p => new ImagePropertyValue(registry, definition, p),
+            ColorPropertyValueProxy p => new ColorPropertyValue(registry, definition, p),
+            OpticalPropertyValueProxy p => new OpticPropertyValue(registry, definition, p),
+            EnumPropertyValueProxy p => new EnumPropertyValue(registry, definition, p),
+            SetPropertyValueProxy p => new SetPropertyValue(registry, definition, p),
+            _ => throw new NotSupportedException(proxy.GetType().Name)
+        };
+    }
+
+    // An owner whose values are kept by an OwnerPropertyValues (the owners' classes hold one each).
+    public interface IHoldsPropertyValues : IPropertyValueOwner
+    {
+        OwnerPropertyValues PropertyValues { get; }
+    }
+
+    // The values of one owner by qualifier, with their measure units and the owner's properties. A change
+    // marks the owner as modified in the open transaction, and the store counts who holds each value.
+    public class OwnerPropertyValues
+    {
+        private readonly PropertiesModelRegistry _registry;
+        private readonly IPropertyValueOwner _owner;
+        private readonly Dictionary<IPropertyQualifier, (IPropertyValue Value, IMeasureUnit Unit)> _values = new Dictionary<IPropertyQualifier, (IPropertyValue, IMeasureUnit)>();
+        private readonly Dictionary<IPropertyQualifier, Property> _properties = new Dictionary<IPropertyQualifier, Property>();
+
+        public OwnerPropertyValues(PropertiesModelRegistry registry, IPropertyValueOwner owner)
+        {
+            _registry = registry;
+            _owner = owner;
+        }
+
+        private PropertyDefinitionsPackageRegistry Store => (PropertyDefinitionsPackageRegistry)_registry.PropertyDefinitionsPackageRegistry;
+
+        public IEnumerable<IPropertyQualifier> Qualifiers => _values.Keys.ToList();
+        public IPropertyValue GetValue(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Value : null;
+        public IMeasureUnit GetMeasureUnit(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Unit : null;
+
+        public Property GetProperty(IPropertyQualifier qualifier)
+        {
+            if (!_properties.TryGetValue(qualifier, out var property))
+            {
+                property = new Property((CommonModelRegistry)_registry.CommonModelRegistry, _owner, qualifier, this);
+                _properties.Add(qualifier, property);
+            }
+            return property;
+        }
+
+        // The stored value equal to the proxy (made the first time), or none for a null proxy.
+        public void Assign(IPropertyQualifier qualifier, PropertyValueProxy proxy, IMeasureUnit measureUnit) =>
+            Assign(qualifier, proxy == null ? null : Store.EnsureValue(qualifier.GetPropDef(), proxy), measureUnit);
+
+        public void Assign(IPropertyQualifier qualifier, IPropertyValue value, IMeasureUnit measureUnit)
+        {
+            if (_values.TryGetValue(qualifier, out var old))
+            {
+                Store.Release(old.Value);
+            }
+            if (value == null)
+            {
+                _values.Remove(qualifier);
+            }
+            else
+            {
+                _values[qualifier] = (value, measureUnit);
+                Store.Use(value);
+            }
+            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            if (_properties.TryGetValue(qualifier, out var property))
+            {
+                property.ValueChanged();
+            }
+        }
+
+        // Lets go of every value, when the owner dies.
+        public void Clear()
+        {
+            foreach (var qualifier in Qualifiers)
+            {
+                Assign(qualifier, (IPropertyValue)null, null);
+            }
+        }
+    }
+
+    // The in-memory ownership package: the properties of the owners that hold their values in an OwnerPropertyValues.
+    public class OwnershipPackageRegistry : IOwnershipPackageRegistry, IOwnershipModelObjectsFactory
+    {
+        public IOwnershipModelObjectsFactory ModelObjectsFactory => this;
+
+        // The contract's property sources of the definition; the first one not linked through a link end.
+        public IEnumerable<IPropertyQualifier> DetectPropertyQualifiers(IContract contract, IPropertyDefinition propertyDefinition) =>
+            contract.ContractPropertySources.Where(s => s.GetPropDef() == propertyDefinition).ToList();
+
+        public IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract contract, IPropertyDefinition propertyDefinition) =>
+            contract.ContractPropertySources.FirstOrDefault(s => s.GetPropDef() == propertyDefinition && !s.IsLinked);
+
+        public IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions options) => Values(owner).GetProperty(propertyQualifier);
+
+        public IConceptualProperty CreateConceptualProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options) => Values(owner).GetProperty(contractPropertySource);
+        public IContractProperty CreateContractProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options) => Values(owner).GetProperty(contractPropertySource);
+        public IDirectProperty CreateDirectProperty(IPropertyValueOwner owner, IPropertyDefinition propertyDefinition, OwnerPropertyOptions options) => Values(owner).GetProperty(propertyDefinition);
+
+        private static OwnerPropertyValues Values(IPropertyValueOwner owner) =>
+            (owner as IHoldsPropertyValues)?.PropertyValues ?? throw new WrappersException("The object holds no property values.");
+
+        public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(
+            IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
+            ICheckProtectionCallback checkProtectionCallback) => throw new NotSupportedException(nameof(GetAssignedPropValues));
+
+        public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(
+            IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
+            ICheckProtectionCallback checkProtectionCallback) => throw new NotSupportedException(nameof(SafeGetAssignedPropValues));
     }
 }

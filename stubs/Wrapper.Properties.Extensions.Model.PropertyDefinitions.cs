@@ -782,6 +782,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             }
         }
 
+        public IPropertyValue EnsureValue(IPropertyDefinition definition, PropertyValueProxy proxy)
+        {
+            var value = GetValue(definition, proxy.GetSignature());
+            if (value == null)
+            {
+                value = PropertyValueFactory.Create(Common, definition, proxy);
+                AddValue(value);
+            }
+            return value;
+        }
+
         public bool HasValues(IPropertyDefinition definition) => _values.TryGetValue(definition, out var values) && values.Count > 0;
 
         internal void Removed(IPropertyDefinition definition)

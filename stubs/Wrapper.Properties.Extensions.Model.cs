@@ -222,7 +222,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private PropertyDefinitionsPackageRegistry _propertyDefinitions;
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
-        public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
+        public IOwnershipPackageRegistry OwnershipPackageRegistry => _ownership ??= new OwnershipPackageRegistry();
+        private OwnershipPackageRegistry _ownership;
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
         public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
