@@ -25,7 +25,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumW
         }
 
         public IEnumBoolItem Item { get; }
-        protected override string ValueText => Item?.ToString() ?? string.Empty;
+        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
     }
 
     public class EnumPropertyValueDoubleProxy : PropertyValueProxy
@@ -36,7 +36,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumW
         }
 
         public IEnumDoubleItem Item { get; }
-        protected override string ValueText => Item?.ToString() ?? string.Empty;
+        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
     }
 
     public class EnumPropertyValueIntProxy : PropertyValueProxy
@@ -47,7 +47,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumW
         }
 
         public IEnumIntItem Item { get; }
-        protected override string ValueText => Item?.ToString() ?? string.Empty;
+        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
     }
 
     public class EnumPropertyValueStringProxy : PropertyValueProxy
@@ -58,6 +58,6 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumW
         }
 
         public IEnumStringItem Item { get; }
-        protected override string ValueText => Item?.ToString() ?? string.Empty;
+        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
     }
 }

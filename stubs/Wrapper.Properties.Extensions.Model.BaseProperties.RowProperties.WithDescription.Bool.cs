@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool
 {
@@ -49,5 +50,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         public IEnumBoolPropertyDefinition PropertyDefinition { get; }
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumBoolPropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((EnumBoolPropertyDefinition)PropertyDefinition).Reorder(this, position);
+    }
+
+    public class EnumBoolPropertyValue : PropertyValue<EnumPropertyValueBoolProxy>, IEnumBoolPropertyValue
+    {
+        public EnumBoolPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueBoolProxy proxy) : base(registry, "EnumBoolPropertyValue", definition, proxy) { }
+
+        // The definition's item of the proxy's value.
+        public IEnumBoolItem Value => Proxy.Item == null ? null : ((EnumBoolPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
     }
 }

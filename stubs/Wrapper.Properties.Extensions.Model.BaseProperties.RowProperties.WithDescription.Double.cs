@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double
 {
@@ -49,5 +50,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         public IEnumDoublePropertyDefinition PropertyDefinition { get; }
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumDoublePropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((EnumDoublePropertyDefinition)PropertyDefinition).Reorder(this, position);
+    }
+
+    public class EnumDoublePropertyValue : PropertyValue<EnumPropertyValueDoubleProxy>, IEnumDoublePropertyValue
+    {
+        public EnumDoublePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueDoubleProxy proxy) : base(registry, "EnumDoublePropertyValue", definition, proxy) { }
+
+        // The definition's item of the proxy's value.
+        public IEnumDoubleItem Value => Proxy.Item == null ? null : ((EnumDoublePropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
     }
 }

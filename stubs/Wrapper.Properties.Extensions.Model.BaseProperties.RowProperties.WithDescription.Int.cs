@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int
 {
@@ -49,5 +50,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         public IEnumIntPropertyDefinition PropertyDefinition { get; }
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumIntPropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((EnumIntPropertyDefinition)PropertyDefinition).Reorder(this, position);
+    }
+
+    public class EnumIntPropertyValue : PropertyValue<EnumPropertyValueIntProxy>, IEnumIntPropertyValue
+    {
+        public EnumIntPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueIntProxy proxy) : base(registry, "EnumIntPropertyValue", definition, proxy) { }
+
+        // The definition's item of the proxy's value.
+        public IEnumIntItem Value => Proxy.Item == null ? null : ((EnumIntPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
     }
 }

@@ -8,6 +8,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String
 {
@@ -49,5 +50,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         public IEnumStringPropertyDefinition PropertyDefinition { get; }
         protected override IEnumerable<RowPropertyDefinitionItem> Siblings => ((EnumStringPropertyDefinition)PropertyDefinition).Items;
         protected override void MoveTo(int position) => ((EnumStringPropertyDefinition)PropertyDefinition).Reorder(this, position);
+    }
+
+    public class EnumStringPropertyValue : PropertyValue<EnumPropertyValueStringProxy>, IEnumStringPropertyValue
+    {
+        public EnumStringPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueStringProxy proxy) : base(registry, "EnumStringPropertyValue", definition, proxy) { }
+
+        // The definition's item of the proxy's value.
+        public IEnumStringItem Value => Proxy.Item == null ? null : ((EnumStringPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
     }
 }

@@ -25,6 +25,11 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Optica
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Enum;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.SimpleRow.Set;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TextBasedProperties;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Int;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Double;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.Bool;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 {
@@ -125,6 +130,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             OpticalPropertyValueProxy p => new OpticPropertyValue(registry, definition, p),
             EnumPropertyValueProxy p => new EnumPropertyValue(registry, definition, p),
             SetPropertyValueProxy p => new SetPropertyValue(registry, definition, p),
+            EnumPropertyValueIntProxy p => new EnumIntPropertyValue(registry, definition, p),
+            EnumPropertyValueDoubleProxy p => new EnumDoublePropertyValue(registry, definition, p),
+            EnumPropertyValueBoolProxy p => new EnumBoolPropertyValue(registry, definition, p),
+            EnumPropertyValueStringProxy p => new EnumStringPropertyValue(registry, definition, p),
             _ => throw new NotSupportedException(proxy.GetType().Name)
         };
     }

@@ -104,4 +104,38 @@ public class PropertyDefinitionsTests
         Assert.Equal("TTL", second.Code);
         Assert.Equal(2, group.PropertyDefinitions.Count);
     }
+
+    [Fact]
+    public void EnumItemsKeepTheirOrderAndNamesStayUnique()
+    {
+        using var host = FullMdmHost.Open();
+        var group = host.Session.Objects.PropDefCatalog.CreatePropDefGroup("Group");
+        var kind = group.CreateEnumPropertyDefinition("Kind", "KND", items: new[] { "a", "b", "c" });
+
+        kind.Items[2].Position = 0;
+        Assert.Equal(new[] { "c", "a", "b" }, kind.Items.Select(i => i.Value));
+        Assert.ThrowsAny<Exception>(() => kind.Items[0].Value = "a");
+        kind.Items[0].Value = "d";
+        kind.AddItem("e");
+        kind.Items[1].Delete();
+        Assert.Equal(new[] { "d", "b", "e" }, kind.Items.Select(i => i.Value));
+    }
+
+    [Fact]
+    public void EnumWithDescriptionItemsAreFoundByValueAndGiveDistinctValueData()
+    {
+        using var host = FullMdmHost.Open();
+        var group = host.Session.Objects.PropDefCatalog.CreatePropDefGroup("Group");
+        var sizes = group.CreateEnumIntPropertyDefinition("Size", "SZ");
+        sizes.AddItem(1, "small");
+        sizes.AddItem(2, "big");
+
+        Assert.True(sizes.Contains(1, "small"));
+        Assert.False(sizes.Contains(2, "small"));
+        Assert.NotEqual(sizes.CreateEnumIntPropertyValueData(1, "small").Signature, sizes.CreateEnumIntPropertyValueData(2, "big").Signature);
+        Assert.ThrowsAny<Exception>(() => sizes.CreateEnumIntPropertyValueData(3, "huge"));
+        Assert.True(sizes.RemoveItem(1));
+        Assert.False(sizes.RemoveItem(1));
+        Assert.Equal(2, Assert.Single(sizes.Items).Value);
+    }
 }
