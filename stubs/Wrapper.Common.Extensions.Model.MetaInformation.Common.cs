@@ -3,6 +3,7 @@
 using System.Security.Cryptography;
 using System.Text;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription;
 
 namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common
 {
@@ -62,4 +63,59 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
     [Flags] public enum StringBasedComparisonOptions { CaseSensitive = 1, None = 0 }
     public enum TextBasedComparisonOperation { AnyValue, Contains, Equal, IsContained, IsNotContained, Iso13399, None, NotContains, NotEqual, NullValue }
     [Flags] public enum TextBasedComparisonOptions { CaseSensitive = 1, None = 0, PartialEntry = 2 }
+
+    // What a property type offers for comparison, read from the type's operation and option enums. Operations keep the
+    // numbers that the conditions use (None 0, Equal 1, NotEqual 2, NullValue 0x100, AnyValue 0x101; the rest follow from 3).
+    public class PropertyDefinitionMetadata : IPropertyDefinitionMetadata
+    {
+        private static readonly string[] OperationOrder =
+        {
+            "None", "Equal", "NotEqual", "Greater", "GreaterOrEqual", "Less", "LessOrEqual", "Contains", "NotContains", "IsContained", "IsNotContained",
+            "StartsWith", "EndsWith", "Match", "Iso13399"
+        };
+
+        public PropertyDefinitionMetadata(PropertyDefinitionType propertyDefinitionType)
+        {
+            PropertyDefinitionType = propertyDefinitionType;
+            var (operations, options) = Enums(propertyDefinitionType);
+            var optionItems = options == null ? new List<ComparisonOptionMetadata>() : Enum.GetValues(options).Cast<Enum>()
+                .Where(o => Convert.ToInt32(o) != 0).Select(o => new ComparisonOptionMetadata(Convert.ToInt32(o), o.ToString())).ToList();
+            ComparisonOperations = operations == null ? new List<ComparisonOperationMetadata>() : Enum.GetNames(operations)
+                .Where(name => name != "None").Select(name => new ComparisonOperationMetadata(OperationValue(name), name, optionItems)).ToList();
+        }
+
+        public PropertyDefinitionType PropertyDefinitionType { get; }
+        public IReadOnlyList<ComparisonOperationMetadata> ComparisonOperations { get; }
+        public bool IsComparable => ComparisonOperations.Any(o => o.Name is "Greater" or "Less");
+        public string DisplayName => PropertyDefinitionType.ToString();
+
+        private static int OperationValue(string name) => name switch
+        {
+            "NullValue" => 0x100,
+            "AnyValue" => 0x101,
+            _ => Array.IndexOf(OperationOrder, name)
+        };
+
+        private static (Type Operations, Type Options) Enums(PropertyDefinitionType type) => type switch
+        {
+            PropertyDefinitionType.String => (typeof(StringBasedComparisonOperation), typeof(StringBasedComparisonOptions)),
+            PropertyDefinitionType.Rtf => (typeof(TextBasedComparisonOperation), typeof(TextBasedComparisonOptions)),
+            PropertyDefinitionType.Integer => (typeof(IntegerComparisonOperation), typeof(IntegerComparisonOptions)),
+            PropertyDefinitionType.Double => (typeof(DoubleComparisonOperation), typeof(DoubleComparisonOptions)),
+            PropertyDefinitionType.Boolean => (typeof(BooleanComparisonOperation), typeof(BooleanComparisonOptions)),
+            PropertyDefinitionType.DateTime => (typeof(DateTimeComparisonOperation), typeof(DateTimeComparisonOptions)),
+            PropertyDefinitionType.Guid => (typeof(GuidComparisonOperation), typeof(GuidComparisonOptions)),
+            PropertyDefinitionType.Binary => (typeof(BinaryComparisonOperation), typeof(BinaryComparisonOptions)),
+            PropertyDefinitionType.Image => (typeof(ImageComparisonOperation), typeof(ImageComparisonOptions)),
+            PropertyDefinitionType.Color => (typeof(ColorComparisonOperation), typeof(ColorComparisonOptions)),
+            PropertyDefinitionType.Optic => (typeof(OpticalComparisonOperation), typeof(OpticalComparisonOptions)),
+            PropertyDefinitionType.Enum => (typeof(EnumComparisonOperation), typeof(EnumComparisonOptions)),
+            PropertyDefinitionType.Set => (typeof(SetComparisonOperation), typeof(SetComparisonOptions)),
+            PropertyDefinitionType.EnumInt => (typeof(EnumIntComparisonOperation), typeof(EnumIntComparisonOptions)),
+            PropertyDefinitionType.EnumDouble => (typeof(EnumDoubleComparisonOperation), typeof(EnumDoubleComparisonOptions)),
+            PropertyDefinitionType.EnumBool => (typeof(EnumBoolComparisonOperation), typeof(EnumBoolComparisonOptions)),
+            PropertyDefinitionType.EnumString => (typeof(EnumStringComparisonOperation), typeof(EnumStringComparisonOptions)),
+            _ => (null, null)
+        };
+    }
 }

@@ -406,7 +406,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public PropertyDefinitionsPackageRegistry Package { get; }
         public PropertyDefinitionType Type { get; }
-        public IPropertyDefinitionMetadata Meta => Package.Common.FullMetaInformation?.GetPropertyDefinitionMetadata(Type);
+        public IPropertyDefinitionMetadata Meta => _meta ??= new PropertyDefinitionMetadata(Type);
+        private IPropertyDefinitionMetadata _meta;
         public ModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
         IModelCollection<IContract> IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed => ContractsWhereThisPropertyDefinitionIsUsed;
         public bool HasValues => Package.HasValues(this);
@@ -748,6 +749,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public ITablePropertyDefinition CreatePropDefTable(IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
         public ITablePropertyDefinition CreatePropDefTable(Guid id, IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
+
+        public bool IsKnown(IPropertyDefinition definition) => _known.ContainsValue(definition);
 
         public bool IsNameTaken(string name) => _all.Any(d => d.Name == name);
 

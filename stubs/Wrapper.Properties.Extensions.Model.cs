@@ -228,7 +228,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public ISearchPackageRegistry SearchPackageRegistry => throw new NotSupportedException(nameof(SearchPackageRegistry));
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
-        public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
+        public IMdmPackageRegistry MdmPackageRegistry => _mdm ??= new MdmPackageRegistry(PropertyDefinitions);
+        private MdmPackageRegistry _mdm;
         public IDefinitionsSecurity DefinitionsSecurity => throw new NotSupportedException(nameof(DefinitionsSecurity));
         public INotificationSystem NotificationSystem => throw new NotSupportedException(nameof(NotificationSystem));
 
@@ -254,5 +255,45 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         // Every change of the in-memory engine is in the store at once, so there is nothing to bring up to date.
         public void UpdateObjectSpace() { }
+    }
+
+    public class MdmPackageRegistry : IMdmPackageRegistry
+    {
+        public MdmPackageRegistry(PropertyDefinitionsPackageRegistry propertyDefinitions)
+        {
+            MdmManager = new MdmManager(propertyDefinitions);
+        }
+
+        public IMdmManager MdmManager { get; }
+    }
+
+    // Changes the type of a definition that no value and no contract uses yet: a definition of the new type takes its
+    // place, with the same id, name, code, description and group. The well-known definitions keep their types.
+    public class MdmManager : IMdmManager
+    {
+        private static readonly PropertyDefinitionType[] NotCreatable = { PropertyDefinitionType.Table, PropertyDefinitionType.Null, PropertyDefinitionType.Unknown, PropertyDefinitionType.ENumSet };
+        private readonly PropertyDefinitionsPackageRegistry _propertyDefinitions;
+
+        public MdmManager(PropertyDefinitionsPackageRegistry propertyDefinitions)
+        {
+            _propertyDefinitions = propertyDefinitions;
+        }
+
+        public bool CanChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType) =>
+            propertyDefinition.IsAlive && propertyDefinition.Type != newType && !NotCreatable.Contains(newType) && !NotCreatable.Contains(propertyDefinition.Type)
+            && !_propertyDefinitions.IsKnown(propertyDefinition) && !propertyDefinition.HasValues && propertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed.Count == 0;
+
+        public IPropertyDefinition ChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType)
+        {
+            if (!CanChangeType(propertyDefinition, newType))
+            {
+                throw new WrappersException($"The type of '{propertyDefinition.Name}' cannot be changed to {newType}.");
+            }
+            var (id, group, name, code, description) = (propertyDefinition.Id, propertyDefinition.OwnerGroup, propertyDefinition.Name, propertyDefinition.Code, propertyDefinition.Description);
+            propertyDefinition.Delete();
+            var changed = _propertyDefinitions.CreatePropertyDefinition(id, group, newType, name, code);
+            changed.Description = description;
+            return changed;
+        }
     }
 }

@@ -138,4 +138,24 @@ public class PropertyDefinitionsTests
         Assert.False(sizes.RemoveItem(1));
         Assert.Equal(2, Assert.Single(sizes.Items).Value);
     }
+
+    [Fact]
+    public void TypeChangesOnlyForAnUnusedDefinitionThatIsNotWellKnown()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Group");
+        var label = group.CreateStringPropertyDefinition("Label", "LBL");
+
+        Assert.False(objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Name).CanChangeType(PropertyType.Integer));
+        Assert.False(label.CanChangeType(PropertyType.String));
+        var changed = label.ChangeType(PropertyType.Integer);
+
+        Assert.IsAssignableFrom<IIntegerPropertyDefinition>(changed);
+        Assert.Equal(label.Id, changed.Id);
+        Assert.Equal(changed, Assert.Single(group.PropertyDefinitions));
+        Assert.Equal(PropertyType.Integer, changed.GetMetadata().PropertyType);
+        Assert.True(changed.GetMetadata().IsComparable);
+        Assert.Contains(changed.GetMetadata().CompareOperationsMetadata, o => o.IsNullValue);
+    }
 }
