@@ -121,4 +121,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         int Max { get; }
         void Execute(CancellationToken cancellationToken);
     }
+
+    // That an owner realizes a contract; whether it keeps its own values for the contract's properties.
+    public class ContractRealization : ModelObject, IContractRealization
+    {
+        private bool _ownPropertyValues = true;
+
+        public ContractRealization(CommonModelRegistry registry, IPropertyValueOwner owner, IContract contract) : base(registry, "ContractRealization")
+        {
+            Owner = owner;
+            Contract = contract;
+        }
+
+        public IPropertyValueOwner Owner { get; }
+        public IContract Contract { get; }
+        public bool OwnPropertyValuesEnabled => true;
+
+        public bool OwnPropertyValues
+        {
+            get => _ownPropertyValues;
+            set { _ownPropertyValues = value; Changed(nameof(OwnPropertyValues)); }
+        }
+    }
 }

@@ -201,6 +201,47 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             }
         }
 
+        // The contracts that the owner realizes itself, each with its realization.
+        private readonly Dictionary<IContract, ContractRealization> _realizations = new Dictionary<IContract, ContractRealization>();
+
+        public ModelCollection<IContract> RealizedContracts => _realizedContracts ??= new ModelCollection<IContract>(((CommonModelRegistry)_registry.CommonModelRegistry).SubscriptionsManager);
+        private ModelCollection<IContract> _realizedContracts;
+
+        public bool Realizes(IContract contract) => contract != null && _realizations.ContainsKey(contract);
+        public bool CanRealize(IContract contract) => contract != null && contract.IsAlive && !Realizes(contract);
+        public bool CanDerealize(IContract contract) => Realizes(contract);
+        public IContractRealization GetRealization(IContract contract) => contract != null && _realizations.TryGetValue(contract, out var found) ? found : null;
+
+        public IContractRealization Realize(IContract contract)
+        {
+            if (!CanRealize(contract))
+            {
+                throw new WrappersException("The contract cannot be realized here.");
+            }
+            var realization = new ContractRealization((CommonModelRegistry)_registry.CommonModelRegistry, _owner, contract);
+            _realizations.Add(contract, realization);
+            RealizedContracts.Assign(_realizations.Keys);
+            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            return realization;
+        }
+
+        // Ends the realization and drops the values that the owner held for the contract's properties.
+        public bool Derealize(IContract contract)
+        {
+            if (!_realizations.Remove(contract, out var realization))
+            {
+                return false;
+            }
+            foreach (var qualifier in Qualifiers.Where(q => q.Contract == contract))
+            {
+                Assign(qualifier, (IPropertyValue)null, null);
+            }
+            realization.Delete();
+            RealizedContracts.Assign(_realizations.Keys);
+            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            return true;
+        }
+
         // Lets go of every value, when the owner dies.
         public void Clear()
         {
