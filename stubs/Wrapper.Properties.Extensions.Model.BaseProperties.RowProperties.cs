@@ -35,6 +35,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         {
             item.Remove = () => Items.Assign(Items.Where(i => i != item));
             Items.Assign(Items.Append(item));
+            Package.RegisterUndo(item.Delete);
             return item;
         }
 

@@ -185,6 +185,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             {
                 Store.Release(old.Value);
             }
+            _registry.RegisterUndo(() => Assign(qualifier, old.Value, old.Unit));
             if (value == null)
             {
                 _values.Remove(qualifier);
@@ -222,6 +223,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             _realizations.Add(contract, realization);
             RealizedContracts.Assign(_realizations.Keys);
             _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            _registry.RegisterUndo(() => Derealize(contract));
             return realization;
         }
 
@@ -238,6 +240,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             }
             realization.Delete();
             RealizedContracts.Assign(_realizations.Keys);
+            _registry.RegisterUndo(() => Realize(contract));
             _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
             return true;
         }

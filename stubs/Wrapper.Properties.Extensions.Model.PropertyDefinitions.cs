@@ -288,6 +288,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         {
             var group = new PropDefGroup(Registry, id, this, null, name);
             PropDefGroups.Assign(PropDefGroups.Append(group));
+            Package.RegisterUndo(group.Delete);
             return group;
         }
     }
@@ -326,16 +327,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             }
         }
 
+        private PropertyDefinitionsPackageRegistry Package => ((PropDefCatalog)Catalog).Package;
+
         public string Name
         {
             get => _name;
-            set { _name = value; Changed(nameof(Name)); }
+            set
+            {
+                var old = _name;
+                _name = value;
+                Package.RegisterUndo(() => Name = old);
+                Changed(nameof(Name));
+            }
         }
 
         public string Description
         {
             get => _description;
-            set { _description = value; Changed(nameof(Description)); }
+            set
+            {
+                var old = _description;
+                _description = value;
+                Package.RegisterUndo(() => Description = old);
+                Changed(nameof(Description));
+            }
         }
 
         public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
@@ -347,6 +362,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         {
             var group = new PropDefGroup(Registry, id, (PropDefCatalog)Catalog, this, name);
             PropDefGroups.Assign(PropDefGroups.Append(group));
+            Package.RegisterUndo(group.Delete);
             return group;
         }
 
@@ -360,8 +376,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             {
                 throw new WrappersException("The group cannot be moved there.");
             }
+            var oldParent = ParentGroup;
             Detach();
             ParentGroup = (PropDefGroup)destination;
+            Package.RegisterUndo(() => MoveTo(oldParent));
             var owner = ParentGroup != null ? ((PropDefGroup)ParentGroup).PropDefGroups : ((PropDefCatalog)Catalog).PropDefGroups;
             owner.Assign(owner.Append(this));
             Changed(nameof(ParentGroup));
@@ -419,7 +437,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public string Name
         {
             get => _name;
-            set { _name = value; Changed(nameof(Name)); }
+            set
+            {
+                var old = _name;
+                _name = value;
+                Package.RegisterUndo(() => Name = old);
+                Changed(nameof(Name));
+            }
         }
 
         public string Code
@@ -431,7 +455,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
                 {
                     throw new WrappersException($"The code '{value}' is taken already.");
                 }
+                var old = _code;
                 _code = value;
+                Package.RegisterUndo(() => Code = old);
                 Changed(nameof(Code));
             }
         }
@@ -441,7 +467,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public string Description
         {
             get => _description;
-            set { _description = value; Changed(nameof(Description)); }
+            set
+            {
+                var old = _description;
+                _description = value;
+                Package.RegisterUndo(() => Description = old);
+                Changed(nameof(Description));
+            }
         }
 
         public IPropDefGroup OwnerGroup
@@ -468,6 +500,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             if (_ownerGroup is PropDefGroup old)
             {
                 old.PropertyDefinitions.Assign(old.PropertyDefinitions.Where(d => d != this));
+                Package.RegisterUndo(() => MoveTo(old));
             }
             var group = (PropDefGroup)destinationGroup;
             _ownerGroup = group;
@@ -669,7 +702,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         private readonly Dictionary<IPropertyDefinition, Dictionary<Guid, IPropertyValue>> _values = new Dictionary<IPropertyDefinition, Dictionary<Guid, IPropertyValue>>();
         private readonly ModelCollection<IPropertyDefinition> _all;
 
-        public PropertyDefinitionsPackageRegistry(CommonModelRegistry common)
+        public PropertyDefinitionsPackageRegistry(CommonModelRegistry common, Action<Action> registerUndo)
         {
             Common = common;
             _all = new ModelCollection<IPropertyDefinition>(common.SubscriptionsManager);
@@ -681,9 +714,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
                 var shortName = name.EndsWith("PropDef") ? name[..^"PropDef".Length] : name;
                 _known[name] = CreatePropertyDefinition(knownGroup, type, shortName, shortName);
             }
+            // What is made at start stays: only later changes can be taken back.
+            _registerUndo = registerUndo;
         }
 
         public CommonModelRegistry Common { get; }
+        private readonly Action<Action> _registerUndo;
+
+        // Keeps how to take back a change in the open transaction.
+        public void RegisterUndo(Action undo) => _registerUndo?.Invoke(undo);
         public IPropDefCatalog AllPropDefsCatalog { get; }
         public IModelCollection<IPropertyDefinition> AllPropertyDefinitions => _all;
 
@@ -721,6 +760,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             };
             definition.MoveTo(group);
             _all.Assign(_all.Append(definition));
+            RegisterUndo(definition.Delete);
             return definition;
         }
 

@@ -49,7 +49,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
     }
 
     // Nested transactions held on a stack. The outermost commit raises BeforeLastCommit with what was registered
-    // while it was open; a rollback of the outermost transaction drops it.
+    // while it was open; a rollback of the outermost transaction drops it. Each transaction keeps the undo steps of the
+    // changes made in it: a rollback runs them backwards, a commit hands them to the enclosing transaction.
     public class TransactionManager
     {
         private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
@@ -58,8 +59,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         private readonly List<ISerialNumberOwner> _autoSerialNumberOwners = new List<ISerialNumberOwner>();
         private readonly List<SerialNumberFlags> _autoSerialNumberFlags = new List<SerialNumberFlags>();
         private readonly HashSet<ISerialNumberOwner> _manualSerialNumberOwners = new HashSet<ISerialNumberOwner>();
+        private readonly Stack<List<Action>> _undoSteps = new Stack<List<Action>>();
         private readonly short _typeId;
         private int _lastObjectId;
+        private bool _undoing;
 
         public TransactionManager(short typeId = 0)
         {
@@ -74,6 +77,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         {
             var transaction = new Transaction(++_lastObjectId, _typeId);
             _transactions.Push(transaction);
+            _undoSteps.Push(new List<Action>());
             return transaction;
         }
 
@@ -102,12 +106,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
 
             _transactions.Pop().IsActive = false;
+            var undoSteps = _undoSteps.Pop();
+            if (_undoSteps.Count > 0)
+            {
+                _undoSteps.Peek().AddRange(undoSteps);
+            }
         }
 
         public void RollbackTransaction()
         {
             PreCommitTransaction();
             _transactions.Pop().IsActive = false;
+            var undoSteps = _undoSteps.Pop();
+            _undoing = true;
+            try
+            {
+                for (var i = undoSteps.Count - 1; i >= 0; i--)
+                {
+                    undoSteps[i]();
+                }
+            }
+            finally
+            {
+                _undoing = false;
+            }
             if (_transactions.Count == 0)
             {
                 ClearRegistered();
@@ -121,7 +143,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                 _transactions.Pop().IsActive = false;
             }
 
+            _undoSteps.Clear();
             ClearRegistered();
+        }
+
+        // How to take back a change made in the open transaction (changes outside a transaction and the undoing itself keep none).
+        internal void RegisterUndo(Action undo)
+        {
+            if (_undoSteps.Count > 0 && !_undoing)
+            {
+                _undoSteps.Peek().Add(undo);
+            }
         }
 
         internal void RegisterAutoModifiedObject(IModelObject modifiedObject) => _autoModifiedObjects.Add(modifiedObject);

@@ -218,7 +218,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private ConceptsPackageRegistry _concepts;
         public IContractsPackageRegistry ContractsPackageRegistry => throw new NotSupportedException(nameof(ContractsPackageRegistry));
         public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => PropertyDefinitions;
-        private PropertyDefinitionsPackageRegistry PropertyDefinitions => _propertyDefinitions ??= new PropertyDefinitionsPackageRegistry(_common);
+        private PropertyDefinitionsPackageRegistry PropertyDefinitions => _propertyDefinitions ??= new PropertyDefinitionsPackageRegistry(_common, RegisterUndo);
         private PropertyDefinitionsPackageRegistry _propertyDefinitions;
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => throw new NotSupportedException(nameof(StandardReferencesPackageRegistry));
@@ -250,6 +250,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) =>
             ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterManualModifiedObject(modifiedObject, propertyDefinition);
+
+        internal void RegisterUndo(Action undo) => ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterUndo(undo);
 
         public void CleanUnusedPropValues() => PropertyDefinitions.CleanUnusedValues();
 

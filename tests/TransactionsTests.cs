@@ -31,4 +31,24 @@ public class TransactionsTests
         outer.Rollback();
         Assert.Throws<WrappersException>(() => outer.Rollback());
     }
+
+    [Fact]
+    public void RollbackTakesBackWhatTheTransactionChangedAndAnInnerCommitDoesNot()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Kept");
+
+        var outer = objects.StartTransaction();
+        var inner = objects.StartTransaction();
+        var label = group.CreateStringPropertyDefinition("Label", "LBL");
+        inner.Commit();
+        group.Name = "Renamed";
+        outer.Rollback();
+
+        Assert.Equal("Kept", group.Name);
+        Assert.False(label.IsAlive());
+        Assert.Empty(group.PropertyDefinitions);
+        Assert.DoesNotContain(objects.AllPropertyDefinitions, d => d.Code == "LBL");
+    }
 }
