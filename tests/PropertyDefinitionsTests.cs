@@ -51,8 +51,10 @@ public class PropertyDefinitionsTests
         var name = objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Name);
         Assert.Equal("Name", name.Name);
         Assert.IsAssignableFrom<IStringPropertyDefinition>(name);
-        Assert.IsAssignableFrom<IDateTimePropertyDefinition>(objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.CreationDate));
-        Assert.Contains(objects.AllPropertyDefinitions, d => d.Code == "Creator");
+        Assert.Equal("DateOfCreation", Assert.IsAssignableFrom<IDateTimePropertyDefinition>(objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.CreationDate)).Code);
+        Assert.Equal("DateOfLastChange", objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.ModificationDate).Code);
+        Assert.Equal("Creator", objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Creator).Code);
+        Assert.Equal("Editor", objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Editor).Code);
     }
 
     [Fact]
