@@ -165,6 +165,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         public IPropertyValue GetValue(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Value : null;
         public IMeasureUnit GetMeasureUnit(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Unit : null;
 
+        // The properties that hold a value.
+        public IEnumerable<IProperty> PropertiesWithValues => Qualifiers.Select(GetProperty).ToList();
+
+        public IPropertyValue GetPropertyValue(string propDefCode) => Qualifiers.Where(q => q.GetPropDef()?.Code == propDefCode).Select(GetValue).FirstOrDefault();
+
+        // The property of the definition with the code: through the contract's property source when a contract is given, else the own one.
+        public IProperty GetProperty(string propDefCode, IContract contract)
+        {
+            IPropertyQualifier qualifier = contract == null
+                ? Store.GetPropertyDefinitionByCode(propDefCode)
+                : contract.ContractPropertySources.FirstOrDefault(s => s.GetPropDef()?.Code == propDefCode);
+            return qualifier == null ? null : GetProperty(qualifier);
+        }
+
+        // Marks the owner as changed in the open transaction (e.g. when it is created).
+        public void RegisterModified() => _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+
         public Property GetProperty(IPropertyQualifier qualifier)
         {
             if (!_properties.TryGetValue(qualifier, out var property))
@@ -195,7 +212,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
                 _values[qualifier] = (value, measureUnit);
                 Store.Use(value);
             }
-            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            RegisterModified();
             if (_properties.TryGetValue(qualifier, out var property))
             {
                 property.ValueChanged();
@@ -222,7 +239,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             var realization = new ContractRealization((CommonModelRegistry)_registry.CommonModelRegistry, _owner, contract);
             _realizations.Add(contract, realization);
             RealizedContracts.Assign(_realizations.Keys);
-            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            RegisterModified();
             _registry.RegisterUndo(() => Derealize(contract));
             return realization;
         }
@@ -241,7 +258,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             realization.Delete();
             RealizedContracts.Assign(_realizations.Keys);
             _registry.RegisterUndo(() => Realize(contract));
-            _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager.RegisterAutoModifiedObject(_owner);
+            RegisterModified();
             return true;
         }
 
