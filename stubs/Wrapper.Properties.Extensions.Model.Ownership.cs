@@ -1,5 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.
 
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -153,11 +154,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         private readonly Dictionary<IPropertyQualifier, (IPropertyValue Value, IMeasureUnit Unit)> _values = new Dictionary<IPropertyQualifier, (IPropertyValue, IMeasureUnit)>();
         private readonly Dictionary<IPropertyQualifier, Property> _properties = new Dictionary<IPropertyQualifier, Property>();
 
+        // Which properties registry each store belongs to, so that an owner made over the store reaches it.
+        private static readonly ConditionalWeakTable<CommonModelRegistry, PropertiesModelRegistry> Registries = new ConditionalWeakTable<CommonModelRegistry, PropertiesModelRegistry>();
+
         public OwnerPropertyValues(PropertiesModelRegistry registry, IPropertyValueOwner owner)
         {
             _registry = registry;
             _owner = owner;
         }
+
+        public OwnerPropertyValues(CommonModelRegistry common, IPropertyValueOwner owner)
+            : this(Registries.TryGetValue(common, out var registry) ? registry : throw new InvalidOperationException("No properties registry is over this store."), owner) { }
+
+        internal static void RegisterRegistry(CommonModelRegistry common, PropertiesModelRegistry registry) => Registries.AddOrUpdate(common, registry);
 
         private PropertyDefinitionsPackageRegistry Store => (PropertyDefinitionsPackageRegistry)_registry.PropertyDefinitionsPackageRegistry;
 

@@ -206,6 +206,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         {
             _common = common;
             ObjectSpace = objectSpace;
+            OwnerPropertyValues.RegisterRegistry(common, this);
         }
 
         public IObjectSpace ObjectSpace { get; }
