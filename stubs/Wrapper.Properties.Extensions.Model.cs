@@ -226,6 +226,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         {
             _common = common;
             ObjectSpace = objectSpace;
+            OwnerPropertyValues.RegisterRegistry(common, this);
         }
 
         public IObjectSpace ObjectSpace { get; }
@@ -241,22 +242,37 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
         private ConceptsPackageRegistry _concepts;
-        public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common); private ContractsPackageRegistry _contracts;
-        public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
+
+        public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common);
+        private ContractsPackageRegistry _contracts;
+
+        public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => PropertyDefinitions;
+        private PropertyDefinitionsPackageRegistry PropertyDefinitions => _propertyDefinitions ??= new PropertyDefinitionsPackageRegistry(_common, RegisterUndo);
+        private PropertyDefinitionsPackageRegistry _propertyDefinitions;
+
         public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
+
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => _standardReferences ??= new StandardReferencesPackageRegistry(_common);
         private StandardReferencesPackageRegistry _standardReferences;
-        public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
+
+        public IOwnershipPackageRegistry OwnershipPackageRegistry => _ownership ??= new OwnershipPackageRegistry();
+        private OwnershipPackageRegistry _ownership;
+
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
         public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
         private SearchPackageRegistry _search;
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => Model.RestrictedLists.RestrictedListPackageRegistry.Of(_common);
-        public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
+
+        public IMdmPackageRegistry MdmPackageRegistry => _mdm ??= new MdmPackageRegistry(PropertyDefinitions);
+        private MdmPackageRegistry _mdm;
+
         public IDefinitionsSecurity DefinitionsSecurity => _definitionsSecurity ??= new DefinitionsSecurity(_common);
         private DefinitionsSecurity _definitionsSecurity;
+
         public INotificationSystem NotificationSystem => _notificationSystem ??= new NotificationSystem(_common);
         private NotificationSystem _notificationSystem;
+
 
         public IModelObject GetObject(CoreObjectIdentifier identifier) => _common.GetObject(identifier);
 
@@ -269,11 +285,58 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         // Every object of the in-memory engine is loaded already, so there is nothing to fetch.
         public void FetchRoleObjects(IEnumerable<IIdentificable> objects, IRunTimeRole role, CoreObjectLoadType loadType) { }
 
-        public IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature) => throw new NotSupportedException(nameof(GetPropValue));
-        public bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash) => throw new NotSupportedException(nameof(CheckPropValueExists));
-        public bool IsPropertyDefinitionWithNameExists(string name) => throw new NotSupportedException(nameof(IsPropertyDefinitionWithNameExists));
-        public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) => throw new NotSupportedException(nameof(RegisterManualModifiedObject));
-        public void CleanUnusedPropValues() => throw new NotSupportedException(nameof(CleanUnusedPropValues));
-        public void UpdateObjectSpace() => throw new NotSupportedException(nameof(UpdateObjectSpace));
+        public IPropertyValue GetPropValue(IPropertyDefinition propertyDefinition, int hash, Guid signature) => PropertyDefinitions.GetValue(propertyDefinition, signature);
+        public bool CheckPropValueExists(IPropertyDefinition propertyDefinition, int hash, Guid bigHash) => PropertyDefinitions.GetValue(propertyDefinition, bigHash) != null;
+        public bool IsPropertyDefinitionWithNameExists(string name) => PropertyDefinitions.IsNameTaken(name);
+
+        public void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition) =>
+            ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterManualModifiedObject(modifiedObject, propertyDefinition);
+
+        internal void RegisterUndo(Action undo) => ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterUndo(undo);
+
+        public void CleanUnusedPropValues() => PropertyDefinitions.CleanUnusedValues();
+
+        // Every change of the in-memory engine is in the store at once, so there is nothing to bring up to date.
+        public void UpdateObjectSpace() { }
+    }
+
+    public class MdmPackageRegistry : IMdmPackageRegistry
+    {
+        public MdmPackageRegistry(PropertyDefinitionsPackageRegistry propertyDefinitions)
+        {
+            MdmManager = new MdmManager(propertyDefinitions);
+        }
+
+        public IMdmManager MdmManager { get; }
+    }
+
+    // Changes the type of a definition that no value and no contract uses yet: a definition of the new type takes its
+    // place, with the same id, name, code, description and group. The well-known definitions keep their types.
+    public class MdmManager : IMdmManager
+    {
+        private static readonly PropertyDefinitionType[] NotCreatable = { PropertyDefinitionType.Table, PropertyDefinitionType.Null, PropertyDefinitionType.Unknown, PropertyDefinitionType.ENumSet };
+        private readonly PropertyDefinitionsPackageRegistry _propertyDefinitions;
+
+        public MdmManager(PropertyDefinitionsPackageRegistry propertyDefinitions)
+        {
+            _propertyDefinitions = propertyDefinitions;
+        }
+
+        public bool CanChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType) =>
+            propertyDefinition.IsAlive && propertyDefinition.Type != newType && !NotCreatable.Contains(newType) && !NotCreatable.Contains(propertyDefinition.Type)
+            && !_propertyDefinitions.IsKnown(propertyDefinition) && !propertyDefinition.HasValues && propertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed.Count == 0;
+
+        public IPropertyDefinition ChangeType(IPropertyDefinition propertyDefinition, PropertyDefinitionType newType)
+        {
+            if (!CanChangeType(propertyDefinition, newType))
+            {
+                throw new WrappersException($"The type of '{propertyDefinition.Name}' cannot be changed to {newType}.");
+            }
+            var (id, group, name, code, description) = (propertyDefinition.Id, propertyDefinition.OwnerGroup, propertyDefinition.Name, propertyDefinition.Code, propertyDefinition.Description);
+            propertyDefinition.Delete();
+            var changed = _propertyDefinitions.CreatePropertyDefinition(id, group, newType, name, code);
+            changed.Description = description;
+            return changed;
+        }
     }
 }
