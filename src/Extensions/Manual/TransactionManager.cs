@@ -111,7 +111,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             {
                 lock (_syncObj)
                 {
-                    return _fullMdmRegistry.Factory.CreateTransaction(Manager.GetActiveTransaction());
+                    // Null when no transaction is active (the factory wraps only a real transaction).
+                    Transaction activeTransaction = Manager.GetActiveTransaction();
+                    return activeTransaction == null ? null : _fullMdmRegistry.Factory.CreateTransaction(activeTransaction);
                 }
             }
         }
