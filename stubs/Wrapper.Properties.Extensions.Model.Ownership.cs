@@ -96,6 +96,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IPropertyValue PropertyValue { get; }
     }
 
+    public record AssignedPropValue(IPropertyValue PropertyValue) : IAssignedPropValue;
+
+    // An owner's data as the owners tables key it: equal for the same owner.
+    public record PropertyValueOwnerData(CoreObjectIdentifier Identifier) : IPropertyValueOwnerData;
+
     // Base of the stored values: a value is its proxy, shared by every owner that holds the same value of the definition.
     public abstract class PropertyValue<TProxy> : ModelObject, IPropertyValue, IDeleteable where TProxy : PropertyValueProxy
     {
@@ -302,9 +307,25 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         private static OwnerPropertyValues Values(IPropertyValueOwner owner) =>
             (owner as IHoldsPropertyValues)?.PropertyValues ?? throw new WrappersException("The object holds no property values.");
 
+        // The values the owners that hold values have for the qualifiers; an owner without any is left out.
         public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(
             IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
-            ICheckProtectionCallback checkProtectionCallback) => throw new NotSupportedException(nameof(GetAssignedPropValues));
+            ICheckProtectionCallback checkProtectionCallback)
+        {
+            var qualifiers = propertyQualifiers.ToList();
+            var result = new Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>();
+            foreach (var owner in owners)
+            {
+                var values = (owner as IHoldsPropertyValues)?.PropertyValues;
+                var assigned = qualifiers.Where(q => values?.GetValue(q) != null)
+                    .ToDictionary(q => q, q => (IAssignedPropValue)new AssignedPropValue(values.GetValue(q)));
+                if (assigned.Count > 0)
+                {
+                    result[owner.Data] = Tuple.Create(owner, assigned);
+                }
+            }
+            return result;
+        }
 
         public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(
             IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,

@@ -59,7 +59,7 @@ public class OwnerTablesTests
         Assert.Equal(catalog, hexBolts.TableSettings.InheritedFrom);
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void ColumnsFollowTheSettingsInTheirOrderAndRowsTheLiveElementsByName()
     {
         using var host = FullMdmHost.Open();

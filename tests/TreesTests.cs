@@ -213,7 +213,7 @@ public class TreesTests
         Assert.DoesNotContain("Pump", names);
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void PropDefTreeShowsGroupsAndDefinitionsOfTheAllowedTypes()
     {
         using var host = FullMdmHost.Open();
