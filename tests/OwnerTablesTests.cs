@@ -87,4 +87,33 @@ public class OwnerTablesTests
         Assert.Equal(new[] { "Length" }, Fill(bolts.CreateTableAsync()).Columns.Select(c => c.DisplayName));
         Assert.Equal(2, catalog.TableSettings.TableColumnDefinitions.Count);
     }
+
+    [Fact(Skip = "Needs elements' property values: Element does not hold values yet")]
+    public void RowsAreSortedAndFilteredByTheirCellValues()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var thread = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateStringPropertyDefinition("Thread", "THR");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        bolts.CreateElement("M8").AssignPropertyValue(thread, null, thread.CreateStringPropertyValueData("M8x1.25"));
+        bolts.CreateElement("M10").AssignPropertyValue(thread, null, thread.CreateStringPropertyValueData("M10x1.5"));
+        bolts.CreateElement("M6");
+        catalog.TableSettings.CreateTableColumnDefinition(thread);
+        var table = Fill(bolts.CreateTableAsync());
+        var column = Assert.Single(table.Columns);
+        string ThreadOf(ITableRow row) => (Assert.Single(row.Cells).PropertyValue as IStringPropertyValue)?.Value;
+
+        Assert.Equal(2, column.UniqueCellValues.Count);
+        column.OrderType = OrderType.Desc;
+        table.ApplySorting();
+        Assert.Equal(new[] { "M8x1.25", "M10x1.5", null }, table.Rows.Select(ThreadOf));
+
+        column.FilterValue = table.Rows[1].Cells[0].PropertyValue;
+        table.ApplyFilters();
+        Assert.True(column.IsFiltered);
+        Assert.Equal("M10", ((IAbleToHaveName)Assert.Single(table.Rows).Owner).Name);
+        table.ResetFilters();
+        Assert.Equal(3, table.RowsCount);
+    }
 }
