@@ -212,10 +212,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
                 return list;
             }
             Func<OwnersTableRow, string> key = row => row.GetCell(sortColumn)?.PropertyValue?.ToProxy()?.ToString() ?? string.Empty;
+            var comparer = Comparer<string>.Create(CompareValueTexts);
             return sortColumn.OrderType == OrderType.Asc
-                ? list.OrderBy(key, StringComparer.CurrentCulture).ToList()
-                : list.OrderByDescending(key, StringComparer.CurrentCulture).ToList();
+                ? list.OrderBy(key, comparer).ToList()
+                : list.OrderByDescending(key, comparer).ToList();
         }
+
+        // Numbers compare as numbers, other texts in the current culture's order.
+        private static int CompareValueTexts(string x, string y) =>
+            double.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var a)
+            && double.TryParse(y, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var b)
+                ? a.CompareTo(b)
+                : string.Compare(x, y, StringComparison.CurrentCulture);
 
         internal IEnumerable<OwnersTableRow> AllRows => _rows;
     }

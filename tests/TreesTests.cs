@@ -214,6 +214,21 @@ public class TreesTests
     }
 
     [Fact]
+    public void ConceptPropertySourceTreeShowsTheSourcesOfTheAllowedTypes()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var sizes = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(sizes.CreateStringPropertyDefinition("Thread", "THR"));
+        pump.CreatePropertySource(sizes.CreateIntegerPropertyDefinition("Length", "LEN"));
+
+        Assert.Equal(2, Child(objects.CreateConceptPropertySourceTree().RootNode, "Pump").Children.Count);
+        var onlyIntegers = objects.CreateConceptPropertySourceTree(allowedPropertyTypes: new[] { PropertyType.Integer });
+        Assert.Same(pump.GetConceptPropertySource("LEN"), Assert.Single(Child(onlyIntegers.RootNode, "Pump").Children).NodeObject);
+    }
+
+    [Fact]
     public void PropDefTreeShowsGroupsAndDefinitionsOfTheAllowedTypes()
     {
         using var host = FullMdmHost.Open();
