@@ -193,4 +193,93 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
         public IMeasureUnit MeasureUnit { get => _measureUnit; set { _measureUnit = value; Changed(nameof(MeasureUnit)); } }
         public int Width { get => _width; set { _width = value; Changed(nameof(Width)); } }
     }
+
+    // The table settings of a catalog or group: its own columns when overridden, otherwise those of the
+    // nearest parent (group, then catalog) that has its own.
+    public class HierarchicalTableSettings : ModelObject, IHierarchicalTableSettings
+    {
+        private static readonly ConditionalWeakTable<IStructureItemWithTableSettings, HierarchicalTableSettings> Settings =
+            new ConditionalWeakTable<IStructureItemWithTableSettings, HierarchicalTableSettings>();
+
+        private readonly ModelCollection<ITableColumnDefinition> _own;
+        private readonly ModelCollection<ITableColumnDefinition> _columns;
+        private bool _isOverridden;
+
+        private HierarchicalTableSettings(ModelObject item) : base(item.Registry, "HierarchicalTableSettings")
+        {
+            StructureItem = (IStructureItemWithTableSettings)item;
+            _own = new ModelCollection<ITableColumnDefinition>(SubscriptionsManager);
+            _columns = new ModelCollection<ITableColumnDefinition>(SubscriptionsManager);
+        }
+
+        public static HierarchicalTableSettings Of(IStructureItemWithTableSettings item) => Settings.GetValue(item, i => new HierarchicalTableSettings((ModelObject)i));
+
+        public IStructureItemWithTableSettings StructureItem { get; }
+
+        public IStructureItemWithTableSettings InheritedFrom => IsOverridden ? StructureItem : Parent == null ? null : Of(Parent).InheritedFrom;
+
+        public bool IsOverridden
+        {
+            get => _isOverridden || Parent == null;
+            set
+            {
+                if (value && !IsOverridden)
+                {
+                    _own.Assign(Of(Parent).TableColumnDefinitions.Select(c => (ITableColumnDefinition)new TableColumnDefinition(Registry, c.PropertyQualifier)));
+                }
+                _isOverridden = value;
+                Changed(nameof(IsOverridden));
+            }
+        }
+
+        public bool Inherit { get => !IsOverridden; set => IsOverridden = !value; }
+
+        public IModelCollection<ITableColumnDefinition> TableColumnDefinitions
+        {
+            get
+            {
+                _columns.Assign(IsOverridden ? _own : Of(Parent).TableColumnDefinitions);
+                return _columns;
+            }
+        }
+
+        private IStructureItemWithTableSettings Parent =>
+            StructureItem is StandardReferences.IGroup group ? (IStructureItemWithTableSettings)group.ParentGroup ?? group.ParentCatalog : null;
+
+        public ITableColumnDefinition AddTableColumnDefinition(IPropertyQualifier propertyQualifier)
+        {
+            IsOverridden = true;
+            var column = new TableColumnDefinition(Registry, propertyQualifier ?? throw new ArgumentNullException(nameof(propertyQualifier)));
+            _own.Assign(_own.Append(column));
+            Changed(nameof(TableColumnDefinitions));
+            return column;
+        }
+
+        public bool CanRemoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition) => IsOverridden && _own.Contains(tableColumnDefinition);
+
+        public void RemoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition)
+        {
+            if (!CanRemoveTableColumnDefinition(tableColumnDefinition))
+            {
+                throw new WrappersException("The column is not in these table settings.");
+            }
+            _own.Assign(_own.Where(c => c != tableColumnDefinition));
+            ((ModelObject)tableColumnDefinition).Delete();
+            Changed(nameof(TableColumnDefinitions));
+        }
+
+        public int GetTableColumnDefinitionPosition(ITableColumnDefinition tableColumnDefinition) => TableColumnDefinitions.ToList().IndexOf(tableColumnDefinition);
+
+        public void MoveTableColumnDefinition(ITableColumnDefinition tableColumnDefinition, int newPosition)
+        {
+            var columns = _own.ToList();
+            if (!columns.Remove(tableColumnDefinition) || newPosition < 0 || newPosition > columns.Count)
+            {
+                throw new ArgumentOutOfRangeException(nameof(newPosition));
+            }
+            columns.Insert(newPosition, tableColumnDefinition);
+            _own.Assign(columns);
+            Changed(nameof(TableColumnDefinitions));
+        }
+    }
 }
