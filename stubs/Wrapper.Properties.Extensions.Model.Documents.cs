@@ -558,7 +558,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public IFile AddFile(byte[] body, string name, Guid id)
         {
-            var file = new File(Registry, this, id, name, body);
+            var file = new File(Registry, this, RemoveFile, id, name, body);
             _files.Assign(_files.Append(file));
             return file;
         }
@@ -825,19 +825,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         protected override void OnDeleted() => _document.ForgetLink(this);
     }
 
-    // A file of a document: its bytes are kept in memory.
+    // A file of a document (or of another files owner): its bytes are kept in memory.
     public class File : ModelObject, IFile
     {
-        private readonly Document _owner;
+        private readonly IFilesOwner _owner;
+        private readonly Action<IFile> _remove;
         private byte[] _body;
         private string _name;
         private string _description;
         private DateTime _creationDate = DateTime.UtcNow;
         private DateTime _modificationDate = DateTime.UtcNow;
 
-        public File(CommonModelRegistry registry, Document owner, Guid id, string name, byte[] body) : base(registry, "File", id)
+        public File(CommonModelRegistry registry, IFilesOwner owner, Action<IFile> remove, Guid id, string name, byte[] body) : base(registry, "File", id)
         {
             _owner = owner;
+            _remove = remove;
             _name = name;
             _body = body;
         }
@@ -863,7 +865,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             }
         }
 
-        public byte GetProtection() => _owner.GetProtection();
+        public byte GetProtection() => ((IPropertyOwner)_owner).GetProtection();
 
         internal void CopyTo(Document document)
         {
@@ -871,7 +873,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             copy.Description = _description;
         }
 
-        protected override void OnDeleted() => _owner.RemoveFile(this);
+        protected override void OnDeleted() => _remove(this);
 
         // Members that none of this project's jobs reach.
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }

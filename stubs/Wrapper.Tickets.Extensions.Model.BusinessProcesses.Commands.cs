@@ -11,4 +11,32 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses.Co
         bool IsUserCommentNeeded { get; }
         void Execute(string comment);
     }
+
+    // A step the current user can take in a ticket's process; a command that needs a comment is refused without one.
+    public class BusinessProcessCommand : ModelObject, IBusinessProcessCommand
+    {
+        private readonly Action<string> _execute;
+
+        public BusinessProcessCommand(CommonModelRegistry registry, string name, int iconCode, bool isUserCommentNeeded, Action<string> execute)
+            : base(registry, "BusinessProcessCommand")
+        {
+            Name = name;
+            IconCode = iconCode;
+            IsUserCommentNeeded = isUserCommentNeeded;
+            _execute = execute;
+        }
+
+        public string Name { get; }
+        public int IconCode { get; }
+        public bool IsUserCommentNeeded { get; }
+
+        public void Execute(string comment)
+        {
+            if (IsUserCommentNeeded && string.IsNullOrWhiteSpace(comment))
+            {
+                throw new WrappersException($"The command '{Name}' needs a comment.");
+            }
+            _execute(comment);
+        }
+    }
 }
