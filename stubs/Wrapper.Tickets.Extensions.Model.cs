@@ -1,5 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.
 
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -355,6 +356,11 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
             _items = new ModelCollection<IBusinessProcessDisplayItem>(SubscriptionsManager);
             _files = new ModelCollection<IFile>(SubscriptionsManager);
             PropertyValues = new OwnerPropertyValues(manager.Properties, this);
+            _allContracts = new ModelCollection<IContract>(SubscriptionsManager);
+            _contractsSubscriber = new Subscriber(SubscriptionsManager) { EventProcessing = (_, _, _, _) => RefreshContracts() };
+            _contractsSubscriber.SubscribeTo(InheritedConcepts);
+            _contractsSubscriber.SubscribeTo(RealizedContracts);
+            RefreshContracts();
             _items.Assign(new[] { new BusinessProcessDisplayItem(this, "Execution", "Execution of the ticket", () => ExecutorsOf(StructureItem)) });
             AddStagesOf(StructureItem);
             AddSystemEvent("Created", null);
@@ -663,11 +669,13 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         // The ticket's concepts are those of the tickets' appointer; its contracts are those and the ones it realizes.
         public IModelCollection<IConcept> InheritedConcepts => _manager.ConceptAppointer.Concepts;
         public IModelCollection<IContract> RealizedContracts => PropertyValues.RealizedContracts;
-        public IModelCollection<IContract> AllContracts => Assigned(ref _allContracts, InheritedConcepts.Cast<IContract>().Concat(RealizedContracts).Distinct());
-        private ModelCollection<IContract> _allContracts;
+        public IModelCollection<IContract> AllContracts => _allContracts;
+        private readonly ModelCollection<IContract> _allContracts;
+        private readonly Subscriber _contractsSubscriber;
+        private void RefreshContracts() => Assigned(_allContracts, InheritedConcepts.Cast<IContract>().Concat(RealizedContracts).Distinct());
         public IModelCollection<IConcept> AutoAppointedConcepts => _autoAppointedConcepts ??= new ModelCollection<IConcept>(SubscriptionsManager);
         private ModelCollection<IConcept> _autoAppointedConcepts;
-        public IModelCollection<IProperty> Properties => Assigned(ref _properties, PropertyValues.PropertiesWithValues);
+        public IModelCollection<IProperty> Properties => Assigned(_properties ??= new ModelCollection<IProperty>(SubscriptionsManager), PropertyValues.PropertiesWithValues);
         private ModelCollection<IProperty> _properties;
         public IProperty TileImage => null;
         public bool CanRealizeContract(IContract contract) => CanEditAdditionalProperties && PropertyValues.CanRealize(contract);
@@ -682,9 +690,8 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public IPropertyValue GetPropertyValue(string propDefCode) => PropertyValues.GetPropertyValue(propDefCode);
         public byte GetProtection() => 0;
 
-        private ModelCollection<T> Assigned<T>(ref ModelCollection<T> collection, IEnumerable<T> items)
+        private static ModelCollection<T> Assigned<T>(ModelCollection<T> collection, IEnumerable<T> items)
         {
-            collection ??= new ModelCollection<T>(SubscriptionsManager);
             var list = items.ToList();
             if (!list.SequenceEqual(collection))
             {
