@@ -23,7 +23,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
     {
         private readonly Ticket _ticket;
         private readonly ModelCollection<IUser> _availableUsers;
-        private Func<IEnumerable<IUser>> _users;
         private IUser _currentAccountableUser;
 
         public BusinessProcessDisplayItem(Ticket ticket, string taskName, string natureOfWork, Func<IEnumerable<IUser>> users) : base(ticket.Registry, "BusinessProcessDisplayItem")
@@ -68,8 +67,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model.BusinessProcesses
 
         internal void Reset(Func<IEnumerable<IUser>> users)
         {
-            _users = users;
-            _availableUsers.Assign(_users());
+            _availableUsers.Assign(users());
             _currentAccountableUser = _availableUsers.FirstOrDefault();
             Changed(nameof(CurrentAccountableUser));
         }

@@ -405,7 +405,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public bool CanComment => _status != TicketStatus.Canceled;
         public bool CanDelete => Creator == Me && _status == TicketStatus.Inactive;
         public bool CanRevoke => IsEditableByMe;
-        public bool CanAddApprovementStage => IsEditableByMe;
+        public bool CanAddApprovementStage => IsEditableByMe && _manager.Settings(StructureItem).Effective().CanEditBusinessProcess;
         public bool CanEditAdditionalProperties => IsEditableByMe;
         public bool CanEditAttachments => IsEditableByMe;
         public bool CanEditCurrentAccountableUser => CurrentItem?.CanSetCurrentAccountableUser ?? false;

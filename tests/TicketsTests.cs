@@ -224,6 +224,9 @@ public class TicketsTests
         var ticket = manager.CreateTicket(long_.GetDefaultLocation());
         Assert.Same(petrov, ticket.BusinessProcessDisplayItems[0].CurrentAccountableUser);
         Assert.Equal(new[] { "Execution", "Check" }, ticket.BusinessProcessDisplayItems.Select(i => i.TaskName));
+        settings.CanEditBusinessProcess = false;
+        Assert.False(ticket.CanAddApprovementStage);
+        Assert.Throws<WrappersException>(() => ticket.AddApprovementStage());
     }
 
     [Fact]
@@ -360,8 +363,12 @@ public class TicketsTests
         Assert.Throws<WrappersException>(() => ticket.SetStructureItemLocation(element.GetDefaultLocation(), null, true, true));
         ticket.SetStructureItemLocation(bolts.GetDefaultLocation(), "moved", false, false);
         Assert.Null(ticket.BusinessProcessDisplayItems[0].CurrentAccountableUser);
-        ticket.SetStructureItemLocation(bolts.GetDefaultLocation(), "moved", true, true);
-        Assert.Same(petrov, ticket.BusinessProcessDisplayItems[0].CurrentAccountableUser);
         Assert.Equal(bolts.GetDefaultLocation(), ticket.StructureItemLocation);
+
+        settings.CreateApprovementStage("Check");
+        ticket.SetStructureItemLocation(bolts.GetDefaultLocation(), "executors only", true, false);
+        Assert.Same(petrov, Assert.Single(ticket.BusinessProcessDisplayItems).CurrentAccountableUser);
+        ticket.SetStructureItemLocation(bolts.GetDefaultLocation(), "approvers only", false, true);
+        Assert.Equal("Check", ticket.BusinessProcessDisplayItems[1].TaskName);
     }
 }
