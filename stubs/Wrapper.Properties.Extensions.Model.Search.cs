@@ -230,6 +230,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             return Equals(ownValue, value);
         }
 
+        public ICompatibilityConditionForElement CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType) =>
+            new CompatibilityConditionForElement(_common, linkDefinitionEnd, element, storageType);
+
+        public ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) =>
+            new CompatibilityConditionForPropValue(_common, linkDefinitionEnd, storageType);
+
         // Members that none of this project's jobs reach.
         IComplexCondition ISearchPackageRegistry.CreateComplexCondition(CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
         IComplexCondition ISearchPackageRegistry.CreateComplexCondition(Guid id, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
@@ -240,8 +246,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
         IStoredCondition ISearchPackageRegistry.CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) => throw new NotSupportedException("CreateStoredCondition");
-        ICompatibilityConditionForElement ISearchPackageRegistry.CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForElement");
-        ICompatibilityConditionForPropValue ISearchPackageRegistry.CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForPropValue");
     }
 
     public class ObjectsSearch : IObjectsSearch
@@ -259,5 +263,302 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             _found.OfType<T>().Select(owner => new PropertyOwnerScopeItem((IPropertyOwner)owner, new[] { _qualifier })).ToList();
 
         public void Dispose() { }
+    }
+}
+
+namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
+{
+    using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+    using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
+    using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
+
+    // A rule of a link definition: the properties of the items at one end are compared with those at the other.
+    public class ComparingConditionDefinition : ModelObject, IComparingConditionDefinition
+    {
+        private static readonly Dictionary<PropertyDefinitionMixedComparisonType, (Type Operations, Type Options)> OperationTypes =
+            new Dictionary<PropertyDefinitionMixedComparisonType, (Type, Type)>
+            {
+                [PropertyDefinitionMixedComparisonType.Binary] = (typeof(BinaryComparisonOperation), typeof(BinaryComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Boolean] = (typeof(BooleanBasedComparisonOperation), typeof(BooleanBasedComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Color] = (typeof(ColorComparisonOperation), typeof(ColorComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.DateTime] = (typeof(DateTimeComparisonOperation), typeof(DateTimeComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Text] = (typeof(TextBasedComparisonOperation), typeof(TextBasedComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Image] = (typeof(ImageComparisonOperation), typeof(ImageComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Numeric] = (typeof(NumericBasedComparisonOperation), typeof(NumericBasedComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Optical] = (typeof(OpticalComparisonOperation), typeof(OpticalComparisonOptions)),
+                [PropertyDefinitionMixedComparisonType.Guid] = (typeof(GuidComparisonOperation), typeof(GuidComparisonOptions)),
+            };
+
+        private string _name;
+        private string _code;
+        private bool _isMandatory;
+        private int _operation;
+        private int _options;
+
+        public ComparingConditionDefinition(CommonModelRegistry registry, ILinkDefinition linkDefinition, string name, string code, bool isMandatory)
+            : base(registry, "ComparingConditionDefinition")
+        {
+            LinkDefinition = linkDefinition;
+            StorageType = linkDefinition.StorageType;
+            _name = name;
+            _code = code;
+            _isMandatory = isMandatory;
+            Source = new ComparingConditionDefinitionEnd(registry, this, linkDefinition.Source);
+            Destination = new ComparingConditionDefinitionEnd(registry, this, linkDefinition.Destination);
+        }
+
+        public ILinkDefinition LinkDefinition { get; }
+        public IComparingConditionDefinitionEnd Source { get; }
+        public IComparingConditionDefinitionEnd Destination { get; }
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Code { get => _code; set { _code = value; Changed(nameof(Code)); } }
+        public bool IsMandatory { get => _isMandatory; set { _isMandatory = value; Changed(nameof(IsMandatory)); } }
+        public int Operation { get => _operation; set { _operation = value; Changed(nameof(Operation)); } }
+        public int Options { get => _options; set { _options = value; Changed(nameof(Options)); } }
+
+        // The kind of values compared, from the first property on either end.
+        public PropertyDefinitionMixedComparisonType CurrentType =>
+            Source.PropertyQualifiers.Concat(Destination.PropertyQualifiers).Select(q => q.GetPropDef()).Where(d => d != null)
+                .Select(d => ComparisonTypeOf(d.Type)).FirstOrDefault(PropertyDefinitionMixedComparisonType.None);
+
+        // The operations (and their options) of the current kind of values.
+        public ComparingConditionDefinitionMetadata Metadata =>
+            new ComparingConditionDefinitionMetadata(!OperationTypes.TryGetValue(CurrentType, out var types)
+                ? Enumerable.Empty<ComparisonOperationMetadata>()
+                : Enum.GetValues(types.Operations).Cast<object>().Select(operation => new ComparisonOperationMetadata(Convert.ToInt32(operation), operation.ToString(),
+                    Enum.GetValues(types.Options).Cast<object>().Select(option => new ComparisonOptionMetadata(Convert.ToInt32(option), option.ToString())))));
+
+        public static PropertyDefinitionMixedComparisonType ComparisonTypeOf(PropertyDefinitionType type) => type switch
+        {
+            PropertyDefinitionType.Binary => PropertyDefinitionMixedComparisonType.Binary,
+            PropertyDefinitionType.Boolean => PropertyDefinitionMixedComparisonType.Boolean,
+            PropertyDefinitionType.EnumBool => PropertyDefinitionMixedComparisonType.BooleanBased,
+            PropertyDefinitionType.Color => PropertyDefinitionMixedComparisonType.Color,
+            PropertyDefinitionType.DateTime => PropertyDefinitionMixedComparisonType.DateTime,
+            PropertyDefinitionType.Guid => PropertyDefinitionMixedComparisonType.Guid,
+            PropertyDefinitionType.Image => PropertyDefinitionMixedComparisonType.Image,
+            PropertyDefinitionType.Double or PropertyDefinitionType.Integer or PropertyDefinitionType.EnumDouble or PropertyDefinitionType.EnumInt => PropertyDefinitionMixedComparisonType.Numeric,
+            PropertyDefinitionType.Optic => PropertyDefinitionMixedComparisonType.Optical,
+            PropertyDefinitionType.Table => PropertyDefinitionMixedComparisonType.Table,
+            PropertyDefinitionType.String or PropertyDefinitionType.Rtf => PropertyDefinitionMixedComparisonType.Text,
+            PropertyDefinitionType.Enum or PropertyDefinitionType.EnumString or PropertyDefinitionType.Set or PropertyDefinitionType.ENumSet => PropertyDefinitionMixedComparisonType.TextBased,
+            _ => PropertyDefinitionMixedComparisonType.None
+        };
+
+        protected override void OnDeleted()
+        {
+            ((ModelObject)Source).Delete();
+            ((ModelObject)Destination).Delete();
+            (LinkDefinition as Links.LinkDefinition)?.RemoveComparingConditionDefinition(this);
+        }
+    }
+
+    // The properties one end of a comparing condition compares; all of them hold the same kind of values.
+    public class ComparingConditionDefinitionEnd : ModelObject, IComparingConditionDefinitionEnd
+    {
+        private readonly ModelCollection<IPropertyQualifier> _propertyQualifiers;
+
+        public ComparingConditionDefinitionEnd(CommonModelRegistry registry, IComparingConditionDefinition definition, ILinkDefinitionEnd linkDefinitionEnd)
+            : base(registry, "ComparingConditionDefinitionEnd")
+        {
+            ComparingConditionDefinition = definition;
+            LinkDefinitionEnd = linkDefinitionEnd;
+            StorageType = definition.StorageType;
+            _propertyQualifiers = new ModelCollection<IPropertyQualifier>(registry.SubscriptionsManager);
+        }
+
+        public IComparingConditionDefinition ComparingConditionDefinition { get; }
+        public ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        public IModelCollection<IPropertyQualifier> PropertyQualifiers => _propertyQualifiers;
+
+        public bool CanAddPropertyQualifier(IPropertyQualifier propertyQualifier)
+        {
+            var definition = propertyQualifier?.GetPropDef();
+            if (definition == null || _propertyQualifiers.Contains(propertyQualifier))
+            {
+                return false;
+            }
+            var current = ComparingConditionDefinition.CurrentType;
+            return current == PropertyDefinitionMixedComparisonType.None || current == Search.ComparingConditionDefinition.ComparisonTypeOf(definition.Type);
+        }
+
+        public bool AddPropertyQualifier(IPropertyQualifier propertyQualifier)
+        {
+            if (!CanAddPropertyQualifier(propertyQualifier))
+            {
+                return false;
+            }
+            _propertyQualifiers.Assign(_propertyQualifiers.Append(propertyQualifier));
+            return true;
+        }
+
+        public bool RemovePropertyQualifier(IPropertyQualifier propertyQualifier)
+        {
+            if (!_propertyQualifiers.Contains(propertyQualifier))
+            {
+                return false;
+            }
+            _propertyQualifiers.Assign(_propertyQualifiers.Where(q => q != propertyQualifier));
+            return true;
+        }
+    }
+
+    // A comparing condition definition as one compatibility condition uses it; a mandatory one stays enabled.
+    public abstract class ComparingCondition : ModelObject, IComparingCondition
+    {
+        private bool _isEnabled = true;
+
+        protected ComparingCondition(CommonModelRegistry registry, string kind, IComparingConditionDefinition definition, IComparingConditionDefinitionEnd definitionEnd)
+            : base(registry, kind)
+        {
+            ComparingConditionDefinition = definition;
+            ComparingConditionDefinitionEnd = definitionEnd;
+            StorageType = CoreObjectStorageType.Transient;
+        }
+
+        public IComparingConditionDefinition ComparingConditionDefinition { get; }
+        public IComparingConditionDefinitionEnd ComparingConditionDefinitionEnd { get; }
+        public bool IsMandatory => ComparingConditionDefinition.IsMandatory;
+        public string Name => ComparingConditionDefinition.Name;
+
+        public bool IsEnabled
+        {
+            get => _isEnabled || IsMandatory;
+            set
+            {
+                if (!value && IsMandatory)
+                {
+                    throw new InvalidOperationException($"The mandatory condition '{Name}' cannot be disabled.");
+                }
+                _isEnabled = value;
+                Changed(nameof(IsEnabled));
+            }
+        }
+
+        // The properties compared on the searched side and on the given side.
+        protected IEnumerable<IPropertyQualifier> OwnQualifiers => ComparingConditionDefinitionEnd.PropertyQualifiers;
+
+        protected IEnumerable<IPropertyQualifier> OtherQualifiers =>
+            (ComparingConditionDefinition.Source == ComparingConditionDefinitionEnd ? ComparingConditionDefinition.Destination : ComparingConditionDefinition.Source).PropertyQualifiers;
+
+        protected static PropertyValueProxy ValueOf(IPropertyOwner owner, IPropertyQualifier qualifier) =>
+            owner.GetPropertyValue(qualifier.GetPropDef().Code)?.ToProxy();
+    }
+
+    public class ComparingConditionForElement : ComparingCondition, IComparingConditionForElement
+    {
+        public ComparingConditionForElement(CommonModelRegistry registry, IComparingConditionDefinition definition, IComparingConditionDefinitionEnd definitionEnd)
+            : base(registry, "ComparingConditionForPropertyOwner", definition, definitionEnd)
+        {
+        }
+
+        // Holds when the owner has a value equal to one of the element's values of the compared properties.
+        public bool Holds(IPropertyOwner owner, IPropertyOwner element)
+        {
+            var wanted = OtherQualifiers.Select(q => ValueOf(element, q)).Where(v => v != null).ToList();
+            return OwnQualifiers.Select(q => ValueOf(owner, q)).Any(value => value != null && wanted.Contains(value));
+        }
+    }
+
+    public class ComparingConditionForPropValue : ComparingCondition, IComparingConditionForPropValue
+    {
+        public ComparingConditionForPropValue(CommonModelRegistry registry, IComparingConditionDefinition definition, IComparingConditionDefinitionEnd definitionEnd)
+            : base(registry, "ComparingConditionForPropValue", definition, definitionEnd)
+        {
+        }
+
+        // The value given to compare with; it is set through the property values.
+        public IPropertyValue PropertyValue { get; set; }
+
+        public IPropertyDefinition GetPropertyDefinition() => OtherQualifiers.Concat(OwnQualifiers).Select(q => q.GetPropDef()).FirstOrDefault();
+
+        // Holds when no value is given, or when the owner has it in one of the compared properties.
+        public bool Holds(IPropertyOwner owner)
+        {
+            var wanted = PropertyValue?.ToProxy();
+            return wanted == null || OwnQualifiers.Any(q => Equals(ValueOf(owner, q), wanted));
+        }
+
+        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
+    }
+
+    // Finds the items at a link definition end that are compatible: they lie in the end's scopes and
+    // every enabled comparing condition holds for them.
+    public abstract class CompatibilityCondition : ModelObject, ICompatibilityCondition
+    {
+        private bool _enabled = true;
+
+        protected CompatibilityCondition(CommonModelRegistry registry, string kind, ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType)
+            : base(registry, kind)
+        {
+            LinkDefinitionEnd = linkDefinitionEnd ?? throw new ArgumentNullException(nameof(linkDefinitionEnd));
+            StorageType = storageType;
+        }
+
+        public ILinkDefinitionEnd LinkDefinitionEnd { get; }
+        public abstract IModelCollection<IComparingCondition> ComparingConditions { get; }
+        public bool Enabled { get => _enabled; set { _enabled = value; Changed(nameof(Enabled)); } }
+
+        // The ends of the definition's comparing conditions on this condition's side.
+        protected IEnumerable<(IComparingConditionDefinition Definition, IComparingConditionDefinitionEnd End)> DefinitionEnds =>
+            LinkDefinitionEnd.Definition.ComparingConditionDefinitions
+                .Select(d => (d, d.Source.LinkDefinitionEnd == LinkDefinitionEnd ? d.Source : d.Destination));
+
+        public bool Contains(IPropertyOwner propertyOwner) =>
+            propertyOwner is ILinkable item && propertyOwner.IsAlive && ((Links.LinkDefinitionEnd)LinkDefinitionEnd).InScopes(item) && Holds(propertyOwner);
+
+        protected abstract bool Holds(IPropertyOwner owner);
+
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class =>
+            Registry.GetObjects<ILinkable>().OfType<IPropertyOwner>().Where(owner => owner is T && Contains(owner))
+                .Select(owner => new PropertyOwnerScopeItem(owner, Enumerable.Empty<IPropertyQualifier>())).ToList();
+
+        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
+            new[] { GetPropertyOwnerScopeItems<T>(false) };
+
+        // Members that none of this project's jobs reach (the scope algebra).
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+    }
+
+    public class CompatibilityConditionForElement : CompatibilityCondition, ICompatibilityConditionForElement
+    {
+        private readonly ModelCollection<IComparingCondition> _comparingConditions;
+        private IElement _element;
+
+        public CompatibilityConditionForElement(CommonModelRegistry registry, ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType)
+            : base(registry, "CompatibilityConditionForPropertyOwner", linkDefinitionEnd, storageType)
+        {
+            _element = element;
+            _comparingConditions = new ModelCollection<IComparingCondition>(registry.SubscriptionsManager,
+                DefinitionEnds.Select(d => new ComparingConditionForElement(registry, d.Definition, d.End)));
+        }
+
+        public override IModelCollection<IComparingCondition> ComparingConditions => _comparingConditions;
+        public IElement Element { get => _element; set { _element = value; Changed(nameof(Element)); } }
+
+        // The element itself is not compatible with itself.
+        protected override bool Holds(IPropertyOwner owner) =>
+            owner != _element && (_element == null || _comparingConditions.OfType<ComparingConditionForElement>().Where(c => c.IsEnabled).All(c => c.Holds(owner, _element)));
+    }
+
+    public class CompatibilityConditionForPropValue : CompatibilityCondition, ICompatibilityConditionForPropValue
+    {
+        private readonly ModelCollection<IComparingConditionForPropValue> _comparingConditions;
+
+        public CompatibilityConditionForPropValue(CommonModelRegistry registry, ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType)
+            : base(registry, "CompatibilityConditionForPropValue", linkDefinitionEnd, storageType)
+        {
+            _comparingConditions = new ModelCollection<IComparingConditionForPropValue>(registry.SubscriptionsManager,
+                DefinitionEnds.Select(d => new ComparingConditionForPropValue(registry, d.Definition, d.End)));
+        }
+
+        public override IModelCollection<IComparingCondition> ComparingConditions => _comparingConditions;
+        IModelCollection<IComparingConditionForPropValue> ICompatibilityConditionForPropValue.ComparingConditions => _comparingConditions;
+
+        protected override bool Holds(IPropertyOwner owner) =>
+            _comparingConditions.OfType<ComparingConditionForPropValue>().Where(c => c.IsEnabled).All(c => c.Holds(owner));
     }
 }

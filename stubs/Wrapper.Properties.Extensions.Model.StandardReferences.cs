@@ -821,6 +821,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 location.Delete();
             }
+            Linkables.Unlink(this);
         }
 
         // Members that none of this project's jobs reach.
@@ -856,10 +857,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
         IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
-        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
-        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        IModelCollection<ILink> ILinkable.Links => Linkables.LinksOf(this);
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.GetLink(this, linkDefinitionEnd);
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.GetLink(this, linkDefinitionEnd);
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkables.GetLinkInstance(this, link);
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");

@@ -223,7 +223,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private ConceptsPackageRegistry _concepts;
         public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common); private ContractsPackageRegistry _contracts;
         public IPropertyDefinitionsPackageRegistry PropertyDefinitionsPackageRegistry => throw new NotSupportedException(nameof(PropertyDefinitionsPackageRegistry));
-        public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
+        public ILinksPackageRegistry LinksPackageRegistry => _links ??= new LinksPackageRegistry(_common); private LinksPackageRegistry _links;
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => _standardReferences ??= new StandardReferencesPackageRegistry(_common);
         private StandardReferencesPackageRegistry _standardReferences;
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));

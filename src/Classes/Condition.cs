@@ -113,28 +113,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner => Registry.GetPropertyOwnerScopeItems<T>(this, simplify);
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, Extensions.Manual.EnumConverter.FromLinkedWithOptions(options)));
 
         #endregion
 

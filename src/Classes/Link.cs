@@ -107,28 +107,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         }
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options)
-        {
-            throw new NotImplementedException();
-        }
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, Extensions.Manual.EnumConverter.FromLinkedWithOptions(options)));
 
         /// <summary>
         /// Enumeration and collection both use the wrapped link as the scope, so they list the same
