@@ -547,16 +547,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
             {
                 throw new InvalidOperationException($"The items lie outside the scopes of the link '{Definition.Name}'.");
             }
-            var existing = Linkables.GetLinkInstance(thisEnd, otherEnd.GetRoleLinkDefEnd(this));
+            var existing = Linkables.GetLinkInstance(thisEnd, Linkables.GetLink(otherEnd, this));
             if (existing != null)
             {
                 return existing;
             }
-            if (!IsMultiple && (otherEnd.GetRoleLinkDefEnd(this)?.LinkedItems.Count ?? 0) > 0)
+            if (!IsMultiple && (Linkables.GetLink(otherEnd, this)?.LinkedItems.Count ?? 0) > 0)
             {
                 throw new InvalidOperationException($"'{Name}' takes one item only.");
             }
-            if (!other.IsMultiple && (thisEnd.GetRoleLinkDefEnd(other)?.LinkedItems.Count ?? 0) > 0)
+            if (!other.IsMultiple && (Linkables.GetLink(thisEnd, other)?.LinkedItems.Count ?? 0) > 0)
             {
                 throw new InvalidOperationException($"'{other.Name}' takes one item only.");
             }
@@ -579,7 +579,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         }
 
         public void UnLinkObjects(ILinkable otherEnd, ILinkable thisEnd) =>
-            (Linkables.GetLinkInstance(thisEnd, otherEnd?.GetRoleLinkDefEnd(this)) as ModelObject)?.Delete();
+            (Linkables.GetLinkInstance(thisEnd, (otherEnd == null ? null : Linkables.GetLink(otherEnd, this))) as ModelObject)?.Delete();
 
         public void UnLinkObjects(ILinkable otherEnd, IEnumerable<ILinkable> thisEnds)
         {
@@ -755,6 +755,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
             LinksByItem.GetValue(item, i => new ModelCollection<ILink>((i as ModelObject)?.SubscriptionsManager));
 
         public static ILink GetLink(ILinkable item, ILinkDefinitionEnd end) => LinksOf(item).FirstOrDefault(link => link.LinkDefinitionEnd == end);
+
+        // The item's link through the end, made (still empty) when it has none.
+        public static ILink EnsureLink(ILinkable item, ILinkDefinitionEnd end) => end is LinkDefinitionEnd known ? EnsureLink(item, known) : null;
 
         public static ILinkInstance GetLinkInstance(ILinkable item, ILink link) =>
             link?.LinkedInstances.FirstOrDefault(i => i.SourceLinkableItem == item || i.DestinationLinkableItem == item);

@@ -448,13 +448,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
     public class ComparingConditionForElement : ComparingCondition, IComparingConditionForElement
     {
         public ComparingConditionForElement(CommonModelRegistry registry, IComparingConditionDefinition definition, IComparingConditionDefinitionEnd definitionEnd)
-            : base(registry, "ComparingConditionForPropertyOwner", definition, definitionEnd)
+            : base(registry, "ComparingConditionForElement", definition, definitionEnd)
         {
         }
 
-        // Holds when the owner has a value equal to one of the element's values of the compared properties.
+        // Holds when the owner has a value equal to one of the element's values of the compared properties
+        // (or when no properties are compared yet).
         public bool Holds(IPropertyOwner owner, IPropertyOwner element)
         {
+            if (!OwnQualifiers.Any() || !OtherQualifiers.Any())
+            {
+                return true;
+            }
             var wanted = OtherQualifiers.Select(q => ValueOf(element, q)).Where(v => v != null).ToList();
             return OwnQualifiers.Select(q => ValueOf(owner, q)).Any(value => value != null && wanted.Contains(value));
         }
@@ -476,7 +481,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         public bool Holds(IPropertyOwner owner)
         {
             var wanted = PropertyValue?.ToProxy();
-            return wanted == null || OwnQualifiers.Any(q => Equals(ValueOf(owner, q), wanted));
+            return wanted == null || !OwnQualifiers.Any() || OwnQualifiers.Any(q => Equals(ValueOf(owner, q), wanted));
         }
 
         IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
@@ -529,7 +534,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         private IElement _element;
 
         public CompatibilityConditionForElement(CommonModelRegistry registry, ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType)
-            : base(registry, "CompatibilityConditionForPropertyOwner", linkDefinitionEnd, storageType)
+            : base(registry, "CompatibilityConditionForElement", linkDefinitionEnd, storageType)
         {
             _element = element;
             _comparingConditions = new ModelCollection<IComparingCondition>(registry.SubscriptionsManager,

@@ -858,8 +858,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
         IModelCollection<ILink> ILinkable.Links => Linkables.LinksOf(this);
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.GetLink(this, linkDefinitionEnd);
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.GetLink(this, linkDefinitionEnd);
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
         ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkables.GetLinkInstance(this, link);
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");

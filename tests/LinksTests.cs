@@ -44,4 +44,279 @@ public class LinksTests
         Assert.Same(definition, objects.GetByCode<ILinkDefinition>("BoltNut"));
         Assert.Equal("BoltNut.Bolt", definition.Source.AbsoluteCode);
     }
+
+    [Fact]
+    public void DefinitionAndGroupsMoveAndAreDeleted()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        var catalog = host.Session.Objects.LinkDefCatalog;
+        var assembly = definition.OwnerGroup;
+        var other = catalog.CreateLinkDefGroup("Other");
+        var inner = other.CreateLinkDefGroup("Inner");
+
+        definition.MoveTo(assembly);
+        definition.MoveTo(inner);
+        Assert.Empty(assembly.LinkDefinitions);
+        Assert.Equal("Inner", definition.OwnerGroup.Name);
+
+        Assert.False(other.CanMoveTo(inner));
+        inner.MoveTo(catalog);
+        Assert.Null(inner.ParentGroup);
+        Assert.Contains(inner, catalog.LinkDefGroups);
+        Assert.Empty(other.LinkDefGroups);
+
+        inner.Delete();
+        Assert.False(definition.IsAlive());
+        Assert.DoesNotContain(definition, host.Session.Objects.AllLinkDefinitions);
+    }
+
+    [Fact]
+    public void DefinitionIsNotMovedIntoTheProtectedGroupOfKnownLinks()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        var consistOf = host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.ConsistOf);
+
+        Assert.Equal("Whole", consistOf.Source.Name);
+        Assert.Equal("Parts", consistOf.Destination.Name);
+        Assert.ThrowsAny<Exception>(() => definition.MoveTo(consistOf.OwnerGroup));
+        Assert.Equal("Assembly", definition.OwnerGroup.Name);
+    }
+
+    [Fact]
+    public void EndEditsAreAppliedOnlyWhenTheyChangeSomething()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        var end = definition.Destination;
+
+        end.Name = "Nut";
+        end.Description = "Hex nuts";
+        end.Multiplicity = LinkEndMultiplicity.ZeroOrOne;
+
+        Assert.Equal("Nut", end.Name);
+        Assert.Equal("Hex nuts", end.Description);
+        Assert.Equal(LinkEndMultiplicity.ZeroOrOne, end.Multiplicity);
+        Assert.Equal("Bolts - Nut", definition.Name);
+    }
+
+    // 15. Links between objects
+    [Fact]
+    public void ElementsAreLinkedThroughAnEnd()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var nut = nuts.CreateElement("M8");
+
+        var instance = definition.Destination.CreateLink(bolt, nut);
+
+        Assert.Equal("M8x40", instance.SourceLinkableItem.LinkedElement.Name);
+        Assert.Equal("M8", instance.DestinationLinkableItem.LinkedElement.Name);
+        var boltLink = definition.Destination.GetLink(bolt);
+        Assert.Same(boltLink, bolt.GetLink(definition.Destination));
+        Assert.Equal("Nuts", boltLink.Name);
+        Assert.Equal("M8", Assert.Single(boltLink.LinkedItems).LinkedElement.Name);
+        Assert.Same(instance, boltLink.GetLinkInstance(nut));
+        Assert.Same(instance, nut.GetLinkInstance(boltLink));
+        Assert.Same(boltLink, instance.SourceLink);
+        Assert.Equal("M8x40", Assert.Single(Assert.Single(nut.Links).LinkedItems).LinkedElement.Name);
+        Assert.True(boltLink.Contains(nut));
+        Assert.Equal(new[] { "M8" }, boltLink.GetEnumerable<IElement>().Select(e => e.Name));
+        Assert.Same(boltLink, Assert.Single(definition.Destination.Links));
+    }
+
+    [Fact]
+    public void UnlinkingRemovesTheInstanceAndTheEmptyLinks()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var nut = nuts.CreateElement("M8");
+        var lockNut = nuts.CreateElement("M8 lock");
+        var end = definition.Destination;
+        end.CreateLink(bolt, new ILinkable[] { nut, lockNut });
+        Assert.Equal(2, end.GetLink(bolt).LinkedItems.Count);
+
+        end.DeleteLink(bolt, nut);
+        Assert.Equal("M8 lock", Assert.Single(end.GetLink(bolt).LinkedItems).LinkedElement.Name);
+        Assert.Empty(nut.Links);
+
+        end.DeleteLinks(bolt);
+        Assert.Empty(bolt.Links);
+        Assert.Empty(end.Links);
+        Assert.Empty(end.GetLink(bolt).LinkedItems);
+    }
+
+    [Fact]
+    public void DeletingAnElementOrTheInstanceTakesItsLinksAway()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var nut = nuts.CreateElement("M8");
+        var washer = nuts.CreateElement("Washer 8");
+        var end = definition.Destination;
+        var instance = end.CreateLink(bolt, nut);
+        end.CreateLink(bolt, washer);
+
+        instance.Delete();
+        Assert.False(instance.IsAlive());
+        Assert.Empty(nut.Links);
+
+        bolt.Delete();
+        Assert.Empty(washer.Links);
+        Assert.Empty(end.Links);
+    }
+
+    [Fact]
+    public void SingleEndTakesOneItemAndCannotBecomeSingleWhenHoldingMore()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition(LinkEndMultiplicity.ZeroOrMany, LinkEndMultiplicity.ZeroOrOne);
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var end = definition.Destination;
+        end.CreateLink(bolt, nuts.CreateElement("M8"));
+
+        Assert.ThrowsAny<Exception>(() => end.CreateLink(bolt, nuts.CreateElement("M8 lock")));
+        Assert.Single(end.GetLink(bolt).LinkedItems);
+
+        var source = definition.Source;
+        var nut = nuts.CreateElement("M10");
+        source.CreateLink(nut, bolts.CreateElement("M10x40"));
+        source.CreateLink(nut, bolts.CreateElement("M10x50"));
+        Assert.ThrowsAny<Exception>(() => source.Multiplicity = LinkEndMultiplicity.One);
+        Assert.Equal(LinkEndMultiplicity.ZeroOrMany, source.Multiplicity);
+    }
+
+    [Fact]
+    public void ItemsOutsideTheEndScopesAreNotLinked()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var end = definition.Destination;
+        Assert.True(end.AddScope(nuts));
+        Assert.False(end.AddScope(nuts));
+        Assert.True(end.CanRemoveScope(nuts));
+        var bolt = bolts.CreateElement("M8x40");
+
+        Assert.ThrowsAny<Exception>(() => end.CreateLink(bolt, bolts.CreateElement("M8x50")));
+        Assert.Empty(bolt.Links);
+        end.CreateLink(bolt, nuts.CreateElement("M8"));
+        Assert.Single(bolt.Links);
+
+        Assert.True(end.RemoveScope(nuts));
+        Assert.False(end.CanRemoveScope(nuts));
+    }
+
+    [Fact(Skip = "Needs tree views: the stand-in's Tree has no type id the object id mapper knows")]
+    public void LinksTreeShowsTheLinksOfTheItemsInTheScopes()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var holder = nuts.CreateElement("Holder");
+        definition.Source.CreateLink(holder, bolt);
+        definition.Destination.CreateLink(bolt, nuts.CreateElement("M8"));
+        var scope = definition.Source.GetLink(holder);
+
+        var tree = host.Session.Objects.CreateLinksTree(new IPropertyOwnerScope[] { scope }, new[] { definition.Destination });
+
+        var node = Assert.Single(tree.RootNode.Children);
+        Assert.Same(definition.Destination.GetLink(bolt), node.NodeObject);
+        Assert.Single(node.Children);
+    }
+
+    [Fact(Skip = "Needs tree views: the stand-in's Tree has no type id the object id mapper knows")]
+    public void ClassificationTreeShowsGroupsDefinitionsAndTheEndsAsked()
+    {
+        var (host, definition, _, _) = OpenWithDefinition(LinkEndMultiplicity.One, LinkEndMultiplicity.ZeroOrMany);
+        using var _ = host;
+
+        var tree = host.Session.Objects.CreateLinkDefClassificationTree(LinkDefClassificationTreeOptions.ShowLinkDefinitionEnds,
+            new HashSet<LinkEndMultiplicity> { LinkEndMultiplicity.One });
+        var assembly = tree.RootNode.Children.Single(n => n.NodeObject == definition.OwnerGroup);
+        var definitionNode = Assert.Single(assembly.Children);
+        Assert.Same(definition.Source, Assert.Single(definitionNode.Children).NodeObject);
+
+        var withConditions = host.Session.Objects.CreateLinkDefClassificationTree(LinkDefClassificationTreeOptions.ShowOnlyLinksWithCompatibilityConditions);
+        Assert.Empty(withConditions.RootNode.Children.Single(n => n.NodeObject == definition.OwnerGroup).Children);
+    }
+
+    // 16. Link compatibility conditions
+    [Fact]
+    public void CompatibilityConditionFindsTheItemsInTheEndScopes()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        var nut = nuts.CreateElement("M8");
+        definition.Destination.AddScope(nuts);
+        definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: false);
+
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination, bolt);
+
+        Assert.Equal(ObjectStorageType.Transient, condition.StorageType);
+        Assert.Same(bolt, condition.Element);
+        Assert.Equal("Thread", Assert.Single(condition.ComparingConditions).Name);
+        Assert.True(condition.Contains(nut));
+        Assert.False(condition.Contains(bolts.CreateElement("M8x50")));
+        Assert.Equal(new[] { "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
+    }
+
+    [Fact]
+    public void ComparingConditionDefinitionIsEditedAndDeleted()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+
+        var comparing = definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: true);
+        comparing.Name = "Thread size";
+        comparing.IsMandatory = false;
+
+        Assert.Same(comparing, Assert.Single(definition.ComparingConditionDefinitions));
+        Assert.Same(definition.Source, comparing.Source.LinkDefinitionEnd);
+        Assert.Same(definition.Destination, comparing.Destination.LinkDefinitionEnd);
+        Assert.Equal(PropertyMixedComparisonType.None, comparing.CurrentType);
+        Assert.Equal("Thread size", comparing.Name);
+        Assert.False(comparing.IsMandatory);
+        Assert.ThrowsAny<Exception>(() => definition.CreateComparingConditionDefinition(null, null, false));
+
+        comparing.Delete();
+        Assert.Empty(definition.ComparingConditionDefinitions);
+    }
+
+    [Fact]
+    public void MandatoryComparingConditionStaysEnabled()
+    {
+        var (host, definition, bolts, _) = OpenWithDefinition();
+        using var _ = host;
+        definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: true);
+        definition.CreateComparingConditionDefinition("Coating", "COATING", isMandatory: false);
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination, bolts.CreateElement("M8x40"));
+
+        var thread = condition.ComparingConditions.Single(c => c.Name == "Thread");
+        var coating = condition.ComparingConditions.Single(c => c.Name == "Coating");
+        coating.IsEnabled = false;
+
+        Assert.ThrowsAny<Exception>(() => thread.IsEnabled = false);
+        Assert.True(thread.IsEnabled);
+        Assert.False(coating.IsEnabled);
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void CompatibilityConditionComparesThePropertyValuesOfBothEnds()
+    {
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void CompatibilityConditionForAPropertyValueFindsTheOwnersHoldingIt()
+    {
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void LinkInstanceHoldsPropertyValues()
+    {
+    }
 }
