@@ -57,7 +57,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public int ObjectId { get; }
 
-        public short TypeId => 0;
+        // The type id of the tree's own kind, so the object id mapper knows it.
+        public short TypeId => Engine.Runtimemodel.Entity.RunTimeClass.Ensure(GetType().Name).ShortClassId;
 
         public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
 
@@ -153,7 +154,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView
 
         public int ObjectId { get; }
 
-        public short TypeId => 0;
+        public short TypeId => Engine.Runtimemodel.Entity.RunTimeClass.Ensure("TreeElement").ShortClassId;
 
         public Welletec.Polynom.Wrapper.Common.Model.Identifier Identifier => new Welletec.Polynom.Wrapper.Common.Model.Identifier(TypeId, ObjectId);
 

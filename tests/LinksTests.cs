@@ -210,7 +210,7 @@ public class LinksTests
         Assert.False(end.CanRemoveScope(nuts));
     }
 
-    [Fact(Skip = "Needs tree views: the stand-in's Tree has no type id the object id mapper knows")]
+    [Fact]
     public void LinksTreeShowsTheLinksOfTheItemsInTheScopes()
     {
         var (host, definition, bolts, nuts) = OpenWithDefinition();
@@ -225,10 +225,10 @@ public class LinksTests
 
         var node = Assert.Single(tree.RootNode.Children);
         Assert.Same(definition.Destination.GetLink(bolt), node.NodeObject);
-        Assert.Single(node.Children);
+        Assert.Equal(2, node.Children.Count);
     }
 
-    [Fact(Skip = "Needs tree views: the stand-in's Tree has no type id the object id mapper knows")]
+    [Fact]
     public void ClassificationTreeShowsGroupsDefinitionsAndTheEndsAsked()
     {
         var (host, definition, _, _) = OpenWithDefinition(LinkEndMultiplicity.One, LinkEndMultiplicity.ZeroOrMany);
