@@ -43,6 +43,8 @@ public class LinksTests
         Assert.Same(definition.Destination, definition.Source.OtherEnd);
         Assert.Same(definition, objects.GetByCode<ILinkDefinition>("BoltNut"));
         Assert.Equal("BoltNut.Bolt", definition.Source.AbsoluteCode);
+        Assert.Same(definition.Source, objects.Get<ILinkDefinitionEnd>("BoltNut.Bolt"));
+        Assert.Same(definition.Source, objects.GetByCode<ILinkDefinitionEnd>("Bolt"));
     }
 
     [Fact]
@@ -80,6 +82,9 @@ public class LinksTests
 
         Assert.Equal("Whole", consistOf.Source.Name);
         Assert.Equal("Parts", consistOf.Destination.Name);
+        Assert.Equal("Material", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.MaterialPart).Destination.Name);
+        Assert.Equal("Manufacturer", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.ProductManufacturer).Destination.Name);
+        Assert.Equal("Settings template", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.SpecificationObjectSettingsTemplate).Destination.Name);
         Assert.ThrowsAny<Exception>(() => definition.MoveTo(consistOf.OwnerGroup));
         Assert.Equal("Assembly", definition.OwnerGroup.Name);
     }
@@ -99,6 +104,28 @@ public class LinksTests
         Assert.Equal("Hex nuts", end.Description);
         Assert.Equal(LinkEndMultiplicity.ZeroOrOne, end.Multiplicity);
         Assert.Equal("Bolts - Nut", definition.Name);
+        var log = host.Session.Objects.EventLogRoot;
+        var edits = log.FindEventRecordsContainsMessage("EditLinkDefinitionEndProperty").Count;
+        end.Name = "Nut";
+        end.Multiplicity = LinkEndMultiplicity.ZeroOrOne;
+        Assert.Equal(edits, log.FindEventRecordsContainsMessage("EditLinkDefinitionEndProperty").Count);
+    }
+
+    [Fact]
+    public void DeletedDefinitionTakesItsLinksAway()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var bolt = bolts.CreateElement("M8x40");
+        definition.Destination.CreateLink(bolt, nuts.CreateElement("M8"));
+        definition.Code = "BoltNut";
+
+        definition.Delete();
+
+        Assert.False(definition.Destination.IsAlive());
+        Assert.Empty(bolt.Links);
+        Assert.DoesNotContain(definition, host.Session.Objects.AllLinkDefinitions);
+        Assert.Null(host.Session.Objects.GetByCode<ILinkDefinition>("BoltNut"));
     }
 
     // 15. Links between objects
@@ -203,6 +230,7 @@ public class LinksTests
 
         Assert.ThrowsAny<Exception>(() => end.CreateLink(bolt, bolts.CreateElement("M8x50")));
         Assert.Empty(bolt.Links);
+        Assert.Contains(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("CreateOneToOneLinkInstanceWithError"), r => r.LoggedObject == bolt);
         end.CreateLink(bolt, nuts.CreateElement("M8"));
         Assert.Single(bolt.Links);
 
@@ -226,6 +254,9 @@ public class LinksTests
         var node = Assert.Single(tree.RootNode.Children);
         Assert.Same(definition.Destination.GetLink(bolt), node.NodeObject);
         Assert.Equal(2, node.Children.Count);
+
+        var ends = host.Session.Objects.CreateLinkableEndsTree(new IPropertyOwnerScope[] { scope });
+        Assert.Same(definition.Destination, Assert.Single(ends.RootNode.Children).NodeObject);
     }
 
     [Fact]
