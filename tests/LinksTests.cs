@@ -297,6 +297,23 @@ public class LinksTests
     }
 
     [Fact]
+    public void CompatibilityConditionForValuesWithoutValuesKeepsToTheEndScopes()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        definition.Destination.AddScope(nuts);
+        definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: false);
+
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination);
+
+        var comparing = Assert.Single(condition.ComparingConditions);
+        Assert.Null(comparing.PropertyValue);
+        Assert.Null(comparing.GetPropertyDefinition());
+        Assert.True(condition.Contains(nuts.CreateElement("M8")));
+        Assert.False(condition.Contains(bolts.CreateElement("M8x40")));
+    }
+
+    [Fact]
     public void ComparingConditionDefinitionIsEditedAndDeleted()
     {
         var (host, definition, _, _) = OpenWithDefinition();
