@@ -128,6 +128,23 @@ public class LinksTests
         Assert.Null(host.Session.Objects.GetByCode<ILinkDefinition>("BoltNut"));
     }
 
+    [Fact]
+    public void DefinitionAppointsConcepts()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        var concept = host.Session.Objects.CreateConcept("Fastening", "F");
+
+        var appointed = definition.AddAppointedConcept(concept);
+
+        Assert.Same(concept, appointed.Concept);
+        Assert.Same(concept, Assert.Single(definition.Concepts));
+        Assert.Same(appointed, definition.GetAppointedConcept(concept));
+        Assert.True(definition.RemoveAppointedConcept(concept));
+        Assert.False(definition.RemoveAppointedConcept(concept));
+        Assert.Empty(definition.Concepts);
+    }
+
     // 15. Links between objects
     [Fact]
     public void ElementsAreLinkedThroughAnEnd()
