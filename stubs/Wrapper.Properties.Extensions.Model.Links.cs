@@ -338,7 +338,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         private LinkDefGroup _ownerGroup;
         private string _code;
         private string _description;
-        private LinkDefDirection _direction = LinkDefDirection.Both;
+        private LinkDefDirection _direction = LinkDefDirection.None;
         private CompatibilityDirection _compatibilityDirection = CompatibilityDirection.None;
         private bool _useForFiltering;
 

@@ -90,6 +90,24 @@ public class LinksTests
     }
 
     [Fact]
+    public void DefinitionSettingsAreReadBackAsSet()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        Assert.Equal(LinkDefinitionDirection.None, definition.Direction);
+
+        definition.Direction = LinkDefinitionDirection.Backward;
+        definition.CompatibilityDirection = CompatibilityDirection.Forward;
+        definition.UseForFiltering = true;
+        definition.Description = "Bolts and their nuts";
+
+        Assert.Equal(LinkDefinitionDirection.Backward, definition.Direction);
+        Assert.Equal(CompatibilityDirection.Forward, definition.CompatibilityDirection);
+        Assert.True(definition.UseForFiltering);
+        Assert.Equal("Bolts and their nuts", definition.Description);
+    }
+
+    [Fact]
     public void EndEditsAreAppliedOnlyWhenTheyChangeSomething()
     {
         var (host, definition, _, _) = OpenWithDefinition();
