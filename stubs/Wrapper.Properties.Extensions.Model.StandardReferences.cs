@@ -902,6 +902,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 location.Delete();
             }
+            Linkables.Unlink(this);
         }
 
         // Members that none of this project's jobs reach.
@@ -937,10 +938,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
-        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
-        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        IModelCollection<ILink> ILinkable.Links => Linkables.LinksOf(this);
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkables.GetLinkInstance(this, link);
         bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);

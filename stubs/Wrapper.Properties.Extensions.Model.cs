@@ -250,7 +250,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private PropertyDefinitionsPackageRegistry PropertyDefinitions => _propertyDefinitions ??= new PropertyDefinitionsPackageRegistry(_common, RegisterUndo);
         private PropertyDefinitionsPackageRegistry _propertyDefinitions;
 
-        public ILinksPackageRegistry LinksPackageRegistry => throw new NotSupportedException(nameof(LinksPackageRegistry));
+        public ILinksPackageRegistry LinksPackageRegistry => _links ??= new LinksPackageRegistry(_common);
+        private LinksPackageRegistry _links;
 
         public IStandardReferencesPackageRegistry StandardReferencesPackageRegistry => _standardReferences ??= new StandardReferencesPackageRegistry(_common);
         private StandardReferencesPackageRegistry _standardReferences;
