@@ -58,11 +58,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
     {
         public DoublePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, DoublePropertyValueProxy proxy) : base(registry, "DoublePropertyValue", definition, proxy) { }
 
-        public double Value => Proxy.Value;
-        public double MinValue => Proxy.MinValue;
-        public double MaxValue => Proxy.MaxValue;
-        public double LowerTolerance => Proxy.LowerTolerance;
-        public double UpperTolerance => Proxy.UpperTolerance;
+        // The numbers are given in the value's unit and read in the basic unit of its measure entity.
+        public double Value => ToBasic(Proxy.Value);
+        public double MinValue => ToBasic(Proxy.MinValue);
+        public double MaxValue => ToBasic(Proxy.MaxValue);
+        public double LowerTolerance => Proxy.LowerTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
+        public double UpperTolerance => Proxy.UpperTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
+        private double ToBasic(double value) => MeasureUnit is { } unit ? (value - unit.FromBasicOffset) / unit.FromBasicFactor : value;
         public DoubleValueKind Kind => Proxy.Kind;
         public DoubleValueKind FormatType => Proxy.Kind;
         public IMeasureUnit MeasureUnit => Proxy.MeasureUnitId == null ? null : Registry.GetObject(Proxy.MeasureUnitId) as IMeasureUnit;

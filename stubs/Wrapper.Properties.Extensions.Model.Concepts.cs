@@ -256,7 +256,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         private readonly ModelCollection<IConcept> _allConcepts;
         private readonly ModelCollection<IConcept> _rootConcepts;
 
-        public ConceptsPackageRegistry(CommonModelRegistry common)
+        public ConceptsPackageRegistry(CommonModelRegistry common, PropertyDefinitionsPackageRegistry definitions = null)
         {
             Common = common;
             _allConcepts = new ModelCollection<IConcept>(common.SubscriptionsManager);
@@ -297,6 +297,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
             PartLibHotSpot1Concept = Known(PartLibHotSpotsConcept, "Hot spot 1", "PartLibHotSpot1");
             PartLibHotSpot2Concept = Known(PartLibHotSpotsConcept, "Hot spot 2", "PartLibHotSpot2");
             PartLibHotSpot3Concept = Known(PartLibHotSpotsConcept, "Hot spot 3", "PartLibHotSpot3");
+            if (definitions != null)
+            {
+                // The own concepts of elements, groups, documents and viewpoints hold their names and who made and changed them when.
+                var audit = new IPropertyDefinition[] { definitions.NamePropDef, definitions.Creator, definitions.DateOfCreationPropDef, definitions.Editor, definitions.DateOfLastChangePropDef };
+                foreach (var concept in new[] { ElementConcept, GroupConcept, DocumentConcept, ViewpointConcept })
+                {
+                    foreach (var definition in audit)
+                    {
+                        concept.CreatePropertySource(definition, CoreObjectStorageType.Permanent);
+                    }
+                }
+                NameAndDescriptionConcept.CreatePropertySource(definitions.NamePropDef, CoreObjectStorageType.Permanent);
+                NameAndDescriptionConcept.CreatePropertySource(definitions.DescriptionPropDef, CoreObjectStorageType.Permanent);
+            }
         }
 
         public CommonModelRegistry Common { get; }

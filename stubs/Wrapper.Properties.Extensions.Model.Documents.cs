@@ -507,7 +507,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
-    public class Document : ModelObject, IDocument
+    public class Document : ModelObject, IDocument, IPropertyOwnerWithValues
     {
         private readonly ModelCollection<IMultiGroup> _parentGroups;
         private readonly ModelCollection<IFile> _files;
@@ -532,8 +532,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             _files = new ModelCollection<IFile>(registry.SubscriptionsManager);
             _owners = new ModelCollection<IDocumentOwner>(registry.SubscriptionsManager);
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.DocumentConcept);
         }
 
+        public OwnerPropertyValues PropertyValues { get; }
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string Designation { get => _designation; set { _designation = value; Changed(nameof(Designation)); } }
@@ -706,32 +708,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             {
                 link.Delete();
             }
+            PropertyValues.Clear();
         }
 
         // Members that none of this project's jobs reach.
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
         ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
@@ -826,7 +809,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // A file of a document: its bytes are kept in memory.
-    public class File : ModelObject, IFile
+    public class File : ModelObject, IFile, IPropertyOwnerWithValues
     {
         private readonly Document _owner;
         private byte[] _body;
@@ -840,7 +823,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             _owner = owner;
             _name = name;
             _body = body;
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.FileConcept);
         }
+
+        public OwnerPropertyValues PropertyValues { get; }
 
         public IFilesOwner FilesOwner => _owner;
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
@@ -871,31 +857,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             copy.Description = _description;
         }
 
-        protected override void OnDeleted() => _owner.RemoveFile(this);
+        protected override void OnDeleted()
+        {
+            _owner.RemoveFile(this);
+            PropertyValues.Clear();
+        }
 
         // Members that none of this project's jobs reach.
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
     }
 }

@@ -145,9 +145,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         OwnerPropertyValues PropertyValues { get; }
     }
 
+    // A property owner whose value members are those of its OwnerPropertyValues.
+    public interface IPropertyOwnerWithValues : IPropertyOwner, IHoldsPropertyValues
+    {
+        ObjectState IPropertyOwner.ObjectState => PropertyValues.ObjectState;
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts => PropertyValues.RealizedContracts;
+        IModelCollection<IContract> IPropertyOwner.AllContracts => PropertyValues.AllContracts;
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts => PropertyValues.InheritedConcepts;
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts => PropertyValues.AutoAppointedConcepts;
+        IModelCollection<IProperty> IPropertyOwner.Properties => PropertyValues.Properties;
+        IProperty IPropertyOwner.TileImage => PropertyValues.TileImage;
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => PropertyValues.CanRealize(contract);
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => PropertyValues.CanDerealize(contract);
+        bool IPropertyOwner.Realizes(IContract contract) => PropertyValues.RealizesAny(contract);
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => PropertyValues.Realize(contract);
+        bool IPropertyOwner.DerealizeContract(IContract contract) => PropertyValues.Derealize(contract);
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => PropertyValues.GetRealization(contract);
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => PropertyValues;
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyValues;
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => PropertyValues.GetProperties(options);
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => PropertyValues.GetProperty(propDefCode, contract);
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => propertyQualifier == null ? null : PropertyValues.GetProperty(propertyQualifier);
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => PropertyValues.GetPropertyValue(propDefCode);
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyValues.AddDynamic(contractPropertySource);
+    }
+
     // The values of one owner by qualifier, with their measure units and the owner's properties. A change
     // marks the owner as modified in the open transaction, and the store counts who holds each value.
-    public class OwnerPropertyValues
+    // The owner has its own concept (e.g. the element concept) and may inherit concepts (from its groups):
+    // with the contracts it realizes itself, these are all its contracts.
+    public class OwnerPropertyValues : IOwnerProperties
     {
         private readonly PropertiesModelRegistry _registry;
         private readonly IPropertyValueOwner _owner;
@@ -168,6 +195,99 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         internal static void RegisterRegistry(CommonModelRegistry common, PropertiesModelRegistry registry) => Registries.AddOrUpdate(common, registry);
 
+        // The values of an owner that has its own concept and inherits concepts; it is registered as created.
+        public OwnerPropertyValues(CommonModelRegistry common, IPropertyValueOwner owner, Func<IConceptsPackageRegistry, IConcept> ownConcept,
+            Func<IEnumerable<IConcept>> inheritedConcepts = null) : this(common, owner)
+        {
+            _ownConcept = ownConcept;
+            _inheritedConcepts = inheritedConcepts;
+            TransactionManager.RegisterCreatedObject(_owner);
+            RegisterModified();
+        }
+
+        private readonly Func<IConceptsPackageRegistry, IConcept> _ownConcept;
+        private readonly Func<IEnumerable<IConcept>> _inheritedConcepts;
+        private readonly HashSet<IContractPropertySource> _dynamic = new HashSet<IContractPropertySource>();
+        private Transactions.TransactionManager TransactionManager => _registry.ObjectSpace.EnsureWrappersData(_registry).TransactionManager;
+        private CommonModelRegistry Common => (CommonModelRegistry)_registry.CommonModelRegistry;
+
+        // Created while the transaction it was made in is open.
+        public ObjectState ObjectState => TransactionManager.IsCreated(_owner) ? ObjectState.Created : ObjectState.Active;
+
+        public IConcept OwnConcept => _ownConcept?.Invoke(_registry.ConceptsPackageRegistry);
+        public ModelCollection<IConcept> AutoAppointedConcepts => Kept(ref _autoAppointed, OwnConcept == null ? Enumerable.Empty<IConcept>() : new[] { OwnConcept });
+        public ModelCollection<IConcept> InheritedConcepts => Kept(ref _inherited, (_inheritedConcepts?.Invoke() ?? Enumerable.Empty<IConcept>()).Distinct());
+        public ModelCollection<IContract> AllContracts => Kept(ref _all, AutoAppointedConcepts.Cast<IContract>().Concat(InheritedConcepts).Concat(_realizations.Keys).Distinct());
+        public ModelCollection<IProperty> Properties => Kept(ref _shown, GetProperties(OwnerPropertiesOptions.None));
+        private ModelCollection<IConcept> _autoAppointed, _inherited;
+        private ModelCollection<IContract> _all;
+        private ModelCollection<IProperty> _shown;
+
+        // A collection kept in step with what it shows each time it is read.
+        private ModelCollection<T> Kept<T>(ref ModelCollection<T> collection, IEnumerable<T> items)
+        {
+            collection ??= new ModelCollection<T>(Common.SubscriptionsManager);
+            var list = items.ToList();
+            if (!collection.SequenceEqual(list))
+            {
+                collection.Assign(list);
+            }
+            return collection;
+        }
+
+        // Realized by the owner itself, through its own concept or through its groups.
+        public bool RealizesAny(IContract contract) => contract != null && AllContracts.Contains(contract);
+
+        // The own picture, when the owner holds one.
+        public IProperty TileImage => Qualifiers.Where(q => q.GetPropDef() == Store.PicturePropDef).Select(GetProperty).FirstOrDefault();
+
+        // The properties of every contract's property sources (a dynamic one only once added or with a value) and the
+        // own properties that hold a value, as the options select them.
+        public List<IProperty> GetProperties(OwnerPropertiesOptions options)
+        {
+            const OwnerPropertiesOptions kinds = OwnerPropertiesOptions.LinkedProperties | OwnerPropertiesOptions.NonLinkedProperties
+                | OwnerPropertiesOptions.DynamicWithValue | OwnerPropertiesOptions.DynamicWithoutValue | OwnerPropertiesOptions.OwnProperties;
+            if ((options & kinds) == 0)
+            {
+                options |= kinds;
+            }
+            var held = Qualifiers.ToHashSet();
+            var sources = AllContracts.SelectMany(c => c.ContractPropertySources).Where(s => s.IsAlive)
+                .Where(s => s.IsLinked ? options.HasFlag(OwnerPropertiesOptions.LinkedProperties) : options.HasFlag(OwnerPropertiesOptions.NonLinkedProperties))
+                .Where(s => !s.IsDynamic || (held.Contains(s) || _dynamic.Contains(s)) && options.HasFlag(held.Contains(s) ? OwnerPropertiesOptions.DynamicWithValue : OwnerPropertiesOptions.DynamicWithoutValue))
+                .Where(s => (!options.HasFlag(OwnerPropertiesOptions.Mandatory) || s.IsMandatory) && (!options.HasFlag(OwnerPropertiesOptions.Unique) || s.IsUnique)
+                    && (!options.HasFlag(OwnerPropertiesOptions.Hidden) || s.IsHidden) && (!options.HasFlag(OwnerPropertiesOptions.Indexable) || s.IsIndexable))
+                .Cast<IPropertyQualifier>();
+            var own = options.HasFlag(OwnerPropertiesOptions.OwnProperties) ? held.OfType<IPropertyDefinition>() : Enumerable.Empty<IPropertyQualifier>();
+            return sources.Concat(own)
+                .Where(q => !options.HasFlag(OwnerPropertiesOptions.WithValue) || held.Contains(q))
+                .Where(q => !options.HasFlag(OwnerPropertiesOptions.WithoutValue) || !held.Contains(q))
+                .Select(q => (IProperty)GetProperty(q)).ToList();
+        }
+
+        public void AddDynamic(IContractPropertySource source)
+        {
+            if (source == null || !source.IsDynamic || !RealizesAny(source.Contract))
+            {
+                throw new WrappersException("Only a dynamic property source of one of the owner's contracts can be added.");
+            }
+            _dynamic.Add(source);
+        }
+
+        IProperty IOwnerProperties.GetProperty(IPropertyQualifier propertyQualifier, bool create, bool ignoreEvents) =>
+            propertyQualifier == null || !create && GetValue(propertyQualifier) == null ? null : GetProperty(propertyQualifier);
+
+        IEnumerable<IProperty> IOwnerProperties.GetFormulaProperties(IFormula formula) => throw new NotSupportedException(nameof(IOwnerProperties.GetFormulaProperties));
+
+        // The text that the owner holds for the definition with the code through its own concept (e.g. its name).
+        public string GetOwnText(string propDefCode) => (GetValue(OwnSource(propDefCode)) as IStringPropertyValue)?.Value;
+
+        public void SetOwnText(string propDefCode, string text) =>
+            Assign(OwnSource(propDefCode), text == null ? null : new StringPropertyValueProxy(text, Common), null);
+
+        private IPropertyQualifier OwnSource(string propDefCode) =>
+            OwnConcept?.ContractPropertySources.FirstOrDefault(s => s.GetPropDef()?.Code == propDefCode) ?? throw new WrappersException($"The own concept has no '{propDefCode}' property.");
+
         private PropertyDefinitionsPackageRegistry Store => (PropertyDefinitionsPackageRegistry)_registry.PropertyDefinitionsPackageRegistry;
 
         public IEnumerable<IPropertyQualifier> Qualifiers => _values.Keys.ToList();
@@ -179,11 +299,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         public IPropertyValue GetPropertyValue(string propDefCode) => Qualifiers.Where(q => q.GetPropDef()?.Code == propDefCode).Select(GetValue).FirstOrDefault();
 
-        // The property of the definition with the code: through the contract's property source when a contract is given, else the own one.
+        // The property of the definition with the code: through the contract's property source when a contract is given,
+        // else the one holding a value, else one of the owner's contracts, else the own one.
         public IProperty GetProperty(string propDefCode, IContract contract)
         {
             IPropertyQualifier qualifier = contract == null
-                ? Store.GetPropertyDefinitionByCode(propDefCode)
+                ? Qualifiers.FirstOrDefault(q => q.GetPropDef()?.Code == propDefCode)
+                  ?? AllContracts.SelectMany(c => c.ContractPropertySources).FirstOrDefault(s => !s.IsLinked && s.GetPropDef()?.Code == propDefCode)
+                  ?? (IPropertyQualifier)Store.GetPropertyDefinitionByCode(propDefCode)
                 : contract.ContractPropertySources.FirstOrDefault(s => s.GetPropDef()?.Code == propDefCode);
             return qualifier == null ? null : GetProperty(qualifier);
         }
@@ -195,6 +318,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         {
             if (!_properties.TryGetValue(qualifier, out var property))
             {
+                if (qualifier.Contract != null && _owner is IPropertyOwner && !RealizesAny(qualifier.Contract))
+                {
+                    throw new WrappersException($"The owner does not realize the contract '{qualifier.Contract.Name}'.");
+                }
                 property = new Property((CommonModelRegistry)_registry.CommonModelRegistry, _owner, qualifier, this);
                 _properties.Add(qualifier, property);
             }
@@ -241,6 +368,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         public IContractRealization Realize(IContract contract)
         {
+            if (Realizes(contract))
+            {
+                return GetRealization(contract);
+            }
             if (!CanRealize(contract))
             {
                 throw new WrappersException("The contract cannot be realized here.");

@@ -451,7 +451,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
-    public class Group : StructureNode, IGroup
+    public class Group : StructureNode, IGroup, IPropertyOwnerWithValues
     {
         private readonly ModelCollection<IGroup> _groups;
         private readonly ModelCollection<IElement> _elements;
@@ -468,8 +468,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _groups = new ModelCollection<IGroup>(registry.SubscriptionsManager);
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
             _multiCatalogedItems = new ModelCollection<IMultiCatalogedItem>(registry.SubscriptionsManager);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.GroupConcept);
         }
 
+        public OwnerPropertyValues PropertyValues { get; }
         public ICatalog ParentCatalog => _catalog;
         public IGroup ParentGroup => _parentGroup;
         public IBaseCatalog BaseCatalog => _catalog;
@@ -679,6 +681,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         protected override void OnDeleted()
         {
             base.OnDeleted();
+            PropertyValues.Clear();
             foreach (var element in _elements.OfType<Element>().ToList())
             {
                 if (element.ParentGroups.Count == 1)
@@ -731,28 +734,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
@@ -766,13 +749,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
-    public class Element : ModelObject, IElement
+    public class Element : ModelObject, IElement, IPropertyOwnerWithValues
     {
         private readonly ModelCollection<IMultiGroup> _parentGroups;
         private readonly ModelCollection<IStringAttribute> _extraLocations;
         private readonly byte _protection;
         private Group _ownerGroup;
-        private string _name;
         private string _description;
         private string _uniqueId;
         private ApplicabilityKind _applicability;
@@ -780,13 +762,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public Element(CommonModelRegistry registry, Group ownerGroup, Guid id, string name, byte protection) : base(registry, "Element", id)
         {
             _ownerGroup = ownerGroup;
-            _name = name;
             _protection = protection;
             _parentGroups = new ModelCollection<IMultiGroup>(registry.SubscriptionsManager);
             _extraLocations = new ModelCollection<IStringAttribute>(registry.SubscriptionsManager);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.ElementConcept, () => _parentGroups.SelectMany(g => g.Concepts));
+            PropertyValues.SetOwnText("Name", name);
         }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        // The element's values; its name is the value of the name property of the element concept.
+        public OwnerPropertyValues PropertyValues { get; }
+        public string Name { get => PropertyValues.GetOwnText("Name"); set { PropertyValues.SetOwnText("Name", value); Changed(nameof(Name)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
         public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
@@ -902,34 +887,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 location.Delete();
             }
+            foreach (var link in DocumentOwnerLinks.Of(this).AllDocuments.ToList())
+            {
+                ((ModelObject)link).Delete();
+            }
+            PropertyValues.Clear();
         }
 
         // Members that none of this project's jobs reach.
         IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
         ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");

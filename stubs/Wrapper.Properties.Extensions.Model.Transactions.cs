@@ -158,6 +158,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         internal void RegisterAutoModifiedObject(IModelObject modifiedObject) => _autoModifiedObjects.Add(modifiedObject);
 
+        // An object made while a transaction is open counts as created until the last commit or rollback.
+        private readonly HashSet<IModelObject> _createdObjects = new HashSet<IModelObject>();
+
+        internal void RegisterCreatedObject(IModelObject createdObject)
+        {
+            if (_transactions.Count > 0)
+            {
+                _createdObjects.Add(createdObject);
+            }
+        }
+
+        internal bool IsCreated(IModelObject modelObject) => _createdObjects.Contains(modelObject);
+
         internal void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition)
         {
             if (!_manualModifiedObjects.TryGetValue(modifiedObject, out var definitions))
@@ -188,6 +201,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         private void ClearRegistered()
         {
+            _createdObjects.Clear();
             _autoModifiedObjects.Clear();
             _manualModifiedObjects.Clear();
             _autoSerialNumberOwners.Clear();

@@ -343,7 +343,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
-    public class Viewpoint : ModelObject, IViewpoint
+    public class Viewpoint : ModelObject, IViewpoint, IPropertyOwnerWithValues
     {
         private readonly ModelCollection<IElement> _elements;
         private readonly byte _protection;
@@ -358,8 +358,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             _name = name;
             _protection = protection;
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.ViewpointConcept);
         }
 
+        public OwnerPropertyValues PropertyValues { get; }
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
@@ -442,34 +444,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
                 UnlinkViewpointFromClassificationItem(element);
             }
             _ownerGroup.RemoveViewpoint(this);
+            PropertyValues.Clear();
         }
 
         // Members that none of this project's jobs reach; a preview or another format of a viewpoint needs a
         // converter of its model, which the in-memory engine does not have.
         string IViewpoint.GetPreviewPath(IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetPreviewPath");
         string IViewpoint.GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetSpecificFormatPath");
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
         ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");

@@ -240,7 +240,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IMeasurementsModelRegistry MeasurementsModelRegistry => _measurements ??= new MeasurementsModelRegistry(_common);
         private MeasurementsModelRegistry _measurements;
 
-        public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common);
+        public IConceptsPackageRegistry ConceptsPackageRegistry => _concepts ??= new ConceptsPackageRegistry(_common, PropertyDefinitions);
         private ConceptsPackageRegistry _concepts;
 
         public IContractsPackageRegistry ContractsPackageRegistry => _contracts ??= new ContractsPackageRegistry(_common);

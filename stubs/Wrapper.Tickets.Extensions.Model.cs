@@ -127,6 +127,14 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
             CommonModelRegistry = common;
             PropertiesModelRegistry = new PropertiesModelRegistry(common, objectSpace);
             TicketConcept = new Concept((ConceptsPackageRegistry)PropertiesModelRegistry.ConceptsPackageRegistry, null, null, "Ticket", "Ticket", Engine.Core.Entity.CoreObjectStorageType.Permanent);
+            var definitions = (PropertyDefinitionsPackageRegistry)PropertiesModelRegistry.PropertyDefinitionsPackageRegistry;
+            NumberPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.Integer, "TicketNumber");
+            TicketNaturePropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.String, "TicketNature");
+            TicketInitiatorPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.String, "TicketInitiator");
+            TicketCurrentAccountableUserPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.String, "TicketCurrentAccountableUser");
+            TicketStatusPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.String, "TicketStatus");
+            TicketPriorityPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.String, "TicketPriority");
+            PlannedDateOfCompletionPropertyDefinition = definitions.CreateKnown(Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyDefinitionType.DateTime, "PlannedDateOfCompletion");
         }
 
         public static ITicketsModelRegistry Create(IObjectSpace objectSpace, IObjectIdGenerator objectIdGenerator) => new TicketsModelRegistry(objectSpace, objectIdGenerator);
@@ -135,13 +143,13 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public ICommonModelRegistry CommonModelRegistry { get; }
         public ITicketsManager TicketsManager => throw new NotSupportedException(nameof(TicketsManager));
         public IConcept TicketConcept { get; }
-        public IPropertyDefinition NumberPropertyDefinition => throw new NotSupportedException(nameof(NumberPropertyDefinition));
-        public IPropertyDefinition PlannedDateOfCompletionPropertyDefinition => throw new NotSupportedException(nameof(PlannedDateOfCompletionPropertyDefinition));
-        public IPropertyDefinition TicketCurrentAccountableUserPropertyDefinition => throw new NotSupportedException(nameof(TicketCurrentAccountableUserPropertyDefinition));
-        public IPropertyDefinition TicketInitiatorPropertyDefinition => throw new NotSupportedException(nameof(TicketInitiatorPropertyDefinition));
-        public IPropertyDefinition TicketNaturePropertyDefinition => throw new NotSupportedException(nameof(TicketNaturePropertyDefinition));
-        public IPropertyDefinition TicketPriorityPropertyDefinition => throw new NotSupportedException(nameof(TicketPriorityPropertyDefinition));
-        public IPropertyDefinition TicketStatusPropertyDefinition => throw new NotSupportedException(nameof(TicketStatusPropertyDefinition));
+        public IPropertyDefinition NumberPropertyDefinition { get; }
+        public IPropertyDefinition PlannedDateOfCompletionPropertyDefinition { get; }
+        public IPropertyDefinition TicketCurrentAccountableUserPropertyDefinition { get; }
+        public IPropertyDefinition TicketInitiatorPropertyDefinition { get; }
+        public IPropertyDefinition TicketNaturePropertyDefinition { get; }
+        public IPropertyDefinition TicketPriorityPropertyDefinition { get; }
+        public IPropertyDefinition TicketStatusPropertyDefinition { get; }
         public IModelObject GetObject(CoreObjectIdentifier identifier) => PropertiesModelRegistry.GetObject(identifier);
     }
 }

@@ -126,7 +126,7 @@ public class ConceptsTests
         Assert.DoesNotContain(root, objects.RootConcepts);
     }
 
-    [Fact(Skip = NeedsPropertyDefinitions)]
+    [Fact]
     public void PropertySourcesAreInheritedAndSeenThroughConceptPropertySources()
     {
         using var host = FullMdmHost.Open();
@@ -153,7 +153,7 @@ public class ConceptsTests
         Assert.Throws<InvalidOperationException>(() => vanePump.CreatePropertySource(flow));
     }
 
-    [Fact(Skip = NeedsPropertyDefinitions)]
+    [Fact]
     public void ConceptPropertySourceFlagsAndDisplayNameAreKeptPerConcept()
     {
         using var host = FullMdmHost.Open();

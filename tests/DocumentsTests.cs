@@ -30,7 +30,7 @@ public class DocumentsTests
         Assert.True(catalog.Contains(document));
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void DocumentCreationDateIsSetOnCreation()
     {
         using var host = FullMdmHost.Open();

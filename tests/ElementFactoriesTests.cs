@@ -58,7 +58,7 @@ public class ElementFactoriesTests
         Assert.Null(bolts.ElementFactory);
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void CoreSourcesGiveEachContractOnceAndLocationSourcesComeAndGo()
     {
         using var host = FullMdmHost.Open();

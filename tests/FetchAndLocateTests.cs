@@ -36,17 +36,26 @@ public class FetchAndLocateTests
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownPermission((KnownPermissionKind)(-1)));
     }
 
-    [Fact(Skip = "Needs property definitions (h17) and link definitions (links helper)")]
-    public void EveryKnownPropertyAndLinkDefinitionIsItsOwnObject()
+    [Fact]
+    public void EveryKnownPropertyDefinitionIsItsOwnObject()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
         var definitions = Enum.GetValues<KnownPropertyDefinitionKind>().Select(objects.GetKnownPropertyDefinition).ToList();
-        var links = Enum.GetValues<KnownLinkDefinitionKind>().Select(objects.GetKnownLinkDefinition).ToList();
 
         Assert.All(definitions, Assert.NotNull);
         Assert.Equal(definitions.Count, definitions.Distinct().Count());
+    }
+
+    [Fact(Skip = "Needs the known link definitions (links helper)")]
+    public void EveryKnownLinkDefinitionIsItsOwnObject()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+
+        var links = Enum.GetValues<KnownLinkDefinitionKind>().Select(objects.GetKnownLinkDefinition).ToList();
+
         Assert.All(links, Assert.NotNull);
         Assert.Equal(links.Count, links.Distinct().Count());
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownLinkDefinition((KnownLinkDefinitionKind)(-1)));

@@ -130,7 +130,7 @@ public class StandardReferencesTests
         Assert.Equal(new[] { "Parts 2" }, objects.AllReferences.Select(r => r.Name));
     }
 
-    [Fact(Skip = "Runs once the element concept (concepts) and the name property definition with element values (ownership) are in the stand-in.")]
+    [Fact]
     public void SimilarNameIsAnotherElementWithTheSameNameCaseIncluded()
     {
         using var host = FullMdmHost.Open();

@@ -1,0 +1,168 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class PropertyValuesTests
+{
+    private sealed class Bolts
+    {
+        public Bolts(FullMdmHost host)
+        {
+            var objects = host.Session.Objects;
+            var group = objects.PropDefCatalog.CreatePropDefGroup("Bolt data");
+            var length = objects.CreateMeasureEntity("Length", code: "LEN");
+            Metre = length.CreateMeasureUnit("Metre", code: "M");
+            Millimetre = length.CreateMeasureUnit("Millimetre", fromBasicFactor: 1000, code: "MM");
+            Marking = group.CreateStringPropertyDefinition("Marking", "MRK");
+            Count = group.CreateIntegerPropertyDefinition("Count", "CNT");
+            Size = group.CreateDoublePropertyDefinition("Size", "SIZE", length);
+            Kind = group.CreateEnumPropertyDefinition("Kind", "KND", items: new[] { "hex", "round" });
+            Concept = objects.CreateConcept("Bolt", "BLT");
+            foreach (var definition in new IPropertyDefinition[] { Marking, Count, Size, Kind })
+            {
+                Concept.CreatePropertySource(definition);
+            }
+            Group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        }
+
+        public IMeasureUnit Metre { get; }
+        public IMeasureUnit Millimetre { get; }
+        public IStringPropertyDefinition Marking { get; }
+        public IIntegerPropertyDefinition Count { get; }
+        public IDoublePropertyDefinition Size { get; }
+        public IEnumPropertyDefinition Kind { get; }
+        public IConcept Concept { get; }
+        public IGroup Group { get; }
+
+        public IElement Bolt(string name)
+        {
+            var element = Group.CreateElement(name);
+            element.RealizeContract(Concept);
+            return element;
+        }
+    }
+
+    [Fact]
+    public void ValuesOfEveryKindAreAssignedReadBackAndDeleted()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Bolt("M8x40");
+
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        element.AssignPropertyValue(bolts.Count, bolts.Concept, bolts.Count.CreateIntegerPropertyValueData(4));
+        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(40, bolts.Millimetre));
+        element.AssignPropertyValue(bolts.Kind, bolts.Concept, bolts.Kind.CreateEnumPropertyValueData("hex"));
+
+        Assert.True(element.Realizes(bolts.Concept));
+        Assert.Equal("M8", ((IStringPropertyValueData)element.GetPropertyValue("MRK")).Value);
+        Assert.Equal(4, ((IIntegerPropertyValueData)element.GetProperty("CNT", bolts.Concept).Value).Value);
+        var size = (IDoublePropertyValueData)element.GetPropertyValue("SIZE");
+        Assert.Equal((40, "Millimetre"), (size.Value, size.MeasureUnit.Name));
+        Assert.Equal(0.04, size.MeasureUnit.ConvertTo(bolts.Metre, size.Value), 9);
+        Assert.Equal("hex", ((IEnumPropertyValueData)element.GetPropertyValue("KND")).Value);
+        Assert.Contains(element.Properties, p => p.Definition == bolts.Kind && p.Value != null);
+
+        element.AssignPropertyValue(bolts.Count, bolts.Concept, null);
+        Assert.Null(element.GetPropertyValue("CNT"));
+        Assert.Equal(3, element.GetProperties(Welletec.Polynom.Wrapper.FullMdm.Enums.PropertyCollectionOptions.WithValue).Count(p => p.Contract == bolts.Concept));
+    }
+
+    [Fact]
+    public void EqualValuesOfOneDefinitionAreOneStoredValue()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var first = bolts.Bolt("M8x40");
+        var second = bolts.Bolt("M8x50");
+
+        first.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        second.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+
+        Assert.Same(first.GetPropertyValue("MRK").WrapperPropertyValue, second.GetPropertyValue("MRK").WrapperPropertyValue);
+        second.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M10"));
+        Assert.NotSame(first.GetPropertyValue("MRK").WrapperPropertyValue, second.GetPropertyValue("MRK").WrapperPropertyValue);
+        Assert.Equal("M8", ((IStringPropertyValueData)first.GetPropertyValue("MRK")).Value);
+    }
+
+    [Fact]
+    public void AContractThatTheOwnerDoesNotRealizeTakesNoValueAndDerealizingDropsTheValues()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Group.CreateElement("M8x40");
+
+        Assert.False(element.Realizes(bolts.Concept));
+        Assert.ThrowsAny<Exception>(() => element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8")));
+
+        var realization = element.RealizeContract(bolts.Concept);
+        Assert.Same(realization, element.RealizeContract(bolts.Concept));
+        Assert.Same(realization, element.GetContractRealization(bolts.Concept));
+        Assert.True(realization.OwnPropertyValues);
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+
+        Assert.True(element.DerealizeContract(bolts.Concept));
+        Assert.False(element.DerealizeContract(bolts.Concept));
+        Assert.Null(element.GetPropertyValue("MRK"));
+        Assert.False(realization.IsAlive());
+        Assert.Empty(element.RealizedContracts);
+    }
+
+    [Fact]
+    public void ConceptAppointedToTheGroupGivesItsPropertiesToTheElements()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Group.CreateElement("M8x40");
+
+        bolts.Group.AddAppointedConcept(bolts.Concept);
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+
+        Assert.Contains(bolts.Concept, element.InheritedConcepts);
+        Assert.Contains(bolts.Concept, element.AllContracts);
+        Assert.Empty(element.RealizedContracts);
+        Assert.False(element.CanDerealizeContract(bolts.Concept));
+        Assert.Equal("M8", ((IStringPropertyValueData)element.GetPropertyValue("MRK")).Value);
+    }
+
+    [Fact]
+    public void OwnPropertyIsAValueOfTheDefinitionItselfAndTheElementNameIsAValueToo()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Group.CreateElement("M8x40");
+
+        element.CreateOwnProperty(bolts.Count);
+        var own = element.GetProperty("CNT");
+        Assert.True(own.IsOwn);
+        Assert.NotNull(own.Value);
+        Assert.True(element.DeleteOwnProperty(bolts.Count));
+        Assert.False(element.DeleteOwnProperty(bolts.Count));
+
+        element.Name = "M8x45";
+        Assert.Equal("M8x45", ((IStringPropertyValueData)element.GetPropertyValue("Name")).Value);
+    }
+
+    [Fact]
+    public void DeletedElementLetsGoOfItsValuesAndDocuments()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var bolts = new Bolts(host);
+        var element = bolts.Bolt("M8x40");
+        var document = objects.CreateReference("Docs").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("Bolt drawing");
+        element.LinkDocument(document);
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+
+        var transaction = objects.StartTransaction();
+        element.Delete();
+        transaction.Commit();
+
+        Assert.Empty(document.DocumentOwners);
+        Assert.False(bolts.Marking.HasValues);
+    }
+}
