@@ -156,7 +156,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
         }
 
-        internal void RegisterAutoModifiedObject(IModelObject modifiedObject) => _autoModifiedObjects.Add(modifiedObject);
+        // What changes outside a transaction is in the store at once: it waits for no commit.
+        internal void RegisterAutoModifiedObject(IModelObject modifiedObject)
+        {
+            if (_transactions.Count > 0)
+            {
+                _autoModifiedObjects.Add(modifiedObject);
+            }
+        }
 
         // An object made while a transaction is open counts as created until the last commit or rollback.
         private readonly HashSet<IModelObject> _createdObjects = new HashSet<IModelObject>();
@@ -173,6 +180,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         internal void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition)
         {
+            if (_transactions.Count == 0)
+            {
+                return;
+            }
             if (!_manualModifiedObjects.TryGetValue(modifiedObject, out var definitions))
             {
                 definitions = new HashSet<IModelObject>();
