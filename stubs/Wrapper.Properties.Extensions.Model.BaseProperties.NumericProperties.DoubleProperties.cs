@@ -9,6 +9,8 @@ using Welletec.Polynom.Common.Values.Double;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
+using Welletec.Polynom.Engine.Common.Identificable;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties
 {
@@ -46,9 +48,24 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
             set { _measureEntity = value; Changed(nameof(MeasureEntity)); }
         }
 
-        public void ChangeMeasureEntity(IMeasureEntity measureEntity, IMeasureUnit measureUnit) => MeasureEntity = measureEntity;
+        // Takes the new entity: every value of the definition keeps its numbers, now in the given unit of that entity,
+        // and each owner is reported done.
+        public void ChangeMeasureEntity(IMeasureEntity measureEntity, IMeasureUnit measureUnit)
+        {
+            foreach (var holder in Holders())
+            {
+                foreach (var qualifier in holder.Qualifiers.Where(q => q.GetPropDef() == this).ToList())
+                {
+                    holder.Assign(qualifier, ((DoublePropertyValue)holder.GetValue(qualifier)).InUnit(measureUnit, false), measureUnit);
+                }
+                SubscriptionsManager.EmitEvent(holder.Owner, new AsyncOperationItemProcessedEvent());
+            }
+            MeasureEntity = measureEntity;
+        }
 
-        public IList<IPublisher> GetChangingMeasureEntityProgressPublishers() => new List<IPublisher>();
+        public IList<IPublisher> GetChangingMeasureEntityProgressPublishers() => Holders().Select(h => (IPublisher)h.Owner).ToList();
+
+        private List<OwnerPropertyValues> Holders() => OwnerPropertyValues.Holders(Package.Common).Where(h => h.Qualifiers.Any(q => q.GetPropDef() == this)).ToList();
 
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() =>
             new DoublePropertyValueProxy(0, 0, 0, 0, 0, DoubleValueKind.Simple, null, Registry);
@@ -64,6 +81,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         public double MaxValue => ToBasic(Proxy.MaxValue);
         public double LowerTolerance => Proxy.LowerTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
         public double UpperTolerance => Proxy.UpperTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
+        // The same value given in the unit: converted from the basic unit, or with its numbers kept.
+        public DoublePropertyValueProxy InUnit(IMeasureUnit unit, bool convert)
+        {
+            double In(double basic) => convert ? basic * unit.FromBasicFactor + unit.FromBasicOffset : basic;
+            var factor = convert ? unit.FromBasicFactor : 1;
+            var id = unit == null ? null : CoreObjectIdentifier.Create((IIdentificable)unit);
+            return convert
+                ? new DoublePropertyValueProxy(In(Value), In(MinValue), In(MaxValue), LowerTolerance * factor, UpperTolerance * factor, Kind, id, Registry)
+                : new DoublePropertyValueProxy(Proxy.Value, Proxy.MinValue, Proxy.MaxValue, Proxy.LowerTolerance, Proxy.UpperTolerance, Kind, id, Registry);
+        }
+
         private double ToBasic(double value) => MeasureUnit is { } unit ? (value - unit.FromBasicOffset) / unit.FromBasicFactor : value;
         public DoubleValueKind Kind => Proxy.Kind;
         public DoubleValueKind FormatType => Proxy.Kind;

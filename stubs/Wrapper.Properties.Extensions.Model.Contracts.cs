@@ -14,6 +14,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
 using Codification = Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
@@ -363,10 +365,25 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
             Changed(nameof(DisplayName));
         }
 
-        public void SetDefaultMeasureUnitForAllValues() => throw new NotSupportedException(nameof(SetDefaultMeasureUnitForAllValues));
-        public IList<IPublisher> GetChangingMeasureUnitProgressPublishers() => throw new NotSupportedException(nameof(GetChangingMeasureUnitProgressPublishers));
-        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueAsyncOperation() => throw new NotSupportedException(nameof(CreateSetIsUniqueAsyncOperation));
-        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueAsyncOperation() => throw new NotSupportedException(nameof(CreateResetIsUniqueAsyncOperation));
+        // The owners that hold a value through this source.
+        internal List<OwnerPropertyValues> Holders() => OwnerPropertyValues.Holders(Registry).Where(h => h.GetValue(this) != null).ToList();
+
+        // Every number held through this source is given in the default unit; each owner is reported done.
+        public void SetDefaultMeasureUnitForAllValues()
+        {
+            foreach (var holder in Holders())
+            {
+                if (DefaultMeasureUnit != null && holder.GetValue(this) is DoublePropertyValue value)
+                {
+                    holder.Assign(this, value.InUnit(DefaultMeasureUnit, true), DefaultMeasureUnit);
+                }
+                SubscriptionsManager.EmitEvent(holder.Owner, new AsyncOperationItemProcessedEvent());
+            }
+        }
+
+        public IList<IPublisher> GetChangingMeasureUnitProgressPublishers() => Holders().Select(h => (IPublisher)h.Owner).ToList();
+        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueAsyncOperation() => new IsUniqueOperation(this, true);
+        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueAsyncOperation() => new IsUniqueOperation(this, false);
 
         private bool Flag([CallerMemberName] string name = null) => _flags.TryGetValue(name, out var value) && value;
 
@@ -375,6 +392,46 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
             _flags[name] = value;
             Changed(name);
             ContractsPackageRegistry.Of(Registry)?.Refresh();
+        }
+    }
+
+    // Makes a source unique once the values held through it are found to differ (one stored value per value), or
+    // takes the uniqueness back; Current of Max counts the values checked.
+    public class IsUniqueOperation : ISetIsUniquePropertyAsyncOperation, IResetIsUniquePropertyAsyncOperation
+    {
+        private readonly ContractPropertySource _source;
+        private readonly bool _set;
+
+        public IsUniqueOperation(ContractPropertySource source, bool set)
+        {
+            _source = source;
+            _set = set;
+        }
+
+        public ISubscriptionsManager SubscriptionsManager => _source.SubscriptionsManager;
+        public int Current { get; private set; }
+        public int Max { get; private set; }
+
+        public void Execute(CancellationToken cancellationToken)
+        {
+            var values = _set ? _source.Holders().Select(h => h.GetValue(_source)).ToList() : new List<IPropertyValue>();
+            Max = values.Count;
+            SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Max)));
+            var seen = new HashSet<IPropertyValue>();
+            foreach (var value in values)
+            {
+                if (cancellationToken.IsCancellationRequested)
+                {
+                    return;
+                }
+                if (!seen.Add(value))
+                {
+                    throw new WrappersException($"The values of '{_source.DisplayName}' are not unique.");
+                }
+                Current++;
+                SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Current)));
+            }
+            _source.IsUnique = _set;
         }
     }
 

@@ -288,6 +288,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         private IPropertyQualifier OwnSource(string propDefCode) =>
             OwnConcept?.ContractPropertySources.FirstOrDefault(s => s.GetPropDef()?.Code == propDefCode) ?? throw new WrappersException($"The own concept has no '{propDefCode}' property.");
 
+        public IPropertyValueOwner Owner => _owner;
+
+        // The values of every live owner of the store that keeps them here.
+        public static IEnumerable<OwnerPropertyValues> Holders(CommonModelRegistry common) =>
+            common.GetObjects<IHoldsPropertyValues>().Where(o => o.IsAlive).Select(o => o.PropertyValues).ToList();
+
         private PropertyDefinitionsPackageRegistry Store => (PropertyDefinitionsPackageRegistry)_registry.PropertyDefinitionsPackageRegistry;
 
         public IEnumerable<IPropertyQualifier> Qualifiers => _values.Keys.ToList();

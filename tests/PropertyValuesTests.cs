@@ -165,4 +165,56 @@ public class PropertyValuesTests
         Assert.Empty(document.DocumentOwners);
         Assert.False(bolts.Marking.HasValues);
     }
+
+    private static void Run(IAsyncOperation operation)
+    {
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
+    }
+
+    [Fact]
+    public void LongOperationGivesEveryValueOfASourceInItsDefaultUnit()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Bolt("M8x40");
+        var source = bolts.Concept.GetConceptPropertySource("SIZE");
+        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(0.04, bolts.Metre));
+
+        source.DefaultMeasureUnit = bolts.Millimetre;
+        Run(source.SetDefaultMeasureUnitForAllValues());
+
+        var size = (IDoublePropertyValueData)element.GetPropertyValue("SIZE");
+        Assert.Equal("Millimetre", size.MeasureUnit.Name);
+        Assert.Equal(40, size.Value, 9);
+    }
+
+    [Fact]
+    public void SourceBecomesUniqueOnlyWhenItsValuesDifferAndChangingTheEntityKeepsTheNumbers()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var bolts = new Bolts(host);
+        var first = bolts.Bolt("M8x40");
+        var second = bolts.Bolt("M8x50");
+        var marking = bolts.Concept.GetConceptPropertySource("MRK");
+        first.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        second.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+
+        Assert.Contains("not unique", Assert.ThrowsAny<Exception>(() => Run(marking.SetIsUniqueAsync())).Message);
+        Assert.False(marking.IsUnique);
+        second.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M10"));
+        Run(marking.SetIsUniqueAsync());
+        Assert.True(marking.IsUnique);
+        Run(marking.ResetIsUniqueAsync());
+        Assert.False(marking.IsUnique);
+
+        first.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(40, bolts.Millimetre));
+        var inch = objects.CreateMeasureEntity("Imperial length").CreateMeasureUnit("Inch");
+        Run(bolts.Size.ChangeMeasureEntityAsync(inch.MeasureEntity, inch));
+        var size = (IDoublePropertyValueData)first.GetPropertyValue("SIZE");
+        Assert.Equal((40, "Inch"), (size.Value, size.MeasureUnit.Name));
+        Assert.Equal("Imperial length", bolts.Size.MeasureEntity.Name);
+    }
 }
