@@ -9,6 +9,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Definitions;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
@@ -54,5 +58,239 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         IPropertyOwner Owner { get; }
         ITablePropertyValue OwningValue { get; }
         int Position { get; set; }
+    }
+
+    // A table definition is a contract whose property sources are its columns, and a definition in a group like the
+    // others. An owner holds one table value of it per qualifier; the rows of the value hold the cells as their values.
+    public class TablePropertyDefinition : Contract, ITablePropertyDefinition
+    {
+        private readonly PropertyDefinitionsPackageRegistry _package;
+        private readonly ModelCollection<ITablePropertyDefinitionColumn> _columns;
+        private string _name;
+        private string _code;
+        private string _description;
+        private IPropDefGroup _ownerGroup;
+
+        public TablePropertyDefinition(PropertyDefinitionsPackageRegistry package, Guid id, string name, string code) : base(package.Common, "TablePropertyDefinition", id)
+        {
+            _package = package;
+            _name = name;
+            _code = code;
+            StorageType = Engine.Core.Entity.CoreObjectStorageType.Persistent;
+            _columns = new ModelCollection<ITablePropertyDefinitionColumn>(SubscriptionsManager);
+            ContractsWhereThisPropertyDefinitionIsUsed = new ModelCollection<IContract>(SubscriptionsManager);
+        }
+
+        public override string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public override string AbsoluteCode => Code;
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+
+        public string Code
+        {
+            get => _code;
+            set
+            {
+                if (!string.IsNullOrEmpty(value) && _package.GetPropertyDefinitionByCode(value) is { } other && other != this)
+                {
+                    throw new WrappersException($"The code '{value}' is taken already.");
+                }
+                _code = value;
+                Changed(nameof(Code));
+            }
+        }
+
+        public PropertyDefinitionType Type => PropertyDefinitionType.Table;
+        public IPropertyDefinitionMetadata Meta => new PropertyDefinitionMetadata(Type);
+        public IModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
+        public IEnumerable<Common.Extensions.Statistic.IStatisticItem> Statistic => throw new NotSupportedException(nameof(Statistic));
+        public IModelCollection<ITablePropertyDefinitionColumn> Columns => _columns;
+        public bool HasValues => OwnerPropertyValues.Holders(Registry).Any(h => h.Qualifiers.Any(q => q.GetPropDef() == this));
+        IContract IPropertyQualifier.Contract => null;
+        public string DisplayName => Name;
+        public IPropertyDefinition GetPropDef() => this;
+        public IPropertyValueProxy CreateDefaultPropertyValueProxy() => null;
+
+        public IPropDefGroup OwnerGroup { get => _ownerGroup; set => MoveTo(value); }
+        public Common.Extensions.Model.Catalogization.IBaseGroup OwnerBaseGroup { get => _ownerGroup; set => MoveTo((IPropDefGroup)value); }
+        public bool CanMoveTo(IDefinitionGroup destinationGroup) => destinationGroup is PropDefGroup group && group.IsAlive;
+
+        public void MoveTo(IPropDefGroup destinationGroup)
+        {
+            if (!CanMoveTo(destinationGroup))
+            {
+                throw new WrappersException("The property definition cannot be moved there.");
+            }
+            (_ownerGroup as PropDefGroup)?.PropertyDefinitions.Assign(_ownerGroup.PropertyDefinitions.Where(d => d != this));
+            _ownerGroup = destinationGroup;
+            ((PropDefGroup)destinationGroup).PropertyDefinitions.Assign(destinationGroup.PropertyDefinitions.Append(this));
+            Changed(nameof(OwnerGroup));
+        }
+
+        public ITablePropertyDefinitionColumn GetTablePropertyDefinitionColumn(IPropertySource propertySource) => _columns.FirstOrDefault(c => c.PropertySource == propertySource);
+
+        // The table value that the owner holds for this definition, through the contract's source of it when a contract is given.
+        public ITablePropertyValue EnsurePropertyValue(IContract contract, IPropertyOwner owner)
+        {
+            var (values, qualifier) = Held(contract, owner);
+            if (values.GetValue(qualifier) is ITablePropertyValue held)
+            {
+                return held;
+            }
+            var value = new TablePropertyValue(this, owner, qualifier);
+            values.Assign(qualifier, value, null);
+            return value;
+        }
+
+        public bool RemovePropertyValue(IContract contract, IPropertyOwner owner)
+        {
+            var (values, qualifier) = Held(contract, owner);
+            if (values.GetValue(qualifier) is not TablePropertyValue held)
+            {
+                return false;
+            }
+            values.Assign(qualifier, (IPropertyValue)null, null);
+            held.Delete();
+            return true;
+        }
+
+        private (OwnerPropertyValues, IPropertyQualifier) Held(IContract contract, IPropertyOwner owner) =>
+            ((owner as IHoldsPropertyValues)?.PropertyValues ?? throw new WrappersException("The object holds no property values."),
+             contract == null ? this : contract.ContractPropertySources.FirstOrDefault(s => s.GetPropDef() == this)
+                 ?? throw new WrappersException($"The contract has no property source of '{Name}'."));
+
+        protected override IEnumerable<Contract> SuperContracts => Enumerable.Empty<Contract>();
+        protected override IEnumerable<Contract> SubContracts => Enumerable.Empty<Contract>();
+        protected override ContractPropertySource CreateContractPropertySource(IPropertySource propertySource) => new TablePropertyDefinitionColumn(this, propertySource);
+        protected override void ContractPropertySourcesChanged() => _columns.Assign(ContractPropertySources.Cast<ITablePropertyDefinitionColumn>());
+
+        protected override void OnDeleted()
+        {
+            base.OnDeleted();
+            (_ownerGroup as PropDefGroup)?.PropertyDefinitions.Assign(_ownerGroup.PropertyDefinitions.Where(d => d != this));
+            _package.Removed(this);
+        }
+    }
+
+    // A column of a table definition: one of its property sources.
+    public class TablePropertyDefinitionColumn : ContractPropertySource, ITablePropertyDefinitionColumn
+    {
+        private bool _isUniqueInTable;
+
+        public TablePropertyDefinitionColumn(TablePropertyDefinition table, IPropertySource propertySource) : base(table, propertySource, "TablePropertyDefinitionColumn")
+        {
+            TablePropertyDefinition = table;
+        }
+
+        public ITablePropertyDefinition TablePropertyDefinition { get; }
+        public bool IsUniqueInTable { get => _isUniqueInTable; set { _isUniqueInTable = value; Changed(nameof(IsUniqueInTable)); } }
+        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueInTableAsyncOperation() => throw new NotSupportedException(nameof(CreateSetIsUniqueInTableAsyncOperation));
+        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueInTableAsyncOperation() => throw new NotSupportedException(nameof(CreateResetIsUniqueInTableAsyncOperation));
+    }
+
+    // The table that one owner holds: a column per column of the definition, and rows that hold the cells.
+    public class TablePropertyValue : ModelObject, ITablePropertyValue
+    {
+        private readonly ModelCollection<ITablePropertyValueColumn> _columns;
+        private readonly ModelCollection<ITablePropertyRow> _rows;
+
+        public TablePropertyValue(TablePropertyDefinition definition, IPropertyOwner owner, IPropertyQualifier qualifier) : base(definition.Registry, "TablePropertyValue")
+        {
+            Table = definition;
+            Owner = owner;
+            Qualifier = qualifier;
+            _columns = new ModelCollection<ITablePropertyValueColumn>(SubscriptionsManager, definition.Columns.Select(c => new TablePropertyValueColumn(this, c)).ToList());
+            _rows = new ModelCollection<ITablePropertyRow>(SubscriptionsManager);
+        }
+
+        public TablePropertyDefinition Table { get; }
+        public IPropertyDefinition Definition => Table;
+        public IPropertyOwner Owner { get; }
+        public IPropertyQualifier Qualifier { get; }
+        public IModelCollection<ITablePropertyValueColumn> Columns => _columns;
+        public IModelCollection<ITablePropertyRow> Rows => _rows;
+        public int Hash => Id.GetHashCode();
+        public Guid GetSignature() => Id;
+
+        // The cells row by row, column by column: the proxy of each row's value (or null).
+        public IAbstractValue[][] Value => _rows.Select(r => _columns.Select(c => (IAbstractValue)((IHoldsPropertyValues)r).PropertyValues.GetValue(c.TablePropertyDefinitionColumn)?.ToProxy()).ToArray()).ToArray();
+        public PropertyValueProxy ToProxy() => new TablePropertyValueProxy(Value, _columns.Cast<object>().ToArray(), _rows.Select(r => r.ObjectId).ToArray(), Registry);
+
+        public ITablePropertyRow AddRow()
+        {
+            var row = new TablePropertyRow(this, _rows.Count);
+            _rows.Assign(_rows.Append(row));
+            return row;
+        }
+
+        internal void RemoveRow(ITablePropertyRow row) => _rows.Assign(_rows.Where(r => r != row));
+
+        protected override void OnDeleted()
+        {
+            foreach (var row in _rows.ToList())
+            {
+                row.Delete();
+            }
+        }
+
+        public byte[] ToBytes() => throw new NotSupportedException(nameof(ToBytes));
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => throw new NotSupportedException(nameof(IFormulaAppointer.AppointedFormulas));
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => throw new NotSupportedException(nameof(IFormulaAppointer.AllAppointedFormulas));
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException(nameof(IFormulaAppointer.AddAppointedFormula));
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException(nameof(IFormulaAppointer.CanAddAppointedFormula));
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => throw new NotSupportedException(nameof(IFormulaAppointer.SubFormulaAppointers));
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException(nameof(IFormulaAppointer.GetFormulaAppointedOwners));
+    }
+
+    // How one column of a table value shows: its unit and width.
+    public class TablePropertyValueColumn : ModelObject, ITablePropertyValueColumn
+    {
+        private IMeasureUnit _measureUnit;
+        private int _width;
+        private bool _isFormulaOverriddenByNull;
+
+        public TablePropertyValueColumn(TablePropertyValue ownerValue, ITablePropertyDefinitionColumn column) : base(ownerValue.Registry, "TablePropertyValueColumn")
+        {
+            OwnerValue = ownerValue;
+            TablePropertyDefinitionColumn = column;
+            _measureUnit = column.DefaultMeasureUnit;
+        }
+
+        public ITablePropertyValue OwnerValue { get; }
+        public ITablePropertyDefinitionColumn TablePropertyDefinitionColumn { get; }
+        public IMeasureUnit MeasureUnit { get => _measureUnit; set { _measureUnit = value; Changed(nameof(MeasureUnit)); } }
+        public int Width { get => _width; set { _width = value; Changed(nameof(Width)); } }
+        public bool IsFormulaOverriddenByNull { get => _isFormulaOverriddenByNull; set { _isFormulaOverriddenByNull = value; Changed(nameof(IsFormulaOverriddenByNull)); } }
+        public IFormula Formula { get => throw new NotSupportedException(nameof(Formula)); set => throw new NotSupportedException(nameof(Formula)); }
+    }
+
+    // A row of a table value: it realizes the table definition, so each cell is its value through a column.
+    public class TablePropertyRow : ModelObject, ITablePropertyRow, IPropertyOwnerWithValues
+    {
+        private readonly TablePropertyValue _value;
+        private int _position;
+
+        public TablePropertyRow(TablePropertyValue value, int position) : base(value.Registry, "TablePropertyRow")
+        {
+            _value = value;
+            _position = position;
+            PropertyValues = new OwnerPropertyValues(Registry, this);
+            PropertyValues.Realize(value.Table);
+        }
+
+        public OwnerPropertyValues PropertyValues { get; }
+        public IPropertyOwner Owner => _value.Owner;
+        public ITablePropertyValue OwningValue => _value;
+        public int Position { get => _position; set { _position = value; Changed(nameof(Position)); } }
+        public byte GetProtection() => Owner.GetProtection();
+
+        protected override void OnDeleted()
+        {
+            _value.RemoveRow(this);
+            PropertyValues.Clear();
+        }
+
+        IModelCollection<Scopes.IOwnerScope> IPropertyOwner.Scopes => throw new NotSupportedException(nameof(IPropertyOwner.Scopes));
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => throw new NotSupportedException(nameof(IPropertyOwner.OwnerFormulaData));
+        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException(nameof(IPropertyValueOwner.Data));
     }
 }

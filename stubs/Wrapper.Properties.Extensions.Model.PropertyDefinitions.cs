@@ -797,8 +797,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             return definition;
         }
 
-        public ITablePropertyDefinition CreatePropDefTable(IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
-        public ITablePropertyDefinition CreatePropDefTable(Guid id, IPropDefGroup group, string name, string code) => throw new NotSupportedException(nameof(CreatePropDefTable));
+        public ITablePropertyDefinition CreatePropDefTable(IPropDefGroup group, string name, string code) => CreatePropDefTable(Guid.NewGuid(), group, name, code);
+
+        public ITablePropertyDefinition CreatePropDefTable(Guid id, IPropDefGroup group, string name, string code)
+        {
+            if (!string.IsNullOrEmpty(code) && GetPropertyDefinitionByCode(code) != null)
+            {
+                throw new WrappersException($"The code '{code}' is taken already.");
+            }
+            var definition = new TablePropertyDefinition(this, id, name, code);
+            definition.MoveTo(group);
+            _all.Assign(_all.Append(definition));
+            RegisterUndo(definition.Delete);
+            return definition;
+        }
 
         public bool IsKnown(IPropertyDefinition definition) => _known.ContainsValue(definition);
 

@@ -55,7 +55,7 @@ public class PropertyValuesTests
 
         element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
         element.AssignPropertyValue(bolts.Count, bolts.Concept, bolts.Count.CreateIntegerPropertyValueData(4));
-        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(40, bolts.Millimetre));
+        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueSimpleData(40, bolts.Millimetre));
         element.AssignPropertyValue(bolts.Kind, bolts.Concept, bolts.Kind.CreateEnumPropertyValueData("hex"));
 
         Assert.True(element.Realizes(bolts.Concept));
@@ -180,7 +180,7 @@ public class PropertyValuesTests
         var bolts = new Bolts(host);
         var element = bolts.Bolt("M8x40");
         var source = bolts.Concept.GetConceptPropertySource("SIZE");
-        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(0.04, bolts.Metre));
+        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueSimpleData(0.04, bolts.Metre));
 
         source.DefaultMeasureUnit = bolts.Millimetre;
         Run(source.SetDefaultMeasureUnitForAllValues());
@@ -210,11 +210,43 @@ public class PropertyValuesTests
         Run(marking.ResetIsUniqueAsync());
         Assert.False(marking.IsUnique);
 
-        first.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueData(40, bolts.Millimetre));
+        first.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueSimpleData(40, bolts.Millimetre));
         var inch = objects.CreateMeasureEntity("Imperial length").CreateMeasureUnit("Inch");
         Run(bolts.Size.ChangeMeasureEntityAsync(inch.MeasureEntity, inch));
         var size = (IDoublePropertyValueData)first.GetPropertyValue("SIZE");
         Assert.Equal((40, "Inch"), (size.Value, size.MeasureUnit.Name));
         Assert.Equal("Imperial length", bolts.Size.MeasureEntity.Name);
+    }
+
+    [Fact]
+    public void TableValueHoldsRowsWhoseCellsAreValuesOfTheColumns()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var bolts = new Bolts(host);
+        var threads = objects.PropDefCatalog.CreatePropDefGroup("Tables").CreateTablePropertyDefinition("Threads", "THR");
+        var columns = (IContract)threads;
+        columns.CreatePropertySource(bolts.Marking);
+        columns.CreatePropertySource(bolts.Count);
+        bolts.Concept.CreatePropertySource(threads);
+        var element = bolts.Bolt("M8x40");
+
+        var table = threads.EnsurePropertyValue(bolts.Concept, element);
+        Assert.Same(table, threads.EnsurePropertyValue(bolts.Concept, element));
+        Assert.Equal(2, threads.Columns.Count);
+        Assert.Equal(2, table.Columns.Count);
+        var row = table.AddRow();
+        row.AssignPropertyValue(bolts.Marking, columns, bolts.Marking.CreateStringPropertyValueData("M8x1.25"));
+        row.AssignPropertyValue(bolts.Count, columns, bolts.Count.CreateIntegerPropertyValueData(2));
+
+        Assert.Same(element, row.Owner);
+        Assert.Equal("M8x1.25", ((IStringPropertyValueData)Assert.Single(table.Rows).GetPropertyValue("MRK")).Value);
+        Assert.Same(table, element.GetPropertyValue("THR"));
+        Assert.True(threads.HasValues);
+
+        Assert.True(threads.RemovePropertyValue(bolts.Concept, element));
+        Assert.False(threads.RemovePropertyValue(bolts.Concept, element));
+        Assert.Null(element.GetPropertyValue("THR"));
+        Assert.False(row.IsAlive());
     }
 }
