@@ -277,7 +277,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
     }
 
     // One property source as a contract sees it: its own display name, position and flags.
-    public class ContractPropertySource : ModelObject, IContractPropertySource
+    public class ContractPropertySource : ModelObject, IContractPropertySource, IHoldsPropertyValues
     {
         private string _displayName;
         private int _position;
@@ -300,8 +300,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
         public string AbsoluteCode => Contract is Codification.IAbsoluteCodeableApiObject codeable ? codeable.AbsoluteCode + "." + PropertySource.Definition?.Code : null;
         public IModelCollection<IFormula> AllFormulas => throw new NotSupportedException(nameof(AllFormulas));
         public IModelCollection<INestedContractPropertySourceWrapper> NestedContractPropertySourceWrappers => throw new NotSupportedException(nameof(NestedContractPropertySourceWrappers));
-        // Given by the property values package when a default value is assigned.
-        public IPropertyValue DefaultPropertyValue { get; set; }
+        // The default value is the value that the source holds itself for its definition.
+        public OwnerPropertyValues PropertyValues => _values ??= new OwnerPropertyValues(Registry, this);
+        private OwnerPropertyValues _values;
+        public IPropertyValue DefaultPropertyValue => PropertyValues.GetValue(GetPropDef());
         public IPublisher DefaultPropertyValueProperty => null;
         public IPropertyValueOwnerData Data => throw new NotSupportedException(nameof(Data));
 

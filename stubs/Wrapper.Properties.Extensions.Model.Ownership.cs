@@ -297,7 +297,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         private PropertyDefinitionsPackageRegistry Store => (PropertyDefinitionsPackageRegistry)_registry.PropertyDefinitionsPackageRegistry;
 
         public IEnumerable<IPropertyQualifier> Qualifiers => _values.Keys.ToList();
-        public IPropertyValue GetValue(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Value : null;
+        // The value held for the qualifier; for a contract whose realization keeps no own values, the source's default value.
+        public IPropertyValue GetValue(IPropertyQualifier qualifier) =>
+            qualifier is IContractPropertySource source && GetRealization(source.Contract) is { OwnPropertyValues: false } ? source.DefaultPropertyValue
+            : _values.TryGetValue(qualifier, out var held) ? held.Value : null;
         public IMeasureUnit GetMeasureUnit(IPropertyQualifier qualifier) => _values.TryGetValue(qualifier, out var held) ? held.Unit : null;
 
         // The properties that hold a value.

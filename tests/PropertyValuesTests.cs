@@ -249,4 +249,23 @@ public class PropertyValuesTests
         Assert.Null(element.GetPropertyValue("THR"));
         Assert.False(row.IsAlive());
     }
+
+    [Fact]
+    public void RealizationWithoutOwnValuesShowsTheDefaultValueOfTheSource()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var standard = bolts.Bolt("Standard");
+        var element = bolts.Group.CreateElement("M8x40");
+        var realization = element.RealizeContract(bolts.Concept);
+        var source = bolts.Concept.GetConceptPropertySource("MRK");
+        source.DefaultPropertyValue = standard.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M10"));
+
+        realization.OwnPropertyValues = false;
+        Assert.Equal("M8", ((IStringPropertyValueData)element.GetProperty("MRK", bolts.Concept).Value).Value);
+        realization.OwnPropertyValues = true;
+        Assert.Equal("M10", ((IStringPropertyValueData)element.GetProperty("MRK", bolts.Concept).Value).Value);
+        Assert.Equal("M8", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
+    }
 }
