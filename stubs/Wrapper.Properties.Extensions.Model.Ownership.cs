@@ -411,6 +411,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             return true;
         }
 
+        // Gives a copy of the owner the contracts it realizes, and the values that the copy can hold and has none of yet.
+        public void CopyTo(OwnerPropertyValues copy, bool realizedContracts, bool values)
+        {
+            foreach (var contract in realizedContracts ? _realizations.Keys.ToList() : new List<IContract>())
+            {
+                copy.Realize(contract);
+            }
+            foreach (var qualifier in values ? Qualifiers : Enumerable.Empty<IPropertyQualifier>())
+            {
+                if (copy.GetValue(qualifier) == null && (qualifier.Contract == null || copy.RealizesAny(qualifier.Contract)))
+                {
+                    copy.Assign(qualifier, GetValue(qualifier), GetMeasureUnit(qualifier));
+                }
+            }
+        }
+
         // Lets go of every value, when the owner dies.
         public void Clear()
         {

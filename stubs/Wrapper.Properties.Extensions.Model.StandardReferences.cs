@@ -841,6 +841,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             var copy = (Element)target.CreateElement(nameOfTheCopy, _protection);
             copy.Description = Description;
             copy.Applicability = Applicability;
+            PropertyValues.CopyTo(copy.PropertyValues, options.HasFlag(ClassificationItemCopyingOptions.RealizedContracts), options.HasFlag(ClassificationItemCopyingOptions.PropertyValues));
             return copy;
         }
 

@@ -8,11 +8,6 @@ namespace FullMdm.Tests;
 
 public class ConceptsTests
 {
-    // Every logged change asks the security registry for the current user, which is not in the stand-in
-    // yet; until it is, the concept tests run with the event log switched off.
-    // Run once the property definitions package (h17) is merged in.
-    private const string NeedsPropertyDefinitions = "Needs the property definitions package";
-
     [Fact]
     public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
     {

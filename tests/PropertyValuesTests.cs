@@ -268,4 +268,26 @@ public class PropertyValuesTests
         Assert.Equal("M10", ((IStringPropertyValueData)element.GetProperty("MRK", bolts.Concept).Value).Value);
         Assert.Equal("M8", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
     }
+
+    [Fact]
+    public void CopyTakesRealizedContractsAndValuesOnlyWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Bolt("M8x40");
+        element.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        element.CreateOwnProperty(bolts.Count);
+
+        var bare = element.CopyTo(bolts.Group, "Bare");
+        var values = element.CopyTo(bolts.Group, "Values", Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationItemCopyingOptions.PropertyValues);
+        var full = element.CopyTo(bolts.Group, "Full", Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationItemCopyingOptions.PropertyValues
+            | Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationItemCopyingOptions.RealizedContracts);
+
+        Assert.False(bare.Realizes(bolts.Concept));
+        Assert.Null(bare.GetPropertyValue("CNT"));
+        Assert.Null(values.GetPropertyValue("MRK"));
+        Assert.NotNull(values.GetPropertyValue("CNT"));
+        Assert.Equal("M8", ((IStringPropertyValueData)full.GetPropertyValue("MRK")).Value);
+        Assert.Equal("Full", full.Name);
+    }
 }
