@@ -156,10 +156,34 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
         }
 
-        internal void RegisterAutoModifiedObject(IModelObject modifiedObject) => _autoModifiedObjects.Add(modifiedObject);
+        // What changes outside a transaction is in the store at once: it waits for no commit.
+        internal void RegisterAutoModifiedObject(IModelObject modifiedObject)
+        {
+            if (_transactions.Count > 0)
+            {
+                _autoModifiedObjects.Add(modifiedObject);
+            }
+        }
+
+        // An object made while a transaction is open counts as created until the last commit or rollback.
+        private readonly HashSet<IModelObject> _createdObjects = new HashSet<IModelObject>();
+
+        internal void RegisterCreatedObject(IModelObject createdObject)
+        {
+            if (_transactions.Count > 0)
+            {
+                _createdObjects.Add(createdObject);
+            }
+        }
+
+        internal bool IsCreated(IModelObject modelObject) => _createdObjects.Contains(modelObject);
 
         internal void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition)
         {
+            if (_transactions.Count == 0)
+            {
+                return;
+            }
             if (!_manualModifiedObjects.TryGetValue(modifiedObject, out var definitions))
             {
                 definitions = new HashSet<IModelObject>();
@@ -188,6 +212,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         private void ClearRegistered()
         {
+            _createdObjects.Clear();
             _autoModifiedObjects.Clear();
             _manualModifiedObjects.Clear();
             _autoSerialNumberOwners.Clear();
