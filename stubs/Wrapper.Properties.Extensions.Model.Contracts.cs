@@ -354,7 +354,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
 
         public IPropertyDefinition GetPropertyDefinition() => PropertySource.Definition;
         public IPropertyDefinition GetPropDef() => PropertySource.Definition;
-        public IAppointedFormula GetAppointedFormula(IFormulaAppointer formulaAppointer) => throw new NotSupportedException(nameof(GetAppointedFormula));
+        public IAppointedFormula GetAppointedFormula(IFormulaAppointer formulaAppointer) => formulaAppointer?.AppointedFormulas.FirstOrDefault(a => a.FormulaTargetQualifier == this);
 
         public void SetDisplayName(string newDisplayName)
         {

@@ -96,7 +96,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         public bool IsLinked => ContractPropertySource?.IsLinked ?? false;
         public bool IgnoreEvents => false;
         public ILinkedPropertyInfo LinkedPropertyInfo => null;
-        public IEvaluationPropertyInfo EvaluationPropertyInfo => null;
+        public IEvaluationPropertyInfo EvaluationPropertyInfo => _evaluation ??= new EvaluationPropertyInfo(Registry, this);
+        private EvaluationPropertyInfo _evaluation;
 
         public void Assign(IPropertyValueProxy propertyValueProxy, IMeasureUnit measureUnit = null) =>
             _values.Assign(Qualifier, (PropertyValueProxy)propertyValueProxy, DetectMeasureUnit(measureUnit));
@@ -109,7 +110,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
 
         public void DeleteValue() => _values.Assign(Qualifier, (IPropertyValue)null, null);
 
-        public void Evaluate() => throw new NotSupportedException(nameof(Evaluate));
+        public void Evaluate() => EvaluationPropertyInfo.Evaluate(null);
 
         internal void ValueChanged()
         {

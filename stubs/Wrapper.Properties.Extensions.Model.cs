@@ -258,7 +258,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public IOwnershipPackageRegistry OwnershipPackageRegistry => _ownership ??= new OwnershipPackageRegistry();
         private OwnershipPackageRegistry _ownership;
 
-        public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
+        public IFormulasPackageRegistry FormulasPackageRegistry => _formulas ??= new FormulasPackageRegistry(_common);
+        private FormulasPackageRegistry _formulas;
         public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
         private SearchPackageRegistry _search;
         public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));

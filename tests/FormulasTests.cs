@@ -1,0 +1,235 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class FormulasTests
+{
+    private const string NeedsElementValues = "Needs the element's value members (GetOwnerProperties, OwnerFormulaData, GetProperty) on OwnerPropertyValues, which h28 is connecting";
+
+    [Fact]
+    public void FormulaIsDefinedInAGroupWithParametersAndFoundByCode()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var pumps = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
+        var flows = pumps.CreateFormulaGroup("Flows");
+
+        var formula = flows.CreateFormula("Flow", "area * speed", "FLOW", "Volume per second");
+        var speed = formula.CreateParameter("speed", "[Speed]");
+        var area = formula.CreateParameter("area", "3.14 * r * r");
+
+        Assert.Equal(new[] { pumps }, objects.FormulaCatalog.FormulaGroups);
+        Assert.Equal(new[] { flows }, pumps.FormulaGroups);
+        Assert.Same(pumps, flows.ParentGroup);
+        Assert.Equal(new[] { formula }, flows.Formulas);
+        Assert.Equal(("Flow", "area * speed", "FLOW", "Volume per second"), (formula.WrapperFormula.Name, formula.Body, formula.Code, formula.WrapperFormula.Description));
+        Assert.Same(flows, formula.OwnerGroup);
+        Assert.Equal(new[] { speed, area }, formula.Parameters);
+        Assert.Equal((0, 1, "3.14 * r * r"), (speed.Position, area.Position, area.Body));
+        Assert.Same(formula, area.Formula);
+        Assert.Same(formula, objects.GetByCode<IFormula>("FLOW"));
+    }
+
+    [Fact]
+    public void ParametersAreReorderedByPositionAndDroppedWithTheirFormula()
+    {
+        using var host = FullMdmHost.Open();
+        var group = host.Session.Objects.FormulaCatalog.CreateFormulaGroup("Sizes");
+        var formula = group.CreateFormula("Volume", "a * b * c");
+        var a = formula.CreateParameter("a", "1");
+        var b = formula.CreateParameter("b", "2");
+        var c = formula.CreateParameter("c", "3");
+
+        c.Position = 0;
+        b.Delete();
+
+        Assert.Equal(new[] { c, a }, formula.Parameters);
+        Assert.Equal((0, 1), (c.Position, a.Position));
+        Assert.ThrowsAny<Exception>(() => formula.CreateParameter("two words", "1"));
+
+        formula.Delete();
+
+        Assert.False(c.IsAlive());
+        Assert.Empty(group.Formulas);
+    }
+
+    [Fact]
+    public void FormulaIsMovedAndCopiedBetweenGroups()
+    {
+        using var host = FullMdmHost.Open();
+        var catalog = host.Session.Objects.FormulaCatalog;
+        var first = catalog.CreateFormulaGroup("First");
+        var second = catalog.CreateFormulaGroup("Second");
+        var formula = first.CreateFormula("Sum", "x + 1", "SUM");
+        formula.CreateParameter("x", "2");
+
+        formula.MoveTo(first);
+        Assert.Equal(new[] { formula }, first.Formulas);
+        formula.MoveTo(second);
+        var copy = formula.CopyTo(first, "Sum copy");
+
+        Assert.Equal(new[] { formula }, second.Formulas);
+        Assert.Equal(new[] { copy }, first.Formulas);
+        Assert.Equal(("Sum copy", "x + 1", null), (copy.WrapperFormula.Name, copy.Body, copy.Code));
+        Assert.Equal("2", Assert.Single(copy.Parameters).Body);
+        Assert.NotSame(formula.Parameters[0], copy.Parameters[0]);
+        Assert.False(formula.CanMoveTo(second));
+        Assert.True(formula.CanMoveTo(first));
+
+        second.MoveTo(first);
+        Assert.Same(first, second.ParentGroup);
+        Assert.False(first.CanMoveTo(second));
+        second.MoveTo(catalog);
+        Assert.Null(second.ParentGroup);
+        Assert.Equal(new[] { first, second }, catalog.FormulaGroups);
+    }
+
+    [Fact]
+    public void FormulaAppointedToAGroupReachesItsSubGroupsUntilOverridden()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var formulas = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
+        var flow = formulas.CreateFormula("Flow", "1");
+        var other = formulas.CreateFormula("Other flow", "2");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Pumps");
+        var pumps = catalog.CreateGroup("Pumps");
+        var vanePumps = pumps.CreateGroup("Vane pumps");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW_PD"));
+        var source = pump.ContractPropertySources.Single();
+
+        var appointed = source.AddAppointedFormula(pumps, flow);
+
+        Assert.Same(flow, appointed.Formula);
+        Assert.Same(pumps, appointed.FormulaAppointer);
+        Assert.Same(source, appointed.FormulaTargetQualifier);
+        Assert.Equal(new[] { appointed }, pumps.AppointedFormulas);
+        Assert.Equal(new[] { appointed }, vanePumps.AllAppointedFormulas);
+        Assert.Empty(vanePumps.AppointedFormulas);
+        Assert.Equal(new IFormulaAppointer[] { pumps }, flow.AllAppointers);
+        Assert.Same(appointed, source.GetAppointedFormula(pumps));
+        Assert.Null(source.GetAppointedFormula(vanePumps));
+        Assert.False(pumps.CanAddAppointedFormula(source, other));
+        Assert.Null(pumps.AddAppointedFormula(source, other));
+
+        var overriding = vanePumps.AddAppointedFormula(source, other);
+        Assert.Equal(new[] { overriding }, vanePumps.AllAppointedFormulas);
+
+        appointed.Formula = other;
+        Assert.Empty(flow.AllAppointers);
+        Assert.Equal(new IFormulaAppointer[] { vanePumps, pumps }, other.AllAppointers);
+
+        other.Delete();
+        Assert.False(appointed.IsAlive());
+        Assert.Empty(pumps.AppointedFormulas);
+        Assert.Empty(vanePumps.AllAppointedFormulas);
+    }
+
+    [Fact]
+    public void AppointmentsGoWithTheirGroupAndFollowAGroupThatMoves()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Pumps");
+        var pumps = catalog.CreateGroup("Pumps");
+        var valves = catalog.CreateGroup("Valves");
+        var small = pumps.CreateGroup("Small");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW_PD"));
+        var appointed = pump.ContractPropertySources.Single().AddAppointedFormula(pumps, flow);
+        Assert.Equal(new[] { appointed }, small.AllAppointedFormulas);
+
+        small.MoveTo(valves);
+        Assert.Empty(small.AllAppointedFormulas);
+
+        pumps.Delete();
+        Assert.False(appointed.IsAlive());
+        Assert.Empty(flow.AllAppointers);
+    }
+
+    [Fact]
+    public void EvaluationOperationsRunOverAnAppointerWithoutOwners()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Pumps");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW_PD"));
+        pump.ContractPropertySources.Single().AddAppointedFormula(catalog, flow);
+
+        foreach (var operation in new[] { catalog.EvaluateFormulasAsync(), flow.EvaluateAsync() })
+        {
+            operation.Start();
+            operation.Wait();
+            operation.RethrowException();
+            Assert.True(operation.IsDone);
+        }
+    }
+
+    [Fact(Skip = NeedsElementValues)]
+    public void AppointedFormulaEvaluatesAnElementsPropertyFromItsParameters()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var data = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
+        var speedDefinition = data.CreateDoublePropertyDefinition("Speed", "SPEED");
+        var flowDefinition = data.CreateDoublePropertyDefinition("Flow", "FLOW");
+        var labelDefinition = data.CreateStringPropertyDefinition("Label", "LABEL");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(speedDefinition);
+        pump.CreatePropertySource(flowDefinition);
+        pump.CreatePropertySource(labelDefinition);
+        var flowSource = pump.ContractPropertySources.Single(s => s.DisplayName == "Flow");
+        var labelSource = pump.ContractPropertySources.Single(s => s.DisplayName == "Label");
+        var formulas = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
+        var flow = formulas.CreateFormula("Flow", "area * speed / 2");
+        flow.CreateParameter("area", "2 * (1 + 2)");
+        flow.CreateParameter("speed", "Speed");
+        var label = formulas.CreateFormula("Label", "\"Pump \" + Speed");
+        var group = objects.CreateReference("Parts").CreateCatalog("Pumps").CreateGroup("Pumps");
+        flowSource.AddAppointedFormula(group, flow);
+        labelSource.AddAppointedFormula(group, label);
+        var element = group.CreateElement("P-1");
+        element.RealizeContract(pump);
+        element.AssignPropertyValue(speedDefinition, pump, speedDefinition.CreateDoublePropertyValueData(4));
+
+        element.Evaluate();
+
+        Assert.Equal(12.0, ((IDoublePropertyValue)element.GetProperty("FLOW", pump).Value).Value);
+        Assert.Equal("Pump 4", ((IStringPropertyValue)element.GetProperty("LABEL", pump).Value).Value);
+        Assert.Same(flow, element.GetProperty("FLOW", pump).EvaluationPropertyInfo.AppointedFormula.Formula);
+    }
+
+    [Fact(Skip = NeedsElementValues)]
+    public void IncorrectBodiesAndSelfReferencesAreRefused()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var count = objects.PropDefCatalog.CreatePropDefGroup("Counts").CreateIntegerPropertyDefinition("Count", "COUNT");
+        var counter = objects.CreateConcept("Counter", "CNT");
+        counter.CreatePropertySource(count);
+        var source = counter.ContractPropertySources.Single();
+        var formulas = objects.FormulaCatalog.CreateFormulaGroup("Counts");
+        var element = objects.CreateReference("Parts").CreateCatalog("Counters").CreateGroup("Counters").CreateElement("C-1");
+        element.RealizeContract(counter);
+        element.AssignPropertyValue(count, counter, count.CreateIntegerPropertyValueData(5));
+        var property = element.GetProperty("COUNT", counter);
+
+        Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Bad", "(1 + 2").Evaluate(property));
+        Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Zero", "1 / (2 - 2)").Evaluate(property));
+        var next = formulas.CreateFormula("Next", "Count + 1");
+        Assert.ThrowsAny<Exception>(() => next.Evaluate(property));
+
+        source.SetFormula(element, next);
+        property.EvaluationPropertyInfo.UsePropertyValue = true;
+        property.Evaluate();
+
+        Assert.Equal(6, ((IIntegerPropertyValue)property.Value).Value);
+        Assert.Same(element.WrapperPropertyOwner, Assert.Single(next.WrapperFormula.InOwnerFormulas).FormulaOwner);
+    }
+}
