@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Runtime.CompilerServices;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Engine.Runtimemodel.Entity;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
@@ -115,6 +116,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         private readonly CommonModelRegistry _common;
         private FormulaCatalog _catalog;
+
+        // The roles of the owners under an appointer that an evaluation fetches ahead: their contract realizations and owner formulas.
+        static FormulasPackageRegistry()
+        {
+            foreach (var kind in new[] { "Element", "Group" })
+            {
+                RunTimeClass.Ensure(kind).AddRole("ContractRealizationData");
+                RunTimeClass.Ensure(kind).AddRole("OwnerFormulaData");
+            }
+        }
 
         public FormulasPackageRegistry(CommonModelRegistry common)
         {
@@ -273,8 +284,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         public string Code { get => _code; set { _code = value; Changed(nameof(Code)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string Body { get => _body; set { _body = value; Changed(nameof(Body)); } }
-        public IFormulaGroup OwnerGroup { get => _group; set => MoveTo(value); }
-        public IBaseGroup OwnerBaseGroup { get => _group; set => MoveTo(value as IFormulaGroup); }
+        public IFormulaGroup OwnerGroup { get => _group; set { if (value != _group) MoveTo(value); } }
+        public IBaseGroup OwnerBaseGroup { get => _group; set => OwnerGroup = value as IFormulaGroup; }
         public ModelCollection<IFormulaParameter> Parameters { get; }
         IModelCollection<IFormulaParameter> IFormula.Parameters => Parameters;
         public ModelCollection<IFormulaAppointer> AllAppointers { get; }
@@ -603,7 +614,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
     // The expressions of formula and parameter bodies: numbers, "strings", names and [names with spaces], + - * /,
     // unary minus and parentheses. A name is a parameter of the formula (its body evaluated in turn), else a property
-    // of the owner by its display name or its definition's code. '+' joins text when either side is text.
+    // of the owner by its display name or its definition's code (names ignore case). '+' joins text when either side is text.
     internal static class FormulaExpression
     {
         public static bool IsName(string name) =>
@@ -748,13 +759,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
             private object Name(string name)
             {
+                // Within a parameter's body its own name (and that of a parameter it is evaluated for) is the property's.
                 var parameter = _formula.Parameters.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase));
-                if (parameter != null)
+                if (parameter != null && _evaluating.Add(name))
                 {
-                    if (!_evaluating.Add(name))
-                    {
-                        throw new WrappersException($"The parameter '{name}' of the formula '{_formula.Name}' refers to itself.");
-                    }
                     try
                     {
                         return Run(parameter.Body);

@@ -6,7 +6,9 @@ namespace FullMdm.Tests;
 
 public class FormulasTests
 {
-    private const string NeedsElementValues = "Needs the element's value members (GetOwnerProperties, OwnerFormulaData, GetProperty) on OwnerPropertyValues, which h28 is connecting";
+    // Runs once the element's value members are on OwnerPropertyValues (h28), with GetOwnerProperties(...).GetFormulaProperties
+    // giving EvaluationPropertyInfo.FormulaProperties of its properties and OwnerFormulaData giving OwnerFormula.Of(element).
+    private const string NeedsElementValues = "Needs the element's value members on OwnerPropertyValues (h28)";
 
     [Fact]
     public void FormulaIsDefinedInAGroupWithParametersAndFoundByCode()
@@ -231,5 +233,37 @@ public class FormulasTests
 
         Assert.Equal(6, ((IIntegerPropertyValue)property.Value).Value);
         Assert.Same(element.WrapperPropertyOwner, Assert.Single(next.WrapperFormula.InOwnerFormulas).FormulaOwner);
+    }
+
+    [Fact(Skip = NeedsElementValues)]
+    public void AppointerAndFormulaOperationsEvaluateTheElementsBelow()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var data = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
+        var speed = data.CreateDoublePropertyDefinition("Speed", "SPEED");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(speed);
+        pump.CreatePropertySource(data.CreateDoublePropertyDefinition("Flow", "FLOW"));
+        var flow = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "Speed * 2");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Pumps");
+        pump.ContractPropertySources.Single(s => s.DisplayName == "Flow").AddAppointedFormula(catalog, flow);
+        var element = catalog.CreateGroup("Pumps").CreateGroup("Small").CreateElement("P-1");
+        element.RealizeContract(pump);
+        element.AssignPropertyValue(speed, pump, speed.CreateDoublePropertyValueData(3));
+
+        Run(catalog.EvaluateFormulasAsync());
+        Assert.Equal(6.0, ((IDoublePropertyValue)element.GetProperty("FLOW", pump).Value).Value);
+
+        element.AssignPropertyValue(speed, pump, speed.CreateDoublePropertyValueData(5));
+        Run(flow.EvaluateAsync());
+        Assert.Equal(10.0, ((IDoublePropertyValue)element.GetProperty("FLOW", pump).Value).Value);
+    }
+
+    private static void Run(IAsyncOperation operation)
+    {
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
     }
 }

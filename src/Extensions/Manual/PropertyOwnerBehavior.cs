@@ -105,12 +105,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             Func<IPropertyOwner, IContract, IContractRealization> realizeContract = (processingPropertyOwner, processingContract) =>
                 processingPropertyOwner.RealizeContract(processingContract);
 
-            // The contract is passed to the logger call and then realised again on the owner
-            // directly, whose result is the one returned.
-            logger.LogRealizingOwnContract(realizeContract, propertyOwner, contract?.WrapperContract);
-
             // A null contract is passed on as null; nothing here rejects it.
-            return propertyOwner.RealizeContract(contract?.WrapperContract);
+            return logger.LogRealizingOwnContract(realizeContract, propertyOwner, contract?.WrapperContract);
         }
 
         /// <summary>
