@@ -23,7 +23,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
 
         public FormulaTreeViewOptions Options { get; }
 
-        // The nodes: the catalog's groups, then each group's sub-groups and its formulas.
+        // The nodes: the catalog's groups, then each group's sub-groups and, with ShowCategories (the API's ShowFormulas), its formulas.
         protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             switch (parent)
@@ -31,7 +31,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
                 case null:
                     return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(_catalog.FormulaGroups);
                 case IFormulaGroup group:
-                    return ScopeItems.Items(group.FormulaGroups).Cast<object>().Concat(ScopeItems.Items(group.Formulas));
+                    return ScopeItems.Items(group.FormulaGroups).Cast<object>()
+                        .Concat(Options.HasFlag(FormulaTreeViewOptions.ShowCategories) ? ScopeItems.Items(group.Formulas) : Enumerable.Empty<object>());
                 default:
                     return Enumerable.Empty<object>();
             }

@@ -1,4 +1,5 @@
 using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
 
@@ -171,6 +172,22 @@ public class FormulasTests
             operation.RethrowException();
             Assert.True(operation.IsDone);
         }
+    }
+
+    [Fact(Skip = "Needs the tree views (h27): the stand-in's trees have no type id yet")]
+    public void FormulaTreeShowsGroupsAndTheirFormulasOnlyWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var pumps = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
+        var flows = pumps.CreateFormulaGroup("Flows");
+        var flow = pumps.CreateFormula("Flow", "1");
+
+        var tree = objects.CreateFormulaTree();
+        var pumpsNode = Assert.Single(tree.RootNode.Children);
+        Assert.Equal(new object[] { flows, flow }, pumpsNode.Children.Select(n => n.NodeObject));
+        var groupsOnly = objects.CreateFormulaTree(FormulaTreeOptions.None);
+        Assert.Equal(new object[] { flows }, Assert.Single(groupsOnly.RootNode.Children).Children.Select(n => n.NodeObject));
     }
 
     [Fact(Skip = NeedsElementValues)]
