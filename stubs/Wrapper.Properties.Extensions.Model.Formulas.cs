@@ -16,7 +16,9 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 {
@@ -120,7 +122,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         // The roles of the owners under an appointer that an evaluation fetches ahead: their contract realizations and owner formulas.
         static FormulasPackageRegistry()
         {
-            foreach (var kind in new[] { "Element", "Group" })
+            foreach (var kind in new[] { "Element", "Group", "Document", "Viewpoint" })
             {
                 RunTimeClass.Ensure(kind).AddRole("ContractRealizationData");
                 RunTimeClass.Ensure(kind).AddRole("OwnerFormulaData");
@@ -527,11 +529,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
             }
         }
 
-        // The appointed formula that applies to the owner's property: the one of the group that holds the element.
-        public static IAppointedFormula Find(IPropertyOwner owner, IFormulaTargetQualifier qualifier) =>
-            qualifier == null || (owner as IElement)?.OwnerGroup is not IFormulaAppointer appointer
+        // The appointed formula that applies to the owner's property: the one of the group that holds the element, document or viewpoint.
+        public static IAppointedFormula Find(IPropertyOwner owner, IFormulaTargetQualifier qualifier)
+        {
+            var group = owner switch { IElement element => element.OwnerGroup, IDocument document => document.OwnerGroup, IViewpoint viewpoint => viewpoint.OwnerGroup, _ => (object)null };
+            return qualifier == null || group is not IFormulaAppointer appointer
                 ? null
                 : appointer.AllAppointedFormulas.FirstOrDefault(a => a.FormulaTargetQualifier == qualifier);
+        }
     }
 
     // A formula set on a property of an owner itself.

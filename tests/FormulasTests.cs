@@ -155,6 +155,28 @@ public class FormulasTests
     }
 
     [Fact]
+    public void DocumentAndViewpointGroupsAppointFormulasToo()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
+        var reference = objects.CreateReference("Parts");
+        var drawings = reference.DocumentCatalog.CreateDocumentGroup("Drawings");
+        var assemblies = drawings.CreateDocumentGroup("Assemblies");
+        var views = reference.ViewpointCatalog.CreateViewpointGroup("Views");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW_PD"));
+        var source = pump.ContractPropertySources.Single();
+
+        var onDrawings = source.AddAppointedFormula(drawings, flow);
+        var onViews = source.AddAppointedFormula(views, flow);
+
+        Assert.Equal(new[] { onDrawings }, assemblies.AllAppointedFormulas);
+        Assert.Equal(new[] { onViews }, views.AppointedFormulas);
+        Assert.Equal(new IFormulaAppointer[] { drawings, views }, flow.AllAppointers);
+    }
+
+    [Fact]
     public void EvaluationOperationsRunOverAnAppointerWithoutOwners()
     {
         using var host = FullMdmHost.Open();
