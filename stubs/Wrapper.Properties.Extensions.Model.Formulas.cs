@@ -136,16 +136,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         public IFormulaCatalog FormulaCatalog => _catalog ??= new FormulaCatalog(_common);
 
-        public IFormula CreateFormula(Guid id, CoreObjectStorageType storageType, IFormulaGroup group, string name)
-        {
-            if (group is not FormulaGroup owner || !owner.IsAlive)
-            {
-                throw new WrappersException("A formula is made in a live formula group.");
-            }
-            var formula = new Formula(_common, id, owner, name) { StorageType = storageType };
-            owner.Formulas.Assign(owner.Formulas.Append(formula));
-            return formula;
-        }
+        public IFormula CreateFormula(Guid id, CoreObjectStorageType storageType, IFormulaGroup group, string name) =>
+            Formula.Create(_common, id, group as FormulaGroup, name, storageType);
 
         public IFormulaParameter CreateFormulaParameter(CoreObjectStorageType storageType, IFormula formula, string name) =>
             CreateFormulaParameter(Guid.NewGuid(), storageType, formula, name);
@@ -155,6 +147,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
             if (formula is not Formula owner || !owner.IsAlive)
             {
                 throw new WrappersException("A parameter is made in a live formula.");
+            }
+            if (!FormulaExpression.IsName(name))
+            {
+                throw new WrappersException($"'{name}' is not a parameter name: letters, digits and '_', not starting with a digit.");
             }
             return owner.AddParameter(new FormulaParameter(_common, id, owner, name) { StorageType = storageType });
         }
@@ -269,17 +265,29 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         private string _body;
         private FormulaGroup _group;
 
-        public Formula(CommonModelRegistry registry, Guid id, FormulaGroup group, string name) : base(registry, "Formula", id)
+        private Formula(CommonModelRegistry registry, Guid id, FormulaGroup group, string name) : base(registry, "Formula", id)
         {
-            if (string.IsNullOrWhiteSpace(name))
-            {
-                throw new WrappersException("A formula needs a name.");
-            }
             _group = group;
             _name = name;
             Parameters = new ModelCollection<IFormulaParameter>(registry.SubscriptionsManager);
             AllAppointers = new ModelCollection<IFormulaAppointer>(registry.SubscriptionsManager);
             InOwnerFormulas = new ModelCollection<IOwnerFormula>(registry.SubscriptionsManager);
+        }
+
+        // The group and name are checked before the formula is made, so that a refused one is not left in the store.
+        internal static Formula Create(CommonModelRegistry registry, Guid id, FormulaGroup group, string name, CoreObjectStorageType storageType)
+        {
+            if (group == null || !group.IsAlive)
+            {
+                throw new WrappersException("A formula is made in a live formula group.");
+            }
+            if (string.IsNullOrWhiteSpace(name))
+            {
+                throw new WrappersException("A formula needs a name.");
+            }
+            var formula = new Formula(registry, id, group, name) { StorageType = storageType };
+            group.Formulas.Assign(group.Formulas.Append(formula));
+            return formula;
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
@@ -326,13 +334,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         public IFormula CopyTo(IFormulaGroup formulaGroup, string nameOfCopy)
         {
-            if (formulaGroup is not FormulaGroup group || !group.IsAlive)
-            {
-                throw new WrappersException("A formula is copied to a live formula group.");
-            }
-            var copy = new Formula(Registry, Guid.NewGuid(), group, nameOfCopy) { Body = Body, Description = Description, StorageType = StorageType };
-            group.Formulas.Assign(group.Formulas.Append(copy));
-            foreach (FormulaParameter parameter in Parameters)
+            var copy = Create(Registry, Guid.NewGuid(), formulaGroup as FormulaGroup, nameOfCopy, StorageType);
+            (copy.Body, copy.Description) = (Body, Description);
+            foreach (var parameter in Parameters)
             {
                 copy.AddParameter(new FormulaParameter(Registry, Guid.NewGuid(), copy, parameter.Name) { Body = parameter.Body });
             }
@@ -380,10 +384,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         public FormulaParameter(CommonModelRegistry registry, Guid id, Formula formula, string name) : base(registry, "FormulaParameter", id)
         {
-            if (!FormulaExpression.IsName(name))
-            {
-                throw new WrappersException($"'{name}' is not a parameter name: letters, digits and '_', not starting with a digit.");
-            }
             Formula = formula;
             _name = name;
         }
@@ -563,6 +563,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
     {
         private readonly IProperty _property;
         private OwnerFormula _ownerFormula;
+        private IFormula _formula;
         private bool _usePropertyValue;
 
         public EvaluationPropertyInfo(CommonModelRegistry registry, IProperty property) : base(registry, "EvaluationPropertyInfo")
@@ -577,7 +578,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         public IFormula Formula
         {
-            get => (_ownerFormula?.Info == this) ? _formula : null;
+            get => _formula;
             set
             {
                 if (_formula is Formula old)
@@ -598,7 +599,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
                 Changed(nameof(Formula));
             }
         }
-        private IFormula _formula;
 
         public bool UsePropertyValue { get => _usePropertyValue; set { _usePropertyValue = value; Changed(nameof(UsePropertyValue)); } }
 
