@@ -29,10 +29,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas.TreeView
             switch (parent)
             {
                 case null:
-                    return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(_catalog.FormulaGroups);
+                    return _catalog == null ? Enumerable.Empty<object>() : ScopeItems.Items(Watch(_catalog.FormulaGroups));
                 case IFormulaGroup group:
-                    return ScopeItems.Items(group.FormulaGroups).Cast<object>()
-                        .Concat(Options.HasFlag(FormulaTreeViewOptions.ShowCategories) ? ScopeItems.Items(group.Formulas) : Enumerable.Empty<object>());
+                    return ScopeItems.Items(Watch(group.FormulaGroups)).Cast<object>()
+                        .Concat(Options.HasFlag(FormulaTreeViewOptions.ShowCategories) ? ScopeItems.Items(Watch(group.Formulas)) : Enumerable.Empty<object>());
                 default:
                     return Enumerable.Empty<object>();
             }

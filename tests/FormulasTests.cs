@@ -196,7 +196,7 @@ public class FormulasTests
         }
     }
 
-    [Fact(Skip = "Needs the tree views (h27): the stand-in's trees have no type id yet")]
+    [Fact]
     public void FormulaTreeShowsGroupsAndTheirFormulasOnlyWhenAsked()
     {
         using var host = FullMdmHost.Open();

@@ -105,7 +105,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             Func<IPropertyOwner, IContract, IContractRealization> realizeContract = (processingPropertyOwner, processingContract) =>
                 processingPropertyOwner.RealizeContract(processingContract);
 
-            // A null contract is passed on as null; nothing here rejects it.
+            // The realisation runs inside the logger call, and its result is returned as is. A null
+            // contract is passed on as null; nothing here rejects it.
             return logger.LogRealizingOwnContract(realizeContract, propertyOwner, contract?.WrapperContract);
         }
 
