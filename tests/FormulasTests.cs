@@ -246,32 +246,42 @@ public class FormulasTests
         Assert.Same(flow, element.GetProperty("FLOW", pump).EvaluationPropertyInfo.AppointedFormula.Formula);
     }
 
-    [Fact(Skip = NeedsElementValues)]
-    public void IncorrectBodiesAndSelfReferencesAreRefused()
+    [Fact]
+    public void FormulaSetOnATicketsPropertyEvaluatesItsParametersAndOwnValue()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
-        var count = objects.PropDefCatalog.CreatePropDefGroup("Counts").CreateIntegerPropertyDefinition("Count", "COUNT");
+        var data = objects.PropDefCatalog.CreatePropDefGroup("Counts");
+        var count = data.CreateIntegerPropertyDefinition("Count", "COUNT");
+        var label = data.CreateStringPropertyDefinition("Label", "LABEL");
         var counter = objects.CreateConcept("Counter", "CNT");
         counter.CreatePropertySource(count);
-        var source = counter.ContractPropertySources.Single();
+        counter.CreatePropertySource(label);
+        var countSource = counter.ContractPropertySources.Single(s => s.DisplayName == "Count");
+        var labelSource = counter.ContractPropertySources.Single(s => s.DisplayName == "Label");
         var formulas = objects.FormulaCatalog.CreateFormulaGroup("Counts");
-        var element = objects.CreateReference("Parts").CreateCatalog("Counters").CreateGroup("Counters").CreateElement("C-1");
-        element.RealizeContract(counter);
-        element.AssignPropertyValue(count, counter, count.CreateIntegerPropertyValueData(5));
-        var property = element.GetProperty("COUNT", counter);
+        var ticket = objects.TicketsManager.CreateTicket(objects.CreateReference("Parts").GetDefaultLocation());
+        ticket.RealizeContract(counter);
+        ticket.AssignPropertyValue(count, counter, count.CreateIntegerPropertyValueData(5));
+        var countProperty = ticket.GetProperty("COUNT", counter);
+        var next = formulas.CreateFormula("Next", "(count + step) * 2 - 1");
+        next.CreateParameter("step", "[Count] / 5");
+        var text = formulas.CreateFormula("Text", "\"No. \" + Count");
 
-        Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Bad", "(1 + 2").Evaluate(property));
-        Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Zero", "1 / (2 - 2)").Evaluate(property));
-        var next = formulas.CreateFormula("Next", "Count + 1");
-        Assert.ThrowsAny<Exception>(() => next.Evaluate(property));
+        Assert.Contains("own value", Assert.ThrowsAny<Exception>(() => next.Evaluate(countProperty)).Message);
+        countSource.SetFormula(ticket, next);
+        labelSource.SetFormula(ticket, text);
+        countProperty.EvaluationPropertyInfo.UsePropertyValue = true;
+        countProperty.Evaluate();
+        ticket.GetProperty("LABEL", counter).Evaluate();
 
-        source.SetFormula(element, next);
-        property.EvaluationPropertyInfo.UsePropertyValue = true;
-        property.Evaluate();
-
-        Assert.Equal(6, ((IIntegerPropertyValue)property.Value).Value);
-        Assert.Same(element.WrapperPropertyOwner, Assert.Single(next.WrapperFormula.InOwnerFormulas).FormulaOwner);
+        Assert.Equal(11, ((IIntegerPropertyValue)countProperty.Value).Value);
+        Assert.Equal("No. 11", ((IStringPropertyValue)ticket.GetProperty("LABEL", counter).Value).Value);
+        Assert.Same(next, countProperty.EvaluationPropertyInfo.Formula);
+        Assert.Same(ticket.WrapperPropertyOwner, Assert.Single(next.WrapperFormula.InOwnerFormulas).FormulaOwner);
+        Assert.Contains("')' is missing", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Open", "(1 + 2").Evaluate(countProperty)).Message);
+        Assert.Contains("divides by zero", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Zero", "1 / (2 - 2)").Evaluate(countProperty)).Message);
+        Assert.Contains("'Weight' is neither", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Unknown", "Weight * 2").Evaluate(countProperty)).Message);
     }
 
     [Fact(Skip = NeedsElementValues)]
