@@ -177,14 +177,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         public bool Contains(IPropertyOwner propertyOwner) =>
             propertyOwner != null && propertyOwner.AllContracts.OfType<IConcept>().Any(concept => concept.IsKindOf(this));
 
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Except));
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Intersect));
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Union));
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException(nameof(LinkedWith));
-        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class =>
-            throw new NotSupportedException(nameof(GetPropertyOwnerScopeItems));
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class => ScopeOperations.StoreItems<T>(Registry, this);
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
-            throw new NotSupportedException(nameof(GetScopeItems));
+            ScopeOperations.Batches<T>(this, cacheInformation);
 
         protected override IEnumerable<Contract> SuperContracts => _allSuperConcepts.Cast<Contract>().Reverse();
         protected override IEnumerable<Contract> SubContracts => _subConcepts.Cast<Contract>();

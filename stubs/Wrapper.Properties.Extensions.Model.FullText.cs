@@ -1,6 +1,10 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText.
 
+using System.Runtime.CompilerServices;
 using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Engine.Core.Entity;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
@@ -34,7 +38,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             _subscriptionsManager = subscriptionsManager;
             _ticketsModelRegistry = ticketsModelRegistry;
             IsActive = true;
-            Percent = 100;
+            Refresh();
         }
 
         public bool IsActive { get; private set; }
@@ -71,9 +75,49 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             }
         }
 
+        // Reads the texts of the indexable properties of every owner in the database again.
+        public void Refresh()
+        {
+            lock (_locker)
+            {
+                Busy = true;
+                Percent = 0;
+                _index.Clear();
+                var stores = FullTextDatabase.StoresOf(_propertiesModelRegistry).ToList();
+                foreach (var store in stores)
+                {
+                    var sources = store.ContractsPackageRegistry.AllIndexableContractPropertySources.Where(source => source.IsAlive).ToList();
+                    if (sources.Count == 0)
+                    {
+                        continue;
+                    }
+                    var owners = ((CommonModelRegistry)store.CommonModelRegistry).GetObjects<IPropertyOwner>()
+                        .Where(owner => owner.IsAlive && owner is not IPropertyOwnerScopeItem);
+                    foreach (var owner in owners)
+                    {
+                        foreach (var source in sources.Where(source => owner.AllContracts.Contains(source.Contract)))
+                        {
+                            Add(owner, source, TextOf(owner.GetProperty(source, true)?.Value?.ToProxy()));
+                        }
+                    }
+                }
+                Percent = 100;
+                Busy = false;
+            }
+        }
+
+        private static string TextOf(PropertyValueProxy proxy) => proxy switch
+        {
+            StringPropertyValueProxy text => text.Value,
+            RtfPropertyValueProxy rtf => rtf.PlainText,
+            null => null,
+            _ => proxy.ToString()
+        };
+
         // One group per searched word: the owners holding a word that starts with it, each with the properties that matched.
         public IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> Search(string searchText)
         {
+            Refresh();
             lock (_locker)
             {
                 return Words(searchText ?? string.Empty)
@@ -101,10 +145,45 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
                 .Distinct(StringComparer.OrdinalIgnoreCase);
     }
 
+    // The in-memory databases: the registries opened over each driver, so that a full-text manager on its own object space
+    // reads the same objects.
+    public static class FullTextDatabase
+    {
+        private static readonly ConditionalWeakTable<object, List<WeakReference<PropertiesModelRegistry>>> Databases =
+            new ConditionalWeakTable<object, List<WeakReference<PropertiesModelRegistry>>>();
+
+        public static void Register(PropertiesModelRegistry registry)
+        {
+            if (registry.ObjectSpace?.Driver == null)
+            {
+                return;
+            }
+            var list = Databases.GetOrCreateValue(registry.ObjectSpace.Driver);
+            lock (list)
+            {
+                list.Add(new WeakReference<PropertiesModelRegistry>(registry));
+            }
+        }
+
+        // The registries over the same database as the given one, the given one among them.
+        public static IEnumerable<PropertiesModelRegistry> StoresOf(IPropertiesModelRegistry registry)
+        {
+            var own = registry as PropertiesModelRegistry;
+            if (own?.ObjectSpace?.Driver == null || !Databases.TryGetValue(own.ObjectSpace.Driver, out var list))
+            {
+                return own == null ? Enumerable.Empty<PropertiesModelRegistry>() : new[] { own };
+            }
+            lock (list)
+            {
+                return list.Select(reference => reference.TryGetTarget(out var target) ? target : null).Where(target => target != null).ToList();
+            }
+        }
+    }
+
     // The owners found by a full-text search: those found for every searched word.
     public class FullTextSearchScope : IFullTextSearchScope
     {
-        private static int _lastObjectId;
+        private static readonly ObjectIdGenerator Ids = new ObjectIdGenerator();
         private readonly IPropertiesModelRegistry _propertiesModelRegistry;
         private readonly List<FoundItem> _items;
 
@@ -118,44 +197,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
         {
             _propertiesModelRegistry = propertiesModelRegistry;
             _items = items.ToList();
-            ObjectId = Interlocked.Increment(ref _lastObjectId);
+            TypeId = Ids.EnsureTypeId(nameof(FullTextSearchScope));
+            ObjectId = Ids.GetNextObjectId(TypeId);
         }
 
         public int ObjectId { get; }
 
-        public short TypeId => FoundItem.TypeIdOf(nameof(FullTextSearchScope));
+        public short TypeId { get; }
 
         public bool Contains(IPropertyOwner propertyOwner) => _items.Any(item => Equals(item.PropertyOwner, propertyOwner));
 
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) =>
-            new FullTextSearchScope(_propertiesModelRegistry, _items.Where(item => scope == null || !scope.Contains(item.PropertyOwner)));
-
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) =>
-            new FullTextSearchScope(_propertiesModelRegistry, _items.Where(item => scope != null && scope.Contains(item.PropertyOwner)));
-
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
-        {
-            var others = scope == null
-                ? Enumerable.Empty<FoundItem>()
-                : scope.GetPropertyOwnerScopeItems<IPropertyOwner>(false)
-                    .Where(item => !Contains(item.PropertyOwner))
-                    .Select(item => new FoundItem(item.PropertyOwner, item.PropertyQualifiers));
-            return new FullTextSearchScope(_propertiesModelRegistry, _items.Concat(others));
-        }
-
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) =>
-            throw new NotSupportedException(nameof(LinkedWith));
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
 
         public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class =>
             _items.Where(item => item.PropertyOwner is T);
 
-        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class
-        {
-            var items = cacheInformation == null
-                ? GetPropertyOwnerScopeItems<T>(false).ToList()
-                : cacheInformation.GetOrAdd((this, typeof(T)), () => GetPropertyOwnerScopeItems<T>(false).ToList());
-            yield return items;
-        }
+        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
+            ScopeOperations.Batches<T>(this, cacheInformation);
 
         private static IEnumerable<FoundItem> Intersect(IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groups)
         {
@@ -170,18 +231,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
 
         private sealed class FoundItem : IPropertyOwnerScopeItem
         {
-            private static readonly Dictionary<string, short> TypeIds = new Dictionary<string, short>();
-            private static int _lastObjectId;
-
             public FoundItem(IPropertyOwner propertyOwner, IEnumerable<IPropertyQualifier> propertyQualifiers)
             {
                 PropertyOwner = propertyOwner;
                 PropertyQualifiers = propertyQualifiers?.ToList() ?? new List<IPropertyQualifier>();
-                ObjectId = Interlocked.Increment(ref _lastObjectId);
+                TypeId = Ids.EnsureTypeId("PropertyOwnerScopeItem");
+                ObjectId = Ids.GetNextObjectId(TypeId);
             }
 
             public int ObjectId { get; }
-            public short TypeId => TypeIdOf(nameof(IPropertyOwnerScopeItem));
+            public short TypeId { get; }
             public Identifier Identifier => new Identifier(TypeId, ObjectId);
             public IPropertyOwner PropertyOwner { get; }
             public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
@@ -218,18 +277,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
             public void AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyOwner.AddDynamicProperty(contractPropertySource);
             public byte GetProtection() => PropertyOwner.GetProtection();
 
-            public static short TypeIdOf(string typeName)
-            {
-                lock (TypeIds)
-                {
-                    if (!TypeIds.TryGetValue(typeName, out var id))
-                    {
-                        id = (short)(TypeIds.Count + 1);
-                        TypeIds[typeName] = id;
-                    }
-                    return id;
-                }
-            }
         }
     }
 }

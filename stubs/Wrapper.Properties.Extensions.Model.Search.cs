@@ -16,7 +16,8 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model;
-using Welletec.Polynom.Engine.Core.Entity;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 {
@@ -195,15 +196,308 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         }
     }
 
-    // The in-memory search package: only the object search by one property value is in so far.
+    // Base of the search conditions: a condition is a scope of the owners it lets through.
+    public abstract class CustomCondition : ModelObject, ICustomCondition
+    {
+        private bool _enabled = true;
+
+        protected CustomCondition(CommonModelRegistry registry, string kind, Guid? id, CoreObjectStorageType storageType) : base(registry, kind, id)
+        {
+            StorageType = storageType;
+        }
+
+        public bool Enabled
+        {
+            get => _enabled;
+            set
+            {
+                if (_enabled != value)
+                {
+                    _enabled = value;
+                    Changed(nameof(Enabled));
+                }
+            }
+        }
+
+        // The complex condition this one is a part of.
+        public ComplexCondition Parent { get; internal set; }
+
+        public abstract bool Contains(IPropertyOwner propertyOwner);
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify) where T : class => ScopeOperations.StoreItems<T>(Registry, this);
+        public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
+            ScopeOperations.Batches<T>(this, cacheInformation);
+
+        protected override void OnDeleted() => Parent?.RemoveCondition(this);
+    }
+
+    // The conditions joined by AND (intersection) or by OR; a disabled part is left out, and no part left lets
+    // everything through under AND and nothing under OR.
+    public class ComplexCondition : CustomCondition, IComplexCondition
+    {
+        private readonly ModelCollection<ICustomCondition> _conditions;
+        private bool _intersectionType = true;
+
+        public ComplexCondition(CommonModelRegistry registry, Guid? id, CoreObjectStorageType storageType) : base(registry, "ComplexCondition", id, storageType)
+        {
+            _conditions = new ModelCollection<ICustomCondition>(registry.SubscriptionsManager);
+        }
+
+        public IModelCollection<ICustomCondition> Conditions => _conditions;
+        public ILinkDefinitionEnd LinkDefinitionEnd { get; set; }
+
+        public bool IntersectionType
+        {
+            get => _intersectionType;
+            set
+            {
+                if (_intersectionType != value)
+                {
+                    _intersectionType = value;
+                    Changed(nameof(IntersectionType));
+                }
+            }
+        }
+
+        public void AddCondition(ICustomCondition condition)
+        {
+            if (condition == null)
+            {
+                throw new ArgumentNullException(nameof(condition));
+            }
+            if (condition == this || (condition is ComplexCondition complex && complex.Holds(this)))
+            {
+                throw new WrappersException("A condition cannot be a part of itself.");
+            }
+            if (_conditions.Contains(condition))
+            {
+                return;
+            }
+            (condition as CustomCondition)?.Parent?.RemoveCondition(condition);
+            if (condition is CustomCondition custom)
+            {
+                custom.Parent = this;
+            }
+            _conditions.Assign(_conditions.Append(condition));
+        }
+
+        public bool RemoveCondition(ICustomCondition condition)
+        {
+            if (condition == null || !_conditions.Contains(condition))
+            {
+                return false;
+            }
+            if (condition is CustomCondition custom)
+            {
+                custom.Parent = null;
+            }
+            _conditions.Assign(_conditions.Where(c => c != condition));
+            return true;
+        }
+
+        public override bool Contains(IPropertyOwner propertyOwner)
+        {
+            var enabled = _conditions.Where(c => c.Enabled).ToList();
+            return propertyOwner != null && (IntersectionType ? enabled.All(c => c.Contains(propertyOwner)) : enabled.Any(c => c.Contains(propertyOwner)));
+        }
+
+        private bool Holds(ICustomCondition condition) =>
+            _conditions.Any(c => c == condition || (c is ComplexCondition complex && complex.Holds(condition)));
+
+        protected override void OnDeleted()
+        {
+            foreach (var condition in _conditions.ToList())
+            {
+                condition.Delete();
+            }
+            base.OnDeleted();
+        }
+    }
+
+    // One property compared with a value: the owners that have the contract (when given) and whose value of the
+    // definition, or of an object linked through the link definition end, passes the operation.
+    public class SimpleCondition : CustomCondition, ISimpleCondition
+    {
+        private readonly IPropertiesModelRegistry _properties;
+        private int _operation;
+        private int _options;
+
+        public SimpleCondition(IPropertiesModelRegistry properties, Guid? id, IContract contract, IPropertyDefinition definition,
+            ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType)
+            : base((CommonModelRegistry)properties.CommonModelRegistry, "SimpleCondition", id, storageType)
+        {
+            _properties = properties;
+            Contract = contract;
+            Definition = definition ?? throw new ArgumentNullException(nameof(definition));
+            SearchConditionTargetQualifier = targetQualifier;
+        }
+
+        public IContract Contract { get; }
+        public IPropertyDefinition Definition { get; }
+        public ILinkDefinitionEnd LinkDefinitionEnd { get; set; }
+        public ISearchConditionTargetQualifier SearchConditionTargetQualifier { get; }
+        public IComplexCondition ComplexCondition => Parent;
+
+        public int Operation
+        {
+            get => _operation;
+            set { _operation = value; Changed(nameof(Operation)); }
+        }
+
+        public int Options
+        {
+            get => _options;
+            set { _options = value; Changed(nameof(Options)); }
+        }
+
+        // The compared value is the condition's own property value of its definition.
+        private IProperty ValueProperty => _properties.OwnershipPackageRegistry.CreateProperty(this, Qualifier, OwnerPropertyOptions.RaiseEvents);
+        private IPropertyQualifier Qualifier => (SearchConditionTargetQualifier as IPropertyQualifier) ?? Definition;
+        public IPropertyValue Value => ValueProperty.Value;
+        public IPublisher AssignedPropValueProperty => ValueProperty;
+        public IPropertyDefinition GetPropertyDefinition() => Definition;
+
+        public override bool Contains(IPropertyOwner propertyOwner)
+        {
+            if (propertyOwner == null || (Contract != null && LinkDefinitionEnd == null && !propertyOwner.AllContracts.Contains(Contract)))
+            {
+                return false;
+            }
+            if (LinkDefinitionEnd == null)
+            {
+                return ConditionComparison.Passes(Definition.Type, Operation, Options, ValueOf(propertyOwner), Value?.ToProxy());
+            }
+            var linked = propertyOwner is ILinkable linkable ? linkable.GetLink(LinkDefinitionEnd) : null;
+            return linked != null && ScopeItems.Items(linked.LinkedItems).OfType<IPropertyOwner>()
+                .Any(item => (Contract == null || item.AllContracts.Contains(Contract))
+                             && ConditionComparison.Passes(Definition.Type, Operation, Options, ValueOf(item), Value?.ToProxy()));
+        }
+
+        private PropertyValueProxy ValueOf(IPropertyOwner owner)
+        {
+            var qualifier = Contract == null ? null : _properties.OwnershipPackageRegistry.DetectNotLinkedPropertyQualifier(Contract, Definition);
+            var value = qualifier == null ? owner.GetPropertyValue(Definition.Code) : owner.GetProperty(qualifier, true)?.Value;
+            return value?.ToProxy();
+        }
+
+        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
+    }
+
+    // Compares an owner's value with a condition's value by the operation named in the comparison enum of the definition's type.
+    public static class ConditionComparison
+    {
+        private static Type OperationsOf(PropertyDefinitionType type) => type switch
+        {
+            PropertyDefinitionType.Double => typeof(DoubleComparisonOperation),
+            PropertyDefinitionType.Integer => typeof(IntegerComparisonOperation),
+            PropertyDefinitionType.String or PropertyDefinitionType.Rtf => typeof(StringBasedComparisonOperation),
+            PropertyDefinitionType.Boolean => typeof(BooleanComparisonOperation),
+            PropertyDefinitionType.Color => typeof(ColorComparisonOperation),
+            PropertyDefinitionType.Optic => typeof(OpticalComparisonOperation),
+            PropertyDefinitionType.DateTime => typeof(DateTimeComparisonOperation),
+            PropertyDefinitionType.Image => typeof(ImageComparisonOperation),
+            PropertyDefinitionType.Enum => typeof(EnumComparisonOperation),
+            PropertyDefinitionType.ENumSet or PropertyDefinitionType.Set => typeof(SetComparisonOperation),
+            PropertyDefinitionType.Binary => typeof(BinaryComparisonOperation),
+            PropertyDefinitionType.Guid => typeof(GuidComparisonOperation),
+            PropertyDefinitionType.EnumBool => typeof(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumBoolComparisonOperation),
+            PropertyDefinitionType.EnumDouble => typeof(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumDoubleComparisonOperation),
+            PropertyDefinitionType.EnumInt => typeof(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumIntComparisonOperation),
+            PropertyDefinitionType.EnumString => typeof(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumStringComparisonOperation),
+            _ => throw new NotSupportedException("Conditions on " + type + " properties")
+        };
+
+        public static bool Passes(PropertyDefinitionType type, int operation, int options, PropertyValueProxy own, PropertyValueProxy wanted)
+        {
+            var name = Enum.GetName(OperationsOf(type), operation);
+            var caseSensitive = (type is PropertyDefinitionType.String or PropertyDefinitionType.Rtf or PropertyDefinitionType.Enum or PropertyDefinitionType.ENumSet
+                or PropertyDefinitionType.Set) && (options & 1) != 0;
+            var comparison = caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            var ownText = TextOf(own);
+            var wantedText = TextOf(wanted);
+            switch (name)
+            {
+                case "AnyValue": return own != null;
+                case "NullValue": return own == null;
+                case "None": return true;
+            }
+            if (own == null || wanted == null)
+            {
+                return name is "NotEqual" or "NotContains" or "IsNotContained" && (own != null || wanted != null);
+            }
+            return name switch
+            {
+                "Equal" => ownText != null ? string.Equals(ownText, wantedText, comparison) : Equals(own, wanted),
+                "NotEqual" => ownText != null ? !string.Equals(ownText, wantedText, comparison) : !Equals(own, wanted),
+                "Contains" => (ownText ?? own.ToString()).Contains(wantedText ?? wanted.ToString(), comparison),
+                "NotContains" => !(ownText ?? own.ToString()).Contains(wantedText ?? wanted.ToString(), comparison),
+                "IsContained" => (wantedText ?? wanted.ToString()).Contains(ownText ?? own.ToString(), comparison),
+                "IsNotContained" => !(wantedText ?? wanted.ToString()).Contains(ownText ?? own.ToString(), comparison),
+                "StartsWith" => ownText != null && ownText.StartsWith(wantedText ?? string.Empty, comparison),
+                "EndsWith" => ownText != null && ownText.EndsWith(wantedText ?? string.Empty, comparison),
+                "Greater" => Compare(own, wanted) > 0,
+                "GreaterOrEqual" => Compare(own, wanted) >= 0,
+                "Less" => Compare(own, wanted) < 0,
+                "LessOrEqual" => Compare(own, wanted) <= 0,
+                _ => throw new NotSupportedException("The comparison " + name)
+            };
+        }
+
+        private static string TextOf(PropertyValueProxy proxy) => proxy switch
+        {
+            StringPropertyValueProxy text => text.Value,
+            RtfPropertyValueProxy rtf => rtf.PlainText,
+            _ => null
+        };
+
+        private static int Compare(PropertyValueProxy own, PropertyValueProxy wanted)
+        {
+            var ownValue = own.GetType().GetProperty("Value")?.GetValue(own) as IComparable;
+            var wantedValue = wanted.GetType().GetProperty("Value")?.GetValue(wanted);
+            if (ownValue == null || wantedValue == null || ownValue.GetType() != wantedValue.GetType())
+            {
+                throw new NotSupportedException("Ordering of " + own.GetType().Name);
+            }
+            return ownValue.CompareTo(wantedValue);
+        }
+    }
+
+    // The in-memory search package: conditions, and the object search by one property value.
     public class SearchPackageRegistry : ISearchPackageRegistry
     {
         private readonly CommonModelRegistry _common;
+        private readonly IPropertiesModelRegistry _properties;
 
-        public SearchPackageRegistry(CommonModelRegistry common)
+        public SearchPackageRegistry(CommonModelRegistry common, IPropertiesModelRegistry properties)
         {
             _common = common;
+            _properties = properties;
         }
+
+        public IComplexCondition CreateComplexCondition(CoreObjectStorageType storageType) => new ComplexCondition(_common, null, storageType);
+        public IComplexCondition CreateComplexCondition(Guid id, CoreObjectStorageType storageType) => new ComplexCondition(_common, id, storageType);
+        public ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            new SimpleCondition(_properties, null, contract, definition, null, storageType);
+        public ISimpleCondition CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            new SimpleCondition(_properties, id, contract, definition, null, storageType);
+        public ISimpleCondition CreateSimpleCondition(IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            new SimpleCondition(_properties, null, null, definition, null, storageType);
+        public ISimpleCondition CreateSimpleCondition(Guid id, IPropertyDefinition definition, CoreObjectStorageType storageType) =>
+            new SimpleCondition(_properties, id, null, definition, null, storageType);
+        public ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) =>
+            CreateSimpleCondition(null, targetQualifier, storageType);
+
+        public ISimpleCondition CreateSimpleCondition(Guid? id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType)
+        {
+            var qualifier = targetQualifier as IPropertyQualifier ?? throw new NotSupportedException("Conditions on " + targetQualifier?.GetType().Name);
+            return new SimpleCondition(_properties, id, qualifier.Contract, qualifier.GetPropDef(), targetQualifier, storageType);
+        }
+
+        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) =>
+            CreateSimpleCondition((Guid?)id, targetQualifier, storageType);
 
         // The owners that realize the contract and whose value of the definition matches the value.
         public IObjectsSearch SearchObjects(IContract contract, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, ConditionOperation operation,
@@ -231,14 +525,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         }
 
         // Members that none of this project's jobs reach.
-        IComplexCondition ISearchPackageRegistry.CreateComplexCondition(CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
-        IComplexCondition ISearchPackageRegistry.CreateComplexCondition(Guid id, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateComplexCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, IContract contract, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, IPropertyDefinition definition, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
-        ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateSimpleCondition");
         IStoredCondition ISearchPackageRegistry.CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) => throw new NotSupportedException("CreateStoredCondition");
         ICompatibilityConditionForElement ISearchPackageRegistry.CreateCompatibilityConditionForElement(ILinkDefinitionEnd linkDefinitionEnd, IElement element, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForElement");
         ICompatibilityConditionForPropValue ISearchPackageRegistry.CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) => throw new NotSupportedException("CreateCompatibilityConditionForPropValue");

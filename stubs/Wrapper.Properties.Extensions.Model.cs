@@ -226,6 +226,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         {
             _common = common;
             ObjectSpace = objectSpace;
+            FullTextDatabase.Register(this);
         }
 
         public IObjectSpace ObjectSpace { get; }
@@ -248,9 +249,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         private StandardReferencesPackageRegistry _standardReferences;
         public IOwnershipPackageRegistry OwnershipPackageRegistry => throw new NotSupportedException(nameof(OwnershipPackageRegistry));
         public IFormulasPackageRegistry FormulasPackageRegistry => throw new NotSupportedException(nameof(FormulasPackageRegistry));
-        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
+        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common, this);
         private SearchPackageRegistry _search;
-        public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
+        public IScopesPackageRegistry ScopesPackageRegistry => _scopes ??= new ScopesPackageRegistry();
+        private ScopesPackageRegistry _scopes;
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => throw new NotSupportedException(nameof(RestrictedListPackageRegistry));
         public IMdmPackageRegistry MdmPackageRegistry => throw new NotSupportedException(nameof(MdmPackageRegistry));
         public IDefinitionsSecurity DefinitionsSecurity => _definitionsSecurity ??= new DefinitionsSecurity(_common);

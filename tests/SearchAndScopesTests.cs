@@ -1,0 +1,140 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class SearchAndScopesTests
+{
+    private static (ICatalog Catalog, IGroup Bolts, IGroup Nuts) Parts(FullMdmHost host)
+    {
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var nuts = catalog.CreateGroup("Nuts");
+        bolts.CreateElement("M8x40");
+        bolts.CreateElement("M8x50");
+        nuts.CreateElement("M8");
+        return (catalog, bolts, nuts);
+    }
+
+    private static string[] Names(IPropertyOwnerScope scope) => scope.GetEnumerable<IElement>().Select(e => e.Name).OrderBy(n => n).ToArray();
+
+    [Fact]
+    public void NamedScopeHoldsTheGivenOwners()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+        var picked = new IPropertyOwner[] { bolts.Elements[0], nuts.Elements[0] };
+
+        var scope = host.Session.Objects.CreateNamedPropertyOwnerScope(picked, "Picked");
+
+        Assert.Equal("Picked", scope.Name);
+        Assert.Equal(new[] { "M8", "M8x40" }, Names(scope));
+        Assert.True(scope.Contains(nuts.Elements[0]));
+        Assert.False(scope.Contains(bolts.Elements[1]));
+        Assert.Equal(ObjectType.NamedPropertyOwnerScope, scope.Identifier.ObjectType);
+    }
+
+    [Fact]
+    public void CatalogsGroupsAndScopesCombine()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, bolts, nuts) = Parts(host);
+        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { bolts.Elements[1], nuts.Elements[0] });
+
+        var union = bolts.Union(nuts);
+        var except = catalog.Except(bolts);
+        var intersect = catalog.Intersect(named);
+
+        Assert.IsAssignableFrom<IUnionPropertyOwnerScope>(union);
+        Assert.Equal(new[] { "M8", "M8x40", "M8x50" }, Names(union));
+        Assert.Equal(new[] { "M8" }, Names(except));
+        Assert.Equal(new[] { "M8", "M8x50" }, Names(intersect));
+        Assert.Equal(new[] { "M8x50" }, Names(intersect.Except(nuts).Intersect(bolts)));
+    }
+
+    [Fact]
+    public void CombinedScopeFollowsLaterChangesAndCollectsItems()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, bolts, nuts) = Parts(host);
+        var except = catalog.Except(nuts);
+
+        bolts.CreateElement("M10x60");
+        bolts.Elements.Single(e => e.Name == "M8x40").Delete();
+
+        Assert.Equal(new[] { "M10x60", "M8x50" }, except.ToCollection<IElement>().Select(e => e.Name).OrderBy(n => n));
+        var items = except.GetPropertyOwnerScopeItems<IElement>();
+        Assert.All(items, item => Assert.Equal(ObjectType.PropertyOwnerScopeItem, item.Identifier.ObjectType));
+        Assert.Equal(new[] { "M10x60", "M8x50" }, items.Select(item => ((IElement)item.PropertyOwner).Name).OrderBy(n => n));
+    }
+
+    [Fact]
+    public void ReferenceScopeHoldsTheElementsOfItsCatalogs()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, _, _) = Parts(host);
+        var other = host.Session.Objects.CreateReference("Tools").CreateCatalog("Hand tools").CreateGroup("Wrenches");
+        other.CreateElement("Wrench 13");
+
+        var reference = catalog.Reference;
+
+        Assert.Equal(new[] { "M8", "M8x40", "M8x50", "Wrench 13" }, Names(reference.Union(other)));
+        Assert.Empty(Names(reference.Intersect(other)));
+    }
+
+    [Fact]
+    public void ScopeTreesAreOfferedOfTheManagedKinds()
+    {
+        using var host = FullMdmHost.Open();
+
+        var trees = host.Session.Objects.GetScopeTrees(ScopeTreeOptions.None);
+
+        Assert.Equal(new[] { ScopeTreeKind.ManagedScopes, ScopeTreeKind.Concepts, ScopeTreeKind.References }, trees.Select(t => t.Kind).OrderBy(k => k));
+    }
+
+    [Fact]
+    public void ComplexConditionJoinsItsEnabledParts()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, _) = Parts(host);
+        var element = bolts.Elements[0];
+        var objects = host.Session.Objects;
+        var inner = objects.CreateComplexCondition(IntersectionType.And);
+        var outer = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { inner });
+
+        Assert.Equal(IntersectionType.Or, outer.IntersectionType);
+        Assert.Same(inner, Assert.Single(outer.Conditions));
+        Assert.True(inner.Contains(element));
+        Assert.True(outer.Contains(element));
+
+        inner.Enabled = false;
+        Assert.False(outer.Contains(element));
+
+        outer.IntersectionType = IntersectionType.And;
+        Assert.True(outer.Contains(element));
+        Assert.Contains(outer.GetEnumerable<IElement>(), e => e.Name == "M8x40");
+    }
+
+    [Fact]
+    public void ConditionsAreRemovedAndCannotHoldThemselves()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var inner = objects.CreateComplexCondition(IntersectionType.And);
+        var outer = objects.CreateComplexCondition(IntersectionType.And, new ICondition[] { inner });
+
+        Assert.ThrowsAny<Exception>(() => inner.AddCondition(outer));
+        Assert.ThrowsAny<Exception>(() => outer.AddCondition(outer));
+
+        inner.Delete();
+        Assert.Empty(outer.Conditions);
+        Assert.False(outer.RemoveCondition(inner));
+    }
+
+    [Fact(Skip = "Needs property definitions and values")]
+    public void SimpleConditionFindsTheOwnersWithTheValue()
+    {
+    }
+}
