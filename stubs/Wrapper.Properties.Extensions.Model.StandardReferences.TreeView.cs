@@ -135,11 +135,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     }
 
     // A classification tree limited to the scopes added to its items source.
-    public class ScopeClassificationTree : ClassificationTree
+    public class ScopeClassificationTree : ClassificationTree, Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
     {
         public ScopeClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, ClassificationTreeOptions options)
             : base(registry, subscriptionsManager, null, options, new ClassificationTreeItemsSource())
         {
         }
+
+        // A scope classification tree is identified as one of its own kind.
+        public new short TypeId => new Welletec.Polynom.Engine.Core.Entity.ObjectSpace.ObjectIdGenerator().EnsureTypeId(nameof(ScopeClassificationTree));
+        short Welletec.Polynom.Engine.Common.Interfaces.IIdentificable.TypeId => TypeId;
+
+        // A scope that is no reference, catalog or group shows the elements it holds.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent) =>
+            parent is IPropertyOwnerScope scope && parent is not IReference && parent is not IGroupOwner
+                ? scope.GetPropertyOwnerScopeItems<IElement>(false).Select(item => item.PropertyOwner).Cast<object>().ToList()
+                : base.GetChildNodeObjects(parent);
     }
 }

@@ -27,5 +27,25 @@ public class FullTextTests
     [Fact(Skip = "Needs property definitions and values")]
     public void IndexFindsOwnersByTheWordsOfTheirIndexableValues()
     {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        var bolt = group.CreateElement("M8x40");
+        var other = group.CreateElement("M8x50");
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var part = objects.CreateConcept("Part", "PRT");
+        var source = part.CreatePropertySource(label);
+        part.GetConceptPropertySource(source).IsIndexable = true;
+        group.AddAppointedConcept(part);
+        label.AssignStringPropertyValue(bolt, part, "Zinc plated hex bolt");
+        label.AssignStringPropertyValue(other, part, "Brass bolt");
+        host.Session.LoadFullTextIndexAsync().Execute();
+
+        Assert.Equal(new[] { "M8x40" }, host.Session.FullTextIndex.Search("zin BOLT").GetEnumerable<IElement>().Select(e => e.Name));
+        Assert.Equal(2, host.Session.Objects.Search("bolt").GetEnumerable<IElement>().Count());
+        Assert.Empty(host.Session.FullTextIndex.Search("zinc brass").GetEnumerable<IElement>());
+
+        label.AssignStringPropertyValue(bolt, part, "Steel bolt");
+        Assert.Empty(host.Session.FullTextIndex.Search("zinc").GetEnumerable<IElement>());
     }
 }

@@ -71,6 +71,21 @@ public class SearchAndScopesTests
     }
 
     [Fact]
+    public void ScopeOfGroupsGivesGroupsOnlyWhenGroupsAreAskedFor()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+
+        var scope = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { bolts, nuts.Elements[0] });
+
+        Assert.Equal(new[] { "Bolts" }, scope.GetEnumerable<IGroup>().Select(g => g.Name));
+        Assert.Equal(new[] { "Bolts" }, scope.ToCollection<IGroup>().Select(g => g.Name));
+        Assert.Equal(new[] { "Bolts" }, scope.GetPropertyOwnerScopeItems<IGroup>().Select(i => ((IGroup)i.PropertyOwner).Name));
+        Assert.Equal(new[] { "M8" }, Names(scope));
+        Assert.Equal(2, scope.GetPropertyOwnerScopeItems<IPropertyOwner>().Count());
+    }
+
+    [Fact]
     public void ReferenceScopeHoldsTheElementsOfItsCatalogs()
     {
         using var host = FullMdmHost.Open();
@@ -94,6 +109,22 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { ScopeTreeKind.ManagedScopes, ScopeTreeKind.Concepts, ScopeTreeKind.References }, trees.Select(t => t.Kind).OrderBy(k => k));
     }
 
+    [Fact(Skip = "Needs tree nodes with their own identity (tree views)")]
+    public void ScopeClassificationTreeShowsTheScopesAndWhatTheyHold()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, bolts, nuts) = Parts(host);
+        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { nuts.Elements[0] }, "Picked");
+
+        var tree = host.Session.Objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { catalog, named });
+
+        var roots = tree.RootNode.Children;
+        Assert.Equal(2, roots.Count);
+        Assert.Equal(new[] { "Bolts", "Nuts" }, roots[0].Children.Select(n => n.DisplayName));
+        Assert.Equal(new[] { "M8x40", "M8x50" }, roots[0].Children[0].Children.Select(n => n.DisplayName));
+        Assert.Equal("M8", Assert.Single(roots[1].Children).DisplayName);
+    }
+
     [Fact]
     public void ComplexConditionJoinsItsEnabledParts()
     {
@@ -102,8 +133,10 @@ public class SearchAndScopesTests
         var element = bolts.Elements[0];
         var objects = host.Session.Objects;
         var inner = objects.CreateComplexCondition(IntersectionType.And);
-        var outer = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { inner });
+        var id = Guid.NewGuid();
+        var outer = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { inner }, id);
 
+        Assert.Equal(id, outer.Id);
         Assert.Equal(IntersectionType.Or, outer.IntersectionType);
         Assert.Same(inner, Assert.Single(outer.Conditions));
         Assert.True(inner.Contains(element));
@@ -136,5 +169,42 @@ public class SearchAndScopesTests
     [Fact(Skip = "Needs property definitions and values")]
     public void SimpleConditionFindsTheOwnersWithTheValue()
     {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, nuts) = Parts(host);
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var part = objects.CreateConcept("Part", "PRT");
+        part.CreatePropertySource(label);
+        catalog.AddAppointedConcept(part);
+        label.AssignStringPropertyValue(bolts.Elements[0], part, "Zinc plated");
+        label.AssignStringPropertyValue(nuts.Elements[0], part, "zinc");
+
+        var condition = objects.CreateSimpleCondition(part, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("ZINC"));
+
+        Assert.Equal((int)StringCompareOperation.StartsWith, condition.Operation);
+        Assert.Equal(new[] { "M8", "M8x40" }, Names(condition.Intersect(catalog)));
+        condition.Options = (int)StringCompareOptions.CaseSensitive;
+        Assert.Empty(condition.GetEnumerable<IElement>());
+        condition.Options = (int)StringCompareOptions.None;
+        condition.Operation = (int)StringCompareOperation.Equal;
+        Assert.Equal(new[] { "M8" }, Names(catalog.Intersect(condition)));
+        var both = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { condition });
+        both.CreateSimpleCondition(part, label, (int)StringCompareOperation.NullValue, null);
+        Assert.Equal(new[] { "M8", "M8x50" }, Names(both));
+    }
+
+    [Fact(Skip = "Needs property values and ownership (element contracts)")]
+    public void ConceptScopeHoldsTheOwnersOfTheConceptAndItsSubConcepts()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (_, bolts, nuts) = Parts(host);
+        var part = objects.CreateConcept("Part", "PRT");
+        var bolt = part.CreateSubConcept("Bolt", "BLT");
+        bolts.AddAppointedConcept(bolt);
+        nuts.AddAppointedConcept(part);
+
+        Assert.Equal(new[] { "M8", "M8x40", "M8x50" }, Names(part));
+        Assert.Equal(new[] { "M8" }, Names(part.Except(bolt)));
     }
 }
