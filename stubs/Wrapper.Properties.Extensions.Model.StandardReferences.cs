@@ -213,6 +213,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         // The item publishes the changes of its own data.
         public IPublisher Data => this;
 
+        // A catalog or a group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location((ILocateableApiObject)this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
+
         // Every element in the node and below it, each once.
         public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
@@ -257,6 +261,44 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _name = name;
             _catalogs = new ModelCollection<ICatalog>(registry.SubscriptionsManager);
             _entries = new ModelCollection<IReferenceEntry>(registry.SubscriptionsManager);
+            _documentCatalog = new DocumentCatalog(registry, this, Guid.NewGuid());
+            _viewpointCatalog = new ViewpointCatalog(registry, this, Guid.NewGuid());
+        }
+
+        // The reference comes with its own document and viewpoint catalogs; a deleted one may be made anew.
+        private IDocumentCatalog _documentCatalog;
+        private IViewpointCatalog _viewpointCatalog;
+        public IDocumentCatalog DocumentCatalog => _documentCatalog;
+        public IViewpointCatalog ViewpointCatalog => _viewpointCatalog;
+        public IDocumentCatalog CreateDocumentCatalog(Guid id)
+        {
+            if (_documentCatalog != null)
+            {
+                throw new WrappersException("The reference has a document catalog already.");
+            }
+            return _documentCatalog = new DocumentCatalog(Registry, this, id);
+        }
+
+        public IViewpointCatalog CreateViewpointCatalog(Guid id)
+        {
+            if (_viewpointCatalog != null)
+            {
+                throw new WrappersException("The reference has a viewpoint catalog already.");
+            }
+            return _viewpointCatalog = new ViewpointCatalog(Registry, this, id);
+        }
+
+        // A deleted catalog leaves the reference without one.
+        internal void ForgetCatalog(IModelObject catalog)
+        {
+            if (catalog == _documentCatalog)
+            {
+                _documentCatalog = null;
+            }
+            if (catalog == _viewpointCatalog)
+            {
+                _viewpointCatalog = null;
+            }
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
@@ -266,6 +308,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IModelCollection<IReferenceEntry> Entries => _entries;
         public IReference StructureItemReference => this;
         public IPublisher Data => this;
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public ICatalog CreateCatalog(Guid id, string name)
         {
@@ -306,6 +350,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                 catalog.Delete();
             }
             _security?.Delete();
+            _documentCatalog?.Delete();
+            _viewpointCatalog?.Delete();
             _all.Remove(this);
         }
 
@@ -313,18 +359,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         private ReferenceSecurity _security;
 
         // Members that none of this project's jobs reach.
-        IDocumentCatalog IReference.DocumentCatalog { get => throw new NotSupportedException("DocumentCatalog"); }
-        IViewpointCatalog IReference.ViewpointCatalog { get => throw new NotSupportedException("ViewpointCatalog"); }
-        IDocumentCatalog IReference.CreateDocumentCatalog(Guid id) => throw new NotSupportedException("CreateDocumentCatalog");
-        IViewpointCatalog IReference.CreateViewpointCatalog(Guid id) => throw new NotSupportedException("CreateViewpointCatalog");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Catalog : StructureNode, ICatalog
@@ -387,11 +427,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -401,8 +441,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
@@ -447,7 +485,32 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_elements.Where(e => e.Applicability != ApplicabilityKind.Forbidden)));
 
         public ApplicabilityKind Applicability { get => _applicability; set { _applicability = value; Changed(nameof(Applicability)); } }
-        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; Changed(nameof(HasElementFactory)); } }
+        public bool HasElementFactory { get => _hasElementFactory; set { _hasElementFactory = value; SetElementFactory(value); Changed(nameof(HasElementFactory)); } }
+
+        // A group that has an element factory holds one; taking the flag away deletes it.
+        private ElementFactory _elementFactory;
+        public IElementFactory ElementFactory => _elementFactory;
+
+        private void SetElementFactory(bool has)
+        {
+            if (has && _elementFactory == null)
+            {
+                _elementFactory = new ElementFactory(Registry, this);
+            }
+            else if (!has)
+            {
+                _elementFactory?.Delete();
+            }
+        }
+
+        internal void ForgetElementFactory(ElementFactory factory)
+        {
+            if (_elementFactory == factory)
+            {
+                _elementFactory = null;
+                _hasElementFactory = false;
+            }
+        }
 
         public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, _catalog, this);
 
@@ -651,14 +714,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        IElementFactory IGroup.ElementFactory { get => throw new NotSupportedException("ElementFactory"); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas { get => throw new NotSupportedException("AppointedFormulas"); }
         IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas { get => throw new NotSupportedException("AllAppointedFormulas"); }
         IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers { get => throw new NotSupportedException("SubFormulaAppointers"); }
@@ -692,8 +754,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
@@ -701,8 +763,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Element : ModelObject, IElement
@@ -733,6 +793,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IGroup OwnerGroup => _ownerGroup;
         public IElement LinkedElement => this;
         public IModelCollection<IStringAttribute> ExtraLocations => _extraLocations;
+
+        // An element is located in its owner group.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_ownerGroup, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public IBaseGroup OwnerBaseGroup
         {
@@ -840,9 +904,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
 
         // Members that none of this project's jobs reach.
-        IModelCollection<IViewpoint> IElement.Viewpoints { get => throw new NotSupportedException("Viewpoints"); }
+        IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
-        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
         ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
         IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
         IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
@@ -870,17 +934,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
         void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
         void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
-        IModelCollection<IDocument> IDocumentOwner.Documents { get => throw new NotSupportedException("Documents"); }
-        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments { get => throw new NotSupportedException("AllDocuments"); }
+        IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
+        IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
         ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
         ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
     }
 
     // One more group that an element sits in, besides its owner group.
@@ -898,6 +960,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IGroupPropertyOwner GroupPropertyOwner => _element;
         public IMultiGroup MultiGroup => _group;
         public string Name => _element.Name;
+
+        // The item is located in the group it adds the element to.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(_group, this));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         // Deleting the item takes the element out of the group.
         protected override void OnDeleted()
@@ -943,7 +1009,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 }

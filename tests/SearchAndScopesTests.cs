@@ -166,7 +166,37 @@ public class SearchAndScopesTests
         Assert.False(outer.RemoveCondition(inner));
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
+    public void SimpleConditionKeepsItsValueOperationAndOptions()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var length = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateIntegerPropertyDefinition("Length", "LEN");
+        var complex = objects.CreateComplexCondition(IntersectionType.And);
+
+        var byLabel = complex.CreateSimpleCondition(null, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("Zinc"),
+            options: (int)StringCompareOptions.CaseSensitive);
+        var byLength = objects.CreateSimpleCondition(null, length, (int)IntegerCompareOperation.GreaterOrEqual, length.CreateIntegerPropertyValueData(40));
+
+        Assert.Same(label, byLabel.Definition);
+        Assert.Null(byLabel.Contract);
+        Assert.Equal("Zinc", ((IStringPropertyValue)byLabel.Value).Value);
+        Assert.Equal((int)StringCompareOperation.StartsWith, byLabel.Operation);
+        Assert.Equal((int)StringCompareOptions.CaseSensitive, byLabel.Options);
+        Assert.Equal((int)IntegerCompareOperation.GreaterOrEqual, byLength.Operation);
+        Assert.Same(byLabel, Assert.Single(complex.Conditions));
+
+        byLabel.Operation = (int)StringCompareOperation.EndsWith;
+        byLabel.AssignPropertyValue(label.CreateStringPropertyValueData("plated"));
+        Assert.Equal((int)StringCompareOperation.EndsWith, byLabel.Operation);
+        Assert.Equal("plated", ((IStringPropertyValue)byLabel.Value).Value);
+
+        byLabel.Delete();
+        Assert.Empty(complex.Conditions);
+    }
+
+    [Fact(Skip = "Needs property values on elements")]
     public void SimpleConditionFindsTheOwnersWithTheValue()
     {
         using var host = FullMdmHost.Open();
@@ -193,7 +223,7 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { "M8", "M8x50" }, Names(both));
     }
 
-    [Fact(Skip = "Needs property values and ownership (element contracts)")]
+    [Fact(Skip = "Needs contracts of elements (property ownership on elements)")]
     public void ConceptScopeHoldsTheOwnersOfTheConceptAndItsSubConcepts()
     {
         using var host = FullMdmHost.Open();

@@ -97,9 +97,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     throw new WrappersException(ErrorResources.NoActiveTransaction);
                 }
 
-                if (_fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction).Equals(transactionId) == false)
+                var activeTransactionId = _fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction);
+                if (activeTransactionId.Equals(transactionId) == false)
                 {
-                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, transactionId));
+                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, activeTransactionId, transactionId));
                 }
             }
         }
@@ -110,7 +111,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             {
                 lock (_syncObj)
                 {
-                    return _fullMdmRegistry.Factory.CreateTransaction(Manager.GetActiveTransaction());
+                    // Null when no transaction is active (the factory wraps only a real transaction).
+                    Transaction activeTransaction = Manager.GetActiveTransaction();
+                    return activeTransaction == null ? null : _fullMdmRegistry.Factory.CreateTransaction(activeTransaction);
                 }
             }
         }
