@@ -224,12 +224,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
         LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
     }
 
     // A node of a document catalog: it holds groups and documents (its own and those added to it).
@@ -497,12 +497,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
         string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
         void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => throw new NotSupportedException("GetPropertyOwnerScopeItems");
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => throw new NotSupportedException("GetScopeItems");
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
         LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }

@@ -134,13 +134,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
             }
         }
 
-        // Members that none of this project's jobs reach (the scope algebra is the scopes package's).
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Except));
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Intersect));
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => throw new NotSupportedException(nameof(Union));
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException(nameof(LinkedWith));
+        // Members that none of this project's jobs reach.
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
-            throw new NotSupportedException(nameof(GetScopeItems));
+            ScopeOperations.Batches<T>(this, cacheInformation);
         public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
         public string GetDefaultLocation() => throw new NotSupportedException(nameof(GetDefaultLocation));
     }

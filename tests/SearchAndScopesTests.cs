@@ -196,6 +196,23 @@ public class SearchAndScopesTests
         Assert.Empty(complex.Conditions);
     }
 
+    [Fact]
+    public void EmptyIdGivesTheConditionANewIdWithOrWithoutAContract()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var given = Guid.NewGuid();
+
+        var withoutContract = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: Guid.Empty);
+        var withId = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: given);
+        var complex = objects.CreateComplexCondition(IntersectionType.And, id: Guid.Empty);
+
+        Assert.NotEqual(Guid.Empty, withoutContract.Id);
+        Assert.Equal(given, withId.Id);
+        Assert.NotEqual(Guid.Empty, complex.Id);
+    }
+
     [Fact(Skip = "Needs property values on elements")]
     public void SimpleConditionFindsTheOwnersWithTheValue()
     {

@@ -61,7 +61,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             }
             else
             {
-                wrapperSimpleCondition = id.HasValue ?
+                wrapperSimpleCondition = id.HasId() ?
                     wrapperSearchPackageRegistry.CreateSimpleCondition(id.Value, definition.WrapperPropertyDefinition, wrapperStorageType) :
                     wrapperSearchPackageRegistry.CreateSimpleCondition(definition.WrapperPropertyDefinition, wrapperStorageType);
             }
