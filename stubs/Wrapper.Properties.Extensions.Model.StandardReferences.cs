@@ -246,7 +246,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
     }
 
-    public class Reference : ModelObject, IReference
+    public class Reference : ModelObject, IReference, IOwnerScope
     {
         private readonly AllStandardReferences _all;
         private readonly ModelCollection<ICatalog> _catalogs;
@@ -367,7 +367,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
     }
 
-    public class Catalog : StructureNode, ICatalog
+    public class Catalog : StructureNode, ICatalog, IOwnerScope
     {
         private readonly Reference _reference;
         private readonly ModelCollection<IGroup> _groups;
@@ -450,7 +450,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
-    public class Group : StructureNode, IGroup
+    public class Group : StructureNode, IGroup, IOwnerScope
     {
         private readonly ModelCollection<IGroup> _groups;
         private readonly ModelCollection<IElement> _elements;

@@ -99,6 +99,20 @@ public class SearchAndScopesTests
         Assert.Empty(Names(reference.Intersect(other)));
     }
 
+    [Fact(Skip = "Needs link definitions and links")]
+    public void LinkedWithKeepsTheOwnersLinkedWithAnyOrAllOfTheOtherScope()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+        var fits = host.Session.Objects.LinkDefCatalog.CreateLinkDefGroup("Fits").CreateLinkDefinition("Bolt", "Nut");
+        fits.Destination.CreateLink(bolts.Elements[0], nuts.Elements[0]);
+        fits.Destination.CreateLink(bolts.Elements[1], nuts.Elements[0]);
+
+        Assert.Equal(new[] { "M8" }, Names(nuts.LinkedWith(bolts, LinkedWithOptions.All)));
+        Assert.Equal(new[] { "M8x40", "M8x50" }, Names(bolts.LinkedWith(nuts, LinkedWithOptions.Any)));
+        Assert.Empty(Names(bolts.LinkedWith(bolts, LinkedWithOptions.Any)));
+    }
+
     [Fact]
     public void ScopeTreesAreOfferedOfTheManagedKinds()
     {
