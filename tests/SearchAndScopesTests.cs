@@ -227,7 +227,7 @@ public class SearchAndScopesTests
         Assert.NotEqual(Guid.Empty, complex.Id);
     }
 
-    [Fact(Skip = "Needs property values on elements")]
+    [Fact(Skip = "Needs property values and contracts on elements")]
     public void SimpleConditionFindsTheOwnersWithTheValue()
     {
         using var host = FullMdmHost.Open();
@@ -243,7 +243,7 @@ public class SearchAndScopesTests
         var condition = objects.CreateSimpleCondition(part, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("ZINC"));
 
         Assert.Equal((int)StringCompareOperation.StartsWith, condition.Operation);
-        Assert.Equal(new[] { "M8", "M8x40" }, Names(condition.Intersect(catalog)));
+        Assert.Equal(new[] { "M8", "M8x40" }, Names(catalog.Intersect(condition)));
         condition.Options = (int)StringCompareOptions.CaseSensitive;
         Assert.Empty(condition.GetEnumerable<IElement>());
         condition.Options = (int)StringCompareOptions.None;
@@ -254,7 +254,7 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { "M8", "M8x50" }, Names(both));
     }
 
-    [Fact(Skip = "Needs contracts of elements (property ownership on elements)")]
+    [Fact(Skip = "Needs contracts on elements and groups")]
     public void ConceptScopeHoldsTheOwnersOfTheConceptAndItsSubConcepts()
     {
         using var host = FullMdmHost.Open();
