@@ -1,14 +1,12 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView.
 
 using Welletec.Polynom.Common.Subscriptions;
-using Welletec.Polynom.Engine.Common.Interfaces;
-using Welletec.Polynom.Engine.Core.Entity.ObjectSpace;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
 {
-    public class ScopeTree : Tree, IIdentificable
+    public class ScopeTree : Tree
     {
         private readonly IPropertiesModelRegistry _registry;
         private readonly ISubscriptionsManager _subscriptionsManager;
@@ -24,10 +22,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
         }
 
         public ScopesTreeViewKind Kind { get; }
-
-        // A scope tree is identified as one of its own kind.
-        public new short TypeId => new ObjectIdGenerator().EnsureTypeId(nameof(ScopeTree));
-        short IIdentificable.TypeId => TypeId;
 
         public ScopesTreeViewOptions Options { get; }
 

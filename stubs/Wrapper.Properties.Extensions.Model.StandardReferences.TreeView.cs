@@ -136,21 +136,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     }
 
     // A classification tree limited to the scopes added to its items source.
-    public class ScopeClassificationTree : ClassificationTree, Welletec.Polynom.Engine.Common.Interfaces.IIdentificable
+    public class ScopeClassificationTree : ClassificationTree
     {
         public ScopeClassificationTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, ClassificationTreeOptions options)
             : base(registry, subscriptionsManager, null, options, new ClassificationTreeItemsSource())
         {
         }
 
-        // A scope classification tree is identified as one of its own kind.
-        public new short TypeId => new Welletec.Polynom.Engine.Core.Entity.ObjectSpace.ObjectIdGenerator().EnsureTypeId(nameof(ScopeClassificationTree));
-        short Welletec.Polynom.Engine.Common.Interfaces.IIdentificable.TypeId => TypeId;
-
-        // A scope that is no reference, catalog or group shows the elements it holds.
-        protected override IEnumerable<object> GetChildNodeObjects(object parent) =>
-            parent is IPropertyOwnerScope scope && parent is not IReference && parent is not IGroupOwner
+        // A given scope that is no part of the classification (a named or combined scope) shows the elements it holds.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            var children = base.GetChildNodeObjects(parent).ToList();
+            return children.Count == 0 && parent is IPropertyOwnerScope scope && parent is not IStructureItem && ItemsSource.Scopes.Contains(scope)
                 ? scope.GetPropertyOwnerScopeItems<IElement>(false).Select(item => item.PropertyOwner).Cast<object>().ToList()
-                : base.GetChildNodeObjects(parent);
+                : children;
+        }
     }
 }

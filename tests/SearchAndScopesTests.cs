@@ -123,7 +123,7 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { ScopeTreeKind.ManagedScopes, ScopeTreeKind.Concepts, ScopeTreeKind.References }, trees.Select(t => t.Kind).OrderBy(k => k));
     }
 
-    [Fact(Skip = "Needs tree nodes with their own identity (tree views)")]
+    [Fact]
     public void ScopeClassificationTreeShowsTheScopesAndWhatTheyHold()
     {
         using var host = FullMdmHost.Open();
