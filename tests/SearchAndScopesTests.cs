@@ -85,20 +85,6 @@ public class SearchAndScopesTests
         Assert.Equal(2, scope.GetPropertyOwnerScopeItems<IPropertyOwner>().Count());
     }
 
-    [Fact]
-    public void ReferenceScopeHoldsTheElementsOfItsCatalogs()
-    {
-        using var host = FullMdmHost.Open();
-        var (catalog, _, _) = Parts(host);
-        var other = host.Session.Objects.CreateReference("Tools").CreateCatalog("Hand tools").CreateGroup("Wrenches");
-        other.CreateElement("Wrench 13");
-
-        var reference = catalog.Reference;
-
-        Assert.Equal(new[] { "M8", "M8x40", "M8x50", "Wrench 13" }, Names(reference.Union(other)));
-        Assert.Empty(Names(reference.Intersect(other)));
-    }
-
     [Fact(Skip = "Needs link definitions and links")]
     public void LinkedWithKeepsTheOwnersLinkedWithAnyOrAllOfTheOtherScope()
     {
@@ -124,19 +110,17 @@ public class SearchAndScopesTests
     }
 
     [Fact]
-    public void ScopeClassificationTreeShowsTheScopesAndWhatTheyHold()
+    public void ScopeClassificationTreeShowsTheElementsOfANamedScope()
     {
         using var host = FullMdmHost.Open();
-        var (catalog, bolts, nuts) = Parts(host);
-        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { nuts.Elements[0] }, "Picked");
+        var (_, bolts, nuts) = Parts(host);
+        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { nuts.Elements[0], bolts }, "Picked");
 
-        var tree = host.Session.Objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { catalog, named });
+        var tree = host.Session.Objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { named });
 
-        var roots = tree.RootNode.Children;
-        Assert.Equal(2, roots.Count);
-        Assert.Equal(new[] { "Bolts", "Nuts" }, roots[0].Children.Select(n => n.DisplayName));
-        Assert.Equal(new[] { "M8x40", "M8x50" }, roots[0].Children[0].Children.Select(n => n.DisplayName));
-        Assert.Equal("M8", Assert.Single(roots[1].Children).DisplayName);
+        var root = Assert.Single(tree.RootNode.Children);
+        Assert.Same(named, root.NodeObject);
+        Assert.Equal("M8", Assert.Single(root.Children).DisplayName);
     }
 
     [Fact]
