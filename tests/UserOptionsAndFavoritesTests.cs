@@ -162,7 +162,7 @@ public class UserOptionsAndFavoritesTests
         Assert.Equal(forMandatory, Assert.Single(additional.UserOptionsForRestrictedLists));
     }
 
-    [Fact(Skip = "Needs the search conditions (CreateComplexCondition) and catalogs as owner scopes (IOwnerScope), which other helpers write")]
+    [Fact]
     public void StoredConditionKeepsConditionAndScopeInTheUserOptions()
     {
         using var host = FullMdmHost.Open();
