@@ -142,5 +142,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             : base(registry, subscriptionsManager, null, options, new ClassificationTreeItemsSource())
         {
         }
+
+        // A given scope that is no part of the classification (a named or combined scope) shows the elements it holds.
+        protected override IEnumerable<object> GetChildNodeObjects(object parent)
+        {
+            var children = base.GetChildNodeObjects(parent).ToList();
+            return children.Count == 0 && parent is IPropertyOwnerScope scope && parent is not IStructureItem && ItemsSource.Scopes.Contains(scope)
+                ? scope.GetPropertyOwnerScopeItems<IElement>(false).Select(item => item.PropertyOwner).Cast<object>().ToList()
+                : children;
+        }
     }
 }

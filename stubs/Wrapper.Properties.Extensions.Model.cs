@@ -226,6 +226,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         {
             _common = common;
             ObjectSpace = objectSpace;
+            FullTextDatabase.Register(this);
             OwnerPropertyValues.RegisterRegistry(common, this);
         }
 
@@ -261,9 +262,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
 
         public IFormulasPackageRegistry FormulasPackageRegistry => _formulas ??= new FormulasPackageRegistry(_common);
         private FormulasPackageRegistry _formulas;
-        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common);
+
+        public ISearchPackageRegistry SearchPackageRegistry => _search ??= new SearchPackageRegistry(_common, this);
         private SearchPackageRegistry _search;
-        public IScopesPackageRegistry ScopesPackageRegistry => throw new NotSupportedException(nameof(ScopesPackageRegistry));
+        public IScopesPackageRegistry ScopesPackageRegistry => _scopes ??= new ScopesPackageRegistry();
+        private ScopesPackageRegistry _scopes;
         public IRestrictedListPackageRegistry RestrictedListPackageRegistry => Model.RestrictedLists.RestrictedListPackageRegistry.Of(_common);
 
         public IMdmPackageRegistry MdmPackageRegistry => _mdm ??= new MdmPackageRegistry(PropertyDefinitions);

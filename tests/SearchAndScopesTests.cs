@@ -1,0 +1,255 @@
+using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Xunit;
+
+namespace FullMdm.Tests;
+
+public class SearchAndScopesTests
+{
+    private static (ICatalog Catalog, IGroup Bolts, IGroup Nuts) Parts(FullMdmHost host)
+    {
+        var catalog = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var nuts = catalog.CreateGroup("Nuts");
+        bolts.CreateElement("M8x40");
+        bolts.CreateElement("M8x50");
+        nuts.CreateElement("M8");
+        return (catalog, bolts, nuts);
+    }
+
+    private static string[] Names(IPropertyOwnerScope scope) => scope.GetEnumerable<IElement>().Select(e => e.Name).OrderBy(n => n).ToArray();
+
+    [Fact]
+    public void NamedScopeHoldsTheGivenOwners()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+        var picked = new IPropertyOwner[] { bolts.Elements[0], nuts.Elements[0] };
+
+        var scope = host.Session.Objects.CreateNamedPropertyOwnerScope(picked, "Picked");
+
+        Assert.Equal("Picked", scope.Name);
+        Assert.Equal(new[] { "M8", "M8x40" }, Names(scope));
+        Assert.True(scope.Contains(nuts.Elements[0]));
+        Assert.False(scope.Contains(bolts.Elements[1]));
+        Assert.Equal(ObjectType.NamedPropertyOwnerScope, scope.Identifier.ObjectType);
+    }
+
+    [Fact]
+    public void CatalogsGroupsAndScopesCombine()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, bolts, nuts) = Parts(host);
+        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { bolts.Elements[1], nuts.Elements[0] });
+
+        var union = bolts.Union(nuts);
+        var except = catalog.Except(bolts);
+        var intersect = catalog.Intersect(named);
+
+        Assert.IsAssignableFrom<IUnionPropertyOwnerScope>(union);
+        Assert.Equal(new[] { "M8", "M8x40", "M8x50" }, Names(union));
+        Assert.Equal(new[] { "M8" }, Names(except));
+        Assert.Equal(new[] { "M8", "M8x50" }, Names(intersect));
+        Assert.Equal(new[] { "M8x50" }, Names(intersect.Except(nuts).Intersect(bolts)));
+    }
+
+    [Fact]
+    public void CombinedScopeFollowsLaterChangesAndCollectsItems()
+    {
+        using var host = FullMdmHost.Open();
+        var (catalog, bolts, nuts) = Parts(host);
+        var except = catalog.Except(nuts);
+
+        bolts.CreateElement("M10x60");
+        bolts.Elements.Single(e => e.Name == "M8x40").Delete();
+
+        Assert.Equal(new[] { "M10x60", "M8x50" }, except.ToCollection<IElement>().Select(e => e.Name).OrderBy(n => n));
+        var items = except.GetPropertyOwnerScopeItems<IElement>();
+        Assert.All(items, item => Assert.Equal(ObjectType.PropertyOwnerScopeItem, item.Identifier.ObjectType));
+        Assert.Equal(new[] { "M10x60", "M8x50" }, items.Select(item => ((IElement)item.PropertyOwner).Name).OrderBy(n => n));
+    }
+
+    [Fact]
+    public void ScopeOfGroupsGivesGroupsOnlyWhenGroupsAreAskedFor()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+
+        var scope = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { bolts, nuts.Elements[0] });
+
+        Assert.Equal(new[] { "Bolts" }, scope.GetEnumerable<IGroup>().Select(g => g.Name));
+        Assert.Equal(new[] { "Bolts" }, scope.ToCollection<IGroup>().Select(g => g.Name));
+        Assert.Equal(new[] { "Bolts" }, scope.GetPropertyOwnerScopeItems<IGroup>().Select(i => ((IGroup)i.PropertyOwner).Name));
+        Assert.Equal(new[] { "M8" }, Names(scope));
+        Assert.Equal(2, scope.GetPropertyOwnerScopeItems<IPropertyOwner>().Count());
+    }
+
+    [Fact(Skip = "Needs link definitions and links")]
+    public void LinkedWithKeepsTheOwnersLinkedWithAnyOrAllOfTheOtherScope()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+        var fits = host.Session.Objects.LinkDefCatalog.CreateLinkDefGroup("Fits").CreateLinkDefinition("Bolt", "Nut");
+        fits.Destination.CreateLink(bolts.Elements[0], nuts.Elements[0]);
+        fits.Destination.CreateLink(bolts.Elements[1], nuts.Elements[0]);
+
+        Assert.Equal(new[] { "M8" }, Names(nuts.LinkedWith(bolts, LinkedWithOptions.All)));
+        Assert.Equal(new[] { "M8x40", "M8x50" }, Names(bolts.LinkedWith(nuts, LinkedWithOptions.Any)));
+        Assert.Empty(Names(bolts.LinkedWith(bolts, LinkedWithOptions.Any)));
+    }
+
+    [Fact]
+    public void ScopeTreesAreOfferedOfTheManagedKinds()
+    {
+        using var host = FullMdmHost.Open();
+
+        var trees = host.Session.Objects.GetScopeTrees(ScopeTreeOptions.None);
+
+        Assert.Equal(new[] { ScopeTreeKind.ManagedScopes, ScopeTreeKind.Concepts, ScopeTreeKind.References }, trees.Select(t => t.Kind).OrderBy(k => k));
+    }
+
+    [Fact]
+    public void ScopeClassificationTreeShowsTheElementsOfANamedScope()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, nuts) = Parts(host);
+        var named = host.Session.Objects.CreateNamedPropertyOwnerScope(new IPropertyOwner[] { nuts.Elements[0], bolts }, "Picked");
+
+        var tree = host.Session.Objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { named });
+
+        var root = Assert.Single(tree.RootNode.Children);
+        Assert.Same(named, root.NodeObject);
+        Assert.Equal("M8", Assert.Single(root.Children).DisplayName);
+    }
+
+    [Fact]
+    public void ComplexConditionJoinsItsEnabledParts()
+    {
+        using var host = FullMdmHost.Open();
+        var (_, bolts, _) = Parts(host);
+        var element = bolts.Elements[0];
+        var objects = host.Session.Objects;
+        var inner = objects.CreateComplexCondition(IntersectionType.And);
+        var id = Guid.NewGuid();
+        var outer = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { inner }, id);
+
+        Assert.Equal(id, outer.Id);
+        Assert.Equal(IntersectionType.Or, outer.IntersectionType);
+        Assert.Same(inner, Assert.Single(outer.Conditions));
+        Assert.True(inner.Contains(element));
+        Assert.True(outer.Contains(element));
+
+        inner.Enabled = false;
+        Assert.False(outer.Contains(element));
+
+        outer.IntersectionType = IntersectionType.And;
+        Assert.True(outer.Contains(element));
+        Assert.Contains(outer.GetEnumerable<IElement>(), e => e.Name == "M8x40");
+    }
+
+    [Fact]
+    public void ConditionsAreRemovedAndCannotHoldThemselves()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var inner = objects.CreateComplexCondition(IntersectionType.And);
+        var outer = objects.CreateComplexCondition(IntersectionType.And, new ICondition[] { inner });
+
+        Assert.ThrowsAny<Exception>(() => inner.AddCondition(outer));
+        Assert.ThrowsAny<Exception>(() => outer.AddCondition(outer));
+
+        inner.Delete();
+        Assert.Empty(outer.Conditions);
+        Assert.False(outer.RemoveCondition(inner));
+    }
+
+    [Fact]
+    public void SimpleConditionKeepsItsValueOperationAndOptions()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var length = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateIntegerPropertyDefinition("Length", "LEN");
+        var complex = objects.CreateComplexCondition(IntersectionType.And);
+
+        var byLabel = complex.CreateSimpleCondition(null, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("Zinc"),
+            options: (int)StringCompareOptions.CaseSensitive);
+        var byLength = objects.CreateSimpleCondition(null, length, (int)IntegerCompareOperation.GreaterOrEqual, length.CreateIntegerPropertyValueData(40));
+
+        Assert.Same(label, byLabel.Definition);
+        Assert.Null(byLabel.Contract);
+        Assert.Equal("Zinc", ((IStringPropertyValue)byLabel.Value).Value);
+        Assert.Equal((int)StringCompareOperation.StartsWith, byLabel.Operation);
+        Assert.Equal((int)StringCompareOptions.CaseSensitive, byLabel.Options);
+        Assert.Equal((int)IntegerCompareOperation.GreaterOrEqual, byLength.Operation);
+        Assert.Same(byLabel, Assert.Single(complex.Conditions));
+
+        byLabel.Operation = (int)StringCompareOperation.EndsWith;
+        byLabel.AssignPropertyValue(label.CreateStringPropertyValueData("plated"));
+        Assert.Equal((int)StringCompareOperation.EndsWith, byLabel.Operation);
+        Assert.Equal("plated", ((IStringPropertyValue)byLabel.Value).Value);
+
+        byLabel.Delete();
+        Assert.Empty(complex.Conditions);
+    }
+
+    [Fact]
+    public void EmptyIdGivesTheConditionANewIdWithOrWithoutAContract()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var given = Guid.NewGuid();
+
+        var withoutContract = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: Guid.Empty);
+        var withId = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: given);
+        var complex = objects.CreateComplexCondition(IntersectionType.And, id: Guid.Empty);
+
+        Assert.NotEqual(Guid.Empty, withoutContract.Id);
+        Assert.Equal(given, withId.Id);
+        Assert.NotEqual(Guid.Empty, complex.Id);
+    }
+
+    [Fact(Skip = "Needs property values and contracts on elements")]
+    public void SimpleConditionFindsTheOwnersWithTheValue()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, nuts) = Parts(host);
+        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
+        var part = objects.CreateConcept("Part", "PRT");
+        part.CreatePropertySource(label);
+        catalog.AddAppointedConcept(part);
+        label.AssignStringPropertyValue(bolts.Elements[0], part, "Zinc plated");
+        label.AssignStringPropertyValue(nuts.Elements[0], part, "zinc");
+
+        var condition = objects.CreateSimpleCondition(part, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("ZINC"));
+
+        Assert.Equal((int)StringCompareOperation.StartsWith, condition.Operation);
+        Assert.Equal(new[] { "M8", "M8x40" }, Names(catalog.Intersect(condition)));
+        condition.Options = (int)StringCompareOptions.CaseSensitive;
+        Assert.Empty(condition.GetEnumerable<IElement>());
+        condition.Options = (int)StringCompareOptions.None;
+        condition.Operation = (int)StringCompareOperation.Equal;
+        Assert.Equal(new[] { "M8" }, Names(catalog.Intersect(condition)));
+        var both = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { condition });
+        both.CreateSimpleCondition(part, label, (int)StringCompareOperation.NullValue, null);
+        Assert.Equal(new[] { "M8", "M8x50" }, Names(both));
+    }
+
+    [Fact(Skip = "Needs contracts on elements and groups")]
+    public void ConceptScopeHoldsTheOwnersOfTheConceptAndItsSubConcepts()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (_, bolts, nuts) = Parts(host);
+        var part = objects.CreateConcept("Part", "PRT");
+        var bolt = part.CreateSubConcept("Bolt", "BLT");
+        bolts.AddAppointedConcept(bolt);
+        nuts.AddAppointedConcept(part);
+
+        Assert.Equal(new[] { "M8", "M8x40", "M8x50" }, Names(part));
+        Assert.Equal(new[] { "M8" }, Names(part.Except(bolt)));
+    }
+}
