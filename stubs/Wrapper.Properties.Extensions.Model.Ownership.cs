@@ -282,7 +282,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         IProperty IOwnerProperties.GetProperty(IPropertyQualifier propertyQualifier, bool create, bool ignoreEvents) =>
             propertyQualifier == null || !create && GetValue(propertyQualifier) == null ? null : GetProperty(propertyQualifier);
 
-        IEnumerable<IProperty> IOwnerProperties.GetFormulaProperties(IFormula formula) => throw new NotSupportedException(nameof(IOwnerProperties.GetFormulaProperties));
+        // The properties of the owner's contracts that have a formula (this one, if given).
+        IEnumerable<IProperty> IOwnerProperties.GetFormulaProperties(IFormula formula) => EvaluationPropertyInfo.FormulaProperties(
+            GetProperties(OwnerPropertiesOptions.LinkedProperties | OwnerPropertiesOptions.NonLinkedProperties | OwnerPropertiesOptions.DynamicWithValue | OwnerPropertiesOptions.DynamicWithoutValue), formula);
 
         // The text that the owner holds for the definition with the code through its own concept (e.g. its name).
         public string GetOwnText(string propDefCode) => (GetValue(OwnSource(propDefCode)) as IStringPropertyValue)?.Value;

@@ -689,6 +689,9 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => propertyQualifier == null ? null : PropertyValues.GetProperty(propertyQualifier);
         public IPropertyValue GetPropertyValue(string propDefCode) => PropertyValues.GetPropertyValue(propDefCode);
         public byte GetProtection() => 0;
+        public IModelCollection<IOwnerFormula> OwnerFormulaData => OwnerFormula.Of(this);
+        public IOwnerProperties GetOwnerProperties(bool ignoreEvents) => PropertyValues;
+        public IOwnerProperties GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyValues;
 
         private static ModelCollection<T> Assigned<T>(ModelCollection<T> collection, IEnumerable<T> items)
         {
@@ -703,9 +706,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         // Members that none of this project's jobs reach.
         public Engine.Common.Interfaces.ObjectState ObjectState => throw new NotSupportedException(nameof(ObjectState));
         public IModelCollection<IOwnerScope> Scopes => throw new NotSupportedException(nameof(Scopes));
-        public IModelCollection<IOwnerFormula> OwnerFormulaData => throw new NotSupportedException(nameof(OwnerFormulaData));
-        public IOwnerProperties GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException(nameof(GetOwnerProperties));
-        public IOwnerProperties GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException(nameof(GetOwnerProperties));
         public void AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException(nameof(AddDynamicProperty));
         public IPropertyValueOwnerData Data => throw new NotSupportedException(nameof(Data));
     }

@@ -7,10 +7,6 @@ namespace FullMdm.Tests;
 
 public class FormulasTests
 {
-    // Runs once the element's value members are on OwnerPropertyValues (h28), with GetOwnerProperties(...).GetFormulaProperties
-    // giving EvaluationPropertyInfo.FormulaProperties of its properties and OwnerFormulaData giving OwnerFormula.Of(element).
-    private const string NeedsElementValues = "Needs the element's value members on OwnerPropertyValues (h28)";
-
     [Fact]
     public void FormulaIsDefinedInAGroupWithParametersAndFoundByCode()
     {
@@ -212,7 +208,7 @@ public class FormulasTests
         Assert.Equal(new object[] { flows }, Assert.Single(groupsOnly.RootNode.Children).Children.Select(n => n.NodeObject));
     }
 
-    [Fact(Skip = NeedsElementValues)]
+    [Fact]
     public void AppointedFormulaEvaluatesAnElementsPropertyFromItsParameters()
     {
         using var host = FullMdmHost.Open();
@@ -284,7 +280,7 @@ public class FormulasTests
         Assert.Contains("'Weight' is neither", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Unknown", "Weight * 2").Evaluate(countProperty)).Message);
     }
 
-    [Fact(Skip = NeedsElementValues)]
+    [Fact]
     public void AppointerAndFormulaOperationsEvaluateTheElementsBelow()
     {
         using var host = FullMdmHost.Open();
