@@ -698,16 +698,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
     }
 
-    // One linked pair: the item at the definition's source end and the one at its destination end.
-    public class LinkInstance : ModelObject, ILinkInstance
+    // One linked pair: the item at the definition's source end and the one at its destination end. It holds property
+    // values of the contracts it realizes and of the concepts its link definition appoints.
+    public class LinkInstance : ModelObject, ILinkInstance, IPropertyOwnerWithValues
     {
         public LinkInstance(CommonModelRegistry registry, Link sourceLink, Link destinationLink) : base(registry, "LinkInstance")
         {
             SourceLink = sourceLink;
             DestinationLink = destinationLink;
             StorageType = CoreObjectStorageType.Persistent;
+            PropertyValues = new OwnerPropertyValues(registry, this, null, () => SourceLink.LinkDefinitionEnd.Definition.Concepts);
         }
 
+        public OwnerPropertyValues PropertyValues { get; }
         public ILink SourceLink { get; }
         public ILink DestinationLink { get; }
         public ILinkable SourceLinkableItem => SourceLink.SourceLinkedItem;
@@ -715,35 +718,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         protected override void OnDeleted()
         {
+            PropertyValues.Clear();
             ((Link)SourceLink).Remove(DestinationLinkableItem, this);
             ((Link)DestinationLink).Remove(SourceLinkableItem, this);
         }
 
-        // Members that none of this project's jobs reach until the property values are in.
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        byte IPropertyOwner.GetProtection() => 0;
+
+        // Members that none of this project's jobs reach.
         IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
-        ObjectState IPropertyOwner.ObjectState => throw new NotSupportedException("ObjectState");
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts => throw new NotSupportedException("RealizedContracts");
-        IModelCollection<IContract> IPropertyOwner.AllContracts => throw new NotSupportedException("AllContracts");
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts => throw new NotSupportedException("InheritedConcepts");
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts => throw new NotSupportedException("AutoAppointedConcepts");
-        IModelCollection<IProperty> IPropertyOwner.Properties => throw new NotSupportedException("Properties");
-        IProperty IPropertyOwner.TileImage => throw new NotSupportedException("TileImage");
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes => throw new NotSupportedException("Scopes");
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => throw new NotSupportedException("OwnerFormulaData");
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
     }
 
     // The links each linkable item holds, one per end; the items call these for their ILinkable members.

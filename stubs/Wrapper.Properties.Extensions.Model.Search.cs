@@ -321,7 +321,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         private string _name;
         private string _code;
         private bool _isMandatory;
-        private int _operation;
+        private int? _operation;
         private int _options;
 
         public ComparingConditionDefinition(CommonModelRegistry registry, ILinkDefinition linkDefinition, string name, string code, bool isMandatory)
@@ -342,7 +342,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
         public string Code { get => _code; set { _code = value; Changed(nameof(Code)); } }
         public bool IsMandatory { get => _isMandatory; set { _isMandatory = value; Changed(nameof(IsMandatory)); } }
-        public int Operation { get => _operation; set { _operation = value; Changed(nameof(Operation)); } }
+        // Until an operation is chosen, the values are compared for equality.
+        public int Operation { get => _operation ?? EqualOperation; set { _operation = value; Changed(nameof(Operation)); } }
         public int Options { get => _options; set { _options = value; Changed(nameof(Options)); } }
 
         // The kind of values compared, from the first property on either end.
@@ -356,6 +357,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
                 ? Enumerable.Empty<ComparisonOperationMetadata>()
                 : Enum.GetValues(types.Operations).Cast<object>().Select(operation => new ComparisonOperationMetadata(Convert.ToInt32(operation), operation.ToString(),
                     Enum.GetValues(types.Options).Cast<object>().Select(option => new ComparisonOptionMetadata(Convert.ToInt32(option), option.ToString())))));
+
+        private int EqualOperation => OperationTypes.TryGetValue(CurrentType, out var types) ? Convert.ToInt32(Enum.Parse(types.Operations, "Equal")) : 0;
+
+        // The name of the chosen operation in the operations of the current kind of values.
+        public string OperationName => OperationTypes.TryGetValue(CurrentType, out var types) ? Enum.GetName(types.Operations, Operation) : "Equal";
 
         public static PropertyDefinitionMixedComparisonType ComparisonTypeOf(PropertyDefinitionType type) => type switch
         {
@@ -472,6 +478,69 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         protected static PropertyValueProxy ValueOf(IPropertyOwner owner, IPropertyQualifier qualifier) =>
             owner.GetPropertyValue(qualifier.GetPropDef().Code)?.ToProxy();
+
+        // Whether the searched owner's value passes the definition's operation against the value it is compared with;
+        // text is compared ignoring case unless the options ask for case.
+        protected bool Passes(PropertyValueProxy own, PropertyValueProxy other)
+        {
+            var definition = (ComparingConditionDefinition)ComparingConditionDefinition;
+            var name = definition.OperationName;
+            switch (name)
+            {
+                case "AnyValue": return own != null;
+                case "NullValue": return own == null;
+                case "None": return true;
+            }
+            if (own == null || other == null)
+            {
+                return false;
+            }
+            var comparison = definition.CurrentType == PropertyDefinitionMixedComparisonType.Text && (definition.Options & (int)TextBasedComparisonOptions.CaseSensitive) != 0
+                ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            var order = Order(own, other, comparison);
+            var (ownText, otherText) = (Text(own) ?? own.ToString(), Text(other) ?? other.ToString());
+            return name switch
+            {
+                "Equal" => order is int equal ? equal == 0 : Equals(own, other),
+                "NotEqual" => order is int notEqual ? notEqual != 0 : !Equals(own, other),
+                "Greater" => order > 0,
+                "GreaterOrEqual" => order >= 0,
+                "Less" => order < 0,
+                "LessOrEqual" => order <= 0,
+                "Contains" => ownText.Contains(otherText, comparison),
+                "NotContains" => !ownText.Contains(otherText, comparison),
+                "IsContained" => otherText.Contains(ownText, comparison),
+                "IsNotContained" => !otherText.Contains(ownText, comparison),
+                _ => throw new NotSupportedException("The comparison " + name)
+            };
+        }
+
+        private static int? Order(PropertyValueProxy own, PropertyValueProxy other, StringComparison comparison)
+        {
+            if (Number(own) is double ownNumber && Number(other) is double otherNumber)
+            {
+                return ownNumber.CompareTo(otherNumber);
+            }
+            if (own is DateTimePropertyValueProxy ownDate && other is DateTimePropertyValueProxy otherDate)
+            {
+                return ownDate.Value.CompareTo(otherDate.Value);
+            }
+            return Text(own) is string ownText && Text(other) is string otherText ? string.Compare(ownText, otherText, comparison) : null;
+        }
+
+        private static double? Number(PropertyValueProxy proxy) => proxy switch
+        {
+            DoublePropertyValueProxy number => number.Value,
+            IntegerPropertyValueProxy number => number.Value,
+            _ => null
+        };
+
+        private static string Text(PropertyValueProxy proxy) => proxy switch
+        {
+            StringPropertyValueProxy text => text.Value,
+            RtfPropertyValueProxy rtf => rtf.PlainText,
+            _ => null
+        };
     }
 
     public class ComparingConditionForElement : ComparingCondition, IComparingConditionForElement
@@ -481,36 +550,38 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         {
         }
 
-        // Holds when the owner has a value equal to one of the element's values of the compared properties
-        // (or when no properties are compared yet).
+        // Holds when one of the owner's values of the compared properties passes the operation against one of the
+        // element's (or when no properties are compared yet).
         public bool Holds(IPropertyOwner owner, IPropertyOwner element)
         {
             if (!OwnQualifiers.Any() || !OtherQualifiers.Any())
             {
                 return true;
             }
-            var wanted = OtherQualifiers.Select(q => ValueOf(element, q)).Where(v => v != null).ToList();
-            return OwnQualifiers.Select(q => ValueOf(owner, q)).Any(value => value != null && wanted.Contains(value));
+            var wanted = OtherQualifiers.Select(q => ValueOf(element, q)).ToList();
+            return OwnQualifiers.Select(q => ValueOf(owner, q)).Any(value => wanted.Any(other => Passes(value, other)));
         }
     }
 
-    public class ComparingConditionForPropValue : ComparingCondition, IComparingConditionForPropValue
+    public class ComparingConditionForPropValue : ComparingCondition, IComparingConditionForPropValue, IHoldsPropertyValues
     {
         public ComparingConditionForPropValue(CommonModelRegistry registry, IComparingConditionDefinition definition, IComparingConditionDefinitionEnd definitionEnd)
             : base(registry, "ComparingConditionForPropValue", definition, definitionEnd)
         {
+            PropertyValues = new OwnerPropertyValues(registry, this);
         }
 
-        // The value given to compare with; it is set through the property values.
-        public IPropertyValue PropertyValue { get; set; }
+        // The value given to compare with is the condition's own value of the compared definition.
+        public OwnerPropertyValues PropertyValues { get; }
+        public IPropertyValue PropertyValue => GetPropertyDefinition() is IPropertyDefinition definition ? PropertyValues.GetValue(definition) : null;
 
         public IPropertyDefinition GetPropertyDefinition() => OtherQualifiers.Concat(OwnQualifiers).Select(q => q.GetPropDef()).FirstOrDefault();
 
-        // Holds when no value is given, or when the owner has it in one of the compared properties.
+        // Holds when no value is given, or when one of the owner's values of the compared properties passes the operation against it.
         public bool Holds(IPropertyOwner owner)
         {
             var wanted = PropertyValue?.ToProxy();
-            return wanted == null || !OwnQualifiers.Any() || OwnQualifiers.Any(q => Equals(ValueOf(owner, q), wanted));
+            return wanted == null || !OwnQualifiers.Any() || OwnQualifiers.Any(q => Passes(ValueOf(owner, q), wanted));
         }
 
         IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");

@@ -388,18 +388,87 @@ public class LinksTests
         Assert.False(coating.IsEnabled);
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    // A double "Diameter" on every fastener, compared between the ends of the definition by the comparing condition "Thread".
+    private static (IDoublePropertyDefinition Diameter, IConcept Thread, IComparingConditionDefinition Comparing) CompareDiameters(
+        ISessionObjects objects, ILinkDefinition definition)
+    {
+        var diameter = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateDoublePropertyDefinition("Diameter", "DIAM");
+        var thread = objects.CreateConcept("Thread", "THR");
+        thread.CreatePropertySource(diameter);
+        var source = thread.ContractPropertySources.Single();
+        var comparing = definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: false);
+        comparing.Source.AddPropertyQualifier(source);
+        comparing.Destination.AddPropertyQualifier(source);
+        return (diameter, thread, comparing);
+    }
+
+    private static IElement Fastener(IGroup group, string name, IDoublePropertyDefinition diameter, IConcept thread, double value)
+    {
+        var element = group.CreateElement(name);
+        element.RealizeContract(thread);
+        element.AssignPropertyValue(diameter, thread, diameter.CreateDoublePropertyValueData(value));
+        return element;
+    }
+
+    [Fact]
     public void CompatibilityConditionComparesThePropertyValuesOfBothEnds()
     {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var (diameter, thread, comparing) = CompareDiameters(host.Session.Objects, definition);
+        definition.Destination.AddScope(nuts);
+        var bolt = Fastener(bolts, "M8x40", diameter, thread, 8);
+        Fastener(nuts, "M6", diameter, thread, 6);
+        Fastener(nuts, "M8", diameter, thread, 8);
+        Fastener(nuts, "M10", diameter, thread, 10);
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination, bolt);
+
+        Assert.Equal(new[] { "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
+
+        comparing.Operation = (int)NumericBasedCompareOperation.GreaterOrEqual;
+        Assert.Equal((int)NumericBasedCompareOperation.GreaterOrEqual, comparing.Operation);
+        Assert.Equal(new[] { "M10", "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name).OrderBy(n => n));
+
+        Assert.Single(condition.ComparingConditions).IsEnabled = false;
+        Assert.Equal(3, condition.GetEnumerable<IElement>().Count());
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void CompatibilityConditionForAPropertyValueFindsTheOwnersHoldingIt()
     {
+        var (host, definition, _, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var (diameter, thread, comparing) = CompareDiameters(host.Session.Objects, definition);
+        Fastener(nuts, "M8", diameter, thread, 8);
+        Fastener(nuts, "M10", diameter, thread, 10);
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination);
+        var byValue = Assert.Single(condition.ComparingConditions);
+
+        byValue.AssignPropertyValue(diameter.CreateDoublePropertyValueData(10));
+
+        Assert.Same(diameter, byValue.GetPropertyDefinition());
+        Assert.Equal(10.0, ((IDoublePropertyValue)byValue.PropertyValue).Value);
+        Assert.Equal(new[] { "M10" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
+        comparing.Operation = (int)NumericBasedCompareOperation.Less;
+        Assert.Equal(new[] { "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
     }
 
-    [Fact(Skip = "Needs property definitions and values")]
+    [Fact]
     public void LinkInstanceHoldsPropertyValues()
     {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var objects = host.Session.Objects;
+        var torque = objects.PropDefCatalog.CreatePropDefGroup("Assembly").CreateDoublePropertyDefinition("Torque", "TORQUE");
+        var fastening = objects.CreateConcept("Fastening", "FST");
+        fastening.CreatePropertySource(torque);
+        definition.AddAppointedConcept(fastening);
+        var instance = definition.Destination.CreateLink(bolts.CreateElement("M8x40"), nuts.CreateElement("M8"));
+
+        instance.AssignPropertyValue(torque, fastening, torque.CreateDoublePropertyValueData(25));
+
+        Assert.Contains(fastening, instance.AllContracts);
+        Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetPropertyValue("TORQUE")).Value);
+        Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetProperty("TORQUE", fastening).Value).Value);
     }
 }
