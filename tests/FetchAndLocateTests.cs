@@ -48,7 +48,7 @@ public class FetchAndLocateTests
         Assert.Equal(definitions.Count, definitions.Distinct().Count());
     }
 
-    [Fact(Skip = "Needs the known link definitions (links helper)")]
+    [Fact]
     public void EveryKnownLinkDefinitionIsItsOwnObject()
     {
         using var host = FullMdmHost.Open();

@@ -88,7 +88,7 @@ public class OwnerTablesTests
         Assert.Equal(2, catalog.TableSettings.TableColumnDefinitions.Count);
     }
 
-    [Fact(Skip = "Needs elements' property values: Element does not hold values yet")]
+    [Fact]
     public void RowsAreSortedAndFilteredByTheirCellValues()
     {
         using var host = FullMdmHost.Open();

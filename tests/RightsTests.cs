@@ -10,8 +10,6 @@ namespace FullMdm.Tests;
 
 public class RightsTests
 {
-    private const string NeedsDefinitionPackages = "Removing a reference right walks the link and property definitions packages";
-
     private static T Run<T>(IAsyncOperation<T> operation) where T : class, IApiObject
     {
         operation.Start();
@@ -69,7 +67,7 @@ public class RightsTests
         Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("ReferenceAssignedRoleAdminAdded:"));
     }
 
-    [Fact(Skip = NeedsDefinitionPackages)]
+    [Fact]
     public void ReferenceAdministrationIsTakenBack()
     {
         using var host = FullMdmHost.Open();

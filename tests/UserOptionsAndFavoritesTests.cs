@@ -93,7 +93,7 @@ public class UserOptionsAndFavoritesTests
         Assert.False(element.IsInFavorites);
     }
 
-    [Fact(Skip = "Needs the tree views: the stand-in's tree nodes have no type id yet")]
+    [Fact]
     public void FavoritesTreeShowsGroupsAndFavoritesOnlyWhenAsked()
     {
         using var host = FullMdmHost.Open();
