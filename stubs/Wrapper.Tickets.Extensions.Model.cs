@@ -689,6 +689,8 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => propertyQualifier == null ? null : PropertyValues.GetProperty(propertyQualifier);
         public IPropertyValue GetPropertyValue(string propDefCode) => PropertyValues.GetPropertyValue(propDefCode);
         public byte GetProtection() => 0;
+        // The owners tables key their rows by it.
+        public IPropertyValueOwnerData Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         public IModelCollection<IOwnerFormula> OwnerFormulaData => OwnerFormula.Of(this);
         public IOwnerProperties GetOwnerProperties(bool ignoreEvents) => PropertyValues;
         public IOwnerProperties GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyValues;
@@ -707,7 +709,6 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         public Engine.Common.Interfaces.ObjectState ObjectState => throw new NotSupportedException(nameof(ObjectState));
         public IModelCollection<IOwnerScope> Scopes => throw new NotSupportedException(nameof(Scopes));
         public void AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException(nameof(AddDynamicProperty));
-        public IPropertyValueOwnerData Data => throw new NotSupportedException(nameof(Data));
     }
 
     // A message of a ticket or an answer to another message: a user's comment or an event of the process.

@@ -371,4 +371,29 @@ public class TicketsTests
         ticket.SetStructureItemLocation(bolts.GetDefaultLocation(), "approvers only", false, true);
         Assert.Equal("Check", ticket.BusinessProcessDisplayItems[1].TaskName);
     }
+
+    [Fact]
+    public void TicketsTablesShowTheTicketsOfTheirList()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var manager = objects.TicketsManager;
+        var location = objects.CreateReference("Parts").GetDefaultLocation();
+        var first = manager.CreateTicket(location);
+        var second = manager.CreateTicket(location);
+
+        var all = Fill(manager.CreateAllTicketsTableAsync());
+
+        Assert.Equal(new[] { first, second }, all.Rows.Select(r => r.Owner));
+        Assert.Equal(2, Fill(manager.CreateMyInactiveTicketsTableAsync()).RowsCount);
+        Assert.Equal(0, Fill(manager.CreateMyOutgoingTicketsTableAsync()).RowsCount);
+    }
+
+    private static ITable Fill(IAsyncOperation<ITable> operation)
+    {
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
+        return operation.Result;
+    }
 }
