@@ -24,7 +24,7 @@ public class FullTextTests
         Assert.Empty(scope.GetEnumerable<IElement>());
     }
 
-    [Fact(Skip = "Needs property values and contracts on elements and groups")]
+    [Fact]
     public void IndexFindsOwnersByTheWordsOfTheirIndexableValues()
     {
         using var host = FullMdmHost.Open();

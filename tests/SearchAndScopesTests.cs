@@ -85,7 +85,7 @@ public class SearchAndScopesTests
         Assert.Equal(2, scope.GetPropertyOwnerScopeItems<IPropertyOwner>().Count());
     }
 
-    [Fact(Skip = "Needs link definitions and links")]
+    [Fact]
     public void LinkedWithKeepsTheOwnersLinkedWithAnyOrAllOfTheOtherScope()
     {
         using var host = FullMdmHost.Open();
@@ -211,7 +211,7 @@ public class SearchAndScopesTests
         Assert.NotEqual(Guid.Empty, complex.Id);
     }
 
-    [Fact(Skip = "Needs property values and contracts on elements")]
+    [Fact]
     public void SimpleConditionFindsTheOwnersWithTheValue()
     {
         using var host = FullMdmHost.Open();
@@ -238,7 +238,7 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { "M8", "M8x50" }, Names(both));
     }
 
-    [Fact(Skip = "Needs contracts on elements and groups")]
+    [Fact]
     public void ConceptScopeHoldsTheOwnersOfTheConceptAndItsSubConcepts()
     {
         using var host = FullMdmHost.Open();
