@@ -223,9 +223,9 @@ internal partial class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyD
         // The add happens inside the logger callback, so the inner item is created only as part of
         // the logged operation; the result is then wrapped for the API.
         var enumBoolItem = PropertyDefinitionLogger.LogAddingEnumBoolItem(
-            func: (propertyDefinition, newValue, newDescription) => propertyDefinition.AddItem(newValue, newDescription),
+            addingFunc: (propertyDefinition, newValue, newDescription) => propertyDefinition.AddItem(newValue, newDescription),
             propertyDefinition: WrapperEnumBoolPropertyDefinition,
-            newValue: value, newDescription: description);
+            value: value, description: description);
         // A new wrapper is built on each call through the registry's factory rather than the
         // _factory field.
         return Registry.Factory.CreateEnumBoolItem(enumBoolItem);
@@ -248,8 +248,8 @@ internal partial class EnumBoolPropertyDefinition : EnumWithDescriptionPropertyD
         // Removal deletes the inner item inside the logger callback, so the deletion is recorded
         // in the event log.
         PropertyDefinitionLogger.LogRemovingEnumBoolItem(
-            action: (_, enumItem) => enumItem.Delete(),
-            propertyDefinition: WrapperEnumBoolPropertyDefinition, removedEnumItem: item);
+            removingAction: (_, enumItem) => enumItem.Delete(),
+            propertyDefinition: WrapperEnumBoolPropertyDefinition, itemToRemove: item);
         return true;
     }
 

@@ -247,25 +247,25 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         /// <summary>
         /// Логирование добавления указанного значения и описания в определение свойства типа список логических значений
         /// </summary>
-        /// <param name="func">Метод, добавляющий указанное значения и описание в определение свойства</param>
+        /// <param name="addingFunc">Метод, добавляющий указанное значения и описание в определение свойства</param>
         /// <param name="propertyDefinition">Определение свойства</param>
-        /// <param name="newValue">Значение добавляемого элемента</param>
-        /// <param name="newDescription">Описание добавляемого элемента</param>
+        /// <param name="value">Значение добавляемого элемента</param>
+        /// <param name="description">Описание добавляемого элемента</param>
         /// <returns></returns>
-        public IEnumBoolItem LogAddingEnumBoolItem(Func<IEnumBoolPropertyDefinition, bool, string, IEnumBoolItem> func, IEnumBoolPropertyDefinition propertyDefinition, bool newValue, string newDescription)
+        public IEnumBoolItem LogAddingEnumBoolItem(Func<IEnumBoolPropertyDefinition, bool, string, IEnumBoolItem> addingFunc, IEnumBoolPropertyDefinition propertyDefinition, bool value, string description)
         {
             // Value and description are logged as passed in, before and regardless of what the
             // adding function stores.
             var propertyDefinitionName = propertyDefinition.Name;
             try
             {
-                var propertyDefinitionItem = func(propertyDefinition, newValue, newDescription);
-                _logger.AddEventRecord(EventKind.PropertyDefinitionBoolEnumItemAdded, new [] { propertyDefinitionName, newValue.ToString(), newDescription }, propertyDefinition.ObjectId, propertyDefinition.TypeId);
+                var propertyDefinitionItem = addingFunc(propertyDefinition, value, description);
+                _logger.AddEventRecord(EventKind.PropertyDefinitionBoolEnumItemAdded, new [] { propertyDefinitionName, value.ToString(), description }, propertyDefinition.ObjectId, propertyDefinition.TypeId);
                 return propertyDefinitionItem;
             }
             catch (Exception e)
             {
-                _logger.AddErrorRecord(EventKind.PropertyDefinitionBoolEnumItemAddedError, new [] { propertyDefinitionName, newValue.ToString(), newDescription, e.Message }, propertyDefinition.ObjectId, propertyDefinition.TypeId);
+                _logger.AddErrorRecord(EventKind.PropertyDefinitionBoolEnumItemAddedError, new [] { propertyDefinitionName, value.ToString(), description, e.Message }, propertyDefinition.ObjectId, propertyDefinition.TypeId);
                 throw;
             }
         }
@@ -273,19 +273,19 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         /// <summary>
         /// Логирование удаления указанного значения и описания из определения свойства типа список логических значений
         /// </summary>
-        /// <param name="action">Метод, удаляющий указанное значения и описание в определение свойства</param>
+        /// <param name="removingAction">Метод, удаляющий указанное значения и описание в определение свойства</param>
         /// <param name="propertyDefinition">Определение свойства</param>
-        /// <param name="removedEnumItem">Элемент, которые требуется удалить</param>
-        public void LogRemovingEnumBoolItem(Action<IEnumBoolPropertyDefinition, IEnumBoolItem> action, IEnumBoolPropertyDefinition propertyDefinition, IEnumBoolItem removedEnumItem)
+        /// <param name="itemToRemove">Элемент, которые требуется удалить</param>
+        public void LogRemovingEnumBoolItem(Action<IEnumBoolPropertyDefinition, IEnumBoolItem> removingAction, IEnumBoolPropertyDefinition propertyDefinition, IEnumBoolItem itemToRemove)
         {
             // Value and description are taken from the item before it is removed, so both records
             // can show what was deleted.
             var propertyDefinitionName = propertyDefinition.Name;
-            var value = removedEnumItem.Value;
-            var description = removedEnumItem.Description;
+            var value = itemToRemove.Value;
+            var description = itemToRemove.Description;
             try
             {
-                action(propertyDefinition, removedEnumItem);
+                removingAction(propertyDefinition, itemToRemove);
                 _logger.AddEventRecord(EventKind.PropertyDefinitionBoolEnumItemRemoved, new [] { propertyDefinitionName, value.ToString(), description }, propertyDefinition.ObjectId, propertyDefinition.TypeId);
             }
             catch (Exception e)
