@@ -15,6 +15,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
@@ -52,5 +56,71 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
     {
         IGroupPropertyOwner GroupPropertyOwner { get; }
         IMultiGroup MultiGroup { get; }
+    }
+
+    // What the catalogs and groups of a reference share: the formulas appointed to them, the scope algebra and a class id
+    // that no job reaches.
+    public abstract class ClassificationNode : ModelObject, IFormulaAppointer, IAbleToHaveClassId, IPropertyOwnerScope
+    {
+        private FormulaAppointing _formulaAppointing;
+
+        protected ClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
+
+        public abstract bool Contains(IPropertyOwner propertyOwner);
+
+        // The node's formula appointing once a formula call made it; null before.
+        protected FormulaAppointing CreatedFormulaAppointing => _formulaAppointing;
+        protected abstract FormulaAppointing NewFormulaAppointing();
+        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= NewFormulaAppointing();
+
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
+
+        // Members that none of this project's jobs reach.
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+    }
+
+    // A catalog or group (documents, viewpoints) whose security, table settings, concepts and location no job reaches.
+    public abstract class PlainClassificationNode : ClassificationNode, IStructureItemWithSecurity, IStructureItemWithTableSettings, IConceptAppointer, ILocateableApiObject
+    {
+        protected PlainClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
+
+        public abstract IReference StructureItemReference { get; }
+        public IPublisher Data => this;
+
+        // Members that none of this project's jobs reach.
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 }

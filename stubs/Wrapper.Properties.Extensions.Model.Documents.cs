@@ -126,7 +126,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // The document catalog of a reference: it holds the top document groups.
-    public class DocumentCatalog : ModelObject, IDocumentCatalog
+    public class DocumentCatalog : PlainClassificationNode, IDocumentCatalog
     {
         private readonly Reference _reference;
         private readonly ModelCollection<IDocumentGroup> _groups;
@@ -142,9 +142,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
         public IReference Reference => _reference;
-        public IReference StructureItemReference => _reference;
+        public override IReference StructureItemReference => _reference;
         public IReference DerivedReference => _reference;
-        public IPublisher Data => this;
         public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
 
         public bool IsEntry
@@ -174,14 +173,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return group;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<DocumentGroup>().Any(g => g.Contains(propertyOwner));
+        public override bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<DocumentGroup>().Any(g => g.Contains(propertyOwner));
 
         internal void AddGroup(IDocumentGroup group) => _groups.Assign(_groups.Append(group));
         internal void RemoveGroup(IDocumentGroup group) => _groups.Assign(_groups.Where(g => g != group));
 
         protected override void OnDeleted()
         {
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             foreach (var group in _groups.ToList())
             {
                 group.Delete();
@@ -193,50 +192,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             _reference.ForgetCatalog(this);
         }
 
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
         // Members that none of this project's jobs reach.
         ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
     }
 
     // A node of a document catalog: it holds groups and documents (its own and those added to it).
-    public class DocumentGroup : ModelObject, IDocumentGroup
+    public class DocumentGroup : PlainClassificationNode, IDocumentGroup
     {
         private readonly ModelCollection<IDocumentGroup> _groups;
         private readonly ModelCollection<IDocument> _documents;
@@ -266,9 +228,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         public IBaseCatalog BaseCatalog => _catalog;
         public IBaseGroup BaseParentGroup => _parentGroup;
         public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
-        public IReference StructureItemReference => _catalog.Reference;
+        public override IReference StructureItemReference => _catalog.Reference;
         public IReference DerivedReference => _catalog.Reference;
-        public IPublisher Data => this;
         public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
         public IModelCollection<IDocument> Documents => _documents;
         public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
@@ -380,7 +341,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
                 _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
             }
             Changed(nameof(ParentGroup));
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -411,7 +372,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return copy;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) =>
+        public override bool Contains(IPropertyOwner propertyOwner) =>
             propertyOwner is IDocument document && (_documents.Contains(document) || _groups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
 
         internal void AddOwnDocument(IDocument document)
@@ -448,7 +409,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         protected override void OnDeleted()
         {
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             foreach (var group in _groups.ToList())
             {
                 group.Delete();
@@ -474,44 +435,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         // Members that none of this project's jobs reach.
         CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => DocumentGroups, () => Documents);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => DocumentGroups, () => Documents);
     }
 
     public class Document : ModelObject, IDocument, IPropertyOwnerWithValues

@@ -172,7 +172,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     }
 
     // What catalogs and groups share: name, description, icon, entry flag and their place in a reference.
-    public abstract class StructureNode : ModelObject
+    public abstract class StructureNode : ClassificationNode
     {
         private string _name;
         private string _description;
@@ -221,7 +221,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
 
-        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
+        public override bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
 
         internal Group NewGroup(Guid id, string name, Catalog catalog, Group parentGroup)
         {
@@ -403,7 +403,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         {
             base.OnDeleted();
             _appointing?.RemoveAll();
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             _security?.Delete();
             _reference.RemoveCatalog(this);
         }
@@ -433,23 +433,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, () => Groups, Enumerable.Empty<IPropertyOwner>);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => Groups, Enumerable.Empty<IPropertyOwner>);
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
@@ -592,7 +576,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             target.AddGroup(this);
             Changed(nameof(ParentGroup));
             _appointing?.Refresh();
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -609,7 +593,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             target.AddGroup(this);
             Changed(nameof(ParentCatalog));
             _appointing?.Refresh();
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -698,7 +682,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                 }
             }
             _appointing?.RemoveAll();
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             _security?.Delete();
             Detach();
         }
@@ -730,29 +714,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => Groups, () => Elements);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => Groups, () => Elements);
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 

@@ -89,7 +89,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
     }
 
     // The viewpoint catalog of a reference: it holds the top viewpoint groups.
-    public class ViewpointCatalog : ModelObject, IViewpointCatalog
+    public class ViewpointCatalog : PlainClassificationNode, IViewpointCatalog
     {
         private readonly Reference _reference;
         private readonly ModelCollection<IViewpointGroup> _groups;
@@ -104,8 +104,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
         public IReference Reference => _reference;
-        public IReference StructureItemReference => _reference;
-        public IPublisher Data => this;
+        public override IReference StructureItemReference => _reference;
         public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
 
         public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
@@ -117,14 +116,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             return group;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<ViewpointGroup>().Any(g => g.Contains(propertyOwner));
+        public override bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<ViewpointGroup>().Any(g => g.Contains(propertyOwner));
 
         internal void AddGroup(IViewpointGroup group) => _groups.Assign(_groups.Append(group));
         internal void RemoveGroup(IViewpointGroup group) => _groups.Assign(_groups.Where(g => g != group));
 
         protected override void OnDeleted()
         {
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             foreach (var group in _groups.ToList())
             {
                 group.Delete();
@@ -132,49 +131,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             _reference.ForgetCatalog(this);
         }
 
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => ViewpointGroups, Enumerable.Empty<IPropertyOwner>);
         // Members that none of this project's jobs reach.
         ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, () => ViewpointGroups, Enumerable.Empty<IPropertyOwner>);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
-    public class ViewpointGroup : ModelObject, IViewpointGroup
+    public class ViewpointGroup : PlainClassificationNode, IViewpointGroup
     {
         private readonly ModelCollection<IViewpointGroup> _groups;
         private readonly ModelCollection<IViewpoint> _viewpoints;
@@ -201,8 +163,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         public IBaseCatalog BaseCatalog => _catalog;
         public IBaseGroup BaseParentGroup => _parentGroup;
         public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
-        public IReference StructureItemReference => _catalog.Reference;
-        public IPublisher Data => this;
+        public override IReference StructureItemReference => _catalog.Reference;
         public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
         public IModelCollection<IViewpoint> Viewpoints => _viewpoints;
 
@@ -245,7 +206,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
                 _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
             }
             Changed(nameof(ParentGroup));
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -276,7 +237,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             return copy;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) =>
+        public override bool Contains(IPropertyOwner propertyOwner) =>
             propertyOwner is IViewpoint viewpoint && (_viewpoints.Contains(viewpoint) || _groups.OfType<ViewpointGroup>().Any(g => g.Contains(viewpoint)));
 
         internal void AddViewpoint(IViewpoint viewpoint) => _viewpoints.Assign(_viewpoints.Append(viewpoint));
@@ -296,7 +257,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
 
         protected override void OnDeleted()
         {
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             foreach (var group in _groups.ToList())
             {
                 group.Delete();
@@ -308,46 +269,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             Detach();
         }
 
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => ViewpointGroups, () => Viewpoints);
         // Members that none of this project's jobs reach.
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => ViewpointGroups, () => Viewpoints);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
     public class Viewpoint : ModelObject, IViewpoint, IPropertyOwnerWithValues
