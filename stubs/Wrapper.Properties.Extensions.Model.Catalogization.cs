@@ -123,4 +123,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
+
+    // An item that adds a group property owner to one more group: its links, favorites and properties no job reaches.
+    public abstract class MultiCatalogedItemBase : PropertylessOwner, ILinkable, IAbleToBeFavorite
+    {
+        protected MultiCatalogedItemBase(CommonModelRegistry registry, Guid id) : base(registry, "MultiCatalogedItem", id) { }
+
+        // Members that none of this project's jobs reach.
+        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
+        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
+        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+    }
 }

@@ -243,4 +243,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             }
         }
     }
+
+    // A model object that is a concept appointer by its interfaces only: no job appoints concepts to it.
+    public abstract class ConceptlessAppointer : ModelObject, IConceptAppointer
+    {
+        protected ConceptlessAppointer(CommonModelRegistry registry, string kind, Guid? id = null) : base(registry, kind, id) { }
+
+        // Members that none of this project's jobs reach.
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+    }
 }

@@ -489,4 +489,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
             IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
             ICheckProtectionCallback checkProtectionCallback) => throw new NotSupportedException(nameof(SafeGetAssignedPropValues));
     }
+
+    // A model object that is a property owner by its interfaces only: no job reaches its properties or contracts.
+    public abstract class PropertylessOwner : ModelObject, IPropertyOwner
+    {
+        protected PropertylessOwner(CommonModelRegistry registry, string kind, Guid? id = null) : base(registry, kind, id) { }
+
+        // Members that none of this project's jobs reach.
+        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
+        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
+        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
+        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
+        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+    }
 }
