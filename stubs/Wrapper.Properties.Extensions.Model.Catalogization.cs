@@ -140,4 +140,132 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
         void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
     }
+
+    // A catalog of a reference that holds the top groups of one kind (document or viewpoint groups).
+    public abstract class PlainCatalog<TGroup> : PlainClassificationNode where TGroup : class, IDeleteable
+    {
+        private readonly Reference _reference;
+        private string _name;
+
+        protected PlainCatalog(CommonModelRegistry registry, string kind, Reference reference, Guid id, string name) : base(registry, kind, id)
+        {
+            _reference = reference;
+            _name = name;
+            TopGroups = new ModelCollection<TGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public IReference Reference => _reference;
+        public override IReference StructureItemReference => _reference;
+        protected ModelCollection<TGroup> TopGroups { get; }
+
+        public override bool Contains(IPropertyOwner propertyOwner) => TopGroups.OfType<ClassificationNode>().Any(g => g.Contains(propertyOwner));
+
+        internal void AddGroup(TGroup group) => TopGroups.Assign(TopGroups.Append(group));
+        internal void RemoveGroup(TGroup group) => TopGroups.Assign(TopGroups.Where(g => g != group));
+
+        protected override void OnDeleted()
+        {
+            CreatedFormulaAppointing?.RemoveAll();
+            foreach (var group in TopGroups.ToList())
+            {
+                group.Delete();
+            }
+            OnGroupsDeleted();
+            _reference.ForgetCatalog(this);
+        }
+
+        // What the catalog still does once its groups are gone, before its reference forgets it.
+        protected virtual void OnGroupsDeleted() { }
+    }
+
+    // A group of a plain catalog: its name, description and icon, and its place under the catalog or under another group of it.
+    public abstract class PlainGroup<TCatalog, TGroup, TIGroup> : PlainClassificationNode
+        where TCatalog : PlainCatalog<TIGroup>, IBaseCatalog
+        where TGroup : PlainGroup<TCatalog, TGroup, TIGroup>, TIGroup
+        where TIGroup : class, IBaseGroup, IDeleteable
+    {
+        private readonly TCatalog _catalog;
+        private TGroup _parentGroup;
+        private string _name;
+        private string _description;
+        private int _iconCode;
+
+        protected PlainGroup(CommonModelRegistry registry, string kind, TCatalog catalog, TGroup parentGroup, Guid id, string name) : base(registry, kind, id)
+        {
+            _catalog = catalog;
+            _parentGroup = parentGroup;
+            _name = name;
+            SubGroups = new ModelCollection<TIGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+        public IBaseCatalog BaseCatalog => _catalog;
+        public IBaseGroup BaseParentGroup => _parentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
+        public override IReference StructureItemReference => _catalog.Reference;
+        protected TCatalog OwnerCatalog => _catalog;
+        protected TGroup Parent => _parentGroup;
+        protected ModelCollection<TIGroup> SubGroups { get; }
+        private TGroup Self => (TGroup)this;
+
+        protected TGroup AddSubGroup(TGroup group)
+        {
+            SubGroups.Assign(SubGroups.Append(group));
+            return group;
+        }
+
+        // A null target stands for the top of the group's own catalog.
+        public bool CanMoveTo(IBaseGroup group) =>
+            group == null ? _parentGroup != null : group is TGroup target && target != this && !target.AllParentNodes.Contains(Self) && target._catalog == _catalog;
+
+        public bool MoveTo(IBaseGroup group)
+        {
+            if (!CanMoveTo(group))
+            {
+                return false;
+            }
+            Detach();
+            _parentGroup = (TGroup)group;
+            if (_parentGroup == null)
+            {
+                _catalog.AddGroup(Self);
+            }
+            else
+            {
+                _parentGroup.AddSubGroup(Self);
+            }
+            Changed("ParentGroup");
+            CreatedFormulaAppointing?.Refresh();
+            return true;
+        }
+
+        private void Detach()
+        {
+            if (_parentGroup != null)
+            {
+                _parentGroup.SubGroups.Assign(_parentGroup.SubGroups.Where(g => !ReferenceEquals(g, this)));
+            }
+            else
+            {
+                _catalog.RemoveGroup(Self);
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            CreatedFormulaAppointing?.RemoveAll();
+            foreach (var group in SubGroups.ToList())
+            {
+                group.Delete();
+            }
+            OnSubGroupsDeleted();
+            Detach();
+        }
+
+        // What the group still does once its sub-groups are gone, before it leaves its parent.
+        protected abstract void OnSubGroupsDeleted();
+    }
 }

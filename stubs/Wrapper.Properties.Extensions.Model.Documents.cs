@@ -126,25 +126,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // The document catalog of a reference: it holds the top document groups.
-    public class DocumentCatalog : PlainClassificationNode, IDocumentCatalog
+    public class DocumentCatalog : PlainCatalog<IDocumentGroup>, IDocumentCatalog
     {
-        private readonly Reference _reference;
-        private readonly ModelCollection<IDocumentGroup> _groups;
-        private string _name;
         private bool _isEntry;
 
-        public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", id)
-        {
-            _reference = reference;
-            _name = "Documents";
-            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
-        }
+        public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", reference, id, "Documents") { }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public IReference Reference => _reference;
-        public override IReference StructureItemReference => _reference;
-        public IReference DerivedReference => _reference;
-        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+        public IReference DerivedReference => Reference;
+        public IModelCollection<IDocumentGroup> DocumentGroups => TopGroups;
 
         public bool IsEntry
         {
@@ -154,11 +143,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
                 _isEntry = value;
                 if (value)
                 {
-                    _reference.EnsureRoleEntry(this);
+                    Reference.EnsureRoleEntry(this);
                 }
                 else
                 {
-                    _reference.DeleteReferenceEntry(this);
+                    Reference.DeleteReferenceEntry(this);
                 }
                 Changed(nameof(IsEntry));
             }
@@ -173,23 +162,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return group;
         }
 
-        public override bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<DocumentGroup>().Any(g => g.Contains(propertyOwner));
-
-        internal void AddGroup(IDocumentGroup group) => _groups.Assign(_groups.Append(group));
-        internal void RemoveGroup(IDocumentGroup group) => _groups.Assign(_groups.Where(g => g != group));
-
-        protected override void OnDeleted()
+        protected override void OnGroupsDeleted()
         {
-            CreatedFormulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
+            if (_isEntry && Reference.IsAlive)
             {
-                group.Delete();
+                Reference.DeleteReferenceEntry(this);
             }
-            if (_isEntry && _reference.IsAlive)
-            {
-                _reference.DeleteReferenceEntry(this);
-            }
-            _reference.ForgetCatalog(this);
         }
 
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
@@ -198,43 +176,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // A node of a document catalog: it holds groups and documents (its own and those added to it).
-    public class DocumentGroup : PlainClassificationNode, IDocumentGroup
+    public class DocumentGroup : PlainGroup<DocumentCatalog, DocumentGroup, IDocumentGroup>, IDocumentGroup
     {
-        private readonly ModelCollection<IDocumentGroup> _groups;
         private readonly ModelCollection<IDocument> _documents;
         private readonly ModelCollection<IMultiCatalogedItem> _multiCatalogedItems;
-        private DocumentCatalog _catalog;
-        private DocumentGroup _parentGroup;
-        private string _name;
-        private string _description;
-        private int _iconCode;
         private bool _isEntry;
 
-        public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", id)
+        public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", catalog, parentGroup, id, name)
         {
-            _catalog = catalog;
-            _parentGroup = parentGroup;
-            _name = name;
-            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
             _documents = new ModelCollection<IDocument>(registry.SubscriptionsManager);
             _multiCatalogedItems = new ModelCollection<IMultiCatalogedItem>(registry.SubscriptionsManager);
         }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
-        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
-        public IDocumentCatalog ParentCatalog => _catalog;
-        public IDocumentGroup ParentGroup => _parentGroup;
-        public IBaseCatalog BaseCatalog => _catalog;
-        public IBaseGroup BaseParentGroup => _parentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
-        public override IReference StructureItemReference => _catalog.Reference;
-        public IReference DerivedReference => _catalog.Reference;
-        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+        public IDocumentCatalog ParentCatalog => OwnerCatalog;
+        public IDocumentGroup ParentGroup => Parent;
+        public IReference DerivedReference => OwnerCatalog.Reference;
+        public IModelCollection<IDocumentGroup> DocumentGroups => SubGroups;
         public IModelCollection<IDocument> Documents => _documents;
         public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
         public IModelCollection<IModelObject> ApplicableChildItemsOrdered =>
-            new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_documents.Where(d => d.Applicability != ApplicabilityKind.Forbidden)));
+            new ModelCollection<IModelObject>(SubscriptionsManager, SubGroups.Cast<IModelObject>().Concat(_documents.Where(d => d.Applicability != ApplicabilityKind.Forbidden)));
 
         public bool IsEntry
         {
@@ -256,12 +217,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public IDocumentGroup CreateDocumentCatalogNode(string name) => CreateDocumentCatalogNode(Guid.NewGuid(), name);
 
-        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name)
-        {
-            var group = new DocumentGroup(Registry, _catalog, this, id, name);
-            _groups.Assign(_groups.Append(group));
-            return group;
-        }
+        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name) => AddSubGroup(new DocumentGroup(Registry, OwnerCatalog, this, id, name));
 
         public IDocument CreateDocument(string name, byte protection) => CreateDocument(Guid.NewGuid(), name, protection);
 
@@ -320,31 +276,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return true;
         }
 
-        // A null target stands for the top of the group's own catalog.
-        public bool CanMoveTo(IBaseGroup group) =>
-            group == null ? _parentGroup != null : group is DocumentGroup target && target != this && !target.AllParentNodes.Contains(this) && target._catalog == _catalog;
-
-        public bool MoveTo(IBaseGroup group)
-        {
-            if (!CanMoveTo(group))
-            {
-                return false;
-            }
-            Detach();
-            _parentGroup = (DocumentGroup)group;
-            if (_parentGroup == null)
-            {
-                _catalog.AddGroup(this);
-            }
-            else
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
-            }
-            Changed(nameof(ParentGroup));
-            CreatedFormulaAppointing?.Refresh();
-            return true;
-        }
-
         public IDocumentGroup CopyTo(IDocumentGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
         {
             var copy = groupOwner switch
@@ -364,7 +295,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             }
             if (options.HasFlag(ClassificationCopyingOptions.Structure))
             {
-                foreach (var group in _groups.ToList())
+                foreach (var group in SubGroups.ToList())
                 {
                     group.CopyTo(copy, group.Name, options);
                 }
@@ -373,7 +304,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         }
 
         public override bool Contains(IPropertyOwner propertyOwner) =>
-            propertyOwner is IDocument document && (_documents.Contains(document) || _groups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
+            propertyOwner is IDocument document && (_documents.Contains(document) || SubGroups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
 
         internal void AddOwnDocument(IDocument document)
         {
@@ -395,25 +326,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         internal void RemoveItemOnly(IMultiCatalogedItem item) => _multiCatalogedItems.Assign(_multiCatalogedItems.Where(i => i != item));
 
-        private void Detach()
+        protected override void OnSubGroupsDeleted()
         {
-            if (_parentGroup != null)
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Where(g => g != this));
-            }
-            else
-            {
-                _catalog.RemoveGroup(this);
-            }
-        }
-
-        protected override void OnDeleted()
-        {
-            CreatedFormulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
-            {
-                group.Delete();
-            }
             foreach (var document in _documents.OfType<Document>().ToList())
             {
                 if (document.ParentGroups.Count == 1)
@@ -429,13 +343,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             {
                 StructureItemReference.DeleteReferenceEntry(this);
             }
-            Detach();
         }
 
         // Members that none of this project's jobs reach.
         CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => DocumentGroups, () => Documents);
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)Parent ?? OwnerCatalog, () => DocumentGroups, () => Documents);
     }
 
     public class Document : ModelObject, IDocument, IPropertyOwnerWithValues

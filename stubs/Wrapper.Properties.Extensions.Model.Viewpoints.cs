@@ -89,23 +89,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
     }
 
     // The viewpoint catalog of a reference: it holds the top viewpoint groups.
-    public class ViewpointCatalog : PlainClassificationNode, IViewpointCatalog
+    public class ViewpointCatalog : PlainCatalog<IViewpointGroup>, IViewpointCatalog
     {
-        private readonly Reference _reference;
-        private readonly ModelCollection<IViewpointGroup> _groups;
-        private string _name;
+        public ViewpointCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "ViewpointCatalog", reference, id, "Viewpoints") { }
 
-        public ViewpointCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "ViewpointCatalog", id)
-        {
-            _reference = reference;
-            _name = "Viewpoints";
-            _groups = new ModelCollection<IViewpointGroup>(registry.SubscriptionsManager);
-        }
-
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public IReference Reference => _reference;
-        public override IReference StructureItemReference => _reference;
-        public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
+        public IModelCollection<IViewpointGroup> ViewpointGroups => TopGroups;
 
         public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
 
@@ -116,65 +104,27 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             return group;
         }
 
-        public override bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<ViewpointGroup>().Any(g => g.Contains(propertyOwner));
-
-        internal void AddGroup(IViewpointGroup group) => _groups.Assign(_groups.Append(group));
-        internal void RemoveGroup(IViewpointGroup group) => _groups.Assign(_groups.Where(g => g != group));
-
-        protected override void OnDeleted()
-        {
-            CreatedFormulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
-            {
-                group.Delete();
-            }
-            _reference.ForgetCatalog(this);
-        }
-
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => ViewpointGroups, Enumerable.Empty<IPropertyOwner>);
         // Members that none of this project's jobs reach.
         ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
     }
 
-    public class ViewpointGroup : PlainClassificationNode, IViewpointGroup
+    public class ViewpointGroup : PlainGroup<ViewpointCatalog, ViewpointGroup, IViewpointGroup>, IViewpointGroup
     {
-        private readonly ModelCollection<IViewpointGroup> _groups;
         private readonly ModelCollection<IViewpoint> _viewpoints;
-        private readonly ViewpointCatalog _catalog;
-        private ViewpointGroup _parentGroup;
-        private string _name;
-        private string _description;
-        private int _iconCode;
 
-        public ViewpointGroup(CommonModelRegistry registry, ViewpointCatalog catalog, ViewpointGroup parentGroup, Guid id, string name) : base(registry, "ViewpointGroup", id)
+        public ViewpointGroup(CommonModelRegistry registry, ViewpointCatalog catalog, ViewpointGroup parentGroup, Guid id, string name) : base(registry, "ViewpointGroup", catalog, parentGroup, id, name)
         {
-            _catalog = catalog;
-            _parentGroup = parentGroup;
-            _name = name;
-            _groups = new ModelCollection<IViewpointGroup>(registry.SubscriptionsManager);
             _viewpoints = new ModelCollection<IViewpoint>(registry.SubscriptionsManager);
         }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
-        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
-        public IViewpointCatalog ParentCatalog => _catalog;
-        public IViewpointGroup ParentGroup => _parentGroup;
-        public IBaseCatalog BaseCatalog => _catalog;
-        public IBaseGroup BaseParentGroup => _parentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
-        public override IReference StructureItemReference => _catalog.Reference;
-        public IModelCollection<IViewpointGroup> ViewpointGroups => _groups;
+        public IViewpointCatalog ParentCatalog => OwnerCatalog;
+        public IViewpointGroup ParentGroup => Parent;
+        public IModelCollection<IViewpointGroup> ViewpointGroups => SubGroups;
         public IModelCollection<IViewpoint> Viewpoints => _viewpoints;
 
         public IViewpointGroup CreateViewpointCatalogNode(string name) => CreateViewpointCatalogNode(Guid.NewGuid(), name);
-
-        public IViewpointGroup CreateViewpointCatalogNode(Guid id, string name)
-        {
-            var group = new ViewpointGroup(Registry, _catalog, this, id, name);
-            _groups.Assign(_groups.Append(group));
-            return group;
-        }
+        public IViewpointGroup CreateViewpointCatalogNode(Guid id, string name) => AddSubGroup(new ViewpointGroup(Registry, OwnerCatalog, this, id, name));
 
         public IViewpoint CreateViewpoint(string name, byte protection) => CreateViewpoint(Guid.NewGuid(), name, protection);
 
@@ -185,30 +135,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             return viewpoint;
         }
 
-        // A null target stands for the top of the group's own catalog.
-        public bool CanMoveTo(IViewpointGroup group) =>
-            group == null ? _parentGroup != null : group is ViewpointGroup target && target != this && !target.AllParentNodes.Contains(this) && target._catalog == _catalog;
-
-        public bool MoveTo(IViewpointGroup group)
-        {
-            if (!CanMoveTo(group))
-            {
-                return false;
-            }
-            Detach();
-            _parentGroup = (ViewpointGroup)group;
-            if (_parentGroup == null)
-            {
-                _catalog.AddGroup(this);
-            }
-            else
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
-            }
-            Changed(nameof(ParentGroup));
-            CreatedFormulaAppointing?.Refresh();
-            return true;
-        }
+        public bool CanMoveTo(IViewpointGroup group) => CanMoveTo((IBaseGroup)group);
+        public bool MoveTo(IViewpointGroup group) => MoveTo((IBaseGroup)group);
 
         public IViewpointGroup CopyTo(IViewpointGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
         {
@@ -229,7 +157,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             }
             if (options.HasFlag(ClassificationCopyingOptions.Structure))
             {
-                foreach (var group in _groups.ToList())
+                foreach (var group in SubGroups.ToList())
                 {
                     group.CopyTo(copy, group.Name, options);
                 }
@@ -238,38 +166,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         }
 
         public override bool Contains(IPropertyOwner propertyOwner) =>
-            propertyOwner is IViewpoint viewpoint && (_viewpoints.Contains(viewpoint) || _groups.OfType<ViewpointGroup>().Any(g => g.Contains(viewpoint)));
+            propertyOwner is IViewpoint viewpoint && (_viewpoints.Contains(viewpoint) || SubGroups.OfType<ViewpointGroup>().Any(g => g.Contains(viewpoint)));
 
         internal void AddViewpoint(IViewpoint viewpoint) => _viewpoints.Assign(_viewpoints.Append(viewpoint));
         internal void RemoveViewpoint(IViewpoint viewpoint) => _viewpoints.Assign(_viewpoints.Where(v => v != viewpoint));
 
-        private void Detach()
+        protected override void OnSubGroupsDeleted()
         {
-            if (_parentGroup != null)
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Where(g => g != this));
-            }
-            else
-            {
-                _catalog.RemoveGroup(this);
-            }
-        }
-
-        protected override void OnDeleted()
-        {
-            CreatedFormulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
-            {
-                group.Delete();
-            }
             foreach (var viewpoint in _viewpoints.ToList())
             {
                 viewpoint.Delete();
             }
-            Detach();
         }
 
-        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => ViewpointGroups, () => Viewpoints);
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)Parent ?? OwnerCatalog, () => ViewpointGroups, () => Viewpoints);
         // Members that none of this project's jobs reach.
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
     }
