@@ -24,7 +24,7 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         void BeginAdministrationSession();
     }
 
-    // An object space held in memory: its driver, session, model, id generator and subscriptions.
+    // An object space held in memory: its driver, session, model and subscriptions.
     public class ObjectSpace : IObjectSpace
     {
         private readonly ConcurrencyManager _concurrencyManager;
@@ -33,7 +33,6 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         {
             Driver = driver;
             SessionInfo = sessionInfo;
-            IdGenerator = idGenerator;
             IsAdministrationSession = isAdministrationSession;
             SubscriptionsManager = subscriptionsManager ?? new SubscriptionsManager();
             _concurrencyManager = ConcurrencyManagerFactory.Create(driver);
@@ -43,7 +42,6 @@ namespace Welletec.Polynom.Engine.Core.Entity.ObjectSpace
         public IDriver Driver { get; }
         public IStorageInfo StorageInfo => Driver;
         public SessionInfo SessionInfo { get; }
-        public IObjectIdGenerator IdGenerator { get; }
         public bool IsAdministrationSession { get; private set; }
         public ISubscriptionsManager SubscriptionsManager { get; }
         public ICoreObjectManager CoreObjectManager { get; }

@@ -219,12 +219,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation
         {
             Value = value ?? Array.Empty<IAbstractValue[]>();
             Columns = columns ?? Array.Empty<object>();
-            RowIds = rowIds ?? Array.Empty<int>();
         }
 
         public IAbstractValue[][] Value { get; }
         public object[] Columns { get; }
-        public int[] RowIds { get; }
         protected override string ValueText => string.Join("|", Value.Select(row => string.Join(";", row.Select(cell => cell?.ToString()))));
     }
 }

@@ -71,11 +71,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
     {
         public TableEvent(TableEventReason reason, object table = null)
         {
-            Reason = reason;
             Table = table;
         }
 
-        public TableEventReason Reason { get; }
         public object Table { get; }
         public IList<ITableRow> AddedRows { get; set; }
     }
@@ -316,13 +314,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public OwnersTableCell(OwnersTableRow row, ITableColumn column, IPropertyValue propertyValue, IMeasureUnit measureUnit)
             : base(row.SubscriptionsManager, "TableCell")
         {
-            Row = row;
             Column = column;
             PropertyValue = propertyValue;
             MeasureUnit = measureUnit;
         }
 
-        public OwnersTableRow Row { get; }
         public ITableColumn Column { get; }
         public IPropertyValue PropertyValue { get; }
         public IMeasureUnit MeasureUnit { get; }

@@ -709,7 +709,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             var catalog = new PropDefCatalog(common, "Property definitions") { Package = this };
             AllPropDefsCatalog = catalog;
             var knownGroup = catalog.CreatePropertyDefinitionCatalogNode("System");
-            _knownGroup = knownGroup;
             foreach (var (name, type) in KnownDefinitions)
             {
                 var shortName = name.EndsWith("PropDef") ? name[..^"PropDef".Length] : name;
@@ -721,15 +720,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public CommonModelRegistry Common { get; }
         private readonly Action<Action> _registerUndo;
-        private readonly IPropDefGroup _knownGroup;
-
-        // A well-known definition that another package makes at its start (e.g. those of the tickets).
-        public IPropertyDefinition CreateKnown(PropertyDefinitionType type, string name)
-        {
-            var definition = CreatePropertyDefinition(_knownGroup, type, name, name);
-            _known[name] = definition;
-            return definition;
-        }
 
         // Keeps how to take back a change in the open transaction.
         public void RegisterUndo(Action undo) => _registerUndo?.Invoke(undo);

@@ -56,9 +56,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
         private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
         private readonly HashSet<IModelObject> _autoModifiedObjects = new HashSet<IModelObject>();
         private readonly Dictionary<IModelObject, HashSet<IModelObject>> _manualModifiedObjects = new Dictionary<IModelObject, HashSet<IModelObject>>();
-        private readonly List<ISerialNumberOwner> _autoSerialNumberOwners = new List<ISerialNumberOwner>();
-        private readonly List<SerialNumberFlags> _autoSerialNumberFlags = new List<SerialNumberFlags>();
-        private readonly HashSet<ISerialNumberOwner> _manualSerialNumberOwners = new HashSet<ISerialNumberOwner>();
         private readonly Stack<List<Action>> _undoSteps = new Stack<List<Action>>();
         private readonly short _typeId;
         private int _lastObjectId;
@@ -99,9 +96,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                 BeforeLastCommit?.Invoke(this, new BeforeLastCommitEventArgs(
                     new HashSet<IModelObject>(_autoModifiedObjects),
                     _manualModifiedObjects.ToDictionary(pair => pair.Key, pair => new HashSet<IModelObject>(pair.Value)),
-                    _autoSerialNumberOwners.ToList(),
-                    _autoSerialNumberFlags.ToList(),
-                    new HashSet<ISerialNumberOwner>(_manualSerialNumberOwners)));
+                    new List<ISerialNumberOwner>(),
+                    new List<SerialNumberFlags>(),
+                    new HashSet<ISerialNumberOwner>()));
                 ClearRegistered();
             }
 
@@ -193,31 +190,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             definitions.Add(propertyDefinition);
         }
 
-        // An owner registered again keeps one entry, which then needs every number asked for.
-        internal void RegisterAutoSerialNumberOwner(ISerialNumberOwner owner, SerialNumberFlags flags)
-        {
-            var index = _autoSerialNumberOwners.IndexOf(owner);
-            if (index < 0)
-            {
-                _autoSerialNumberOwners.Add(owner);
-                _autoSerialNumberFlags.Add(flags);
-            }
-            else
-            {
-                _autoSerialNumberFlags[index] |= flags;
-            }
-        }
-
-        internal void RegisterManualSerialNumberOwner(ISerialNumberOwner owner) => _manualSerialNumberOwners.Add(owner);
-
         private void ClearRegistered()
         {
             _createdObjects.Clear();
             _autoModifiedObjects.Clear();
             _manualModifiedObjects.Clear();
-            _autoSerialNumberOwners.Clear();
-            _autoSerialNumberFlags.Clear();
-            _manualSerialNumberOwners.Clear();
         }
     }
 }
