@@ -329,29 +329,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         private PropertyDefinitionsPackageRegistry Package => ((PropDefCatalog)Catalog).Package;
 
-        public string Name
-        {
-            get => _name;
-            set
-            {
-                var old = _name;
-                _name = value;
-                Package.RegisterUndo(() => Name = old);
-                Changed(nameof(Name));
-            }
-        }
+        public string Name { get => _name; set { Package.SetUndoably(ref _name, value, v => Name = v); Changed(nameof(Name)); } }
 
-        public string Description
-        {
-            get => _description;
-            set
-            {
-                var old = _description;
-                _description = value;
-                Package.RegisterUndo(() => Description = old);
-                Changed(nameof(Description));
-            }
-        }
+        public string Description { get => _description; set { Package.SetUndoably(ref _description, value, v => Description = v); Changed(nameof(Description)); } }
 
         public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
         public string GetDefaultLocation() => (ParentGroup?.GetDefaultLocation() ?? Catalog.GetDefaultLocation()) + "\\" + Name;
@@ -434,17 +414,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public string DisplayName => Name;
         public IPropertyDefinition GetPropDef() => this;
 
-        public string Name
-        {
-            get => _name;
-            set
-            {
-                var old = _name;
-                _name = value;
-                Package.RegisterUndo(() => Name = old);
-                Changed(nameof(Name));
-            }
-        }
+        public string Name { get => _name; set { Package.SetUndoably(ref _name, value, v => Name = v); Changed(nameof(Name)); } }
 
         public string Code
         {
@@ -455,26 +425,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
                 {
                     throw new WrappersException($"The code '{value}' is taken already.");
                 }
-                var old = _code;
-                _code = value;
-                Package.RegisterUndo(() => Code = old);
+                Package.SetUndoably(ref _code, value, v => Code = v);
                 Changed(nameof(Code));
             }
         }
 
         public string AbsoluteCode => Code;
 
-        public string Description
-        {
-            get => _description;
-            set
-            {
-                var old = _description;
-                _description = value;
-                Package.RegisterUndo(() => Description = old);
-                Changed(nameof(Description));
-            }
-        }
+        public string Description { get => _description; set { Package.SetUndoably(ref _description, value, v => Description = v); Changed(nameof(Description)); } }
 
         public IPropDefGroup OwnerGroup
         {
@@ -723,6 +681,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         // Keeps how to take back a change in the open transaction.
         public void RegisterUndo(Action undo) => _registerUndo?.Invoke(undo);
+
+        // Sets a field and keeps how to set it back in the open transaction.
+        public void SetUndoably<T>(ref T field, T value, Action<T> setBack)
+        {
+            var old = field;
+            field = value;
+            RegisterUndo(() => setBack(old));
+        }
         public IPropDefCatalog AllPropDefsCatalog { get; }
         public IModelCollection<IPropertyDefinition> AllPropertyDefinitions => _all;
 
