@@ -21,4 +21,16 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization
         IBaseGroup BaseParentGroup { get; }
         IEnumerable<IBaseGroup> AllParentNodes { get; }
     }
+
+    public static class BaseGroupParents
+    {
+        // The groups above a group, the nearest first, read anew on each walk.
+        public static IEnumerable<IBaseGroup> Of(IBaseGroup group)
+        {
+            for (var parent = group.BaseParentGroup; parent != null; parent = parent.BaseParentGroup)
+            {
+                yield return parent;
+            }
+        }
+    }
 }

@@ -207,16 +207,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         IModelCollection<IFormula> IFormulaGroup.Formulas => Formulas;
         public IBaseCatalog BaseCatalog => Catalog;
         public IBaseGroup BaseParentGroup => ParentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes
-        {
-            get
-            {
-                for (var group = ParentGroup; group != null; group = group.ParentGroup)
-                {
-                    yield return group;
-                }
-            }
-        }
+        public IEnumerable<IBaseGroup> AllParentNodes => BaseGroupParents.Of(this);
 
         // The collection that holds this group: the parent group's or the catalog's.
         private ModelCollection<IFormulaGroup> Siblings => ((FormulaGroup)ParentGroup)?.FormulaGroups ?? ((FormulaCatalog)Catalog).FormulaGroups;

@@ -276,16 +276,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         public IBaseCatalog BaseCatalog => DefinitionCatalog;
         public IBaseGroup BaseParentGroup => ParentGroup;
 
-        public IEnumerable<IBaseGroup> AllParentNodes
-        {
-            get
-            {
-                for (var parent = ParentGroup; parent != null; parent = parent.ParentGroup)
-                {
-                    yield return parent;
-                }
-            }
-        }
+        public IEnumerable<IBaseGroup> AllParentNodes => BaseGroupParents.Of(this);
 
         // A group moves under another live group of its catalog that is not itself or below it; null is the catalog's root.
         public bool CanMoveTo(IBaseGroup destinationGroup)

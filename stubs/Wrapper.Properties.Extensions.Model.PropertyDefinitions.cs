@@ -316,16 +316,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IModelCollection<IPropertyDefinition> IPropDefGroup.PropertyDefinitions => PropertyDefinitions;
         public IBaseCatalog BaseCatalog => Catalog;
         public IBaseGroup BaseParentGroup => ParentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes
-        {
-            get
-            {
-                for (var group = ParentGroup; group != null; group = group.ParentGroup)
-                {
-                    yield return group;
-                }
-            }
-        }
+        public IEnumerable<IBaseGroup> AllParentNodes => BaseGroupParents.Of(this);
 
         private PropertyDefinitionsPackageRegistry Package => ((PropDefCatalog)Catalog).Package;
 
