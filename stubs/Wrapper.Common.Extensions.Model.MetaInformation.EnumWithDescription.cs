@@ -1,5 +1,6 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.
 
+using Welletec.Polynom.Common.Values.EnumWithDescription;
 using Welletec.Polynom.Common.Values.EnumWithDescription.Bool;
 using Welletec.Polynom.Common.Values.EnumWithDescription.Double;
 using Welletec.Polynom.Common.Values.EnumWithDescription.Int;
@@ -17,47 +18,44 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumW
     public enum EnumStringComparisonOperation { AnyValue, Contains, Equal, IsContained, IsNotContained, Iso13399, None, NotContains, NotEqual, NullValue }
     [Flags] public enum EnumStringComparisonOptions { None = 0 }
 
-    public class EnumPropertyValueBoolProxy : PropertyValueProxy
+    // A proxy of one item of a row with descriptions; its text is the item's value and description.
+    public abstract class EnumWithDescriptionProxy<TItem> : PropertyValueProxy where TItem : class, IEnumWithDescriptionItem
     {
-        public EnumPropertyValueBoolProxy(IEnumBoolItem item, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
+        protected EnumWithDescriptionProxy(TItem item, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
         {
             Item = item;
         }
 
-        public IEnumBoolItem Item { get; }
-        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
+        public TItem Item { get; }
+        protected abstract object ItemValue { get; }
+        protected override string ValueText => Item == null ? string.Empty : ItemValue + ":" + Item.Description;
     }
 
-    public class EnumPropertyValueDoubleProxy : PropertyValueProxy
+    public class EnumPropertyValueBoolProxy : EnumWithDescriptionProxy<IEnumBoolItem>
     {
-        public EnumPropertyValueDoubleProxy(IEnumDoubleItem item, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
-        {
-            Item = item;
-        }
+        public EnumPropertyValueBoolProxy(IEnumBoolItem item, ICommonModelRegistry commonModelRegistry) : base(item, commonModelRegistry) { }
 
-        public IEnumDoubleItem Item { get; }
-        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
+        protected override object ItemValue => Item.Value;
     }
 
-    public class EnumPropertyValueIntProxy : PropertyValueProxy
+    public class EnumPropertyValueDoubleProxy : EnumWithDescriptionProxy<IEnumDoubleItem>
     {
-        public EnumPropertyValueIntProxy(IEnumIntItem item, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
-        {
-            Item = item;
-        }
+        public EnumPropertyValueDoubleProxy(IEnumDoubleItem item, ICommonModelRegistry commonModelRegistry) : base(item, commonModelRegistry) { }
 
-        public IEnumIntItem Item { get; }
-        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
+        protected override object ItemValue => Item.Value;
     }
 
-    public class EnumPropertyValueStringProxy : PropertyValueProxy
+    public class EnumPropertyValueIntProxy : EnumWithDescriptionProxy<IEnumIntItem>
     {
-        public EnumPropertyValueStringProxy(IEnumStringItem item, ICommonModelRegistry commonModelRegistry) : base(commonModelRegistry)
-        {
-            Item = item;
-        }
+        public EnumPropertyValueIntProxy(IEnumIntItem item, ICommonModelRegistry commonModelRegistry) : base(item, commonModelRegistry) { }
 
-        public IEnumStringItem Item { get; }
-        protected override string ValueText => Item == null ? string.Empty : Item.Value + ":" + Item.Description;
+        protected override object ItemValue => Item.Value;
+    }
+
+    public class EnumPropertyValueStringProxy : EnumWithDescriptionProxy<IEnumStringItem>
+    {
+        public EnumPropertyValueStringProxy(IEnumStringItem item, ICommonModelRegistry commonModelRegistry) : base(item, commonModelRegistry) { }
+
+        protected override object ItemValue => Item.Value;
     }
 }
