@@ -15,6 +15,10 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 using Welletec.Polynom.Wrapper.Security.Extensions.Model.Recent;
+using Welletec.Polynom.Common.Subscriptions;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using Welletec.Polynom.Wrapper.Security.Extensions.Model;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 {
@@ -52,5 +56,216 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
     {
         IGroupPropertyOwner GroupPropertyOwner { get; }
         IMultiGroup MultiGroup { get; }
+    }
+
+    // What the catalogs and groups of a reference share: the formulas appointed to them, the scope algebra and a class id
+    // that no job reaches.
+    public abstract class ClassificationNode : ModelObject, IFormulaAppointer, IAbleToHaveClassId, IPropertyOwnerScope
+    {
+        private FormulaAppointing _formulaAppointing;
+
+        protected ClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
+
+        public abstract bool Contains(IPropertyOwner propertyOwner);
+
+        // The node's formula appointing once a formula call made it; null before.
+        protected FormulaAppointing CreatedFormulaAppointing => _formulaAppointing;
+        protected abstract FormulaAppointing NewFormulaAppointing();
+        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= NewFormulaAppointing();
+
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
+        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
+        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
+
+        // Members that none of this project's jobs reach.
+        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
+        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+    }
+
+    // A catalog or group (documents, viewpoints) whose security, table settings, concepts and location no job reaches.
+    public abstract class PlainClassificationNode : ClassificationNode, IStructureItemWithSecurity, IStructureItemWithTableSettings, IConceptAppointer, ILocateableApiObject
+    {
+        protected PlainClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
+
+        public abstract IReference StructureItemReference { get; }
+        public IPublisher Data => this;
+
+        // Members that none of this project's jobs reach.
+        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
+        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
+        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
+        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
+        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+    }
+
+    // An item that adds a group property owner to one more group: its links, favorites and properties no job reaches.
+    public abstract class MultiCatalogedItemBase : PropertylessOwner, ILinkable, IAbleToBeFavorite
+    {
+        protected MultiCatalogedItemBase(CommonModelRegistry registry, Guid id) : base(registry, "MultiCatalogedItem", id) { }
+
+        // Members that none of this project's jobs reach.
+        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
+        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
+        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
+        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+    }
+
+    // A catalog of a reference that holds the top groups of one kind (document or viewpoint groups).
+    public abstract class PlainCatalog<TGroup> : PlainClassificationNode where TGroup : class, IDeleteable
+    {
+        private readonly Reference _reference;
+        private string _name;
+
+        protected PlainCatalog(CommonModelRegistry registry, string kind, Reference reference, Guid id, string name) : base(registry, kind, id)
+        {
+            _reference = reference;
+            _name = name;
+            TopGroups = new ModelCollection<TGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public IReference Reference => _reference;
+        public override IReference StructureItemReference => _reference;
+        protected ModelCollection<TGroup> TopGroups { get; }
+
+        public override bool Contains(IPropertyOwner propertyOwner) => TopGroups.OfType<ClassificationNode>().Any(g => g.Contains(propertyOwner));
+
+        internal void AddGroup(TGroup group) => TopGroups.Assign(TopGroups.Append(group));
+        internal void RemoveGroup(TGroup group) => TopGroups.Assign(TopGroups.Where(g => g != group));
+
+        protected override void OnDeleted()
+        {
+            CreatedFormulaAppointing?.RemoveAll();
+            foreach (var group in TopGroups.ToList())
+            {
+                group.Delete();
+            }
+            OnGroupsDeleted();
+            _reference.ForgetCatalog(this);
+        }
+
+        // What the catalog still does once its groups are gone, before its reference forgets it.
+        protected virtual void OnGroupsDeleted() { }
+    }
+
+    // A group of a plain catalog: its name, description and icon, and its place under the catalog or under another group of it.
+    public abstract class PlainGroup<TCatalog, TGroup, TIGroup> : PlainClassificationNode
+        where TCatalog : PlainCatalog<TIGroup>, IBaseCatalog
+        where TGroup : PlainGroup<TCatalog, TGroup, TIGroup>, TIGroup
+        where TIGroup : class, IBaseGroup, IDeleteable
+    {
+        private readonly TCatalog _catalog;
+        private TGroup _parentGroup;
+        private string _name;
+        private string _description;
+        private int _iconCode;
+
+        protected PlainGroup(CommonModelRegistry registry, string kind, TCatalog catalog, TGroup parentGroup, Guid id, string name) : base(registry, kind, id)
+        {
+            _catalog = catalog;
+            _parentGroup = parentGroup;
+            _name = name;
+            SubGroups = new ModelCollection<TIGroup>(registry.SubscriptionsManager);
+        }
+
+        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
+        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
+        public IBaseCatalog BaseCatalog => _catalog;
+        public IBaseGroup BaseParentGroup => _parentGroup;
+        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
+        public override IReference StructureItemReference => _catalog.Reference;
+        protected TCatalog OwnerCatalog => _catalog;
+        protected TGroup Parent => _parentGroup;
+        protected ModelCollection<TIGroup> SubGroups { get; }
+        private TGroup Self => (TGroup)this;
+
+        protected TGroup AddSubGroup(TGroup group)
+        {
+            SubGroups.Assign(SubGroups.Append(group));
+            return group;
+        }
+
+        // A null target stands for the top of the group's own catalog.
+        public bool CanMoveTo(IBaseGroup group) =>
+            group == null ? _parentGroup != null : group is TGroup target && target != this && !target.AllParentNodes.Contains(Self) && target._catalog == _catalog;
+
+        public bool MoveTo(IBaseGroup group)
+        {
+            if (!CanMoveTo(group))
+            {
+                return false;
+            }
+            Detach();
+            _parentGroup = (TGroup)group;
+            if (_parentGroup == null)
+            {
+                _catalog.AddGroup(Self);
+            }
+            else
+            {
+                _parentGroup.AddSubGroup(Self);
+            }
+            Changed("ParentGroup");
+            CreatedFormulaAppointing?.Refresh();
+            return true;
+        }
+
+        private void Detach()
+        {
+            if (_parentGroup != null)
+            {
+                _parentGroup.SubGroups.Assign(_parentGroup.SubGroups.Where(g => !ReferenceEquals(g, this)));
+            }
+            else
+            {
+                _catalog.RemoveGroup(Self);
+            }
+        }
+
+        protected override void OnDeleted()
+        {
+            CreatedFormulaAppointing?.RemoveAll();
+            foreach (var group in SubGroups.ToList())
+            {
+                group.Delete();
+            }
+            OnSubGroupsDeleted();
+            Detach();
+        }
+
+        // What the group still does once its sub-groups are gone, before it leaves its parent.
+        protected abstract void OnSubGroupsDeleted();
     }
 }

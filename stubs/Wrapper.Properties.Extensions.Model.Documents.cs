@@ -126,26 +126,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // The document catalog of a reference: it holds the top document groups.
-    public class DocumentCatalog : ModelObject, IDocumentCatalog
+    public class DocumentCatalog : PlainCatalog<IDocumentGroup>, IDocumentCatalog
     {
-        private readonly Reference _reference;
-        private readonly ModelCollection<IDocumentGroup> _groups;
-        private string _name;
         private bool _isEntry;
 
-        public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", id)
-        {
-            _reference = reference;
-            _name = "Documents";
-            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
-        }
+        public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", reference, id, "Documents") { }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public IReference Reference => _reference;
-        public IReference StructureItemReference => _reference;
-        public IReference DerivedReference => _reference;
-        public IPublisher Data => this;
-        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+        public IReference DerivedReference => Reference;
+        public IModelCollection<IDocumentGroup> DocumentGroups => TopGroups;
 
         public bool IsEntry
         {
@@ -155,11 +143,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
                 _isEntry = value;
                 if (value)
                 {
-                    _reference.EnsureRoleEntry(this);
+                    Reference.EnsureRoleEntry(this);
                 }
                 else
                 {
-                    _reference.DeleteReferenceEntry(this);
+                    Reference.DeleteReferenceEntry(this);
                 }
                 Changed(nameof(IsEntry));
             }
@@ -174,106 +162,40 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return group;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) => _groups.OfType<DocumentGroup>().Any(g => g.Contains(propertyOwner));
-
-        internal void AddGroup(IDocumentGroup group) => _groups.Assign(_groups.Append(group));
-        internal void RemoveGroup(IDocumentGroup group) => _groups.Assign(_groups.Where(g => g != group));
-
-        protected override void OnDeleted()
+        protected override void OnGroupsDeleted()
         {
-            _formulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
+            if (_isEntry && Reference.IsAlive)
             {
-                group.Delete();
+                Reference.DeleteReferenceEntry(this);
             }
-            if (_isEntry && _reference.IsAlive)
-            {
-                _reference.DeleteReferenceEntry(this);
-            }
-            _reference.ForgetCatalog(this);
         }
 
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
         // Members that none of this project's jobs reach.
         ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
     }
 
     // A node of a document catalog: it holds groups and documents (its own and those added to it).
-    public class DocumentGroup : ModelObject, IDocumentGroup
+    public class DocumentGroup : PlainGroup<DocumentCatalog, DocumentGroup, IDocumentGroup>, IDocumentGroup
     {
-        private readonly ModelCollection<IDocumentGroup> _groups;
         private readonly ModelCollection<IDocument> _documents;
         private readonly ModelCollection<IMultiCatalogedItem> _multiCatalogedItems;
-        private DocumentCatalog _catalog;
-        private DocumentGroup _parentGroup;
-        private string _name;
-        private string _description;
-        private int _iconCode;
         private bool _isEntry;
 
-        public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", id)
+        public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", catalog, parentGroup, id, name)
         {
-            _catalog = catalog;
-            _parentGroup = parentGroup;
-            _name = name;
-            _groups = new ModelCollection<IDocumentGroup>(registry.SubscriptionsManager);
             _documents = new ModelCollection<IDocument>(registry.SubscriptionsManager);
             _multiCatalogedItems = new ModelCollection<IMultiCatalogedItem>(registry.SubscriptionsManager);
         }
 
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
-        public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
-        public int IconCode { get => _iconCode; set { _iconCode = value; Changed(nameof(IconCode)); } }
-        public IDocumentCatalog ParentCatalog => _catalog;
-        public IDocumentGroup ParentGroup => _parentGroup;
-        public IBaseCatalog BaseCatalog => _catalog;
-        public IBaseGroup BaseParentGroup => _parentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes => _parentGroup == null ? Enumerable.Empty<IBaseGroup>() : _parentGroup.AllParentNodes.Prepend(_parentGroup).ToList();
-        public IReference StructureItemReference => _catalog.Reference;
-        public IReference DerivedReference => _catalog.Reference;
-        public IPublisher Data => this;
-        public IModelCollection<IDocumentGroup> DocumentGroups => _groups;
+        public IDocumentCatalog ParentCatalog => OwnerCatalog;
+        public IDocumentGroup ParentGroup => Parent;
+        public IReference DerivedReference => OwnerCatalog.Reference;
+        public IModelCollection<IDocumentGroup> DocumentGroups => SubGroups;
         public IModelCollection<IDocument> Documents => _documents;
         public IModelCollection<IMultiCatalogedItem> MultiCatalogedItems => _multiCatalogedItems;
         public IModelCollection<IModelObject> ApplicableChildItemsOrdered =>
-            new ModelCollection<IModelObject>(SubscriptionsManager, _groups.Cast<IModelObject>().Concat(_documents.Where(d => d.Applicability != ApplicabilityKind.Forbidden)));
+            new ModelCollection<IModelObject>(SubscriptionsManager, SubGroups.Cast<IModelObject>().Concat(_documents.Where(d => d.Applicability != ApplicabilityKind.Forbidden)));
 
         public bool IsEntry
         {
@@ -295,12 +217,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public IDocumentGroup CreateDocumentCatalogNode(string name) => CreateDocumentCatalogNode(Guid.NewGuid(), name);
 
-        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name)
-        {
-            var group = new DocumentGroup(Registry, _catalog, this, id, name);
-            _groups.Assign(_groups.Append(group));
-            return group;
-        }
+        public IDocumentGroup CreateDocumentCatalogNode(Guid id, string name) => AddSubGroup(new DocumentGroup(Registry, OwnerCatalog, this, id, name));
 
         public IDocument CreateDocument(string name, byte protection) => CreateDocument(Guid.NewGuid(), name, protection);
 
@@ -359,31 +276,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return true;
         }
 
-        // A null target stands for the top of the group's own catalog.
-        public bool CanMoveTo(IBaseGroup group) =>
-            group == null ? _parentGroup != null : group is DocumentGroup target && target != this && !target.AllParentNodes.Contains(this) && target._catalog == _catalog;
-
-        public bool MoveTo(IBaseGroup group)
-        {
-            if (!CanMoveTo(group))
-            {
-                return false;
-            }
-            Detach();
-            _parentGroup = (DocumentGroup)group;
-            if (_parentGroup == null)
-            {
-                _catalog.AddGroup(this);
-            }
-            else
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Append(this));
-            }
-            Changed(nameof(ParentGroup));
-            _formulaAppointing?.Refresh();
-            return true;
-        }
-
         public IDocumentGroup CopyTo(IDocumentGroupOwner groupOwner, string nameOfTheCopy, ClassificationCopyingOptions options)
         {
             var copy = groupOwner switch
@@ -403,7 +295,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             }
             if (options.HasFlag(ClassificationCopyingOptions.Structure))
             {
-                foreach (var group in _groups.ToList())
+                foreach (var group in SubGroups.ToList())
                 {
                     group.CopyTo(copy, group.Name, options);
                 }
@@ -411,8 +303,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             return copy;
         }
 
-        public bool Contains(IPropertyOwner propertyOwner) =>
-            propertyOwner is IDocument document && (_documents.Contains(document) || _groups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
+        public override bool Contains(IPropertyOwner propertyOwner) =>
+            propertyOwner is IDocument document && (_documents.Contains(document) || SubGroups.OfType<DocumentGroup>().Any(g => g.Contains(document)));
 
         internal void AddOwnDocument(IDocument document)
         {
@@ -434,25 +326,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         internal void RemoveItemOnly(IMultiCatalogedItem item) => _multiCatalogedItems.Assign(_multiCatalogedItems.Where(i => i != item));
 
-        private void Detach()
+        protected override void OnSubGroupsDeleted()
         {
-            if (_parentGroup != null)
-            {
-                _parentGroup._groups.Assign(_parentGroup._groups.Where(g => g != this));
-            }
-            else
-            {
-                _catalog.RemoveGroup(this);
-            }
-        }
-
-        protected override void OnDeleted()
-        {
-            _formulaAppointing?.RemoveAll();
-            foreach (var group in _groups.ToList())
-            {
-                group.Delete();
-            }
             foreach (var document in _documents.OfType<Document>().ToList())
             {
                 if (document.ParentGroups.Count == 1)
@@ -468,50 +343,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             {
                 StructureItemReference.DeleteReferenceEntry(this);
             }
-            Detach();
         }
 
         // Members that none of this project's jobs reach.
         CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => DocumentGroups, () => Documents);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)Parent ?? OwnerCatalog, () => DocumentGroups, () => Documents);
     }
 
     public class Document : ModelObject, IDocument, IPropertyOwnerWithValues
@@ -735,12 +572,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     }
 
     // One more document group that a document sits in, besides its owner group.
-    public class MultiCatalogedDocument : ModelObject, IMultiCatalogedItem
+    public class MultiCatalogedDocument : MultiCatalogedItemBase, IMultiCatalogedItem
     {
         private readonly Document _document;
         private readonly DocumentGroup _group;
 
-        public MultiCatalogedDocument(CommonModelRegistry registry, Document document, DocumentGroup group, Guid id) : base(registry, "MultiCatalogedItem", id)
+        public MultiCatalogedDocument(CommonModelRegistry registry, Document document, DocumentGroup group, Guid id) : base(registry, id)
         {
             _document = document;
             _group = group;
@@ -761,39 +598,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         }
 
         // Members that none of this project's jobs reach.
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
-        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
-        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
-        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
         LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }

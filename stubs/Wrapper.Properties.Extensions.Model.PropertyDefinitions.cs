@@ -316,42 +316,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         IModelCollection<IPropertyDefinition> IPropDefGroup.PropertyDefinitions => PropertyDefinitions;
         public IBaseCatalog BaseCatalog => Catalog;
         public IBaseGroup BaseParentGroup => ParentGroup;
-        public IEnumerable<IBaseGroup> AllParentNodes
-        {
-            get
-            {
-                for (var group = ParentGroup; group != null; group = group.ParentGroup)
-                {
-                    yield return group;
-                }
-            }
-        }
+        public IEnumerable<IBaseGroup> AllParentNodes => BaseGroupParents.Of(this);
 
         private PropertyDefinitionsPackageRegistry Package => ((PropDefCatalog)Catalog).Package;
 
-        public string Name
-        {
-            get => _name;
-            set
-            {
-                var old = _name;
-                _name = value;
-                Package.RegisterUndo(() => Name = old);
-                Changed(nameof(Name));
-            }
-        }
+        public string Name { get => _name; set { Package.SetUndoably(ref _name, value, v => Name = v); Changed(nameof(Name)); } }
 
-        public string Description
-        {
-            get => _description;
-            set
-            {
-                var old = _description;
-                _description = value;
-                Package.RegisterUndo(() => Description = old);
-                Changed(nameof(Description));
-            }
-        }
+        public string Description { get => _description; set { Package.SetUndoably(ref _description, value, v => Description = v); Changed(nameof(Description)); } }
 
         public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
         public string GetDefaultLocation() => (ParentGroup?.GetDefaultLocation() ?? Catalog.GetDefaultLocation()) + "\\" + Name;
@@ -434,17 +405,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public string DisplayName => Name;
         public IPropertyDefinition GetPropDef() => this;
 
-        public string Name
-        {
-            get => _name;
-            set
-            {
-                var old = _name;
-                _name = value;
-                Package.RegisterUndo(() => Name = old);
-                Changed(nameof(Name));
-            }
-        }
+        public string Name { get => _name; set { Package.SetUndoably(ref _name, value, v => Name = v); Changed(nameof(Name)); } }
 
         public string Code
         {
@@ -455,26 +416,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
                 {
                     throw new WrappersException($"The code '{value}' is taken already.");
                 }
-                var old = _code;
-                _code = value;
-                Package.RegisterUndo(() => Code = old);
+                Package.SetUndoably(ref _code, value, v => Code = v);
                 Changed(nameof(Code));
             }
         }
 
         public string AbsoluteCode => Code;
 
-        public string Description
-        {
-            get => _description;
-            set
-            {
-                var old = _description;
-                _description = value;
-                Package.RegisterUndo(() => Description = old);
-                Changed(nameof(Description));
-            }
-        }
+        public string Description { get => _description; set { Package.SetUndoably(ref _description, value, v => Description = v); Changed(nameof(Description)); } }
 
         public IPropDefGroup OwnerGroup
         {
@@ -709,7 +658,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             var catalog = new PropDefCatalog(common, "Property definitions") { Package = this };
             AllPropDefsCatalog = catalog;
             var knownGroup = catalog.CreatePropertyDefinitionCatalogNode("System");
-            _knownGroup = knownGroup;
             foreach (var (name, type) in KnownDefinitions)
             {
                 var shortName = name.EndsWith("PropDef") ? name[..^"PropDef".Length] : name;
@@ -721,18 +669,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public CommonModelRegistry Common { get; }
         private readonly Action<Action> _registerUndo;
-        private readonly IPropDefGroup _knownGroup;
-
-        // A well-known definition that another package makes at its start (e.g. those of the tickets).
-        public IPropertyDefinition CreateKnown(PropertyDefinitionType type, string name)
-        {
-            var definition = CreatePropertyDefinition(_knownGroup, type, name, name);
-            _known[name] = definition;
-            return definition;
-        }
 
         // Keeps how to take back a change in the open transaction.
         public void RegisterUndo(Action undo) => _registerUndo?.Invoke(undo);
+
+        // Sets a field and keeps how to set it back in the open transaction.
+        public void SetUndoably<T>(ref T field, T value, Action<T> setBack)
+        {
+            var old = field;
+            field = value;
+            RegisterUndo(() => setBack(old));
+        }
         public IPropDefCatalog AllPropDefsCatalog { get; }
         public IModelCollection<IPropertyDefinition> AllPropertyDefinitions => _all;
 

@@ -172,7 +172,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     }
 
     // What catalogs and groups share: name, description, icon, entry flag and their place in a reference.
-    public abstract class StructureNode : ModelObject
+    public abstract class StructureNode : ClassificationNode
     {
         private string _name;
         private string _description;
@@ -221,7 +221,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IEnumerable<IElement> AllElements => OwnElements.Concat(Groups.OfType<StructureNode>().SelectMany(g => g.AllElements)).Distinct();
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
 
-        public bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
+        public override bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
 
         internal Group NewGroup(Guid id, string name, Catalog catalog, Group parentGroup)
         {
@@ -403,7 +403,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         {
             base.OnDeleted();
             _appointing?.RemoveAll();
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             _security?.Delete();
             _reference.RemoveCatalog(this);
         }
@@ -433,23 +433,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, () => Groups, Enumerable.Empty<IPropertyOwner>);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => Groups, Enumerable.Empty<IPropertyOwner>);
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
@@ -592,7 +576,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             target.AddGroup(this);
             Changed(nameof(ParentGroup));
             _appointing?.Refresh();
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -609,7 +593,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             target.AddGroup(this);
             Changed(nameof(ParentCatalog));
             _appointing?.Refresh();
-            _formulaAppointing?.Refresh();
+            CreatedFormulaAppointing?.Refresh();
             return true;
         }
 
@@ -698,7 +682,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                 }
             }
             _appointing?.RemoveAll();
-            _formulaAppointing?.RemoveAll();
+            CreatedFormulaAppointing?.RemoveAll();
             _security?.Delete();
             Detach();
         }
@@ -730,29 +714,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
-        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => Groups, () => Elements);
-        private FormulaAppointing _formulaAppointing;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => Groups, () => Elements);
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
         byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
-        IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
-        IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
         IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
     }
 
@@ -926,12 +894,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     }
 
     // One more group that an element sits in, besides its owner group.
-    public class MultiCatalogedItem : ModelObject, IMultiCatalogedItem
+    public class MultiCatalogedItem : MultiCatalogedItemBase, IMultiCatalogedItem
     {
         private readonly Element _element;
         private readonly Group _group;
 
-        public MultiCatalogedItem(CommonModelRegistry registry, Element element, Group group, Guid id) : base(registry, "MultiCatalogedItem", id)
+        public MultiCatalogedItem(CommonModelRegistry registry, Element element, Group group, Guid id) : base(registry, id)
         {
             _element = element;
             _group = group;
@@ -954,40 +922,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
                 _element.LeaveGroup(_group);
             }
         }
-
-        // Members that none of this project's jobs reach.
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
-        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
-        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
-        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
     }
 }
