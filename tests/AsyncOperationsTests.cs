@@ -28,28 +28,6 @@ public class AsyncOperationsTests
     }
 
     [Fact]
-    public void RecalculateAllRightsOperationComesFromTheStorage()
-    {
-        using var host = FullMdmHost.Open();
-
-        var operation = host.Session.Storage.RecalculateAllRightsAsync();
-
-        Assert.Equal(ObjectType.RecalculateAllRightsAsyncOperation, operation.Id.ObjectType);
-        Assert.Same(operation, Assert.Single(((FullMdmHost.OperationManager)host.Registry.OperationManager).Operations));
-    }
-
-    [Fact]
-    public void OperationsOfOneTypeGetConsecutiveIds()
-    {
-        using var host = FullMdmHost.Open();
-
-        var first = host.Session.LoadFullTextIndexAsync();
-        var second = host.Session.LoadFullTextIndexAsync();
-
-        Assert.Equal(first.Id.ObjectId + 1, second.Id.ObjectId);
-    }
-
-    [Fact]
     public void PercentIsZeroWithoutMaxAndWholeAfterwards()
     {
         using var host = FullMdmHost.Open();

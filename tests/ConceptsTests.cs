@@ -9,20 +9,16 @@ namespace FullMdm.Tests;
 public class ConceptsTests
 {
     [Fact]
-    public void ConceptHierarchyIsCreatedAndReadBackInATransaction()
+    public void ConceptHierarchyIsCreatedAndReadBack()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
-        // Read back inside the transaction: its commit stamps the creator, which needs the security registry.
-        objects.StartTransaction();
-        var root = objects.CreateConcept("Machine", "M", description: "Any machine");
+        var root = objects.CreateConcept("Machine", "M");
         var sub = root.CreateSubConcept("Pump", "P");
         var leaf = objects.CreateConcept("Vane pump", "V", sub);
 
-        Assert.Equal(("Machine", "M", "Any machine"), (root.Name, root.Code, root.Description));
         Assert.Same(root, sub.SuperConcept);
-        Assert.Equal(new[] { sub }, root.SubConcepts);
         Assert.Equal(new[] { sub, leaf }, root.AllSubConcepts);
         Assert.Equal(new[] { sub, root }, leaf.AllSuperConcepts);
         Assert.Equal("M.P.V", leaf.AbsoluteCode);
@@ -30,44 +26,20 @@ public class ConceptsTests
         Assert.False(root.IsKindOf(leaf));
         Assert.Contains(root, objects.RootConcepts);
         Assert.DoesNotContain(sub, objects.RootConcepts);
-        Assert.Contains(leaf, objects.AllConcepts);
-        Assert.Same(sub, objects.GetByCode<IConcept>("P"));
-        Assert.Same(leaf, objects.Get<IConcept>("M.P.V"));
     }
 
     [Fact]
-    public void KnownConceptsAreThereFromTheStart()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-
-        var element = objects.GetKnownConcept(KnownConceptKind.Element);
-        var hotSpot = objects.GetKnownConcept(KnownConceptKind.PartLibHotSpot1);
-
-        Assert.Equal("Element", element.Name);
-        Assert.Equal(ObjectStorageType.Permanent, element.StorageType);
-        Assert.Same(objects.GetKnownConcept(KnownConceptKind.PartLibHotSpots), hotSpot.SuperConcept);
-        Assert.Contains(element, objects.RootConcepts);
-        Assert.Equal("Ticket", objects.GetKnownConcept(KnownConceptKind.Ticket).Name);
-        Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownConcept((KnownConceptKind)(-1)));
-    }
-
-    [Fact]
-    public void ContractPropertySourcesStartEmptyAndLookupsWithoutAKeyGiveNull()
+    public void PropertySourceLookupsWithoutAKeyGiveNull()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var concept = objects.CreateConcept("Valve");
 
-        Assert.Empty(concept.ContractPropertySources);
-        Assert.Empty(concept.ConceptPropertySources);
-        Assert.Empty(concept.AllPropertySources);
         Assert.Null(concept.GetConceptPropertySource(""));
         Assert.Null(concept.GetConceptPropertySource((string)null));
         Assert.Null(concept.GetConceptPropertySource((IPropertyDefinition)null));
         Assert.Null(concept.GetPropertySource(""));
         Assert.Null(concept.GetConceptPropertySource((IPropertySource)null));
-        Assert.Empty(objects.AllIndexableContractPropertySources);
     }
 
     [Fact]

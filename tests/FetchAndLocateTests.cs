@@ -19,45 +19,25 @@ public class FetchAndLocateTests
     private static string PartLibLocation(Guid id) => "PART:" + id;
 
     [Fact]
-    public void EveryKnownConceptRoleAndPermissionIsItsOwnObject()
+    public void EveryKnownObjectIsItsOwnObject()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
-        var concepts = Enum.GetValues<KnownConceptKind>().Select(objects.GetKnownConcept).ToList();
-        var roles = Enum.GetValues<KnownRoleKind>().Select(objects.GetKnownRole).ToList();
-        var permissions = Enum.GetValues<KnownPermissionKind>().Select(objects.GetKnownPermission).ToList();
+        var known = new List<IApiObject>[]
+        {
+            Enum.GetValues<KnownConceptKind>().Select(k => (IApiObject)objects.GetKnownConcept(k)).ToList(),
+            Enum.GetValues<KnownRoleKind>().Select(k => (IApiObject)objects.GetKnownRole(k)).ToList(),
+            Enum.GetValues<KnownPermissionKind>().Select(k => (IApiObject)objects.GetKnownPermission(k)).ToList(),
+            Enum.GetValues<KnownPropertyDefinitionKind>().Select(k => (IApiObject)objects.GetKnownPropertyDefinition(k)).ToList(),
+            Enum.GetValues<KnownLinkDefinitionKind>().Select(k => (IApiObject)objects.GetKnownLinkDefinition(k)).ToList(),
+        };
 
-        Assert.All(concepts, Assert.NotNull);
-        Assert.Equal(concepts.Count, concepts.Distinct().Count());
-        Assert.Equal(roles.Count, roles.Distinct().Count());
-        Assert.Equal(permissions.Count, permissions.Distinct().Count());
+        Assert.All(known, list => Assert.All(list, Assert.NotNull));
+        Assert.All(known, list => Assert.Equal(list.Count, list.Distinct().Count()));
+        Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownConcept((KnownConceptKind)(-1)));
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownRole((KnownRoleKind)(-1)));
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownPermission((KnownPermissionKind)(-1)));
-    }
-
-    [Fact]
-    public void EveryKnownPropertyDefinitionIsItsOwnObject()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-
-        var definitions = Enum.GetValues<KnownPropertyDefinitionKind>().Select(objects.GetKnownPropertyDefinition).ToList();
-
-        Assert.All(definitions, Assert.NotNull);
-        Assert.Equal(definitions.Count, definitions.Distinct().Count());
-    }
-
-    [Fact]
-    public void EveryKnownLinkDefinitionIsItsOwnObject()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-
-        var links = Enum.GetValues<KnownLinkDefinitionKind>().Select(objects.GetKnownLinkDefinition).ToList();
-
-        Assert.All(links, Assert.NotNull);
-        Assert.Equal(links.Count, links.Distinct().Count());
         Assert.Throws<ArgumentOutOfRangeException>(() => objects.GetKnownLinkDefinition((KnownLinkDefinitionKind)(-1)));
     }
 

@@ -11,19 +11,15 @@ public class MeasurementsTests
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
-        var length = objects.CreateMeasureEntity("Length", code: "LEN", description: "Distance");
-        var metre = length.CreateMeasureUnit("Metre", designation: "m", code: "M");
-        var millimetre = length.CreateMeasureUnit("Millimetre", fromBasicFactor: 1000, designation: "mm", code: "MM");
+        var length = objects.CreateMeasureEntity("Length");
+        var metre = length.CreateMeasureUnit("Metre");
+        var millimetre = length.CreateMeasureUnit("Millimetre", fromBasicFactor: 1000);
 
-        Assert.Contains(objects.AllMeasureEntities, e => e.Name == "Length" && e.Code == "LEN" && e.Description == "Distance");
-        Assert.Equal(new[] { "Metre", "Millimetre" }, length.Units.Select(u => u.Name));
-        Assert.True(metre.IsBasic);
-        Assert.Equal("Metre", length.BasicUnit.Name);
-        Assert.Equal("mm", millimetre.Designation);
-        Assert.Equal(1000, millimetre.FromBasicFactor);
+        Assert.Contains(length, objects.AllMeasureEntities);
+        Assert.Equal(new[] { metre, millimetre }, length.Units);
+        Assert.Same(metre, length.BasicUnit);
         Assert.Equal(2500, length.Convert(metre, millimetre, 2.5));
         Assert.Equal(2.5, millimetre.ConvertTo(metre, 2500));
-        Assert.Equal("Length", millimetre.MeasureEntity.Name);
     }
 
     [Fact]

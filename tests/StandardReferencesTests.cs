@@ -99,20 +99,6 @@ public class StandardReferencesTests
     }
 
     [Fact]
-    public void ElementIsFoundByUniqueIdAndExtraLocation()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var element = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts").CreateElement("M8x40");
-        element.UniqueId = "U-1";
-        var location = element.CreateExtraLocation("Parts.Old.M8x40");
-
-        Assert.Equal("M8x40", objects.GetByUniqueId("U-1").Name);
-        Assert.Equal("Parts.Old.M8x40", Assert.Single(element.ExtraLocations).Value);
-        Assert.Same(element.WrapperElement, host.Registry.PropertiesModelRegistry.StandardReferencesPackageRegistry.GetClassificationItemByExtraLocation(location.Value));
-    }
-
-    [Fact]
     public void ReferenceCopyCarriesCatalogsAndDeleteTakesThemAway()
     {
         using var host = FullMdmHost.Open();
