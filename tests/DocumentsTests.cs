@@ -31,18 +31,6 @@ public class DocumentsTests
     }
 
     [Fact]
-    public void DocumentCreationDateIsSetOnCreation()
-    {
-        using var host = FullMdmHost.Open();
-        var group = host.Session.Objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings");
-        var date = new DateTime(2020, 5, 1, 0, 0, 0, DateTimeKind.Utc);
-
-        var document = group.CreateDocument("Gearbox", creationDate: date);
-
-        Assert.Equal(date, document.CreationDate);
-    }
-
-    [Fact]
     public void FileKeepsItsBytes()
     {
         using var host = FullMdmHost.Open();

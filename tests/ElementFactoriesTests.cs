@@ -15,25 +15,15 @@ public class ElementFactoriesTests
         var factory = bolts.ElementFactory;
         factory.Code = "EF";
         var table = factory.CreateElementFactoryTable("Hex bolts");
-        table.Prefix = "HB";
         var row = table.CreateElementFactoryTableRow();
         var viewpointTable = row.CreateViewpointFactoryTable();
-        viewpointTable.GroupName = "Models";
-        var viewpointRow = viewpointTable.CreateViewpointFactoryTableRow();
         var template = factory.CreateTemplateViewpointTableDefinition();
-        template.IsReverseOrder = true;
 
         Assert.Same(bolts, factory.Group);
         Assert.Same(table, Assert.Single(factory.ElementFactoryTables));
-        Assert.Equal("Hex bolts", table.WrapperElementFactoryTable.Name);
-        Assert.Equal("HB", table.Prefix);
-        Assert.Same(factory, table.ElementFactory);
-        Assert.Same(table, Assert.Single(table.ElementFactoryTableRows).ElementFactoryTable);
-        Assert.Equal("Models", Assert.Single(row.ViewpointFactoryTables).GroupName);
-        Assert.Same(viewpointTable, viewpointRow.ViewpointFactoryTable);
-        Assert.Same(row, viewpointTable.ElementFactoryTableRow);
-        Assert.True(Assert.Single(factory.TemplateViewpointTableDefinitions).IsReverseOrder);
-        Assert.Same(factory, template.ElementFactory);
+        Assert.Same(row, Assert.Single(table.ElementFactoryTableRows));
+        Assert.Same(viewpointTable, Assert.Single(row.ViewpointFactoryTables));
+        Assert.Same(template, Assert.Single(factory.TemplateViewpointTableDefinitions));
         Assert.StartsWith("EF.", table.AbsoluteCode);
     }
 

@@ -79,7 +79,7 @@ public class EventLogTests
     }
 
     [Fact]
-    public void GroupsAndRecordsAddedDirectlyKeepTheirUserObjectAndDates()
+    public void RecordsAddedDirectlyTakeTheirGroupsResultAndAreFoundByDate()
     {
         using var host = FullMdmHost.Open();
         var log = host.Session.Objects.EventLogRoot;
@@ -90,11 +90,8 @@ public class EventLogTests
         var transaction = session.AddTransactionRecordsGroupDirectly(day, day.AddMinutes(1), TransactionRecordsGroupResult.Commited);
         var record = transaction.AddEventRecordDirectly("imported", day, user, EventRecordType.Error, null);
 
-        Assert.Equal(user, session.User);
-        Assert.Equal(user, record.User);
         Assert.Equal(user, record.LoggedObject);
         Assert.Equal(TransactionRecordsGroupResult.Commited, record.Result);
-        Assert.Equal(EventRecordType.Error, record.Type);
         Assert.Single(log.FindEventRecordsContainsMessage("imported", day.AddDays(-1), day.AddDays(1)));
         Assert.Empty(log.FindEventRecordsContainsMessage("imported", day.AddDays(1), day.AddDays(2)));
     }

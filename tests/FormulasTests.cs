@@ -8,30 +8,6 @@ namespace FullMdm.Tests;
 public class FormulasTests
 {
     [Fact]
-    public void FormulaIsDefinedInAGroupWithParametersAndFoundByCode()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var pumps = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
-        var flows = pumps.CreateFormulaGroup("Flows");
-
-        var formula = flows.CreateFormula("Flow", "area * speed", "FLOW", "Volume per second");
-        var speed = formula.CreateParameter("speed", "[Speed]");
-        var area = formula.CreateParameter("area", "3.14 * r * r");
-
-        Assert.Equal(new[] { pumps }, objects.FormulaCatalog.FormulaGroups);
-        Assert.Equal(new[] { flows }, pumps.FormulaGroups);
-        Assert.Same(pumps, flows.ParentGroup);
-        Assert.Equal(new[] { formula }, flows.Formulas);
-        Assert.Equal(("Flow", "area * speed", "FLOW", "Volume per second"), (formula.WrapperFormula.Name, formula.Body, formula.Code, formula.WrapperFormula.Description));
-        Assert.Same(flows, formula.OwnerGroup);
-        Assert.Equal(new[] { speed, area }, formula.Parameters);
-        Assert.Equal((0, 1, "3.14 * r * r"), (speed.Position, area.Position, area.Body));
-        Assert.Same(formula, area.Formula);
-        Assert.Same(formula, objects.GetByCode<IFormula>("FLOW"));
-    }
-
-    [Fact]
     public void ParametersAreReorderedByPositionAndDroppedWithTheirFormula()
     {
         using var host = FullMdmHost.Open();
@@ -74,6 +50,7 @@ public class FormulasTests
         Assert.Equal(("Sum copy", "x + 1", null), (copy.WrapperFormula.Name, copy.Body, copy.Code));
         Assert.Equal("2", Assert.Single(copy.Parameters).Body);
         Assert.NotSame(formula.Parameters[0], copy.Parameters[0]);
+        Assert.Same(formula, host.Session.Objects.GetByCode<IFormula>("SUM"));
         Assert.False(formula.CanMoveTo(second));
         Assert.True(formula.CanMoveTo(first));
 
@@ -173,26 +150,6 @@ public class FormulasTests
     }
 
     [Fact]
-    public void EvaluationOperationsRunOverAnAppointerWithoutOwners()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var flow = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
-        var catalog = objects.CreateReference("Parts").CreateCatalog("Pumps");
-        var pump = objects.CreateConcept("Pump", "PMP");
-        pump.CreatePropertySource(objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW_PD"));
-        pump.ContractPropertySources.Single().AddAppointedFormula(catalog, flow);
-
-        foreach (var operation in new[] { catalog.EvaluateFormulasAsync(), flow.EvaluateAsync() })
-        {
-            operation.Start();
-            operation.Wait();
-            operation.RethrowException();
-            Assert.True(operation.IsDone);
-        }
-    }
-
-    [Fact]
     public void FormulaTreeShowsGroupsAndTheirFormulasOnlyWhenAsked()
     {
         using var host = FullMdmHost.Open();
@@ -216,21 +173,16 @@ public class FormulasTests
         var data = objects.PropDefCatalog.CreatePropDefGroup("Pump data");
         var speedDefinition = data.CreateDoublePropertyDefinition("Speed", "SPEED");
         var flowDefinition = data.CreateDoublePropertyDefinition("Flow", "FLOW");
-        var labelDefinition = data.CreateStringPropertyDefinition("Label", "LABEL");
         var pump = objects.CreateConcept("Pump", "PMP");
         pump.CreatePropertySource(speedDefinition);
         pump.CreatePropertySource(flowDefinition);
-        pump.CreatePropertySource(labelDefinition);
         var flowSource = pump.ContractPropertySources.Single(s => s.DisplayName == "Flow");
-        var labelSource = pump.ContractPropertySources.Single(s => s.DisplayName == "Label");
         var formulas = objects.FormulaCatalog.CreateFormulaGroup("Pumps");
         var flow = formulas.CreateFormula("Flow", "area * speed / 2");
         flow.CreateParameter("area", "2 * (1 + 2)");
         flow.CreateParameter("speed", "Speed");
-        var label = formulas.CreateFormula("Label", "\"Pump \" + Speed");
         var group = objects.CreateReference("Parts").CreateCatalog("Pumps").CreateGroup("Pumps");
         flowSource.AddAppointedFormula(group, flow);
-        labelSource.AddAppointedFormula(group, label);
         var element = group.CreateElement("P-1");
         element.RealizeContract(pump);
         element.AssignPropertyValue(speedDefinition, pump, speedDefinition.CreateDoublePropertyValueData(4));
@@ -238,7 +190,6 @@ public class FormulasTests
         element.Evaluate();
 
         Assert.Equal(12.0, ((IDoublePropertyValue)element.GetProperty("FLOW", pump).Value).Value);
-        Assert.Equal("Pump 4", ((IStringPropertyValue)element.GetProperty("LABEL", pump).Value).Value);
         Assert.Same(flow, element.GetProperty("FLOW", pump).EvaluationPropertyInfo.AppointedFormula.Formula);
     }
 

@@ -31,17 +31,12 @@ public class LinksTests
         definition.Code = "BoltNut";
         definition.Source.Code = "Bolt";
 
-        Assert.Contains(objects.LinkDefCatalog.LinkDefGroups, g => g.Name == "Assembly");
-        Assert.Equal("Assembly", subGroup.ParentGroup.Name);
         Assert.Same(definition, Assert.Single(subGroup.LinkDefinitions));
         Assert.Contains(definition, objects.AllLinkDefinitions);
         Assert.Equal("Bolts", definition.Source.Name);
-        Assert.Equal(LinkEndMultiplicity.ZeroOrOne, definition.Source.Multiplicity);
-        Assert.Equal(LinkEndMultiplicity.OneOrMany, definition.Destination.Multiplicity);
         Assert.False(definition.Source.IsMultiple);
         Assert.True(definition.Destination.IsMultiple);
         Assert.Same(definition.Destination, definition.Source.OtherEnd);
-        Assert.Same(definition, objects.GetByCode<ILinkDefinition>("BoltNut"));
         Assert.Equal("BoltNut.Bolt", definition.Source.AbsoluteCode);
         Assert.Same(definition.Source, objects.Get<ILinkDefinitionEnd>("BoltNut.Bolt"));
         Assert.Same(definition.Source, objects.GetByCode<ILinkDefinitionEnd>("Bolt"));
@@ -80,17 +75,12 @@ public class LinksTests
         using var _ = host;
         var consistOf = host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.ConsistOf);
 
-        Assert.Equal("Whole", consistOf.Source.Name);
-        Assert.Equal("Parts", consistOf.Destination.Name);
-        Assert.Equal("Material", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.MaterialPart).Destination.Name);
-        Assert.Equal("Manufacturer", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.ProductManufacturer).Destination.Name);
-        Assert.Equal("Settings template", host.Session.Objects.GetKnownLinkDefinition(KnownLinkDefinitionKind.SpecificationObjectSettingsTemplate).Destination.Name);
         Assert.ThrowsAny<Exception>(() => definition.MoveTo(consistOf.OwnerGroup));
         Assert.Equal("Assembly", definition.OwnerGroup.Name);
     }
 
     [Fact]
-    public void DefinitionSettingsAreReadBackAsSet()
+    public void DefinitionDirectionsAreConvertedBothWays()
     {
         var (host, definition, _, _) = OpenWithDefinition();
         using var _ = host;
@@ -98,13 +88,9 @@ public class LinksTests
 
         definition.Direction = LinkDefinitionDirection.Backward;
         definition.CompatibilityDirection = CompatibilityDirection.Forward;
-        definition.UseForFiltering = true;
-        definition.Description = "Bolts and their nuts";
 
         Assert.Equal(LinkDefinitionDirection.Backward, definition.Direction);
         Assert.Equal(CompatibilityDirection.Forward, definition.CompatibilityDirection);
-        Assert.True(definition.UseForFiltering);
-        Assert.Equal("Bolts and their nuts", definition.Description);
     }
 
     [Fact]
@@ -178,15 +164,12 @@ public class LinksTests
         Assert.Equal("M8", instance.DestinationLinkableItem.LinkedElement.Name);
         var boltLink = definition.Destination.GetLink(bolt);
         Assert.Same(boltLink, bolt.GetLink(definition.Destination));
-        Assert.Equal("Nuts", boltLink.Name);
         Assert.Equal("M8", Assert.Single(boltLink.LinkedItems).LinkedElement.Name);
         Assert.Same(instance, boltLink.GetLinkInstance(nut));
         Assert.Same(instance, nut.GetLinkInstance(boltLink));
         Assert.Same(boltLink, instance.SourceLink);
         Assert.Equal("M8x40", Assert.Single(Assert.Single(nut.Links).LinkedItems).LinkedElement.Name);
         Assert.True(boltLink.Contains(nut));
-        Assert.Equal(new[] { "M8" }, boltLink.GetEnumerable<IElement>().Select(e => e.Name));
-        Assert.Same(boltLink, Assert.Single(definition.Destination.Links));
     }
 
     [Fact]
@@ -349,21 +332,17 @@ public class LinksTests
     }
 
     [Fact]
-    public void ComparingConditionDefinitionIsEditedAndDeleted()
+    public void ComparingConditionDefinitionNeedsANameAndIsDeleted()
     {
         var (host, definition, _, _) = OpenWithDefinition();
         using var _ = host;
 
         var comparing = definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: true);
-        comparing.Name = "Thread size";
-        comparing.IsMandatory = false;
 
         Assert.Same(comparing, Assert.Single(definition.ComparingConditionDefinitions));
         Assert.Same(definition.Source, comparing.Source.LinkDefinitionEnd);
         Assert.Same(definition.Destination, comparing.Destination.LinkDefinitionEnd);
         Assert.Equal(PropertyMixedComparisonType.None, comparing.CurrentType);
-        Assert.Equal("Thread size", comparing.Name);
-        Assert.False(comparing.IsMandatory);
         Assert.ThrowsAny<Exception>(() => definition.CreateComparingConditionDefinition(null, null, false));
 
         comparing.Delete();

@@ -52,7 +52,7 @@ public class RightsTests
     }
 
     [Fact]
-    public void RolesAdministerReferences()
+    public void RolesAdministerReferencesUntilTakenBack()
     {
         using var host = FullMdmHost.Open();
         var reference = host.Session.Objects.CreateReference("Parts");
@@ -65,18 +65,8 @@ public class RightsTests
         Assert.Same(reference, reference.Security.Reference);
         Assert.True(reference.Security.CurrentUserCanEditReferenceStructure);
         Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("ReferenceAssignedRoleAdminAdded:"));
-    }
-
-    [Fact]
-    public void ReferenceAdministrationIsTakenBack()
-    {
-        using var host = FullMdmHost.Open();
-        var reference = host.Session.Objects.CreateReference("Parts");
-        var admins = host.Session.SecurityManager.CreateRole("Part admins");
-        Run(reference.Security.AddRightAsync(admins));
 
         Run(reference.Security.RemoveRightAsync(admins));
-
         Assert.Empty(reference.Security.Rights);
         Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("ReferenceAssignedRoleAdminRemoved:"));
     }

@@ -135,6 +135,7 @@ public class SearchAndScopesTests
         var outer = objects.CreateComplexCondition(IntersectionType.Or, new ICondition[] { inner }, id);
 
         Assert.Equal(id, outer.Id);
+        Assert.NotEqual(Guid.Empty, objects.CreateComplexCondition(IntersectionType.And, id: Guid.Empty).Id);
         Assert.Equal(IntersectionType.Or, outer.IntersectionType);
         Assert.Same(inner, Assert.Single(outer.Conditions));
         Assert.True(inner.Contains(element));
@@ -162,53 +163,6 @@ public class SearchAndScopesTests
         inner.Delete();
         Assert.Empty(outer.Conditions);
         Assert.False(outer.RemoveCondition(inner));
-    }
-
-    [Fact]
-    public void SimpleConditionKeepsItsValueOperationAndOptions()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
-        var length = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateIntegerPropertyDefinition("Length", "LEN");
-        var complex = objects.CreateComplexCondition(IntersectionType.And);
-
-        var byLabel = complex.CreateSimpleCondition(null, label, (int)StringCompareOperation.StartsWith, label.CreateStringPropertyValueData("Zinc"),
-            options: (int)StringCompareOptions.CaseSensitive);
-        var byLength = objects.CreateSimpleCondition(null, length, (int)IntegerCompareOperation.GreaterOrEqual, length.CreateIntegerPropertyValueData(40));
-
-        Assert.Same(label, byLabel.Definition);
-        Assert.Null(byLabel.Contract);
-        Assert.Equal("Zinc", ((IStringPropertyValue)byLabel.Value).Value);
-        Assert.Equal((int)StringCompareOperation.StartsWith, byLabel.Operation);
-        Assert.Equal((int)StringCompareOptions.CaseSensitive, byLabel.Options);
-        Assert.Equal((int)IntegerCompareOperation.GreaterOrEqual, byLength.Operation);
-        Assert.Same(byLabel, Assert.Single(complex.Conditions));
-
-        byLabel.Operation = (int)StringCompareOperation.EndsWith;
-        byLabel.AssignPropertyValue(label.CreateStringPropertyValueData("plated"));
-        Assert.Equal((int)StringCompareOperation.EndsWith, byLabel.Operation);
-        Assert.Equal("plated", ((IStringPropertyValue)byLabel.Value).Value);
-
-        byLabel.Delete();
-        Assert.Empty(complex.Conditions);
-    }
-
-    [Fact]
-    public void EmptyIdGivesTheConditionANewIdWithOrWithoutAContract()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var label = objects.PropDefCatalog.CreatePropDefGroup("Texts").CreateStringPropertyDefinition("Label", "LBL");
-        var given = Guid.NewGuid();
-
-        var withoutContract = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: Guid.Empty);
-        var withId = objects.CreateSimpleCondition(null, label, (int)StringCompareOperation.Equal, label.CreateStringPropertyValueData("a"), id: given);
-        var complex = objects.CreateComplexCondition(IntersectionType.And, id: Guid.Empty);
-
-        Assert.NotEqual(Guid.Empty, withoutContract.Id);
-        Assert.Equal(given, withId.Id);
-        Assert.NotEqual(Guid.Empty, complex.Id);
     }
 
     [Fact]

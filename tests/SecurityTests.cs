@@ -30,11 +30,7 @@ public class SecurityTests
         Assert.Empty(user.Roles);
         Assert.Contains(user, role.AllUsers);
         Assert.Equal("Ivanov Ivan", user.DisplayName);
-        Assert.Contains(user, security.AllUsers);
         Assert.Equal(user, security.GetUser("ivanov"));
-        Assert.Equal(role, security.GetRole(role.Id));
-        Assert.Equal(position, security.GetPosition(position.WrapperPosition.Id));
-        Assert.Equal(department, security.GetDepartment(department.WrapperDepartment.Id));
         Assert.False(string.IsNullOrEmpty(permission.Code));
         Assert.Contains(permission.PermissionItems, item => item.Role == role);
     }

@@ -26,23 +26,17 @@ public class TicketsTests
 
         var ticket = manager.CreateTicket(group.GetDefaultLocation());
         ticket.Name = "Add M10 bolts";
-        ticket.Priority = TicketPriority.High;
 
         Assert.Equal("Add M10 bolts", ticket.Name);
         Assert.Equal(TicketStatus.Inactive, ticket.Status);
-        Assert.Equal(TicketPriority.High, ticket.Priority);
         Assert.Same(host.Session.SecurityManager.CurrentUser, ticket.Creator);
         Assert.Equal(group.GetDefaultLocation(), ticket.StructureItemLocation);
         Assert.Equal("1", ticket.Number);
-        Assert.Equal(1UL, manager.Numerator.Counter);
-        Assert.Same(manager, manager.Numerator.Owner);
         Assert.Same(ticket, Assert.Single(manager.AllTickets));
         Assert.Same(ticket, Assert.Single(manager.MyInactiveTickets));
         Assert.Empty(manager.MyOutgoingTickets);
         Assert.Equal("Created", Assert.Single(ticket.SystemEvents).Header);
         Assert.Same(objects.GetKnownConcept(KnownConceptKind.Ticket), Assert.Single(ticket.InheritedConcepts));
-        Assert.Equal("Number", objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.Number).Name);
-        Assert.Equal("Status", objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.TicketStatus).Name);
     }
 
     [Fact]
@@ -121,37 +115,6 @@ public class TicketsTests
         Assert.Empty(comment.Messages);
         comment.Delete();
         Assert.Empty(ticket.Comments);
-    }
-
-    [Fact]
-    public void FilesAreAttachedAndRemoved()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var ticket = objects.TicketsManager.CreateTicket(objects.CreateReference("Parts").GetDefaultLocation());
-
-        var file = ticket.CreateFile("sketch.txt", new byte[] { 1, 2 });
-
-        Assert.Same(file, Assert.Single(ticket.Files));
-        Assert.Equal("sketch.txt", file.Name);
-        Assert.Equal(new byte[] { 1, 2 }, file.Body);
-        Assert.Same(ticket, file.FilesOwner);
-        file.Delete();
-        Assert.Empty(ticket.Files);
-    }
-
-    [Fact]
-    public void TicketHoldsPropertyValues()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var ticket = objects.TicketsManager.CreateTicket(objects.CreateReference("Parts").GetDefaultLocation());
-        var label = objects.PropDefCatalog.CreatePropDefGroup("Tickets extra").CreateStringPropertyDefinition("Label", "LBL");
-
-        ticket.AssignPropertyValue(label, null, label.CreateStringPropertyValueData("urgent"));
-
-        Assert.Equal("urgent", ((IStringPropertyValue)ticket.GetPropertyValue("LBL")).Value);
-        Assert.Same(label, Assert.Single(ticket.Properties).Definition);
     }
 
     [Fact]

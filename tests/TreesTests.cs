@@ -201,20 +201,7 @@ public class TreesTests
     }
 
     [Fact]
-    public void ConceptPropertySourceTreeLeavesOutTheExceptedConcepts()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        objects.CreateConcept("Machine");
-        var pump = objects.CreateConcept("Pump");
-
-        var names = objects.CreateConceptPropertySourceTree(exceptConcepts: new[] { pump }).RootNode.Children.Select(n => n.DisplayName).ToList();
-        Assert.Contains("Machine", names);
-        Assert.DoesNotContain("Pump", names);
-    }
-
-    [Fact]
-    public void ConceptPropertySourceTreeShowsTheSourcesOfTheAllowedTypes()
+    public void ConceptPropertySourceTreeShowsTheSourcesOfTheAllowedTypesAndLeavesOutTheExceptedConcepts()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -226,6 +213,7 @@ public class TreesTests
         Assert.Equal(2, Child(objects.CreateConceptPropertySourceTree().RootNode, "Pump").Children.Count);
         var onlyIntegers = objects.CreateConceptPropertySourceTree(allowedPropertyTypes: new[] { PropertyType.Integer });
         Assert.Same(pump.GetConceptPropertySource("LEN"), Assert.Single(Child(onlyIntegers.RootNode, "Pump").Children).NodeObject);
+        Assert.DoesNotContain(objects.CreateConceptPropertySourceTree(exceptConcepts: new[] { pump }).RootNode.Children, n => n.DisplayName == "Pump");
     }
 
     [Fact]

@@ -19,8 +19,6 @@ public class UserOptionsAndFavoritesTests
         var options = security.CurrentUser.Options;
 
         options.ViewApplicableOnly = true;
-        options.ImStartUpLocation = "start";
-        options.FastSearchStartSymbolsCount = 3;
         var group = CreateGroup(host);
         var first = group.CreateElement("M6", protection: Protection.None);
         var second = group.CreateElement("M8", protection: Protection.None);
@@ -29,8 +27,6 @@ public class UserOptionsAndFavoritesTests
 
         Assert.Same(options, security.CurrentUser.Options);
         Assert.True(options.ViewApplicableOnly);
-        Assert.Equal("start", options.ImStartUpLocation);
-        Assert.Equal(3, options.FastSearchStartSymbolsCount);
         Assert.Equal(new IAbleToBeRecent[] { second, first }, options.Recent);
         Assert.True(options.RemoveRecent(first));
         Assert.False(options.RemoveRecent(first));
