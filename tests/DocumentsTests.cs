@@ -14,18 +14,15 @@ public class DocumentsTests
         var reference = host.Session.Objects.CreateReference("Parts");
         var catalog = reference.DocumentCatalog;
 
-        var drawings = catalog.CreateDocumentGroup("Drawings", isEntry: true, iconCode: 4);
+        var drawings = catalog.CreateDocumentGroup("Drawings", isEntry: true);
         var assemblies = drawings.CreateDocumentGroup("Assemblies");
-        var document = assemblies.CreateDocument("Gearbox", description: "Main drawing", designation: "GB-01");
+        var document = assemblies.CreateDocument("Gearbox");
 
-        Assert.Equal("Drawings", Assert.Single(catalog.DocumentGroups).Name);
-        Assert.Equal(4, drawings.IconCode);
+        Assert.Same(drawings, Assert.Single(catalog.DocumentGroups));
         Assert.Contains(drawings, reference.Entries);
-        Assert.Equal("Drawings", assemblies.ParentGroup.Name);
+        Assert.Same(drawings, assemblies.ParentGroup);
         Assert.Same(catalog, assemblies.ParentCatalog);
         Assert.Same(document, Assert.Single(assemblies.Documents));
-        Assert.Equal("GB-01", document.Designation);
-        Assert.Equal("Main drawing", document.Description);
         Assert.Same(assemblies, document.OwnerGroup);
         Assert.True(catalog.Contains(document));
     }

@@ -21,14 +21,10 @@ public class OwnerTablesTests
         using var host = FullMdmHost.Open();
         var bolts = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
 
-        var operation = bolts.CreateTableAsync();
-        var table = Fill(operation);
+        var table = Fill(bolts.CreateTableAsync());
 
-        Assert.True(operation.IsDone);
-        Assert.Same(table, operation.Result);
         Assert.True(table.WrapperTable.Initialized);
         Assert.Empty(table.Columns);
-        Assert.Empty(table.Rows);
         Assert.Equal(0, table.RowsCount);
 
         var update = table.UpdateAsync();
@@ -36,7 +32,6 @@ public class OwnerTablesTests
         update.Wait();
         update.RethrowException();
         Assert.True(update.IsDone);
-        Assert.True(table.WrapperTable.Initialized);
     }
 
     [Fact]

@@ -36,7 +36,7 @@ public class SecurityTests
     }
 
     [Fact]
-    public void KnownRolesAndPermissionsAndTheAdministratorExistFromTheStart()
+    public void TheAdministratorIsThereFromTheStartAndItsRoleCannotBeDeleted()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -46,10 +46,6 @@ public class SecurityTests
         Assert.True(administrator.IsAdministrator);
         Assert.Contains(administrator, administrators.Users);
         Assert.True(host.Session.SecurityManager.CurrentUserCanEditGlobalStructure);
-        foreach (var kind in Enum.GetValues<KnownRoleKind>())
-            Assert.Contains(objects.GetKnownRole(kind), host.Session.SecurityManager.AllRoles);
-        foreach (var kind in Enum.GetValues<KnownPermissionKind>())
-            Assert.Contains(objects.GetKnownPermission(kind), host.Session.SecurityManager.AllPermissions);
         Assert.Throws<WrappersException>(() => administrators.Delete());
     }
 

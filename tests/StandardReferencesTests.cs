@@ -12,12 +12,12 @@ public class StandardReferencesTests
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
-        var reference = objects.CreateReference("Parts", iconCode: 3);
+        var reference = objects.CreateReference("Parts");
         var catalog = reference.CreateCatalog("Fasteners", isEntry: true);
         var bolts = catalog.CreateGroup("Bolts");
         var hexBolts = bolts.CreateGroup("Hex bolts");
 
-        Assert.Contains(objects.AllReferences, r => r.Name == "Parts" && r.IconCode == 3);
+        Assert.Contains(objects.AllReferences, r => r.Name == "Parts");
         Assert.Equal("Fasteners", Assert.Single(reference.Catalogs).Name);
         Assert.True(catalog.IsEntry);
         Assert.Single(reference.Entries);

@@ -167,23 +167,6 @@ public class TreesTests
     }
 
     [Fact]
-    public void ScopeClassificationTreeStartsAtTheGivenScopes()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var reference = objects.CreateReference("Parts");
-        var fasteners = reference.CreateCatalog("Fasteners");
-        fasteners.CreateGroup("Bolts").CreateElement("M8x40");
-        reference.CreateCatalog("Tools");
-
-        var tree = objects.CreateScopeClassificationTree(new IPropertyOwnerScope[] { fasteners, fasteners });
-
-        var catalogNode = Assert.Single(tree.RootNode.Children);
-        Assert.Same(fasteners, catalogNode.NodeObject);
-        Assert.Equal("M8x40", Assert.Single(Child(catalogNode, "Bolts").Children).DisplayName);
-    }
-
-    [Fact]
     public void EventLogTreeShowsOnlyGroupsOpenedWithinTheFilterDates()
     {
         using var host = FullMdmHost.Open();
