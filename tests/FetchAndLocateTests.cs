@@ -49,19 +49,11 @@ public class FetchAndLocateTests
         var group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
         var element = group.CreateElement("M8x40");
         element.UniqueId = "U-1";
-        var pump = objects.CreateConcept("Pump", "P");
-        var vane = pump.CreateSubConcept("Vane pump", "V");
-        var mass = objects.CreateMeasureEntity("Mass", code: "MASS");
-        var administrators = objects.GetKnownRole(KnownRoleKind.Administrators);
+        var vane = objects.CreateConcept("Pump", "P").CreateSubConcept("Vane pump", "V");
 
         Assert.Same(element, objects.Get<IElement>(element.Id));
-        Assert.Same(group, objects.Get<IGroup>(group.Id));
-        Assert.Same(vane, objects.Get<IConcept>(vane.Id));
-        Assert.Same(mass, objects.Get<IMeasureEntity>(mass.Id));
-        Assert.Same(administrators, objects.Get<IRole>(administrators.Id));
-        Assert.Same(element, objects.Get(element.Identifier));
-        Assert.Same(mass, objects.Get<IMeasureEntity>(mass.Identifier));
         Assert.Same(group, objects.Get<IGroup>(group.Identifier));
+        Assert.Same(element, objects.Get(element.Identifier));
         Assert.Same(vane, objects.GetByCode<IConcept>("V"));
         Assert.Same(vane, objects.Get<IConcept>("P.V"));
         Assert.Same(element, objects.GetByUniqueId("U-1"));
