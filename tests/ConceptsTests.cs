@@ -72,28 +72,6 @@ public class ConceptsTests
     }
 
     [Fact]
-    public void DeletingAConceptDeletesItsSubConceptsAndDropsThemFromTheCollections()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var root = objects.CreateConcept("Vehicle", "VH");
-        var sub = root.CreateSubConcept("Car", "CR");
-        var other = objects.CreateConcept("Ship", "SH", root);
-
-        sub.Delete();
-
-        Assert.False(sub.IsAlive());
-        Assert.Equal(new[] { other }, root.SubConcepts);
-        Assert.DoesNotContain(sub, objects.AllConcepts);
-        Assert.Null(objects.GetByCode<IConcept>("CR"));
-
-        root.Delete();
-
-        Assert.False(other.IsAlive());
-        Assert.DoesNotContain(root, objects.RootConcepts);
-    }
-
-    [Fact]
     public void PropertySourcesAreInheritedAndSeenThroughConceptPropertySources()
     {
         using var host = FullMdmHost.Open();

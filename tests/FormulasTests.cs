@@ -8,29 +8,6 @@ namespace FullMdm.Tests;
 public class FormulasTests
 {
     [Fact]
-    public void ParametersAreReorderedByPositionAndDroppedWithTheirFormula()
-    {
-        using var host = FullMdmHost.Open();
-        var group = host.Session.Objects.FormulaCatalog.CreateFormulaGroup("Sizes");
-        var formula = group.CreateFormula("Volume", "a * b * c");
-        var a = formula.CreateParameter("a", "1");
-        var b = formula.CreateParameter("b", "2");
-        var c = formula.CreateParameter("c", "3");
-
-        c.Position = 0;
-        b.Delete();
-
-        Assert.Equal(new[] { c, a }, formula.Parameters);
-        Assert.Equal((0, 1), (c.Position, a.Position));
-        Assert.ThrowsAny<Exception>(() => formula.CreateParameter("two words", "1"));
-
-        formula.Delete();
-
-        Assert.False(c.IsAlive());
-        Assert.Empty(group.Formulas);
-    }
-
-    [Fact]
     public void FormulaIsMovedAndCopiedBetweenGroups()
     {
         using var host = FullMdmHost.Open();

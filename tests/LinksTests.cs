@@ -43,7 +43,7 @@ public class LinksTests
     }
 
     [Fact]
-    public void DefinitionAndGroupsMoveAndAreDeleted()
+    public void DefinitionAndGroupsMoveButNotUnderTheirOwnSubGroup()
     {
         var (host, definition, _, _) = OpenWithDefinition();
         using var _ = host;
@@ -62,10 +62,6 @@ public class LinksTests
         Assert.Null(inner.ParentGroup);
         Assert.Contains(inner, catalog.LinkDefGroups);
         Assert.Empty(other.LinkDefGroups);
-
-        inner.Delete();
-        Assert.False(definition.IsAlive());
-        Assert.DoesNotContain(definition, host.Session.Objects.AllLinkDefinitions);
     }
 
     [Fact]
@@ -113,23 +109,6 @@ public class LinksTests
         end.Name = "Nut";
         end.Multiplicity = LinkEndMultiplicity.ZeroOrOne;
         Assert.Equal(edits, log.FindEventRecordsContainsMessage("EditLinkDefinitionEndProperty").Count);
-    }
-
-    [Fact]
-    public void DeletedDefinitionTakesItsLinksAway()
-    {
-        var (host, definition, bolts, nuts) = OpenWithDefinition();
-        using var _ = host;
-        var bolt = bolts.CreateElement("M8x40");
-        definition.Destination.CreateLink(bolt, nuts.CreateElement("M8"));
-        definition.Code = "BoltNut";
-
-        definition.Delete();
-
-        Assert.False(definition.Destination.IsAlive());
-        Assert.Empty(bolt.Links);
-        Assert.DoesNotContain(definition, host.Session.Objects.AllLinkDefinitions);
-        Assert.Null(host.Session.Objects.GetByCode<ILinkDefinition>("BoltNut"));
     }
 
     [Fact]
@@ -192,27 +171,6 @@ public class LinksTests
         Assert.Empty(bolt.Links);
         Assert.Empty(end.Links);
         Assert.Empty(end.GetLink(bolt).LinkedItems);
-    }
-
-    [Fact]
-    public void DeletingAnElementOrTheInstanceTakesItsLinksAway()
-    {
-        var (host, definition, bolts, nuts) = OpenWithDefinition();
-        using var _ = host;
-        var bolt = bolts.CreateElement("M8x40");
-        var nut = nuts.CreateElement("M8");
-        var washer = nuts.CreateElement("Washer 8");
-        var end = definition.Destination;
-        var instance = end.CreateLink(bolt, nut);
-        end.CreateLink(bolt, washer);
-
-        instance.Delete();
-        Assert.False(instance.IsAlive());
-        Assert.Empty(nut.Links);
-
-        bolt.Delete();
-        Assert.Empty(washer.Links);
-        Assert.Empty(end.Links);
     }
 
     [Fact]

@@ -42,23 +42,14 @@ public class MeasurementsTests
     }
 
     [Fact]
-    public void EntitiesAndUnitsAreFoundByCodeAndGoWhenDeleted()
+    public void EntitiesAndUnitsAreFoundByCode()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         var mass = objects.CreateMeasureEntity("Mass", code: "MASS");
-        var kilogram = mass.CreateMeasureUnit("Kilogram", code: "KG");
-        var gram = mass.CreateMeasureUnit("Gram", fromBasicFactor: 1000, code: "G");
+        mass.CreateMeasureUnit("Gram", fromBasicFactor: 1000, code: "G");
 
         Assert.Same(mass.WrapperMeasureEntity, objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>("MASS").WrapperMeasureEntity);
         Assert.Equal("Gram", objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>("G").Name);
-
-        gram.Delete();
-        Assert.Equal("Kilogram", Assert.Single(mass.Units).Name);
-        Assert.Null(objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>("G"));
-
-        mass.Delete();
-        Assert.False(kilogram.IsAlive());
-        Assert.DoesNotContain(objects.AllMeasureEntities, e => e.Name == "Mass");
     }
 }

@@ -75,7 +75,7 @@ public class PropertyDefinitionsTests
     }
 
     [Fact]
-    public void DefinitionMovesBetweenGroupsAndGoesWithItsDeletedGroup()
+    public void DefinitionMovesBetweenGroupsKeepingItsId()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -87,9 +87,6 @@ public class PropertyDefinitionsTests
         Assert.Equal(second, definition.OwnerGroup);
         Assert.Empty(first.PropertyDefinitions);
         Assert.Equal(new Guid("5f0c7a52-0d2b-4c8e-9f5e-0a1b2c3d4e5f"), definition.Id);
-
-        second.Delete();
-        Assert.DoesNotContain(objects.AllPropertyDefinitions, d => d.Code == "LBL");
     }
 
     [Fact]

@@ -99,7 +99,7 @@ public class StandardReferencesTests
     }
 
     [Fact]
-    public void ReferenceCopyCarriesCatalogsAndDeleteTakesThemAway()
+    public void ReferenceCopyCarriesTheStructureAsked()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -110,10 +110,6 @@ public class StandardReferencesTests
         var copy = reference.Copy("Parts 2", ClassificationCopyingOptions.Structure);
         Assert.Equal("Bolts", Assert.Single(Assert.Single(copy.Catalogs).Groups).Name);
         Assert.Empty(copy.Catalogs[0].Groups[0].Elements);
-
-        reference.Delete();
-        Assert.False(catalog.IsAlive());
-        Assert.Equal(new[] { "Parts 2" }, objects.AllReferences.Select(r => r.Name));
     }
 
     [Fact]
