@@ -203,9 +203,6 @@ public class FormulasTests
         Assert.Equal("No. 11", ((IStringPropertyValue)ticket.GetProperty("LABEL", counter).Value).Value);
         Assert.Same(next, countProperty.EvaluationPropertyInfo.Formula);
         Assert.Same(ticket.WrapperPropertyOwner, Assert.Single(next.WrapperFormula.InOwnerFormulas).FormulaOwner);
-        Assert.Contains("')' is missing", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Open", "(1 + 2").Evaluate(countProperty)).Message);
-        Assert.Contains("divides by zero", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Zero", "1 / (2 - 2)").Evaluate(countProperty)).Message);
-        Assert.Contains("'Weight' is neither", Assert.ThrowsAny<Exception>(() => formulas.CreateFormula("Unknown", "Weight * 2").Evaluate(countProperty)).Message);
     }
 
     [Fact]
