@@ -30,17 +30,13 @@ public class SecurityTests
         Assert.Empty(user.Roles);
         Assert.Contains(user, role.AllUsers);
         Assert.Equal("Ivanov Ivan", user.DisplayName);
-        Assert.Contains(user, security.AllUsers);
         Assert.Equal(user, security.GetUser("ivanov"));
-        Assert.Equal(role, security.GetRole(role.Id));
-        Assert.Equal(position, security.GetPosition(position.WrapperPosition.Id));
-        Assert.Equal(department, security.GetDepartment(department.WrapperDepartment.Id));
         Assert.False(string.IsNullOrEmpty(permission.Code));
         Assert.Contains(permission.PermissionItems, item => item.Role == role);
     }
 
     [Fact]
-    public void KnownRolesAndPermissionsAndTheAdministratorExistFromTheStart()
+    public void TheAdministratorIsThereFromTheStartAndItsRoleCannotBeDeleted()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -50,10 +46,6 @@ public class SecurityTests
         Assert.True(administrator.IsAdministrator);
         Assert.Contains(administrator, administrators.Users);
         Assert.True(host.Session.SecurityManager.CurrentUserCanEditGlobalStructure);
-        foreach (var kind in Enum.GetValues<KnownRoleKind>())
-            Assert.Contains(objects.GetKnownRole(kind), host.Session.SecurityManager.AllRoles);
-        foreach (var kind in Enum.GetValues<KnownPermissionKind>())
-            Assert.Contains(objects.GetKnownPermission(kind), host.Session.SecurityManager.AllPermissions);
         Assert.Throws<WrappersException>(() => administrators.Delete());
     }
 

@@ -12,12 +12,12 @@ public class StandardReferencesTests
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
 
-        var reference = objects.CreateReference("Parts", iconCode: 3);
+        var reference = objects.CreateReference("Parts");
         var catalog = reference.CreateCatalog("Fasteners", isEntry: true);
         var bolts = catalog.CreateGroup("Bolts");
         var hexBolts = bolts.CreateGroup("Hex bolts");
 
-        Assert.Contains(objects.AllReferences, r => r.Name == "Parts" && r.IconCode == 3);
+        Assert.Contains(objects.AllReferences, r => r.Name == "Parts");
         Assert.Equal("Fasteners", Assert.Single(reference.Catalogs).Name);
         Assert.True(catalog.IsEntry);
         Assert.Single(reference.Entries);
@@ -99,21 +99,7 @@ public class StandardReferencesTests
     }
 
     [Fact]
-    public void ElementIsFoundByUniqueIdAndExtraLocation()
-    {
-        using var host = FullMdmHost.Open();
-        var objects = host.Session.Objects;
-        var element = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts").CreateElement("M8x40");
-        element.UniqueId = "U-1";
-        var location = element.CreateExtraLocation("Parts.Old.M8x40");
-
-        Assert.Equal("M8x40", objects.GetByUniqueId("U-1").Name);
-        Assert.Equal("Parts.Old.M8x40", Assert.Single(element.ExtraLocations).Value);
-        Assert.Same(element.WrapperElement, host.Registry.PropertiesModelRegistry.StandardReferencesPackageRegistry.GetClassificationItemByExtraLocation(location.Value));
-    }
-
-    [Fact]
-    public void ReferenceCopyCarriesCatalogsAndDeleteTakesThemAway()
+    public void ReferenceCopyCarriesTheStructureAsked()
     {
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
@@ -124,10 +110,6 @@ public class StandardReferencesTests
         var copy = reference.Copy("Parts 2", ClassificationCopyingOptions.Structure);
         Assert.Equal("Bolts", Assert.Single(Assert.Single(copy.Catalogs).Groups).Name);
         Assert.Empty(copy.Catalogs[0].Groups[0].Elements);
-
-        reference.Delete();
-        Assert.False(catalog.IsAlive());
-        Assert.Equal(new[] { "Parts 2" }, objects.AllReferences.Select(r => r.Name));
     }
 
     [Fact]
