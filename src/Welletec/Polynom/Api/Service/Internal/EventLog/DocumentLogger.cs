@@ -186,7 +186,7 @@ public class DocumentLogger
                                                                 EventKind.DocumentPropertyValueChangingMultipleValues,
                                                                 EventKind.DocumentPropertyValueChangingWithoutValues,
                                                                 EventKind.DocumentPropertyValueChangingError],
-                                                     _logger, _ownConcept, true, _commonModelRegistry);
+                                                     _logger, _ownConcept, false, _commonModelRegistry);
     }
 
     public void LogPropertyValueEvaluating(Action evaluatingAction, IConceptualProperty property, IDocument document)

@@ -177,7 +177,7 @@ public class FileLogger
 
         // Value formatting and the choice among the four kinds are left to the shared
         // property-owner logger. The file is passed both as the value owner and as the logged
-        // object. The kinds are listed in the order success, success without values, error, error
+        // object. The kinds are listed in the order success, error, success without values, error
         // without values.
         PropertyOwnerLogger.LogPropertyValueChanging(
             changingAction,
@@ -192,8 +192,8 @@ public class FileLogger
             file,
             [
                 EventKind.FilePropertyValueChanging,
-                EventKind.FilePropertyValueChangingWithoutValues,
                 EventKind.ErrorInFilePropertyValueChanging,
+                EventKind.FilePropertyValueChangingWithoutValues,
                 EventKind.ErrorInFilePropertyValueChangingWithoutValues
             ],
             _logger,

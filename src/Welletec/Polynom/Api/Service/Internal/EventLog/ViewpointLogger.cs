@@ -179,8 +179,8 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
                                                          new [] 
                                                          { 
                                                              EventKind.ChangePropertyValueOfViewpoint,
-                                                             EventKind.ChangeUnitOfMeasureOfPropertyOfViewpoint,
                                                              EventKind.ChangePropertyValueOfViewpointException,
+                                                             EventKind.ChangeUnitOfMeasureOfPropertyOfViewpoint,
                                                              EventKind.ChangeUnitOfMeasureOfPropertyOfViewpointException
                                                          }, _logger, _ownConcept, logPropertyValueAtException: true,
                                                          commonModelRegistry: _commonModelRegistry);
