@@ -1,55 +1,15 @@
-using Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.RowProperties.WithDescription.String;
-using System;
 
 namespace Welletec.Polynom.Api.Service.Internal.EventLog
 {
     /// <summary>
-    /// Logs changes of the items of a string list property definition. Records are keyed to the
-    /// property definition the item belongs to; deleting an item is logged by the property
-    /// definition logger, as removing the item from its definition.
+    /// Logs changes of the items of a string list property definition.
     /// </summary>
-    public class EnumStringItemLogger
+    public class EnumStringItemLogger : EnumItemLogger<IEnumStringItem, IEnumStringPropertyDefinition, string>
     {
-        private readonly EventLogger _logger;
-
-        private readonly PropertyDefinitionLogger _propertyDefinitionLogger;
-
         public EnumStringItemLogger(EventLogger logger, PropertyDefinitionLogger propertyDefinitionLogger)
+            : base(logger, propertyDefinitionLogger.LogRemovingEnumStringItem)
         {
-            _logger = logger;
-            _propertyDefinitionLogger = propertyDefinitionLogger;
-        }
-
-        /// <summary>
-        /// A new value of an item is logged as a change of the definition's row from the old value
-        /// to the new one.
-        /// </summary>
-        public void LogValueChanging(Action action, IEnumStringItem owner, IEnumStringPropertyDefinition member, string oldValue, string newValue)
-        {
-            var propertyDefinitionName = member.Name;
-            var oldValueText = oldValue;
-            var newValueText = newValue;
-            try
-            {
-                action();
-                _logger.AddEventRecord(EventKind.PropertyDefinitionRowChanged, [propertyDefinitionName, oldValueText, newValueText],
-                    member.ObjectId, member.TypeId);
-            }
-            catch (Exception ex)
-            {
-                _logger.AddErrorRecord(EventKind.PropertyDefinitionRowChangedError, [propertyDefinitionName, oldValueText, newValueText, ex.Message],
-                    member.ObjectId, member.TypeId);
-                throw;
-            }
-        }
-
-        /// <summary>
-        /// The action gets the definition and the item, and deletes the item it is given.
-        /// </summary>
-        public void LogDeleting(Action<IEnumStringPropertyDefinition, IEnumStringItem> deletingAction, IEnumStringItem owner, IEnumStringPropertyDefinition member)
-        {
-            _propertyDefinitionLogger.LogRemovingEnumStringItem(deletingAction, member, owner);
         }
     }
 }
