@@ -8,13 +8,11 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog;
 /// succeeds, or an error record before rethrowing. Records are keyed to the reference of the
 /// factory's group, as for the factory itself.
 /// </summary>
-public class ElementFactoryTableLogger
+public class ElementFactoryTableLogger : ElementFactoryTablePartLogger
 {
-    private readonly EventLogger _logger;
-
     public ElementFactoryTableLogger(EventLogger logger)
+        : base(logger)
     {
-        _logger = logger;
     }
 
     public IElementFactoryTable LogCreating(Func<IElementFactoryTable> creatingFunc, IElementFactory elementFactory)
@@ -39,28 +37,9 @@ public class ElementFactoryTableLogger
         }
     }
 
-    /// <summary>
-    /// The names and the reference are read before the deletion, while the table still reaches
-    /// its factory.
-    /// </summary>
     public void LogDeleting(Action deletingAction, IElementFactoryTable elementFactoryTable)
     {
-        var group = elementFactoryTable.ElementFactory.Group;
-        var referenceId = group.DerivedReference.Id;
-        var groupName = group.Name;
-        var tableName = elementFactoryTable.Name;
-
-        try
-        {
-            deletingAction();
-            _logger.AddEventRecord(EventKind.ElementFactoryTableDeleting, [groupName, tableName],
-                                   elementFactoryTable.ObjectId, elementFactoryTable.TypeId, referenceId);
-        }
-        catch (Exception ex)
-        {
-            _logger.AddErrorRecord(EventKind.ElementFactoryTableDeletingError, [groupName, tableName, ex.Message],
-                                   elementFactoryTable.ObjectId, elementFactoryTable.TypeId, referenceId);
-            throw;
-        }
+        LogDeleting(deletingAction, elementFactoryTable, elementFactoryTable,
+                    EventKind.ElementFactoryTableDeleting, EventKind.ElementFactoryTableDeletingError);
     }
 }

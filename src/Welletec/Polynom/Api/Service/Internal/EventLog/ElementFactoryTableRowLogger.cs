@@ -8,13 +8,11 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog;
 /// it succeeds, or an error record before rethrowing. Records are keyed to the reference of the
 /// factory's group, as for the factory and its tables.
 /// </summary>
-public class ElementFactoryTableRowLogger
+public class ElementFactoryTableRowLogger : ElementFactoryTablePartLogger
 {
-    private readonly EventLogger _logger;
-
     public ElementFactoryTableRowLogger(EventLogger logger)
+        : base(logger)
     {
-        _logger = logger;
     }
 
     public IElementFactoryTableRow LogCreating(Func<IElementFactoryTableRow> creatingFunc, IElementFactoryTable elementFactoryTable)
@@ -41,29 +39,9 @@ public class ElementFactoryTableRowLogger
         }
     }
 
-    /// <summary>
-    /// The names and the reference are read before the deletion, while the row still reaches its
-    /// table and factory.
-    /// </summary>
     public void LogDeleting(Action deletingAction, IElementFactoryTableRow elementFactoryTableRow)
     {
-        var elementFactoryTable = elementFactoryTableRow.ElementFactoryTable;
-        var group = elementFactoryTable.ElementFactory.Group;
-        var referenceId = group.DerivedReference.Id;
-        var groupName = group.Name;
-        var tableName = elementFactoryTable.Name;
-
-        try
-        {
-            deletingAction();
-            _logger.AddEventRecord(EventKind.ElementFactoryTableRowDeleting, [groupName, tableName],
-                                   elementFactoryTableRow.ObjectId, elementFactoryTableRow.TypeId, referenceId);
-        }
-        catch (Exception ex)
-        {
-            _logger.AddErrorRecord(EventKind.ElementFactoryTableRowDeletingError, [groupName, tableName, ex.Message],
-                                   elementFactoryTableRow.ObjectId, elementFactoryTableRow.TypeId, referenceId);
-            throw;
-        }
+        LogDeleting(deletingAction, elementFactoryTableRow.ElementFactoryTable, elementFactoryTableRow,
+                    EventKind.ElementFactoryTableRowDeleting, EventKind.ElementFactoryTableRowDeletingError);
     }
 }
