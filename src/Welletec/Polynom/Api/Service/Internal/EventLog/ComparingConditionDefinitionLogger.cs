@@ -92,26 +92,8 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         public bool LogPropertyAdding(Func<IComparingConditionDefinitionEnd, bool> addingFunc, IComparingConditionDefinitionEnd comparingConditionDefinitionEnd,
             IPropertyQualifier propertyQualifier)
         {
-            var name = GetName(comparingConditionDefinitionEnd.ComparingConditionDefinition);
-            var endName = comparingConditionDefinitionEnd.LinkDefinitionEnd?.Name;
-            var propertyName = PropertyOwnerLogger.FormatPropertyDisplayName(propertyQualifier);
-            try
-            {
-                var result = addingFunc(comparingConditionDefinitionEnd);
-                if (result)
-                {
-                    _logger.AddEventRecord(EventKind.ComparingConditionDefinitionEndPropertyAdded, [propertyName, endName, name],
-                        comparingConditionDefinitionEnd.ObjectId, comparingConditionDefinitionEnd.TypeId);
-                }
-
-                return result;
-            }
-            catch (Exception ex)
-            {
-                _logger.AddErrorRecord(EventKind.ComparingConditionDefinitionEndPropertyAddingError, [propertyName, endName, name, ex.Message],
-                    comparingConditionDefinitionEnd.ObjectId, comparingConditionDefinitionEnd.TypeId);
-                throw;
-            }
+            return LogPropertyChanging(addingFunc, comparingConditionDefinitionEnd, propertyQualifier,
+                EventKind.ComparingConditionDefinitionEndPropertyAdded, EventKind.ComparingConditionDefinitionEndPropertyAddingError);
         }
 
         /// <summary>
@@ -120,15 +102,22 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         public bool LogPropertyRemoving(Func<IComparingConditionDefinitionEnd, bool> removingFunc, IComparingConditionDefinitionEnd comparingConditionDefinitionEnd,
             IPropertyQualifier propertyQualifier)
         {
+            return LogPropertyChanging(removingFunc, comparingConditionDefinitionEnd, propertyQualifier,
+                EventKind.ComparingConditionDefinitionEndPropertyRemoved, EventKind.ComparingConditionDefinitionEndPropertyRemovingError);
+        }
+
+        private bool LogPropertyChanging(Func<IComparingConditionDefinitionEnd, bool> changingFunc, IComparingConditionDefinitionEnd comparingConditionDefinitionEnd,
+            IPropertyQualifier propertyQualifier, EventKind eventKind, EventKind errorEventKind)
+        {
             var name = GetName(comparingConditionDefinitionEnd.ComparingConditionDefinition);
             var endName = comparingConditionDefinitionEnd.LinkDefinitionEnd?.Name;
             var propertyName = PropertyOwnerLogger.FormatPropertyDisplayName(propertyQualifier);
             try
             {
-                var result = removingFunc(comparingConditionDefinitionEnd);
+                var result = changingFunc(comparingConditionDefinitionEnd);
                 if (result)
                 {
-                    _logger.AddEventRecord(EventKind.ComparingConditionDefinitionEndPropertyRemoved, [propertyName, endName, name],
+                    _logger.AddEventRecord(eventKind, [propertyName, endName, name],
                         comparingConditionDefinitionEnd.ObjectId, comparingConditionDefinitionEnd.TypeId);
                 }
 
@@ -136,7 +125,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             }
             catch (Exception ex)
             {
-                _logger.AddErrorRecord(EventKind.ComparingConditionDefinitionEndPropertyRemovingError, [propertyName, endName, name, ex.Message],
+                _logger.AddErrorRecord(errorEventKind, [propertyName, endName, name, ex.Message],
                     comparingConditionDefinitionEnd.ObjectId, comparingConditionDefinitionEnd.TypeId);
                 throw;
             }

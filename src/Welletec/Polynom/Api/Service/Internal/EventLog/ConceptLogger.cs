@@ -110,20 +110,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         /// </summary>
         public IPropertySource LogAddingPropertySource(Func<IContract, IPropertySource> addingFunc, IContract contract)
         {
-            var contractName = contract.Name;
-            try
-            {
-                var propertySource = addingFunc(contract);
-                _logger.AddEventRecord(EventKind.ConceptPropertySourceAdded, [contractName, GetPropertySourceName(propertySource)],
-                    contract.ObjectId, contract.TypeId, Guid.Empty);
-                return propertySource;
-            }
-            catch (Exception ex)
-            {
-                _logger.AddErrorRecord(EventKind.ConceptPropertySourceAddingError, [contractName, ex.Message],
-                    contract.ObjectId, contract.TypeId, Guid.Empty);
-                throw;
-            }
+            return LogAddingPropertySource(addingFunc, contract, EventKind.ConceptPropertySourceAdded, EventKind.ConceptPropertySourceAddingError);
         }
 
         /// <summary>
@@ -131,17 +118,23 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         /// </summary>
         public IPropertySource LogAddingTablePropertySource(Func<IContract, IPropertySource> addingFunc, IContract contract)
         {
+            return LogAddingPropertySource(addingFunc, contract, EventKind.TablePropertySourceAdded, EventKind.TablePropertySourceAddingError);
+        }
+
+        private IPropertySource LogAddingPropertySource(Func<IContract, IPropertySource> addingFunc, IContract contract,
+            EventKind eventKind, EventKind errorEventKind)
+        {
             var contractName = contract.Name;
             try
             {
                 var propertySource = addingFunc(contract);
-                _logger.AddEventRecord(EventKind.TablePropertySourceAdded, [contractName, GetPropertySourceName(propertySource)],
+                _logger.AddEventRecord(eventKind, [contractName, GetPropertySourceName(propertySource)],
                     contract.ObjectId, contract.TypeId, Guid.Empty);
                 return propertySource;
             }
             catch (Exception ex)
             {
-                _logger.AddErrorRecord(EventKind.TablePropertySourceAddingError, [contractName, ex.Message],
+                _logger.AddErrorRecord(errorEventKind, [contractName, ex.Message],
                     contract.ObjectId, contract.TypeId, Guid.Empty);
                 throw;
             }
