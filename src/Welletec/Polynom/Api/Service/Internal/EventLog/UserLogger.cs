@@ -92,22 +92,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 		/// </summary>
 		public void LogRoleAdding(Action<IUser, IRole> action, IUser user, IRole role)
 		{
-			string userName = user?.DisplayName ?? "<Null>";
-			string roleName = role.Name;
-
-			try
-			{
-				action.Invoke(user, role);
-
-				_logger.AddEventRecord(EventKind.UserAddedToRole, new[] { userName, roleName },
-					user?.ObjectId ?? 0, user?.TypeId ?? 0, Guid.Empty);
-			}
-			catch (Exception exception)
-			{
-				_logger.AddErrorRecord(EventKind.UserAddingToRoleError, new[] { userName, roleName, exception.Message },
-					user?.ObjectId ?? 0, user?.TypeId ?? 0, Guid.Empty);
-				throw;
-			}
+			LogRoleChanging(action, user, role, EventKind.UserAddedToRole, EventKind.UserAddingToRoleError);
 		}
 
 		/// <summary>
@@ -116,6 +101,11 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 		/// </summary>
 		public void LogRoleRemoving(Action<IUser, IRole> action, IUser user, IRole role)
 		{
+			LogRoleChanging(action, user, role, EventKind.UserRemovedFromRole, EventKind.UserRemovingFromRoleError);
+		}
+
+		private void LogRoleChanging(Action<IUser, IRole> action, IUser user, IRole role, EventKind eventKind, EventKind errorEventKind)
+		{
 			string userName = user?.DisplayName ?? "<Null>";
 			string roleName = role.Name;
 
@@ -123,12 +113,12 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 			{
 				action.Invoke(user, role);
 
-				_logger.AddEventRecord(EventKind.UserRemovedFromRole, new[] { userName, roleName },
+				_logger.AddEventRecord(eventKind, new[] { userName, roleName },
 					user?.ObjectId ?? 0, user?.TypeId ?? 0, Guid.Empty);
 			}
 			catch (Exception exception)
 			{
-				_logger.AddErrorRecord(EventKind.UserRemovingFromRoleError, new[] { userName, roleName, exception.Message },
+				_logger.AddErrorRecord(errorEventKind, new[] { userName, roleName, exception.Message },
 					user?.ObjectId ?? 0, user?.TypeId ?? 0, Guid.Empty);
 				throw;
 			}
