@@ -144,28 +144,24 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 
         public void LogSetExclusiveStateTrue(Action action, string userName)
         {
-            try
-            {
-                action();
-                AddEventRecord(EventKind.ExclusiveStateSet, [userName]);
-            }
-            catch (Exception ex)
-            {
-                AddErrorRecord(EventKind.ExclusiveStateSettingError, [userName, ex.Message]);
-                throw;
-            }
+            LogSetExclusiveState(action, userName, EventKind.ExclusiveStateSet, EventKind.ExclusiveStateSettingError);
         }
 
         public void LogSetExclusiveStateFalse(Action action, string userName)
         {
+            LogSetExclusiveState(action, userName, EventKind.ExclusiveStateReset, EventKind.ExclusiveStateResettingError);
+        }
+
+        private void LogSetExclusiveState(Action action, string userName, EventKind eventKind, EventKind errorEventKind)
+        {
             try
             {
                 action();
-                AddEventRecord(EventKind.ExclusiveStateReset, [userName]);
+                AddEventRecord(eventKind, [userName]);
             }
             catch (Exception ex)
             {
-                AddErrorRecord(EventKind.ExclusiveStateResettingError, [userName, ex.Message]);
+                AddErrorRecord(errorEventKind, [userName, ex.Message]);
                 throw;
             }
         }
