@@ -21,7 +21,16 @@ namespace Welletec.Polynom.Engine.Runtimemodel.Entity
 
         public string Name { get; }
         public short ShortClassId { get; }
-        public IEnumerable<IRunTimeClass> Implementors => _implementors;
+        public IEnumerable<IRunTimeClass> Implementors
+        {
+            get
+            {
+                lock (_implementors)
+                {
+                    return _implementors.ToList();
+                }
+            }
+        }
         public IRunTimeRole this[string memberName] => _roles[memberName];
 
         // Gives the one class of this name, creating and registering it in the full model the first time.
@@ -42,9 +51,12 @@ namespace Welletec.Polynom.Engine.Runtimemodel.Entity
 
         public void AddImplementor(IRunTimeClass implementor)
         {
-            if (!_implementors.Contains(implementor))
+            lock (_implementors)
             {
-                _implementors.Add(implementor);
+                if (!_implementors.Contains(implementor))
+                {
+                    _implementors.Add(implementor);
+                }
             }
         }
 
