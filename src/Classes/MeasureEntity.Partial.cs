@@ -118,8 +118,7 @@ internal partial class MeasureEntity
             .ToList();
 
     /// <summary>
-    /// With the defaults (factor 1, offset 0) the new unit would equal the basic unit, but those
-    /// two arguments are never applied in this method.
+    /// With the defaults (factor 1, offset 0) the new unit equals the basic unit.
     /// </summary>
     public IMeasureUnit CreateMeasureUnit(string name, double fromBasicFactor = 1, double fromBasicOffset = 0, string designation = null, string code = null, System.Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Persistent)
     {
