@@ -152,7 +152,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
 
-        [GenerationOptions(GenerationOptions.UseServerRealization)]
+         [GenerationOptions(GenerationOptions.UseServerRealization)]
         public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
     }
 }

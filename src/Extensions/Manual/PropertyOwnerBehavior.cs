@@ -105,8 +105,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             Func<IPropertyOwner, IContract, IContractRealization> realizeContract = (processingPropertyOwner, processingContract) =>
                 processingPropertyOwner.RealizeContract(processingContract);
 
-            // The realisation runs inside the logger call, and its result is returned as is. A null
-            // contract is passed on as null; nothing here rejects it.
+            // The contract is passed to the logger call, whose result is the one returned.
+            // A null contract is passed on as null; nothing here rejects it.
             return logger.LogRealizingOwnContract(realizeContract, propertyOwner, contract?.WrapperContract);
         }
 

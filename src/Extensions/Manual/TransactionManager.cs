@@ -97,10 +97,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     throw new WrappersException(ErrorResources.NoActiveTransaction);
                 }
 
-                var activeTransactionId = _fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction);
-                if (activeTransactionId.Equals(transactionId) == false)
+                if (_fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction).Equals(transactionId) == false)
                 {
-                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, activeTransactionId, transactionId));
+                    throw new WrappersException(string.Format(ErrorResources.NoActiveTransactionWithParam, _fullMdmRegistry.ObjectIdMapper.GetFullMdmApiObjectIdentifier(activeTransaction), transactionId));
                 }
             }
         }
@@ -112,8 +111,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 lock (_syncObj)
                 {
                     // Null when no transaction is active (the factory wraps only a real transaction).
-                    Transaction activeTransaction = Manager.GetActiveTransaction();
-                    return activeTransaction == null ? null : _fullMdmRegistry.Factory.CreateTransaction(activeTransaction);
+                    return Manager.GetActiveTransaction() is { } activeTransaction ? _fullMdmRegistry.Factory.CreateTransaction(activeTransaction) : null;
                 }
             }
         }
