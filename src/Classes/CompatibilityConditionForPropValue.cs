@@ -84,7 +84,5 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			base.WrapperSignAllDerived();
 			((Welletec.Polynom.Wrapper.Common.Extensions.Model.IModelObject)WrapperCompatibilityConditionForPropValue)?.SignAllDerived();
 		}
-
-
 	}
 }

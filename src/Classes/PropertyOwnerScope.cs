@@ -62,7 +62,6 @@ public abstract class PropertyOwnerScope : ApiObject, IPropertyOwnerScope
 
     public Common.Extensions.Model.IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner => Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperPropertyOwnerScope);
 
-
     public IEnumerable<IPropertyOwnerScopeItem> GetPropertyOwnerScopeItems<T>(bool simplify = false) where T : class, IPropertyOwner
         => Registry.GetPropertyOwnerScopeItems<T>(this, simplify);
 }
