@@ -144,15 +144,27 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         }
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
+        public IPropertyOwnerScope Except(IPropertyOwnerScope scope)
+        {
+            return (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Except(scope.WrapperPropertyOwnerScope));
+        }
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
+        public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope)
+        {
+            return (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Intersect(scope.WrapperPropertyOwnerScope));
+        }
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
+        public IPropertyOwnerScope Union(IPropertyOwnerScope scope)
+        {
+            return (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.Union(scope.WrapperPropertyOwnerScope));
+        }
 
          [GenerationOptions(GenerationOptions.UseServerRealization)]
-        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
+        public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options)
+        {
+            return (IPropertyOwnerScope)Registry.Factory.Create(WrapperPropertyOwnerScope.LinkedWith(scope.WrapperPropertyOwnerScope, EnumConverter.FromLinkedWithOptions(options)));
+        }
     }
 }
