@@ -309,6 +309,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
                 }
                 NameAndDescriptionConcept.CreatePropertySource(definitions.NamePropDef, CoreObjectStorageType.Permanent);
                 NameAndDescriptionConcept.CreatePropertySource(definitions.DescriptionPropDef, CoreObjectStorageType.Permanent);
+                // A component library element keeps its location in the part library.
+                PartLibComponentLibConcept.CreatePropertySource(definitions.PartLibLocationPropDef, CoreObjectStorageType.Permanent);
             }
         }
 

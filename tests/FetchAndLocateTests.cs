@@ -265,4 +265,36 @@ public class FetchAndLocateTests
         Assert.Equal("PART:angle", objects.RepairLocation("PART:angle"));
         Assert.Null(objects.RepairLocation(null));
     }
+
+    [Fact]
+    public void ImageDefinitionsAreFetchedByIdAndCodeAsImageDefinitions()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Valve data");
+        var photo = group.CreateImagePropertyDefinition("Photo", "PHOTO");
+        var dn = group.CreateStringPropertyDefinition("DN", "DN");
+
+        Assert.Same(photo, objects.Get<IImagePropertyDefinition>(photo.Id));
+        Assert.Same(photo, objects.GetByCode<IImagePropertyDefinition>("PHOTO"));
+        Assert.Null(objects.Get<IImagePropertyDefinition>(dn.Id));
+    }
+
+    [Fact]
+    public void PartLibraryLocationOfAComponentLibraryElementEndsItsSimpleProviderLocation()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var element = objects.CreateReference("Parts").CreateCatalog("Valves").CreateGroup("Ball valves").CreateElement("V-101");
+        element.UniqueId = "V-101";
+        var library = objects.GetKnownConcept(KnownConceptKind.PartLibComponentLib);
+        var partLib = (IStringPropertyDefinition)objects.GetKnownPropertyDefinition(KnownPropertyDefinitionKind.PartLibLocation);
+        var location = PartLibLocation(element.Id);
+
+        element.RealizeContract(library);
+        element.AssignPropertyValue(partLib, library, partLib.CreateStringPropertyValueData(location));
+
+        Assert.Equal("BOSimple***V-101***" + location, element.GetBOSimpleLocation());
+        Assert.Same(element, objects.Locate(element.GetBOSimpleLocation()));
+    }
 }

@@ -1129,7 +1129,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 				return ObjectType.ColorPropertyDefinition;
 			if (typeof(IOpticPropertyDefinition).IsAssignableFrom(type))
 				return ObjectType.OpticPropertyDefinition;
-			if (typeof(ImagePropertyDefinition).IsAssignableFrom(type))
+			if (typeof(IImagePropertyDefinition).IsAssignableFrom(type))
 				return ObjectType.ImagePropertyDefinition;
 			if (typeof(IBinaryPropertyDefinition).IsAssignableFrom(type))
 				return ObjectType.BinaryPropertyDefinition;
