@@ -124,10 +124,37 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
     }
 
-    // An item that adds a group property owner to one more group: its links, favorites and properties no job reaches.
-    public abstract class MultiCatalogedItemBase : PropertylessOwner, ILinkable, IAbleToBeFavorite
+    // An item that adds a group property owner to one more group: its links and favorites no job reaches; its properties are its owner's.
+    public abstract class MultiCatalogedItemBase : ModelObject, IPropertyOwner, ILinkable, IAbleToBeFavorite
     {
         protected MultiCatalogedItemBase(CommonModelRegistry registry, Guid id) : base(registry, "MultiCatalogedItem", id) { }
+
+        private IPropertyOwner ItemOwner => ((IMultiCatalogedItem)this).GroupPropertyOwner;
+        Engine.Common.Interfaces.ObjectState IPropertyOwner.ObjectState => ItemOwner.ObjectState;
+        IModelCollection<Contracts.IContract> IPropertyOwner.RealizedContracts => ItemOwner.RealizedContracts;
+        IModelCollection<Contracts.IContract> IPropertyOwner.AllContracts => ItemOwner.AllContracts;
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts => ItemOwner.InheritedConcepts;
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts => ItemOwner.AutoAppointedConcepts;
+        IModelCollection<Ownership.OwnerProperties.IProperty> IPropertyOwner.Properties => ItemOwner.Properties;
+        Ownership.OwnerProperties.IProperty IPropertyOwner.TileImage => ItemOwner.TileImage;
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ItemOwner.Scopes;
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => ItemOwner.OwnerFormulaData;
+        bool IPropertyOwner.CanRealizeContract(Contracts.IContract contract) => ItemOwner.CanRealizeContract(contract);
+        bool IPropertyOwner.CanDerealizeContract(Contracts.IContract contract) => ItemOwner.CanDerealizeContract(contract);
+        bool IPropertyOwner.Realizes(Contracts.IContract contract) => ItemOwner.Realizes(contract);
+        Contracts.IContractRealization IPropertyOwner.RealizeContract(Contracts.IContract contract) => ItemOwner.RealizeContract(contract);
+        bool IPropertyOwner.DerealizeContract(Contracts.IContract contract) => ItemOwner.DerealizeContract(contract);
+        Contracts.IContractRealization IPropertyOwner.GetContractRealization(Contracts.IContract contract) => ItemOwner.GetContractRealization(contract);
+        Ownership.OwnerProperties.IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => ItemOwner.GetOwnerProperties(ignoreEvents);
+        Ownership.OwnerProperties.IOwnerProperties IPropertyOwner.GetOwnerProperties(Ownership.OwnerProperties.OwnerPropertiesOptions options, bool ignoreEvents) =>
+            ItemOwner.GetOwnerProperties(options, ignoreEvents);
+        List<Ownership.OwnerProperties.IProperty> IPropertyOwner.GetProperties(Ownership.OwnerProperties.OwnerPropertiesOptions options) => ItemOwner.GetProperties(options);
+        Ownership.OwnerProperties.IProperty IPropertyOwner.GetProperty(string propDefCode, Contracts.IContract contract, bool ignoreEvents) => ItemOwner.GetProperty(propDefCode, contract, ignoreEvents);
+        Ownership.OwnerProperties.IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => ItemOwner.GetProperty(propertyQualifier, ignoreEvents);
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => ItemOwner.GetPropertyValue(propDefCode);
+        void IPropertyOwner.AddDynamicProperty(Contracts.IContractPropertySource contractPropertySource) => ItemOwner.AddDynamicProperty(contractPropertySource);
+        byte IPropertyOwner.GetProtection() => ItemOwner.GetProtection();
+        IPropertyValueOwnerData IPropertyValueOwner.Data => ItemOwner.Data;
 
         // Members that none of this project's jobs reach.
         IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }

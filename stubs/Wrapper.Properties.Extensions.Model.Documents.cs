@@ -676,9 +676,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             PropertyValues.Clear();
         }
 
-        // Members that none of this project's jobs reach.
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => OwnerScopes.Of(this);
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
     }
 }

@@ -246,8 +246,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
     }
 
-    // A row of an element factory table: one element to make, with its own viewpoint factory tables.
-    public class ElementFactoryTableRow : PropertylessOwner, IElementFactoryTableRow
+    // A row of an element factory table: one element to make, with its own viewpoint factory tables; it holds its own
+    // contracts and values as an element does.
+    public class ElementFactoryTableRow : ModelObject, IElementFactoryTableRow, IPropertyOwnerWithValues
     {
         private readonly ElementFactoryTable _table;
         private readonly ModelCollection<IViewpointFactoryTable> _viewpointTables;
@@ -259,7 +260,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
             _table = table;
             _viewpointTables = new ModelCollection<IViewpointFactoryTable>(registry.SubscriptionsManager);
             _coreProperties = new ModelCollection<IProperty>(registry.SubscriptionsManager);
+            PropertyValues = new OwnerPropertyValues(registry, this, null);
         }
+
+        public OwnerPropertyValues PropertyValues { get; }
 
         public Guid Guid { get => _guid; set { _guid = value; Changed(nameof(Guid)); } }
         public IElementFactoryTable ElementFactoryTable => _table;
@@ -284,7 +288,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
                 table.Delete();
             }
             _table.RemoveRow(this);
+            PropertyValues.Clear();
         }
+
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => OwnerScopes.Of(this);
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
     }
 
     // The viewpoints to make for one element factory table row, kept under one group name.
@@ -323,19 +332,30 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
         }
     }
 
-    public class ViewpointFactoryTableRow : PropertylessOwner, IViewpointFactoryTableRow
+    // A row of a viewpoint factory table: it holds its own contracts and values.
+    public class ViewpointFactoryTableRow : ModelObject, IViewpointFactoryTableRow, IPropertyOwnerWithValues
     {
         private readonly ViewpointFactoryTable _table;
 
         public ViewpointFactoryTableRow(CommonModelRegistry registry, ViewpointFactoryTable table) : base(registry, "ViewpointFactoryTableRow")
         {
             _table = table;
+            PropertyValues = new OwnerPropertyValues(registry, this, null);
         }
 
+        public OwnerPropertyValues PropertyValues { get; }
         public IViewpointFactoryTable ViewpointFactoryTable => _table;
         public byte GetProtection() => 0;
 
-        protected override void OnDeleted() => _table.RemoveRow(this);
+        protected override void OnDeleted()
+        {
+            _table.RemoveRow(this);
+            PropertyValues.Clear();
+        }
+
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => OwnerScopes.Of(this);
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
     }
 
     public class ViewpointTableDefinition : ConceptlessAppointer, IViewpointTableDefinition

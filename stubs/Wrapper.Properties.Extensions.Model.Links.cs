@@ -716,10 +716,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
 
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
         byte IPropertyOwner.GetProtection() => 0;
-
-        // Members that none of this project's jobs reach.
-        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => throw new NotSupportedException("Scopes");
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(Engine.Common.Identificable.CoreObjectIdentifier.Create(this));
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => OwnerScopes.Of(this);
     }
 
     // The links each linkable item holds, one per end; the items call these for their ILinkable members.

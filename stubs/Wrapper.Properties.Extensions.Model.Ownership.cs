@@ -350,6 +350,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         public void Assign(IPropertyQualifier qualifier, IPropertyValue value, IMeasureUnit measureUnit)
         {
+            // A double value without a unit of its own is kept in the unit it is assigned with.
+            if (value is DoublePropertyValue { MeasureUnit: null } unitless && measureUnit != null)
+            {
+                value = Store.EnsureValue(value.Definition, unitless.InUnit(measureUnit, false));
+            }
             if (_values.TryGetValue(qualifier, out var old))
             {
                 Store.Release(old.Value);
@@ -463,19 +468,24 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         public IDirectProperty CreateDirectProperty(IPropertyValueOwner owner, IPropertyDefinition propertyDefinition, OwnerPropertyOptions options) => Values(owner).GetProperty(propertyDefinition);
 
         private static OwnerPropertyValues Values(IPropertyValueOwner owner) =>
-            (owner as IHoldsPropertyValues)?.PropertyValues ?? throw new WrappersException("The object holds no property values.");
+            HeldValues(owner) ?? throw new WrappersException("The object holds no property values.");
+
+        // The values the owner holds; an item that adds an element to one more group answers with the element's.
+        private static OwnerPropertyValues HeldValues(IPropertyValueOwner owner) =>
+            (owner as IHoldsPropertyValues ?? (owner as Catalogization.IMultiCatalogedItem)?.GroupPropertyOwner as IHoldsPropertyValues)?.PropertyValues;
 
         // The values the owners that hold values have for the qualifiers; an owner without any is left out.
         public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> GetAssignedPropValues(
             IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
             ICheckProtectionCallback checkProtectionCallback)
         {
-            var qualifiers = propertyQualifiers.ToList();
+            var qualifiers = propertyQualifiers?.ToList();
             var result = new Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>();
             foreach (var owner in owners)
             {
-                var values = (owner as IHoldsPropertyValues)?.PropertyValues;
-                var assigned = qualifiers.Where(q => values?.GetValue(q) != null)
+                var values = HeldValues(owner);
+                // No qualifiers: every value the owner holds.
+                var assigned = (qualifiers ?? values?.Qualifiers ?? Enumerable.Empty<IPropertyQualifier>()).Where(q => values?.GetValue(q) != null)
                     .ToDictionary(q => q, q => (IAssignedPropValue)new AssignedPropValue(values.GetValue(q)));
                 if (assigned.Count > 0)
                 {
@@ -487,38 +497,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
 
         public Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>> SafeGetAssignedPropValues(
             IEnumerable<IPropertyOwner> owners, IEnumerable<IPropertyQualifier> propertyQualifiers, ScopeTemporaryCacheInformation cacheInformation,
-            ICheckProtectionCallback checkProtectionCallback) => throw new NotSupportedException(nameof(SafeGetAssignedPropValues));
+            ICheckProtectionCallback checkProtectionCallback) =>
+            GetAssignedPropValues(owners.Where(o => checkProtectionCallback?.CheckAccess(o) != false), propertyQualifiers, cacheInformation, checkProtectionCallback);
     }
 
-    // A model object that is a property owner by its interfaces only: no job reaches its properties or contracts.
-    public abstract class PropertylessOwner : ModelObject, IPropertyOwner
+    // The owner scopes (references, catalogs, groups) that hold an owner, found anew each time they are read.
+    public static class OwnerScopes
     {
-        protected PropertylessOwner(CommonModelRegistry registry, string kind, Guid? id = null) : base(registry, kind, id) { }
+        private static readonly ConditionalWeakTable<ModelObject, ModelCollection<IOwnerScope>> OfOwners = new ConditionalWeakTable<ModelObject, ModelCollection<IOwnerScope>>();
 
-        // Members that none of this project's jobs reach.
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        public static IModelCollection<IOwnerScope> Of(ModelObject owner)
+        {
+            var scopes = OfOwners.GetValue(owner, o => new ModelCollection<IOwnerScope>(o.SubscriptionsManager));
+            scopes.Assign(owner.Registry.GetObjects<IOwnerScope>().Where(s => (s as IModelObject)?.IsAlive != false && s.Contains(owner as IPropertyOwner)).ToList());
+            return scopes;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Xunit;
 
 namespace FullMdm.Tests;
@@ -72,5 +73,33 @@ public class ElementFactoriesTests
         factory.AddLocationContractPropertySource(length);
         factory.RemoveLocationContractPropertySource(length);
         Assert.Empty(factory.LocationContractPropertySources);
+    }
+
+    [Fact]
+    public void RowsHoldTheirOwnContractsAndValues()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var marking = objects.PropDefCatalog.CreatePropDefGroup("Bolt data").CreateStringPropertyDefinition("Marking", "MRK");
+        var bolt = objects.CreateConcept("Bolt", "BLT");
+        bolt.CreatePropertySource(marking);
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        bolts.HasElementFactory = true;
+        var row = bolts.ElementFactory.CreateElementFactoryTable("Hex bolts").CreateElementFactoryTableRow();
+        var viewpointRow = row.CreateViewpointFactoryTable().CreateViewpointFactoryTableRow();
+
+        row.RealizeContract(bolt);
+        row.AssignPropertyValue(marking, bolt, marking.CreateStringPropertyValueData("M8"));
+        viewpointRow.RealizeContract(bolt);
+        viewpointRow.AssignPropertyValue(marking, bolt, marking.CreateStringPropertyValueData("Front"));
+
+        Assert.Same(bolt, Assert.Single(row.RealizedContracts));
+        Assert.Equal("M8", ((IStringPropertyValueData)row.GetPropertyValue("MRK")).Value);
+        Assert.Contains(row.Properties, p => p.Definition == marking && p.Value != null);
+        Assert.Equal("Front", ((IStringPropertyValueData)viewpointRow.GetProperty("MRK", bolt).Value).Value);
+        Assert.Empty(row.Scopes);
+        Assert.True(row.DerealizeContract(bolt));
+        Assert.Null(row.GetPropertyValue("MRK"));
+        Assert.Equal("Front", ((IStringPropertyValueData)viewpointRow.GetPropertyValue("MRK")).Value);
     }
 }

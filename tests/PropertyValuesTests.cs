@@ -290,4 +290,66 @@ public class PropertyValuesTests
         Assert.Equal("M8", ((IStringPropertyValueData)full.GetPropertyValue("MRK")).Value);
         Assert.Equal("Full", full.Name);
     }
+
+    [Fact]
+    public void SessionGivesTheValuesOfManyOwnersAndEveryValueWhenNoQualifierIsGiven()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var first = bolts.Bolt("M8x40");
+        var second = bolts.Bolt("M8x50");
+        first.AssignPropertyValue(bolts.Marking, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        first.AssignPropertyValue(bolts.Count, bolts.Concept, bolts.Count.CreateIntegerPropertyValueData(4));
+        var marking = bolts.Concept.GetConceptPropertySource("MRK");
+
+        var all = host.Session.Objects.GetPropertyValues(new IPropertyOwner[] { first, second }, null);
+        var asked = host.Session.Objects.GetPropertyValues(new IPropertyOwner[] { first, second }, new IPropertyQualifier[] { marking });
+
+        Assert.Contains(all[first].Values, v => v is IIntegerPropertyValueData { Value: 4 });
+        Assert.Contains(all[second].Values, v => v is IStringPropertyValueData { Value: "M8x50" });
+        Assert.Equal("M8", ((IStringPropertyValueData)Assert.Single(asked[first]).Value).Value);
+        Assert.False(asked.ContainsKey(second));
+    }
+
+    [Fact]
+    public void DoubleAssignedWithoutAUnitReadsBackInTheDefaultUnitOfItsSource()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var element = bolts.Bolt("M8x40");
+        bolts.Concept.GetConceptPropertySource("SIZE").DefaultMeasureUnit = bolts.Millimetre;
+
+        element.AssignPropertyValue(bolts.Size, bolts.Concept, bolts.Size.CreateDoublePropertyValueSimpleData(16));
+
+        var size = (IDoublePropertyValueData)element.GetPropertyValue("SIZE");
+        Assert.Equal((16, "Millimetre"), (size.Value, size.MeasureUnit?.Name));
+        Assert.Equal("Millimetre", ((IDoublePropertyValueData)element.GetProperty("SIZE", bolts.Concept).Value).MeasureUnit?.Name);
+    }
+
+    [Fact]
+    public void ItemInASecondGroupFileAndLinkInstanceAnswerAsPropertyOwners()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var bolts = new Bolts(host);
+        var element = bolts.Group.CreateElement("M8x40");
+        var item = objects.CreateReference("Stock").CreateCatalog("Shelves").CreateGroup("Shelf 1").AddElement(element);
+        var file = objects.CreateReference("Docs").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("Bolt drawing").CreateFile("bolt.txt", new byte[] { 1 });
+        var definition = objects.LinkDefCatalog.CreateLinkDefGroup("Assembly").CreateLinkDefinition("Bolts", "Nuts");
+        var instance = definition.Destination.CreateLink(element, bolts.Group.CreateElement("M8"));
+
+        element.RealizeContract(bolts.Concept);
+        bolts.Marking.AssignPropertyValue((IPropertyValueOwner)item, bolts.Concept, bolts.Marking.CreateStringPropertyValueData("M8"));
+        file.RealizeContract(bolts.Concept);
+        file.AssignPropertyValue(bolts.Count, bolts.Concept, bolts.Count.CreateIntegerPropertyValueData(2));
+        instance.RealizeContract(bolts.Concept);
+        instance.AssignPropertyValue(bolts.Count, bolts.Concept, bolts.Count.CreateIntegerPropertyValueData(3));
+
+        Assert.Equal("M8", ((IStringPropertyValueData)element.GetPropertyValue("MRK")).Value);
+        Assert.Empty(file.Scopes);
+        Assert.Empty(instance.Scopes);
+        var values = objects.GetPropertyValues(new IPropertyOwner[] { file, instance }, null);
+        Assert.Equal(2, ((IIntegerPropertyValueData)Assert.Single(values[file]).Value).Value);
+        Assert.Equal(3, ((IIntegerPropertyValueData)Assert.Single(values[instance]).Value).Value);
+    }
 }
