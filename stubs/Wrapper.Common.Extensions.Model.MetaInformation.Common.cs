@@ -58,7 +58,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
     public enum NumericBasedComparisonOperation { AnyValue, Contains, Equal, Greater, GreaterOrEqual, IsContained, IsNotContained, Less, LessOrEqual, None, NotContains, NotEqual, NullValue }
     [Flags] public enum NumericBasedComparisonOptions { Nearest = 1, None = 0 }
     public enum PropertyDefinitionMixedComparisonType { Binary, Boolean, BooleanBased, Color, DateTime, Guid, Image, None, Numeric, Optical, Table, Text, TextBased }
-    public enum PropertyDefinitionType { Binary, Boolean, Color, DateTime, Double, ENumSet, Enum, EnumBool, EnumDouble, EnumInt, EnumString, Guid, Image, Integer, Null, Optic, Rtf, Set, String, Table, Unknown }
+    public enum PropertyDefinitionType { Binary, Boolean, Color, DateTime, Double, Enum, EnumBool, EnumDouble, EnumInt, EnumString, Guid, Image, Integer, Null, Optic, Rtf, Set, String, Table, Unknown, ENumSet = Set }
     public enum StringBasedComparisonOperation { AnyValue, Contains, EndsWith, Equal, IsContained, IsNotContained, Iso13399, Match, None, NotContains, NotEqual, NullValue, StartsWith }
     [Flags] public enum StringBasedComparisonOptions { CaseSensitive = 1, None = 0 }
     public enum TextBasedComparisonOperation { AnyValue, Contains, Equal, IsContained, IsNotContained, Iso13399, None, NotContains, NotEqual, NullValue }

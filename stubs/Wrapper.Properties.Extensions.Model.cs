@@ -319,7 +319,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
     // place, with the same id, name, code, description and group. The well-known definitions keep their types.
     public class MdmManager : IMdmManager
     {
-        private static readonly PropertyDefinitionType[] NotCreatable = { PropertyDefinitionType.Table, PropertyDefinitionType.Null, PropertyDefinitionType.Unknown, PropertyDefinitionType.ENumSet };
+        private static readonly PropertyDefinitionType[] NotCreatable = { PropertyDefinitionType.Table, PropertyDefinitionType.Null, PropertyDefinitionType.Unknown };
         private readonly PropertyDefinitionsPackageRegistry _propertyDefinitions;
 
         public MdmManager(PropertyDefinitionsPackageRegistry propertyDefinitions)
