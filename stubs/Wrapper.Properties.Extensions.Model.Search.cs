@@ -358,7 +358,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         // The compared value is the condition's own property value of its definition.
         private IProperty ValueProperty => _properties.OwnershipPackageRegistry.CreateProperty(this, Qualifier, OwnerPropertyOptions.RaiseEvents);
-        private IPropertyQualifier Qualifier => (SearchConditionTargetQualifier as IPropertyQualifier) ?? Definition;
+        private IPropertyQualifier Qualifier => Definition;
         public IPropertyValue Value => ValueProperty.Value;
         public IPublisher AssignedPropValueProperty => ValueProperty;
         public IPropertyDefinition GetPropertyDefinition() => Definition;
@@ -386,7 +386,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             return value?.ToProxy();
         }
 
-        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(Welletec.Polynom.Engine.Common.Identificable.CoreObjectIdentifier.Create(this));
     }
 
     // Compares an owner's value with a condition's value by the operation named in the comparison enum of the definition's type.
@@ -433,7 +433,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             }
             return name switch
             {
-                "Equal" => ownText != null ? string.Equals(ownText, wantedText, comparison) : Equals(own, wanted),
+                // Iso13399: nothing in the callers tells it apart from Equal, so it compares as Equal does.
+                "Equal" or "Iso13399" => ownText != null ? string.Equals(ownText, wantedText, comparison) : Equals(own, wanted),
                 "NotEqual" => ownText != null ? !string.Equals(ownText, wantedText, comparison) : !Equals(own, wanted),
                 "Contains" => (ownText ?? own.ToString()).Contains(wantedText ?? wanted.ToString(), comparison),
                 "NotContains" => !(ownText ?? own.ToString()).Contains(wantedText ?? wanted.ToString(), comparison),
@@ -441,6 +442,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
                 "IsNotContained" => !(wantedText ?? wanted.ToString()).Contains(ownText ?? own.ToString(), comparison),
                 "StartsWith" => ownText != null && ownText.StartsWith(wantedText ?? string.Empty, comparison),
                 "EndsWith" => ownText != null && ownText.EndsWith(wantedText ?? string.Empty, comparison),
+                // A wildcard pattern: '*' stands for any run of characters, '?' for one.
+                "Match" => ownText != null && System.Text.RegularExpressions.Regex.IsMatch(ownText,
+                    "^" + System.Text.RegularExpressions.Regex.Escape(wantedText ?? string.Empty).Replace("\\*", ".*").Replace("\\?", ".") + "$",
+                    caseSensitive ? System.Text.RegularExpressions.RegexOptions.None : System.Text.RegularExpressions.RegexOptions.IgnoreCase),
                 "Greater" => Compare(own, wanted) > 0,
                 "GreaterOrEqual" => Compare(own, wanted) >= 0,
                 "Less" => Compare(own, wanted) < 0,
@@ -458,14 +463,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         private static int Compare(PropertyValueProxy own, PropertyValueProxy wanted)
         {
-            var ownValue = own.GetType().GetProperty("Value")?.GetValue(own) as IComparable;
-            var wantedValue = wanted.GetType().GetProperty("Value")?.GetValue(wanted);
+            var ownValue = OrderValue(own) as IComparable;
+            var wantedValue = OrderValue(wanted);
             if (ownValue == null || wantedValue == null || ownValue.GetType() != wantedValue.GetType())
             {
                 throw new NotSupportedException("Ordering of " + own.GetType().Name);
             }
             return ownValue.CompareTo(wantedValue);
         }
+
+        // The value a proxy is ordered by: its own value, or the value of the item it holds (an item with a description).
+        private static object OrderValue(PropertyValueProxy proxy) =>
+            proxy.GetType().GetProperty("Value")?.GetValue(proxy)
+            ?? (proxy.GetType().GetProperty("Item")?.GetValue(proxy) is { } item ? item.GetType().GetProperty("Value")?.GetValue(item) : null);
     }
 
     // The in-memory search package: conditions, and the object search by one property value.
