@@ -510,6 +510,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
                 return false;
             }
             _scopes.Assign(_scopes.Append(scope));
+            LinkScopeEnds.Of(scope).Assign(LinkScopeEnds.Of(scope).Append(this));
             return true;
         }
 
@@ -520,6 +521,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
                 return false;
             }
             _scopes.Assign(_scopes.Where(s => s != scope));
+            LinkScopeEnds.Of(scope).Assign(LinkScopeEnds.Of(scope).Where(end => end != this));
             return true;
         }
 
@@ -599,6 +601,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
                 link.Delete();
             }
             ((ModelObject)JoinPointsCount).Delete();
+            foreach (var scope in _scopes)
+            {
+                LinkScopeEnds.Of(scope).Assign(LinkScopeEnds.Of(scope).Where(end => end != this));
+            }
         }
 
         // Members that none of this project's jobs reach.
@@ -606,6 +612,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         IPropertyOwnerScope ILinkDefinitionEnd.FinalScope => throw new NotSupportedException("FinalScope");
         void ILinkDefinitionEnd.SetLinkedPropertyElement(ILinkable thisEnd, ILinkable otherEnd, IContractPropertySource propertySource, bool checkLinkScopes) =>
             throw new NotSupportedException("SetLinkedPropertyElement");
+    }
+
+    // The link definition ends whose scopes hold a scope, kept by the ends as they add and remove it (a concept keeps its own).
+    public static class LinkScopeEnds
+    {
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<ILinkScope, ModelCollection<ILinkDefinitionEnd>> Ends =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<ILinkScope, ModelCollection<ILinkDefinitionEnd>>();
+
+        public static ModelCollection<ILinkDefinitionEnd> Of(ILinkScope scope) => scope is Concept concept
+            ? (ModelCollection<ILinkDefinitionEnd>)concept.LinkDefinitionEnds
+            : Ends.GetValue(scope, s => new ModelCollection<ILinkDefinitionEnd>((s as ModelObject)?.SubscriptionsManager));
     }
 
     public class JoinPointsCount : ModelObject, IJoinPointsCount

@@ -2,7 +2,9 @@
 
 using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
 {
@@ -27,20 +29,26 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
 
         public ScopeTreeManager Manager { get; }
 
-        // The nodes: the scopes of the managed link definition end, then the ends each link scope is used by.
+        // The nodes: a Concepts tree lists the root concepts, then the sub-concepts of each; a References tree the
+        // references, their catalogs and the groups of these (as the options show them); any other kind the scopes of
+        // the managed link definition end. Under a link scope come, when its members are shown, the ends it is a scope of.
         protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
-            if (parent == null)
+            IEnumerable<object> children = parent switch
             {
-                return Manager.LinkDefinitionEnd == null
-                    ? Enumerable.Empty<object>()
-                    : ScopeItems.Items(Manager.LinkDefinitionEnd.Scopes);
-            }
+                null when Kind == ScopesTreeViewKind.Concepts => Watch(_registry.ConceptsPackageRegistry.ConceptManager.RootConcepts),
+                null when Kind == ScopesTreeViewKind.References => Watch(_registry.StandardReferencesPackageRegistry.AllStandardReferences.AllStandardReferencesOrderedCollection),
+                null => Manager.LinkDefinitionEnd == null ? Enumerable.Empty<object>() : Watch(Manager.LinkDefinitionEnd.Scopes),
+                IConcept concept when Kind == ScopesTreeViewKind.Concepts => Watch(concept.SubConcepts),
+                IReference reference when Kind == ScopesTreeViewKind.References && Options.HasFlag(ScopesTreeViewOptions.ShowCatalogs) => Watch(reference.Catalogs),
+                IGroupOwner groupOwner when Kind == ScopesTreeViewKind.References && Options.HasFlag(ScopesTreeViewOptions.ShowGroups) => Watch(groupOwner.Groups),
+                _ => Enumerable.Empty<object>()
+            };
             if (parent is ILinkScope linkScope && Options.HasFlag(ScopesTreeViewOptions.IncludeChildren))
             {
-                return ScopeItems.Items(linkScope.LinkDefinitionEnds);
+                children = children.Concat(Watch(linkScope.LinkDefinitionEnds));
             }
-            return Enumerable.Empty<object>();
+            return children;
         }
     }
 
@@ -62,5 +70,5 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView
     }
 
     public enum ScopesTreeViewKind { Concepts, Default, ManagedScopes, ReferenceSearch, References }
-    [Flags] public enum ScopesTreeViewOptions { IncludeChildren = 1, None = 0, ShowCatalogs = 2, ShowGroups = 4, ShowMembers = 8 }
+    [Flags] public enum ScopesTreeViewOptions { IncludeChildren = 1, None = 0, ShowCatalogs = 2, ShowGroups = 4, ShowMembers = IncludeChildren }
 }

@@ -434,7 +434,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => Groups, Enumerable.Empty<IPropertyOwner>);
-        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => LinkScopeEnds.Of(this); }
     }
 
     public class Group : StructureNode, IGroup, IPropertyOwnerWithValues, IOwnerScope
@@ -706,7 +706,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
 
         // Members that none of this project's jobs reach.
-        IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+        IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => LinkScopeEnds.Of(this); }
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings => HierarchicalTableSettings.Of(this);
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
@@ -721,7 +721,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
-        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
+        IModelCollection<ILinkDefinitionEnd> ILinkScope.LinkDefinitionEnds { get => LinkScopeEnds.Of(this); }
     }
 
     public class Element : ModelObject, IElement, IPropertyOwnerWithValues
