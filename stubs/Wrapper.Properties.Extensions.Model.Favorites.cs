@@ -134,15 +134,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
             }
         }
 
-        // Members that none of this project's jobs reach.
+        // The scope algebra, and where the item is found.
         public IPropertyOwnerScope Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         public IPropertyOwnerScope Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         public IPropertyOwnerScope Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
         public IPropertyOwnerScope LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
             ScopeOperations.Batches<T>(this, cacheInformation);
-        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
-        public string GetDefaultLocation() => throw new NotSupportedException(nameof(GetDefaultLocation));
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location((ILocateableApiObject)this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
     }
 
     // The favorites of one user: made with the user's options.

@@ -276,31 +276,31 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes
         public ISubscriptionsManager SubscriptionsManager => PropertyOwner.SubscriptionsManager;
         public void SignAllDerived() => PropertyOwner.SignAllDerived();
 
-        // Members that none of this project's jobs reach.
+        // The owner's members: the item answers for the owner it stands for.
         IEnumerable<IProperty> IPropertyOwnerScopeItem.Properties => PropertyQualifiers.Select(qualifier => PropertyOwner.GetProperty(qualifier, true)).Where(property => property != null).ToList();
-        ObjectState IPropertyOwner.ObjectState { get => throw new NotSupportedException("ObjectState"); }
-        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => throw new NotSupportedException("RealizedContracts"); }
-        IModelCollection<IContract> IPropertyOwner.AllContracts { get => throw new NotSupportedException("AllContracts"); }
-        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => throw new NotSupportedException("InheritedConcepts"); }
-        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => throw new NotSupportedException("AutoAppointedConcepts"); }
-        IModelCollection<IProperty> IPropertyOwner.Properties { get => throw new NotSupportedException("Properties"); }
-        IProperty IPropertyOwner.TileImage { get => throw new NotSupportedException("TileImage"); }
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        bool IPropertyOwner.CanRealizeContract(IContract contract) => throw new NotSupportedException("CanRealizeContract");
-        bool IPropertyOwner.CanDerealizeContract(IContract contract) => throw new NotSupportedException("CanDerealizeContract");
-        bool IPropertyOwner.Realizes(IContract contract) => throw new NotSupportedException("Realizes");
-        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => throw new NotSupportedException("RealizeContract");
-        bool IPropertyOwner.DerealizeContract(IContract contract) => throw new NotSupportedException("DerealizeContract");
-        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => throw new NotSupportedException("GetContractRealization");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => throw new NotSupportedException("GetOwnerProperties");
-        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => throw new NotSupportedException("GetProperties");
-        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => throw new NotSupportedException("GetProperty");
-        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => throw new NotSupportedException("GetPropertyValue");
-        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException("AddDynamicProperty");
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        ObjectState IPropertyOwner.ObjectState { get => PropertyOwner.ObjectState; }
+        IModelCollection<IContract> IPropertyOwner.RealizedContracts { get => PropertyOwner.RealizedContracts; }
+        IModelCollection<IContract> IPropertyOwner.AllContracts { get => PropertyOwner.AllContracts; }
+        IModelCollection<IConcept> IPropertyOwner.InheritedConcepts { get => PropertyOwner.InheritedConcepts; }
+        IModelCollection<IConcept> IPropertyOwner.AutoAppointedConcepts { get => PropertyOwner.AutoAppointedConcepts; }
+        IModelCollection<IProperty> IPropertyOwner.Properties { get => PropertyOwner.Properties; }
+        IProperty IPropertyOwner.TileImage { get => PropertyOwner.TileImage; }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => PropertyOwner.Scopes; }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => PropertyOwner.OwnerFormulaData; }
+        bool IPropertyOwner.CanRealizeContract(IContract contract) => PropertyOwner.CanRealizeContract(contract);
+        bool IPropertyOwner.CanDerealizeContract(IContract contract) => PropertyOwner.CanDerealizeContract(contract);
+        bool IPropertyOwner.Realizes(IContract contract) => PropertyOwner.Realizes(contract);
+        IContractRealization IPropertyOwner.RealizeContract(IContract contract) => PropertyOwner.RealizeContract(contract);
+        bool IPropertyOwner.DerealizeContract(IContract contract) => PropertyOwner.DerealizeContract(contract);
+        IContractRealization IPropertyOwner.GetContractRealization(IContract contract) => PropertyOwner.GetContractRealization(contract);
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(bool ignoreEvents) => PropertyOwner.GetOwnerProperties(ignoreEvents);
+        IOwnerProperties IPropertyOwner.GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyOwner.GetOwnerProperties(options, ignoreEvents);
+        List<IProperty> IPropertyOwner.GetProperties(OwnerPropertiesOptions options) => PropertyOwner.GetProperties(options);
+        IProperty IPropertyOwner.GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => PropertyOwner.GetProperty(propDefCode, contract, ignoreEvents);
+        IProperty IPropertyOwner.GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => PropertyOwner.GetProperty(propertyQualifier, ignoreEvents);
+        IPropertyValue IPropertyOwner.GetPropertyValue(string propDefCode) => PropertyOwner.GetPropertyValue(propDefCode);
+        void IPropertyOwner.AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyOwner.AddDynamicProperty(contractPropertySource);
+        byte IPropertyOwner.GetProtection() => PropertyOwner.GetProtection();
+        IPropertyValueOwnerData IPropertyValueOwner.Data { get => PropertyOwner.Data; }
     }
 }
