@@ -206,4 +206,96 @@ public class SearchAndScopesTests
         Assert.Equal(new[] { "M8", "M8x40", "M8x50" }, Names(part));
         Assert.Equal(new[] { "M8" }, Names(part.Except(bolt)));
     }
+
+    [Fact]
+    public void SetConditionsCompareWholeSetsAndSourceConditionsReadTheirOwnValue()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, nuts) = Parts(host);
+        var props = objects.PropDefCatalog.CreatePropDefGroup("Props");
+        var finish = props.CreateSetPropertyDefinition("Finish", "FIN", items: new[] { "Zinc", "Oil", "Wax" });
+        var price = props.CreateIntegerPropertyDefinition("Price", "PRC");
+        var part = objects.CreateConcept("Part", "PRT");
+        part.CreatePropertySource(finish);
+        part.CreatePropertySource(price);
+        catalog.AddAppointedConcept(part);
+        finish.AssignSetPropertyValue(bolts.Elements[0], part, new HashSet<string> { "Zinc" });
+        finish.AssignSetPropertyValue(bolts.Elements[1], part, new HashSet<string> { "Zinc", "Oil" });
+        price.AssignIntegerPropertyValue(bolts.Elements[0], part, 100);
+        price.AssignIntegerPropertyValue(nuts.Elements[0], part, 500);
+        var zinc = finish.CreateSetPropertyValueData(new HashSet<string> { "Zinc" });
+
+        Assert.Equal(new[] { "M8x40" }, Names(objects.CreateSimpleCondition(part, finish, (int)SetCompareOperation.Equal, zinc)));
+        Assert.Equal(new[] { "M8x40", "M8x50" }, Names(objects.CreateSimpleCondition(part, finish, (int)SetCompareOperation.Contains, zinc)));
+        var cheap = objects.CreateSimpleCondition(part.GetConceptPropertySource(price), (int)IntegerCompareOperation.Less, price.CreateIntegerPropertyValueData(300));
+        Assert.Equal(new[] { "M8x40" }, Names(cheap));
+        Assert.NotNull(cheap.WrapperPropertyValueOwner.Data);
+    }
+
+    [Fact]
+    public void ConditionsMatchWildcardsAndOrderItemsByTheirValues()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, nuts) = Parts(host);
+        var props = objects.PropDefCatalog.CreatePropDefGroup("Props");
+        var label = props.CreateStringPropertyDefinition("Label", "LBL");
+        var size = props.CreateEnumDoublePropertyDefinition("Size", "SZ");
+        var small = size.AddItem(8, "small");
+        var part = objects.CreateConcept("Part", "PRT");
+        part.CreatePropertySource(label);
+        part.CreatePropertySource(size);
+        catalog.AddAppointedConcept(part);
+        label.AssignStringPropertyValue(bolts.Elements[0], part, "Hex bolt 40");
+        label.AssignStringPropertyValue(nuts.Elements[0], part, "Nut");
+        size.AssignEnumDoublePropertyValue(bolts.Elements[0], part, small);
+        size.AssignEnumDoublePropertyValue(bolts.Elements[1], part, size.AddItem(10, "big"));
+
+        Assert.Equal(new[] { "M8x40" }, Names(objects.CreateSimpleCondition(part, label, (int)StringCompareOperation.Match, label.CreateStringPropertyValueData("hex*4?"))));
+        Assert.Equal(new[] { "M8" }, Names(objects.CreateSimpleCondition(part, label, (int)StringCompareOperation.Iso13399, label.CreateStringPropertyValueData("NUT"))));
+        Assert.Equal(new[] { "M8x50" }, Names(objects.CreateSimpleCondition(part, size, (int)EnumDoubleCompareOperation.Greater, size.CreateEnumDoublePropertyValueData(small))));
+    }
+
+    [Fact]
+    public void ManagedScopeTreeShowsTheEndsEachScopeServes()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, _) = Parts(host);
+        var part = objects.CreateConcept("Part", "PRT");
+        var fits = objects.LinkDefCatalog.CreateLinkDefGroup("Fits").CreateLinkDefinition("Bolt", "Nut");
+        fits.Source.AddScope(catalog);
+        fits.Source.AddScope(bolts);
+        fits.Destination.AddScope(part);
+
+        var tree = objects.CreateScopeTree(ScopeTreeKind.ManagedScopes, fits.Source, ScopeTreeOptions.Default);
+
+        Assert.Equal(ScopeTreeOptions.Default, tree.Options);
+        Assert.Equal(new[] { "Fasteners", "Bolts" }, tree.RootNode.Children.Select(n => n.DisplayName));
+        Assert.Same(fits.Source, Assert.Single(tree.RootNode.Children[1].Children).NodeObject);
+        Assert.Same(fits.Source, Assert.Single(catalog.LinkDefinitionEnds));
+        Assert.Same(fits.Destination, Assert.Single(part.LinkDefinitionEnds));
+        fits.Source.RemoveScope(bolts);
+        Assert.Empty(bolts.LinkDefinitionEnds);
+    }
+
+    [Fact]
+    public void ScopeItemsAnswerForTheirOwnersAndFavoritesAreLocated()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var (catalog, bolts, _) = Parts(host);
+        var part = objects.CreateConcept("Part", "PRT");
+        catalog.AddAppointedConcept(part);
+        var favorites = host.Session.SecurityManager.CurrentUser.Options.FavoritesCatalog;
+        var tools = favorites.CreateFavoritesGroup("Tools");
+
+        var item = bolts.GetPropertyOwnerScopeItems<IElement>().First().WrapperPropertyOwnerScopeItem;
+
+        Assert.True(item.Realizes(part.WrapperContract));
+        Assert.Equal(bolts.Elements[0].WrapperPropertyValueOwner.Data, item.Data);
+        Assert.Same(favorites, objects.Locate(favorites.GetDefaultLocation()));
+        Assert.Same(tools, objects.Locate(tools.GetDefaultLocation()));
+    }
 }

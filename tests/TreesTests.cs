@@ -213,4 +213,18 @@ public class TreesTests
         var onlyStrings = objects.CreatePropDefClassificationTree(allowedPropertyTypes: new[] { PropertyType.String });
         Assert.Equal("Thread", Assert.Single(Child(onlyStrings.RootNode, "Sizes").Children).DisplayName);
     }
+
+    [Fact]
+    public void ConceptsAndReferencesScopeTreesListTheirObjects()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        objects.CreateConcept("Machine", "M").CreateSubConcept("Pump", "P");
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+
+        Assert.Equal("Pump", Assert.Single(Child(objects.CreateScopeTree(ScopeTreeKind.Concepts).RootNode, "Machine").Children).DisplayName);
+        var references = objects.CreateScopeTree(ScopeTreeKind.References);
+        Assert.Same(bolts, Child(Child(Child(references.RootNode, "Parts"), "Fasteners"), "Bolts").NodeObject);
+        Assert.Empty(Child(objects.CreateScopeTree(ScopeTreeKind.References, options: ScopeTreeOptions.None).RootNode, "Parts").Children);
+    }
 }
