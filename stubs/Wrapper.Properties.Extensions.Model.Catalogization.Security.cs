@@ -1,6 +1,10 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Security.
 
 using Welletec.Polynom.Engine.Core.Entity.Subscriptions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
+using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences;
@@ -182,6 +186,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
             _rights.Assign(_rights.Where(r => r != right));
             ((ModelObject)right).Delete();
             Announce();
+            // The role may have held rights on the definitions through the reference: each one is told so and reported done.
+            foreach (var definition in Registry.GetObjects<IModelObject>().Where(o => o is IConcept or ILinkDefinition or IPropertyDefinition or IMeasureEntity))
+            {
+                SubscriptionsManager.EmitEvent(definition, new RightChangedEvent());
+                SubscriptionsManager.EmitEvent(definition, new AsyncOperationItemProcessedEvent());
+            }
         }
 
         // Brings the rights of every catalog and group below in line with the items above them.
@@ -198,6 +208,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
                 security.Recalculate();
             }
             Announce();
+            SubscriptionsManager.EmitEvent(this, new AsyncOperationItemProcessedEvent());
         }
 
         protected override void OnDeleted() => _rights.ToList().ForEach(right => ((ModelObject)right).Delete());
@@ -208,6 +219,17 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
             foreach (var catalog in Reference.Catalogs.OfType<IStructureItemWithSecurity>())
             {
                 RightRules.Announce(Registry, catalog);
+            }
+            ReportDone(ChildrenCatalogSecurities);
+        }
+
+        // The catalogs and groups below, told of the change, are each reported done.
+        private void ReportDone(IEnumerable<IStructureSecurity> securities)
+        {
+            foreach (var security in securities)
+            {
+                SubscriptionsManager.EmitEvent(security, new AsyncOperationItemProcessedEvent());
+                ReportDone(security.ChildrenSecurities);
             }
         }
     }
@@ -347,6 +369,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
                 foreach (StructureSecurity child in ChildrenSecurities)
                 {
                     child.Put(subject);
+                    SubscriptionsManager.EmitEvent(child, new AsyncOperationItemProcessedEvent());
                 }
             }
             return right;
@@ -369,6 +392,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
                 foreach (StructureSecurity child in ChildrenSecurities)
                 {
                     child.Drop(subject);
+                    SubscriptionsManager.EmitEvent(child, new AsyncOperationItemProcessedEvent());
                 }
             }
         }

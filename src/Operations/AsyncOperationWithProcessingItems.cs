@@ -62,9 +62,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             // Duplicates are removed before subscribing, so each item is subscribed once and
             // counted once in Max.
             _itemsToProcess = GetItemsToProcess().Distinct().ToList();
+            var itemsSubscriber = new Subscriber(SubscriptionsManager) { EventProcessing = OnEventProcessing };
 
             foreach (IPublisher item in _itemsToProcess)
             {
+                itemsSubscriber.SubscribeTo(item);
                 OnSubscribeToChanged(item);
             }
 
