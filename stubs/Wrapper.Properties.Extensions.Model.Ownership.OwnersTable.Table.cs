@@ -175,15 +175,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
             _visibleRows.Assign(Sort(_visibleRows.OfType<OwnersTableRow>()));
         }
 
-        // Takes the latest assigned values of every subscribed owner, then filters and sorts again.
+        // Takes the latest assigned values of every owner of the table, then filters and sorts again.
         public void Refresh()
         {
-            foreach (var values in _subscribedValues)
+            var current = _registry.OwnershipPackageRegistry.GetAssignedPropValues(_rows.Select(row => row.Owner),
+                _columns.Select(column => column.PropertyQualifier), new ScopeTemporaryCacheInformation(), _checkProtectionCallback);
+            foreach (var row in _rows)
             {
-                foreach (var pair in values.Values)
-                {
-                    _rows.FirstOrDefault(row => ReferenceEquals(row.Owner, pair.Item1))?.Fill(pair.Item2);
-                }
+                row.Fill(current.TryGetValue(row.Owner.Data, out var values) ? values.Item2 : null);
             }
             ApplyFilters();
         }
