@@ -433,7 +433,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts
                 Current++;
                 SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Current)));
             }
-            _source.IsUnique = _set;
+            // A run cancelled before it got here leaves the source as it was.
+            if (!cancellationToken.IsCancellationRequested)
+            {
+                _source.IsUnique = _set;
+            }
         }
     }
 

@@ -55,6 +55,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             }
         }
 
+        protected override void OnAbort()
+        {
+            _cancellationTokenSource.Cancel();
+        }
+
         protected override void OnEventProcessingOverride(IPublisher publisher, Event @event)
         {
             base.OnEventProcessingOverride(publisher, @event);

@@ -68,6 +68,11 @@ public partial class SetIsUniquePropertyAsyncOperation : AsyncOperation<IContrac
         }
     }
 
+    protected override void OnAbort()
+    {
+        _cancellationTokenSource.Cancel();
+    }
+
     protected override void OnEventProcessingOverride(IPublisher publisher, Event @event)
     {
         base.OnEventProcessingOverride(publisher, @event);
@@ -109,20 +114,19 @@ public partial class SetIsUniquePropertyAsyncOperation : AsyncOperation<IContrac
         // Current 50.
         var currentFromSetIsUniqueModel = _setIsUniqueModelAsyncOperation.Current;
         int? currentFromResetIsUniqueModel = _resetIsUniqueInTableModelAsyncOperation?.Current;
-        // When there is no reset operation the result is zero, not the set operation's own value.
+        // When there is no reset operation it counts as zero, so the set operation's own value shows.
         Current = currentFromResetIsUniqueModel != null
             ? currentFromSetIsUniqueModel + currentFromResetIsUniqueModel.Value
-            : default;
+            : currentFromSetIsUniqueModel;
     }
 
     private void UpdateMax()
     {
         var maxFromSetIsUniqueModel = _setIsUniqueModelAsyncOperation.Max;
         int? maxFromResetIsUniqueModel = _resetIsUniqueInTableModelAsyncOperation?.Max;
-        // Same rule as UpdateCurrent: with no reset operation Max falls back to zero, which makes
-        // Percent report zero.
+        // Same rule as UpdateCurrent: with no reset operation Max is the set operation's own Max.
         Max = maxFromResetIsUniqueModel != null
             ? maxFromSetIsUniqueModel + maxFromResetIsUniqueModel.Value
-            : default;
+            : maxFromSetIsUniqueModel;
     }
 }

@@ -85,8 +85,14 @@ public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T 
 
     public void Abort()
     {
-        // Only sets the flag; running work has to check Aborted itself.
+        // Sets the flag and lets the operation cancel work it handed a token to; other running
+        // work has to check Aborted itself.
         Aborted = true;
+        OnAbort();
+    }
+
+    protected virtual void OnAbort()
+    {
     }
 
     public void RethrowException()
