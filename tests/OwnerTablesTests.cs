@@ -111,4 +111,37 @@ public class OwnerTablesTests
         table.ResetFilters();
         Assert.Equal(3, table.RowsCount);
     }
+
+    [Fact]
+    public void UpdatedTableShowsTheOwnersCurrentValues()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var sizes = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        var thread = sizes.CreateStringPropertyDefinition("Thread", "THR");
+        var length = sizes.CreateIntegerPropertyDefinition("Length", "LEN");
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var m8 = bolts.CreateElement("M8");
+        var m10 = bolts.CreateElement("M10");
+        var m12 = bolts.CreateElement("M12");
+        m8.AssignPropertyValue(thread, null, thread.CreateStringPropertyValueData("M8x1.25"));
+        m10.AssignPropertyValue(length, null, length.CreateIntegerPropertyValueData(40));
+        catalog.TableSettings.CreateTableColumnDefinition(thread);
+        catalog.TableSettings.CreateTableColumnDefinition(length);
+        var table = Fill(bolts.CreateTableAsync());
+        string[] Shown() => table.Rows.Select(r => string.Join("/", r.Cells.Select(c => (c.PropertyValue as IStringPropertyValue)?.Value
+            ?? (c.PropertyValue as IIntegerPropertyValue)?.Value.ToString()))).ToArray();
+
+        m10.AssignPropertyValue(length, null, length.CreateIntegerPropertyValueData(50));
+        m8.AssignPropertyValue(thread, null, thread.CreateStringPropertyValueData("M8x1.0"));
+        table.UpdateAsync().Execute();
+        Assert.Equal(new[] { "/50", "/", "M8x1.0/" }, Shown());
+
+        m12.AssignPropertyValue(length, null, length.CreateIntegerPropertyValueData(60));
+        var update = table.UpdateAsync();
+        update.Start();
+        update.Wait();
+        Assert.Equal(new[] { "/50", "/60", "M8x1.0/" }, Shown());
+    }
 }
