@@ -240,4 +240,29 @@ public class RightsTests
         Run(reference.Security.AddRightAsync(role));
         Assert.Contains(nameof(IReferenceSecurity.CurrentUserCanEditReferenceStructure), changes);
     }
+
+    [Fact]
+    public void RightsOperationsEndAtFullPercent()
+    {
+        using var host = FullMdmHost.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        catalog.CreateGroup("Bolts").CreateGroup("Hex bolts");
+        catalog.CreateGroup("Nuts");
+        var role = host.Session.SecurityManager.CreateRole("Designers");
+
+        foreach (var run in new Action<IAsyncOperation>[] { o => o.Execute(), Run })
+        {
+            var operations = new IAsyncOperation[]
+            {
+                catalog.Security.AddRightAsync(role), catalog.Security.RemoveRightAsync(role), reference.Security.AddRightAsync(role),
+                reference.Security.RemoveRightAsync(role), host.Session.Storage.RecalculateAllRightsAsync(),
+            };
+            foreach (var operation in operations)
+            {
+                run(operation);
+            }
+            Assert.All(operations, operation => Assert.Equal(100, operation.Percent));
+        }
+    }
 }
