@@ -105,7 +105,7 @@ internal class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDef
         {
             // The getter is read here, before the assignment, so this compares the old entity with
             // the new one; a null value compares unequal to any non-null current entity.
-            if (MeasureEntity.WrapperMeasureEntity !=
+            if (MeasureEntity?.WrapperMeasureEntity !=
                 value?.WrapperMeasureEntity)
             {
                 // Only a real change of measurement entity is logged; assigning the same wrapper
@@ -116,7 +116,7 @@ internal class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDef
                         .MeasureEntity = newValue,
                     WrapperDoublePropertyDefinition,
                     StringResources.MeasureEntity,
-                    MeasureEntity.WrapperMeasureEntity,
+                    MeasureEntity?.WrapperMeasureEntity,
                     value?.WrapperMeasureEntity);
             }
 

@@ -75,7 +75,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// The wrapping collection is created on first access and then reused, so every later call sees
     /// the same collection instance.
     /// </summary>
-    public IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract> ContractsWhereThisPropertyDefinitionIsUsed => (this._contractsWhereThisPropertyDefinitionIsUsedMember ?? (this._contractsWhereThisPropertyDefinitionIsUsedMember = this._factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract>(this.WrapperPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed, (IModelObject) this, "ContractsWhereThisPropertyDefinitionIsUsed"))).Collection;
+    public IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract> ContractsWhereThisPropertyDefinitionIsUsed => (this._contractsWhereThisPropertyDefinitionIsUsedMember ?? (this._contractsWhereThisPropertyDefinitionIsUsedMember = this._factory.CreateCollectionMember<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract>(this.WrapperPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed, this, "ContractsWhereThisPropertyDefinitionIsUsed"))).Collection;
 
     public PropertyType Type => EnumConverter.ToPropertyType(this.WrapperPropertyDefinition.Type);
 

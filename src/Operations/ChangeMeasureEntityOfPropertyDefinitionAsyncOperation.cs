@@ -60,7 +60,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
                 this._doublePropertyDefinition.WrapperDoublePropertyDefinition,
                 this._measureEntity.WrapperMeasureEntity,
                 this._doublePropertyDefinition.WrapperDoublePropertyDefinition.MeasureEntity,
-                this._measureUnit.WrapperMeasureUnit);
+                this._measureUnit?.WrapperMeasureUnit);
         }
     }
 }

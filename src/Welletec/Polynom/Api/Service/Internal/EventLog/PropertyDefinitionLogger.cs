@@ -478,8 +478,8 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             // record carry the same values whatever state the change leaves the objects in.
             var propertyDefinitionName = doublePropertyDefinition.Name;
             var measureEntityName = measureEntity.Name;
-            var oldMeasureEntityName = oldMeasureEntity.Name;
-            var measureUnitName = measureUnit.Name;
+            var oldMeasureEntityName = oldMeasureEntity?.Name;
+            var measureUnitName = measureUnit?.Name;
             // The start record is written before the change runs, so the journal shows the attempt
             // even when the change then fails; a successful change therefore leaves two records
             // (start and finished) and a failed one leaves a start record plus a finished-error
