@@ -68,7 +68,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
 
         private IEnumerable<IConcept> Concepts =>
             (Watch(_registry?.ConceptsPackageRegistry?.AllConcepts) as IEnumerable<IConcept> ?? Enumerable.Empty<IConcept>())
-                .Where(concept => !_exceptConcepts.Contains(concept));
+                .Where(concept => !_exceptConcepts.Contains(concept))
+                .Where(concept => ItemsSource.Scopes.Count == 0 || ItemsSource.Scopes.Any(scope => Holds(scope, concept)));
+
+        // A scope holds a concept when it is the concept or one of its super-concepts, or when one of its owners realizes the concept.
+        private static bool Holds(IPropertyOwnerScope scope, IConcept concept) => scope is IConcept scopeConcept
+            ? concept.IsKindOf(scopeConcept)
+            : ScopeItems.OwnersOf(scope).Any(owner => (owner as Ownership.IHoldsPropertyValues)?.PropertyValues.AllContracts.Contains(concept) == true);
 
         private IEnumerable<IConceptPropertySource> SourcesOf(IConcept concept) =>
             (Watch(concept.ConceptPropertySources) as IEnumerable<IConceptPropertySource> ?? Enumerable.Empty<IConceptPropertySource>())

@@ -456,7 +456,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership
         public IPropertyQualifier DetectNotLinkedPropertyQualifier(IContract contract, IPropertyDefinition propertyDefinition) =>
             contract.ContractPropertySources.FirstOrDefault(s => s.GetPropDef() == propertyDefinition && !s.IsLinked);
 
-        public IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions options) => Values(owner).GetProperty(propertyQualifier);
+        // A contract property source keeps its default value under its definition, whether the source or the definition qualifies it.
+        public IProperty CreateProperty(IPropertyValueOwner owner, IPropertyQualifier propertyQualifier, OwnerPropertyOptions options) =>
+            Values(owner).GetProperty(owner is ContractPropertySource source && propertyQualifier == source ? source.GetPropDef() : propertyQualifier);
 
         public IConceptualProperty CreateConceptualProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options) => Values(owner).GetProperty(contractPropertySource);
         public IContractProperty CreateContractProperty(IPropertyOwner owner, IContractPropertySource contractPropertySource, OwnerPropertyOptions options) => Values(owner).GetProperty(contractPropertySource);

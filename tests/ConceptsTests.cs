@@ -1,6 +1,7 @@
 using FullMdm.Example;
 using Welletec.Polynom.Engine.Core.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
 
@@ -150,5 +151,21 @@ public class ConceptsTests
         Assert.False(bolts.RemoveAppointedConcept(bolt));
         Assert.Empty(bolt.Appointers);
         Assert.Empty(hexBolts.AllAppointedConcepts);
+    }
+
+    [Fact]
+    public void DefaultValueOfAContractPropertySourceReadsBackHoweverItIsSet()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var number = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateStringPropertyDefinition("Number", "NUM");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var source = pump.GetConceptPropertySource(pump.CreatePropertySource(number));
+
+        var first = source.AssignPropertyValue(number.CreateStringPropertyValueData("PUMP-01"));
+        Assert.Equal("PUMP-01", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
+        source.AssignPropertyValue(number.CreateStringPropertyValueData("PUMP-02"));
+        source.DefaultPropertyValue = first;
+        Assert.Equal("PUMP-01", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
     }
 }

@@ -1,4 +1,5 @@
 using FullMdm.Example;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
 
 namespace FullMdm.Tests;
@@ -51,5 +52,31 @@ public class MeasurementsTests
 
         Assert.Same(mass.WrapperMeasureEntity, objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureEntity>("MASS").WrapperMeasureEntity);
         Assert.Equal("Gram", objects.GetByCode<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit>("G").Name);
+    }
+
+    [Fact]
+    public void DoubleDefinitionMadeWithoutAMeasureEntityTakesOneLater()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        var length = objects.CreateMeasureEntity("Length");
+        var metre = length.CreateMeasureUnit("Metre");
+        var width = group.CreateDoublePropertyDefinition("Width", "WID");
+        var height = group.CreateDoublePropertyDefinition("Height", "HGT");
+        var depth = group.CreateDoublePropertyDefinition("Depth", "DPT");
+
+        width.MeasureEntity = length;
+        Run(height.ChangeMeasureEntityAsync(length, metre));
+        Run(depth.ChangeMeasureEntityAsync(length, null));
+
+        Assert.Equal(new[] { "Length", "Length", "Length" }, new[] { width, height, depth }.Select(d => d.MeasureEntity.Name));
+    }
+
+    private static void Run(IAsyncOperation operation)
+    {
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
     }
 }

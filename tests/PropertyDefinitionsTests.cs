@@ -157,4 +157,21 @@ public class PropertyDefinitionsTests
         Assert.True(changed.GetMetadata().IsComparable);
         Assert.Contains(changed.GetMetadata().CompareOperationsMetadata, o => o.IsNullValue);
     }
+
+    [Fact]
+    public void ContractsWhereADefinitionIsUsedFollowTheSourcesAndKeepItsTypeFixed()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateStringPropertyDefinition("Flow", "FLOW");
+        var pump = objects.CreateConcept("Pump", "PMP");
+
+        Assert.Empty(flow.ContractsWhereThisPropertyDefinitionIsUsed);
+        var source = pump.CreatePropertySource(flow);
+        Assert.Equal(new IContract[] { pump }, flow.ContractsWhereThisPropertyDefinitionIsUsed);
+        Assert.False(flow.CanChangeType(PropertyType.Integer));
+        pump.DeletePropertySource(source);
+        Assert.Empty(flow.ContractsWhereThisPropertyDefinitionIsUsed);
+        Assert.True(flow.CanChangeType(PropertyType.Integer));
+    }
 }

@@ -213,4 +213,26 @@ public class TreesTests
         var onlyStrings = objects.CreatePropDefClassificationTree(allowedPropertyTypes: new[] { PropertyType.String });
         Assert.Equal("Thread", Assert.Single(Child(onlyStrings.RootNode, "Sizes").Children).DisplayName);
     }
+
+    [Fact]
+    public void ConceptPropertySourceTreeShowsNestedSourcesAndOnlyTheConceptsOfItsScopes()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var sizes = objects.PropDefCatalog.CreatePropDefGroup("Sizes");
+        var threads = sizes.CreateTablePropertyDefinition("Threads", "THR");
+        ((IContract)threads).CreatePropertySource(sizes.CreateStringPropertyDefinition("Pitch", "PIT"));
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var vanePump = pump.CreateSubConcept("Vane pump", "VP");
+        pump.CreatePropertySource(threads);
+        vanePump.CreatePropertySource(sizes.CreateIntegerPropertyDefinition("Vanes", "VAN"));
+
+        var tree = objects.CreateConceptPropertySourceTree(options: ConceptPropertySourcesTreeOptions.ShowNestedContractPropertySources);
+        var threadsNode = Assert.Single(Child(tree.RootNode, "Pump").Children);
+        var nested = (INestedContractPropertySourceWrapper)Assert.Single(threadsNode.Children).NodeObject;
+        Assert.Same(threads.Columns[0], nested.NestedItem);
+        Assert.Equal("Threads.Pitch", nested.DisplayName);
+        var scoped = objects.CreateConceptPropertySourceTree(new IPropertyOwnerScope[] { vanePump });
+        Assert.Same(vanePump.GetConceptPropertySource("VAN"), Assert.Single(Assert.Single(scoped.RootNode.Children).Children).NodeObject);
+    }
 }
