@@ -19,8 +19,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
         Guid GetSignature();
     }
 
-    // Holds a property value apart from any owner; the hash and the signature are taken from the value's text.
-    public abstract class PropertyValueProxy : IPropertyValueProxy
+    // Holds a property value apart from any owner (a cell of a table value, too); the hash and the signature are taken from the value's text.
+    public abstract class PropertyValueProxy : IPropertyValueProxy, Welletec.Polynom.Common.Values.IAbstractValue
     {
         protected PropertyValueProxy(ICommonModelRegistry commonModelRegistry)
         {

@@ -34,4 +34,21 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Statistic
 
         public IReadOnlyList<IStatisticItem> Items { get; }
     }
+
+    // One line of a statistic: how many objects of one kind.
+    public class CountStatisticItem : ModelObject, IStatisticItem
+    {
+        public CountStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
+        {
+            Count = count;
+            Message = message;
+        }
+
+        public int Count { get; }
+        public string Message { get; }
+
+        // The lines that count something.
+        public static List<IStatisticItem> Lines(CommonModelRegistry registry, params (int Count, string Message)[] lines) =>
+            lines.Where(line => line.Count > 0).Select(line => (IStatisticItem)new CountStatisticItem(registry, line.Count, line.Message)).ToList();
+    }
 }

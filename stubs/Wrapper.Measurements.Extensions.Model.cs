@@ -6,6 +6,9 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.Codification;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Presentation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts;
+using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership;
 
 namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
 {
@@ -123,8 +126,11 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
             return unit;
         }
 
+        // Its units, the double definitions of the entity and the owners that hold a value of one of them.
         public IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator) =>
-            throw new NotSupportedException(nameof(GetStatistic));
+            CountStatisticItem.Lines(Registry, (_units.Count, "Units"),
+                (registry.PropertyDefinitionsPackageRegistry.AllPropertyDefinitions.OfType<IDoublePropertyDefinition>().Count(d => d.MeasureEntity == this), "Property definitions"),
+                (OwnerPropertyValues.Holders(Registry).Count(h => h.Owner is IPropertyOwner && h.Qualifiers.Any(q => (q.GetPropDef() as IDoublePropertyDefinition)?.MeasureEntity == this)), "Owners"));
 
         internal void RemoveUnit(IMeasureUnit unit)
         {
@@ -179,8 +185,11 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         public double FromBasicFactor { get => _fromBasicFactor; set { _fromBasicFactor = value; Changed(nameof(FromBasicFactor)); } }
         public double FromBasicOffset { get => _fromBasicOffset; set { _fromBasicOffset = value; Changed(nameof(FromBasicOffset)); } }
 
+        // The owners that hold a value in the unit and the contract property sources that take it as their default unit.
         public IEnumerable<IStatisticItem> GetStatistic(IPropertiesModelRegistry registry, StatisticOptions options, IObjectIdGenerator objectIdGenerator) =>
-            throw new NotSupportedException(nameof(GetStatistic));
+            CountStatisticItem.Lines(Registry,
+                (OwnerPropertyValues.Holders(Registry).Count(h => h.Owner is IPropertyOwner && h.Qualifiers.Any(q => h.GetMeasureUnit(q) == this)), "Owners"),
+                (Registry.GetObjects<IContractPropertySource>().Count(source => source.IsAlive && source.DefaultMeasureUnit == this), "Property sources"));
 
         protected override void OnDeleted() => _entity.RemoveUnit(this);
     }

@@ -1,6 +1,8 @@
 // A stand-in for the engine, written from this project's calls: namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties.
 
+using Welletec.Polynom.Common.Subscriptions;
 using Welletec.Polynom.Common.Values;
+using Welletec.Polynom.Engine.Common.Identificable;
 using Welletec.Polynom.Engine.Common.Interfaces;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
 using Welletec.Polynom.Wrapper.Measurements.Extensions.Model;
@@ -13,6 +15,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Definitions;
+using Welletec.Polynom.Wrapper.Common.Extensions.Model.Events;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.TableProperties
 {
@@ -102,7 +105,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         public PropertyDefinitionType Type => PropertyDefinitionType.Table;
         public IPropertyDefinitionMetadata Meta => new PropertyDefinitionMetadata(Type);
         public IModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
-        public IEnumerable<Common.Extensions.Statistic.IStatisticItem> Statistic => throw new NotSupportedException(nameof(Statistic));
+        public IEnumerable<Common.Extensions.Statistic.IStatisticItem> Statistic => _package.StatisticOf(this);
         public IModelCollection<ITablePropertyDefinitionColumn> Columns => _columns;
         public bool HasValues => OwnerPropertyValues.Holders(Registry).Any(h => h.Qualifiers.Any(q => q.GetPropDef() == this));
         IContract IPropertyQualifier.Contract => null;
@@ -183,8 +186,49 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
 
         public ITablePropertyDefinition TablePropertyDefinition { get; }
         public bool IsUniqueInTable { get => _isUniqueInTable; set { _isUniqueInTable = value; Changed(nameof(IsUniqueInTable)); } }
-        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueInTableAsyncOperation() => throw new NotSupportedException(nameof(CreateSetIsUniqueInTableAsyncOperation));
-        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueInTableAsyncOperation() => throw new NotSupportedException(nameof(CreateResetIsUniqueInTableAsyncOperation));
+        public ISetIsUniquePropertyAsyncOperation CreateSetIsUniqueInTableAsyncOperation() => new IsUniqueInTableOperation(this, true);
+        public IResetIsUniquePropertyAsyncOperation CreateResetIsUniqueInTableAsyncOperation() => new IsUniqueInTableOperation(this, false);
+    }
+
+    // Makes a column unique in its tables once the cells of the column differ within each table value (one stored value per
+    // value), or takes that back; Current of Max counts the cells checked.
+    public class IsUniqueInTableOperation : ISetIsUniquePropertyAsyncOperation, IResetIsUniquePropertyAsyncOperation
+    {
+        private readonly TablePropertyDefinitionColumn _column;
+        private readonly bool _set;
+
+        public IsUniqueInTableOperation(TablePropertyDefinitionColumn column, bool set)
+        {
+            _column = column;
+            _set = set;
+        }
+
+        public ISubscriptionsManager SubscriptionsManager => _column.SubscriptionsManager;
+        public int Current { get; private set; }
+        public int Max { get; private set; }
+
+        public void Execute(CancellationToken cancellationToken)
+        {
+            var cells = _set ? _column.Holders().Where(h => h.Owner is ITablePropertyRow).Select(h => (((ITablePropertyRow)h.Owner).OwningValue, h.GetValue(_column))).ToList()
+                : new List<(ITablePropertyValue, IPropertyValue)>();
+            Max = cells.Count;
+            SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Max)));
+            var seen = new HashSet<(ITablePropertyValue, IPropertyValue)>();
+            foreach (var cell in cells)
+            {
+                if (cancellationToken.IsCancellationRequested)
+                {
+                    return;
+                }
+                if (!seen.Add(cell))
+                {
+                    throw new WrappersException($"The values of '{_column.DisplayName}' are not unique in a table.");
+                }
+                Current++;
+                SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Current)));
+            }
+            _column.IsUniqueInTable = _set;
+        }
     }
 
     // The table that one owner holds: a column per column of the definition, and rows that hold the cells.
@@ -226,19 +270,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
 
         protected override void OnDeleted()
         {
+            _formulaAppointing?.RemoveAll();
             foreach (var row in _rows.ToList())
             {
                 row.Delete();
             }
         }
 
-        public byte[] ToBytes() => throw new NotSupportedException(nameof(ToBytes));
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => throw new NotSupportedException(nameof(IFormulaAppointer.AppointedFormulas));
-        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => throw new NotSupportedException(nameof(IFormulaAppointer.AllAppointedFormulas));
-        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException(nameof(IFormulaAppointer.AddAppointedFormula));
-        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => throw new NotSupportedException(nameof(IFormulaAppointer.CanAddAppointedFormula));
-        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => throw new NotSupportedException(nameof(IFormulaAppointer.SubFormulaAppointers));
-        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => throw new NotSupportedException(nameof(IFormulaAppointer.GetFormulaAppointedOwners));
+        public byte[] ToBytes() => ToProxy().ToBytes();
+        // The formulas appointed to the columns of this table value: its rows evaluate their cells with them.
+        private FormulaAppointing FormulaAppointing => _formulaAppointing ??= new FormulaAppointing(this, () => null, Enumerable.Empty<IFormulaAppointer>, () => _rows.Cast<IPropertyOwner>());
+        private FormulaAppointing _formulaAppointing;
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AppointedFormulas => FormulaAppointing.AppointedFormulas;
+        IModelCollection<IAppointedFormula> IFormulaAppointer.AllAppointedFormulas => FormulaAppointing.AllAppointedFormulas;
+        IAppointedFormula IFormulaAppointer.AddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.AddAppointedFormula(formulaTargetQualifier, formula);
+        bool IFormulaAppointer.CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula) => FormulaAppointing.CanAddAppointedFormula(formulaTargetQualifier, formula);
+        IEnumerable<IFormulaAppointer> IFormulaAppointer.SubFormulaAppointers => FormulaAppointing.SubFormulaAppointers;
+        IEnumerable<IPropertyOwner> IFormulaAppointer.GetFormulaAppointedOwners() => FormulaAppointing.GetFormulaAppointedOwners();
     }
 
     // How one column of a table value shows: its unit and width.
@@ -247,6 +295,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         private IMeasureUnit _measureUnit;
         private int _width;
         private bool _isFormulaOverriddenByNull;
+        private IFormula _formula;
 
         public TablePropertyValueColumn(TablePropertyValue ownerValue, ITablePropertyDefinitionColumn column) : base(ownerValue.Registry, "TablePropertyValueColumn")
         {
@@ -260,7 +309,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
         public IMeasureUnit MeasureUnit { get => _measureUnit; set { _measureUnit = value; Changed(nameof(MeasureUnit)); } }
         public int Width { get => _width; set { _width = value; Changed(nameof(Width)); } }
         public bool IsFormulaOverriddenByNull { get => _isFormulaOverriddenByNull; set { _isFormulaOverriddenByNull = value; Changed(nameof(IsFormulaOverriddenByNull)); } }
-        public IFormula Formula { get => throw new NotSupportedException(nameof(Formula)); set => throw new NotSupportedException(nameof(Formula)); }
+        public IFormula Formula { get => _formula; set { _formula = value; Changed(nameof(Formula)); } }
     }
 
     // A row of a table value: it realizes the table definition, so each cell is its value through a column.
@@ -289,8 +338,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
             PropertyValues.Clear();
         }
 
-        IModelCollection<Scopes.IOwnerScope> IPropertyOwner.Scopes => throw new NotSupportedException(nameof(IPropertyOwner.Scopes));
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => throw new NotSupportedException(nameof(IPropertyOwner.OwnerFormulaData));
-        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException(nameof(IPropertyValueOwner.Data));
+        // No scope is made over a row, so its owner scopes stay empty.
+        IModelCollection<Scopes.IOwnerScope> IPropertyOwner.Scopes => _scopes ??= new ModelCollection<Scopes.IOwnerScope>(SubscriptionsManager);
+        private ModelCollection<Scopes.IOwnerScope> _scopes;
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
     }
 }

@@ -34,8 +34,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Customiz
             }
         }
 
-        public CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry) =>
-            throw new NotSupportedException(nameof(GetStatistic));
+        // The owners that hold a value through the source and the formulas appointed to it; recursively, through the sources
+        // that the sub-concepts see of it too.
+        public CustomStatistic GetStatistic(StatisticOptions options, ConceptPropertySourceDeleteStatisticOptions deleteOptions, IPropertiesModelRegistry propertiesModelRegistry)
+        {
+            var concepts = options.HasFlag(StatisticOptions.Recursively) ? Concept.AllSubConcepts.Prepend(Concept) : new[] { Concept };
+            var sources = concepts.Select(concept => concept.GetConceptPropertySource(PropertySource)).OfType<ContractPropertySource>().ToList();
+            return new CustomStatistic(CountStatisticItem.Lines(Registry, (sources.Sum(source => source.Holders().Count), "Values"),
+                (Registry.GetObjects<Formulas.AppointedFormula>().Count(a => a.IsAlive && sources.Contains(a.FormulaTargetQualifier)), "Appointed formulas")));
+        }
     }
 
     public enum ConceptPropertySourceDeleteStatisticOptions { None, All }

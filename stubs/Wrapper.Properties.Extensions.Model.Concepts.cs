@@ -170,8 +170,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts
         public IEnumerable<IConceptPropertySource> GetConceptPropertySources(IPropertyDefinition propertyDefinition) =>
             _conceptPropertySources.Where(source => source.GetPropertyDefinition() == propertyDefinition).ToList();
 
+        // What the concept has and what uses it: its sub-concepts, own property sources, appointers and the owners that realize it.
         public object GetStatistic(StatisticOptions options, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) =>
-            throw new NotSupportedException(nameof(GetStatistic));
+            new CustomStatistic(CountStatisticItem.Lines(Registry, (_allSubConcepts.Count, "Sub-concepts"), (PropertySources.Count, "Property sources"),
+                (_appointers.Count, "Appointers"), (OwnerPropertyValues.Holders(Registry).Count(h => h.Owner is IPropertyOwner && h.AllContracts.OfType<IConcept>().Any(concept => concept.IsKindOf(this))), "Owners")));
 
         // An owner is in the concept when one of its contracts is this concept or a sub-concept of it.
         public bool Contains(IPropertyOwner propertyOwner) =>

@@ -122,7 +122,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
         // The roles of the owners under an appointer that an evaluation fetches ahead: their contract realizations and owner formulas.
         static FormulasPackageRegistry()
         {
-            foreach (var kind in new[] { "Element", "Group", "Document", "Viewpoint" })
+            foreach (var kind in new[] { "Element", "Group", "Document", "Viewpoint", "TablePropertyRow" })
             {
                 RunTimeClass.Ensure(kind).AddRole("ContractRealizationData");
                 RunTimeClass.Ensure(kind).AddRole("OwnerFormulaData");
@@ -520,10 +520,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
             }
         }
 
-        // The appointed formula that applies to the owner's property: the one of the group that holds the element, document or viewpoint.
+        // The appointed formula that applies to the owner's property: the one of the group that holds the element, document or viewpoint,
+        // or of the table value that holds the row.
         public static IAppointedFormula Find(IPropertyOwner owner, IFormulaTargetQualifier qualifier)
         {
-            var group = owner switch { IElement element => element.OwnerGroup, IDocument document => document.OwnerGroup, IViewpoint viewpoint => viewpoint.OwnerGroup, _ => (object)null };
+            var group = owner switch { IElement element => element.OwnerGroup, IDocument document => document.OwnerGroup, IViewpoint viewpoint => viewpoint.OwnerGroup, BaseProperties.TableProperties.ITablePropertyRow row => row.OwningValue, _ => (object)null };
             return qualifier == null || group is not IFormulaAppointer appointer
                 ? null
                 : appointer.AllAppointedFormulas.FirstOrDefault(a => a.FormulaTargetQualifier == qualifier);

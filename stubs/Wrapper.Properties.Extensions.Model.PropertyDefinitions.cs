@@ -279,7 +279,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public ModelCollection<IPropDefGroup> PropDefGroups { get; }
         IModelCollection<IPropDefGroup> IPropDefGroupOwner.PropDefGroups => PropDefGroups;
         internal PropertyDefinitionsPackageRegistry Package { get; set; }
-        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
+        // The catalog or the group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
         public string GetDefaultLocation() => Name;
 
         public IPropDefGroup CreatePropertyDefinitionCatalogNode(string name) => CreatePropertyDefinitionCatalogNode(Guid.NewGuid(), name);
@@ -324,7 +325,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         public string Description { get => _description; set { Package.SetUndoably(ref _description, value, v => Description = v); Changed(nameof(Description)); } }
 
-        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
+        // The catalog or the group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
         public string GetDefaultLocation() => (ParentGroup?.GetDefaultLocation() ?? Catalog.GetDefaultLocation()) + "\\" + Name;
 
         public IPropDefGroup CreatePropertyDefinitionCatalogNode(string name) => CreatePropertyDefinitionCatalogNode(Guid.NewGuid(), name);
@@ -400,7 +402,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
         public ModelCollection<IContract> ContractsWhereThisPropertyDefinitionIsUsed { get; }
         IModelCollection<IContract> IPropertyDefinition.ContractsWhereThisPropertyDefinitionIsUsed => ContractsWhereThisPropertyDefinitionIsUsed;
         public bool HasValues => Package.HasValues(this);
-        public IEnumerable<IStatisticItem> Statistic => throw new NotSupportedException(nameof(Statistic));
+        public IEnumerable<IStatisticItem> Statistic => Package.StatisticOf(this);
         public IContract Contract => null;
         public string DisplayName => Name;
         public IPropertyDefinition GetPropDef() => this;
@@ -804,6 +806,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
             }
             return value;
         }
+
+        // What uses the definition: the contracts whose sources use it and the owners that hold a value of it.
+        internal List<IStatisticItem> StatisticOf(IPropertyDefinition definition) => CountStatisticItem.Lines(Common,
+            (definition.ContractsWhereThisPropertyDefinitionIsUsed.Count, "Contracts"),
+            (OwnerPropertyValues.Holders(Common).Count(h => h.Owner is IPropertyOwner && h.Qualifiers.Any(q => q.GetPropDef() == definition)), "Owners"));
 
         public bool HasValues(IPropertyDefinition definition) => _values.TryGetValue(definition, out var values) && values.Count > 0;
 

@@ -168,4 +168,26 @@ public class ConceptsTests
         source.DefaultPropertyValue = first;
         Assert.Equal("PUMP-01", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
     }
+
+    [Fact]
+    public void StatisticsOfAConceptAndItsSourcesCountWhatUsesThem()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateStringPropertyDefinition("Flow", "FLOW");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var vanePump = pump.CreateSubConcept("Vane pump", "VP");
+        var source = pump.GetConceptPropertySource(pump.CreatePropertySource(flow));
+        var element = objects.CreateReference("Parts").CreateCatalog("Pumps").CreateGroup("Pumps").CreateElement("P-1");
+        element.RealizeContract(vanePump);
+        element.AssignPropertyValue(flow, vanePump, flow.CreateStringPropertyValueData("fast"));
+        var formula = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
+
+        Assert.Equal(new[] { ("Sub-concepts", 1), ("Property sources", 1), ("Owners", 1) }, pump.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Equal(new[] { ("Values", 1) }, source.Statistic.Select(i => (i.Message, i.Count)));
+        var inherited = vanePump.GetConceptPropertySource(source.PropertySource);
+        inherited.SetFormula(element, formula);
+        Assert.Equal(new[] { formula }, inherited.AllFormulas);
+        Assert.Empty(source.AllFormulas);
+    }
 }

@@ -79,4 +79,21 @@ public class MeasurementsTests
         operation.Wait();
         operation.RethrowException();
     }
+
+    [Fact]
+    public void StatisticsOfAnEntityAndAUnitCountWhatUsesThem()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var length = objects.CreateMeasureEntity("Length");
+        var metre = length.CreateMeasureUnit("Metre");
+        var millimetre = length.CreateMeasureUnit("Millimetre", fromBasicFactor: 1000);
+        var size = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateDoublePropertyDefinition("Size", "SIZE", length);
+        var element = objects.CreateReference("Parts").CreateCatalog("Bolts").CreateGroup("Bolts").CreateElement("M8");
+        element.AssignPropertyValue(size, null, size.CreateDoublePropertyValueSimpleData(40, millimetre));
+
+        Assert.Equal(new[] { ("Units", 2), ("Property definitions", 1), ("Owners", 1) }, length.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Equal(new[] { ("Owners", 1) }, millimetre.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Empty(metre.Statistic);
+    }
 }

@@ -1,6 +1,7 @@
 using FullMdm.Example;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Xunit;
 
 namespace FullMdm.Tests;
@@ -173,5 +174,82 @@ public class PropertyDefinitionsTests
         pump.DeletePropertySource(source);
         Assert.Empty(flow.ContractsWhereThisPropertyDefinitionIsUsed);
         Assert.True(flow.CanChangeType(PropertyType.Integer));
+    }
+
+    [Fact]
+    public void StatisticsOfDefinitionsCountTheirContractsAndOwnersAndGroupsHaveALocation()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Tables");
+        var pitch = group.CreateStringPropertyDefinition("Pitch", "PIT");
+        var threads = group.CreateTablePropertyDefinition("Threads", "THR");
+        ((IContract)threads).CreatePropertySource(pitch);
+        var bolt = objects.CreateConcept("Bolt", "BLT");
+        bolt.CreatePropertySource(threads);
+        var element = objects.CreateReference("Parts").CreateCatalog("Bolts").CreateGroup("Bolts").CreateElement("M8");
+        element.RealizeContract(bolt);
+        threads.EnsurePropertyValue(bolt, element).AddRow().AssignPropertyValue(pitch, (IContract)threads, pitch.CreateStringPropertyValueData("1.25"));
+
+        Assert.Equal(new[] { ("Contracts", 1), ("Owners", 1) }, pitch.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Equal(new[] { ("Contracts", 1), ("Owners", 1) }, threads.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Same(group, objects.Locate(group.GetDefaultLocation()));
+        Assert.Same(objects.PropDefCatalog, objects.Locate(objects.PropDefCatalog.GetDefaultLocation()));
+    }
+
+    [Fact]
+    public void TableColumnIsMadeUniqueInEachTableAndTableValuesAppointFormulasToTheirColumns()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.PropDefCatalog.CreatePropDefGroup("Tables");
+        var pitch = group.CreateStringPropertyDefinition("Pitch", "PIT");
+        var count = group.CreateIntegerPropertyDefinition("Count", "CNT");
+        var threads = group.CreateTablePropertyDefinition("Threads", "THR");
+        var columns = (IContract)threads;
+        columns.CreatePropertySource(pitch);
+        columns.CreatePropertySource(count);
+        var bolt = objects.CreateConcept("Bolt", "BLT");
+        bolt.CreatePropertySource(threads);
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Bolts").CreateGroup("Bolts");
+        ITablePropertyValue Table(string name, params string[] pitches)
+        {
+            var element = bolts.CreateElement(name);
+            element.RealizeContract(bolt);
+            var table = threads.EnsurePropertyValue(bolt, element);
+            foreach (var value in pitches)
+            {
+                table.AddRow().AssignPropertyValue(pitch, columns, pitch.CreateStringPropertyValueData(value));
+            }
+            return table;
+        }
+        var m8 = Table("M8", "1.25", "1.0");
+        Table("M10", "1.25");
+        var column = threads.Columns[0];
+
+        Run(column.SetIsUniqueInTableAsync());
+        Assert.True(column.IsUniqueInTable);
+        m8.AddRow().AssignPropertyValue(pitch, columns, pitch.CreateStringPropertyValueData("1.0"));
+        Assert.Contains("not unique", Assert.ThrowsAny<Exception>(() => Run(column.SetIsUniqueInTableAsync())).Message);
+        Run(column.ResetIsUniqueInTableAsync());
+        Assert.False(column.IsUniqueInTable);
+
+        var formula = objects.FormulaCatalog.CreateFormulaGroup("Threads").CreateFormula("Two", "2");
+        var appointer = (IFormulaAppointer)m8;
+        var appointed = appointer.AddAppointedFormula(threads.Columns[1], formula);
+        Assert.Equal(new[] { appointed }, appointer.AllAppointedFormulas);
+        Run(appointer.EvaluateFormulasAsync());
+        Assert.All(m8.Rows, row => Assert.Equal(2, ((IIntegerPropertyValueData)row.GetPropertyValue("CNT")).Value));
+        m8.Columns[1].Formula = formula;
+        Assert.Same(formula, m8.Columns[1].Formula);
+        Assert.Empty(m8.Rows[0].Scopes);
+        Assert.Equal("1.25;2|1.0;2|1.0;2", System.Text.Encoding.UTF8.GetString(m8.ToBytes()));
+    }
+
+    private static void Run(IAsyncOperation operation)
+    {
+        operation.Start();
+        operation.Wait();
+        operation.RethrowException();
     }
 }
