@@ -1,6 +1,7 @@
 using FullMdm.Example;
 using Welletec.Polynom.Engine.Core.Exceptions;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
 
@@ -150,5 +151,43 @@ public class ConceptsTests
         Assert.False(bolts.RemoveAppointedConcept(bolt));
         Assert.Empty(bolt.Appointers);
         Assert.Empty(hexBolts.AllAppointedConcepts);
+    }
+
+    [Fact]
+    public void DefaultValueOfAContractPropertySourceReadsBackHoweverItIsSet()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var number = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateStringPropertyDefinition("Number", "NUM");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var source = pump.GetConceptPropertySource(pump.CreatePropertySource(number));
+
+        var first = source.AssignPropertyValue(number.CreateStringPropertyValueData("PUMP-01"));
+        Assert.Equal("PUMP-01", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
+        source.AssignPropertyValue(number.CreateStringPropertyValueData("PUMP-02"));
+        source.DefaultPropertyValue = first;
+        Assert.Equal("PUMP-01", ((IStringPropertyValueData)source.DefaultPropertyValue).Value);
+    }
+
+    [Fact]
+    public void StatisticsOfAConceptAndItsSourcesCountWhatUsesThem()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flow = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateStringPropertyDefinition("Flow", "FLOW");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        var vanePump = pump.CreateSubConcept("Vane pump", "VP");
+        var source = pump.GetConceptPropertySource(pump.CreatePropertySource(flow));
+        var element = objects.CreateReference("Parts").CreateCatalog("Pumps").CreateGroup("Pumps").CreateElement("P-1");
+        element.RealizeContract(vanePump);
+        element.AssignPropertyValue(flow, vanePump, flow.CreateStringPropertyValueData("fast"));
+        var formula = objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "1");
+
+        Assert.Equal(new[] { ("Sub-concepts", 1), ("Property sources", 1), ("Owners", 1) }, pump.Statistic.Select(i => (i.Message, i.Count)));
+        Assert.Equal(new[] { ("Values", 1) }, source.Statistic.Select(i => (i.Message, i.Count)));
+        var inherited = vanePump.GetConceptPropertySource(source.PropertySource);
+        inherited.SetFormula(element, formula);
+        Assert.Equal(new[] { formula }, inherited.AllFormulas);
+        Assert.Empty(source.AllFormulas);
     }
 }
