@@ -57,7 +57,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
     }
     public enum NumericBasedComparisonOperation { AnyValue, Contains, Equal, Greater, GreaterOrEqual, IsContained, IsNotContained, Less, LessOrEqual, None, NotContains, NotEqual, NullValue }
     [Flags] public enum NumericBasedComparisonOptions { Nearest = 1, None = 0 }
-    public enum PropertyDefinitionMixedComparisonType { Binary, Boolean, BooleanBased, Color, DateTime, Guid, Image, None, Numeric, Optical, Table, Text, TextBased }
+    public enum PropertyDefinitionMixedComparisonType { Binary, Boolean, BooleanBased = Boolean, Color, DateTime, Guid, Image, None, Numeric, Optical, Table, Text, TextBased = Text }
     public enum PropertyDefinitionType { Binary, Boolean, Color, DateTime, Double, ENumSet, Enum, EnumBool, EnumDouble, EnumInt, EnumString, Guid, Image, Integer, Null, Optic, Rtf, Set, String, Table, Unknown }
     public enum StringBasedComparisonOperation { AnyValue, Contains, EndsWith, Equal, IsContained, IsNotContained, Iso13399, Match, None, NotContains, NotEqual, NullValue, StartsWith }
     [Flags] public enum StringBasedComparisonOptions { CaseSensitive = 1, None = 0 }
@@ -117,5 +117,19 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
             PropertyDefinitionType.EnumString => (typeof(EnumStringComparisonOperation), typeof(EnumStringComparisonOptions)),
             _ => (null, null)
         };
+    }
+
+    // What the engine knows of its property types: the types each kind of comparison compares, and each type's metadata.
+    public class FullMetaInformation : ModelObject, IFullMetaInformation
+    {
+        public FullMetaInformation(CommonModelRegistry registry) : base(registry, "FullMetaInformation")
+        {
+            StorageType = Engine.Core.Entity.CoreObjectStorageType.Permanent;
+        }
+
+        public ISet<PropertyDefinitionType> GetAvailableForMixedComparingTypes(PropertyDefinitionMixedComparisonType comparisonType) =>
+            Enum.GetValues<PropertyDefinitionType>().Where(type => ComparingConditionDefinition.ComparisonTypeOf(type) == comparisonType).ToHashSet();
+
+        public IPropertyDefinitionMetadata GetPropertyDefinitionMetadata(PropertyDefinitionType propertyDefinitionType) => new PropertyDefinitionMetadata(propertyDefinitionType);
     }
 }

@@ -88,17 +88,19 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
 
     public class LinkableEndsTree : LinkDefClassificationTree
     {
+        private readonly IPropertiesModelRegistry _registry;
         private readonly List<IPropertyOwnerScope> _scopes;
 
         public LinkableEndsTree(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager,
             IEnumerable<IPropertyOwnerScope> scopes, bool showOnlyLinksWithCompatibilityConditions)
             : base(registry, subscriptionsManager, null, showOnlyLinksWithCompatibilityConditions)
         {
+            _registry = registry;
             _scopes = scopes?.ToList() ?? new List<IPropertyOwnerScope>();
             ShowLinkDefinitionEnds = true;
         }
 
-        // The nodes: the definition ends whose scopes hold an item of the given scopes.
+        // The nodes: the definition ends whose scopes hold an item of the given scopes, and those of the links the items hold.
         protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             if (parent != null)
@@ -109,6 +111,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links.TreeView
             return owners.OfType<ILinkable>()
                 .SelectMany(linkable => ScopeItems.Items(linkable.Links))
                 .Select(link => link.LinkDefinitionEnd)
+                .Concat(ScopeItems.Items(_registry.LinksPackageRegistry.AllLinkDefinitions).SelectMany(definition => new[] { definition.Source, definition.Destination })
+                    .Where(end => end != null && ScopeItems.Items(end.Scopes).Any(scope => owners.Any(scope.Contains))))
                 .Where(end => end != null && IsShown(end) && IsShown(end.Definition))
                 .Distinct();
         }

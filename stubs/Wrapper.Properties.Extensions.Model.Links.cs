@@ -234,9 +234,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         internal void AddGroup(LinkDefGroup group) => _linkDefGroups.Assign(_linkDefGroups.Append(group));
         internal void RemoveGroup(LinkDefGroup group) => _linkDefGroups.Assign(_linkDefGroups.Where(g => g != group));
 
-        // Members that none of this project's link jobs reach.
-        public LocationableObjectInfo LocationableObjectInfo => throw new NotSupportedException(nameof(LocationableObjectInfo));
-        public string GetDefaultLocation() => throw new NotSupportedException(nameof(GetDefaultLocation));
+        // The catalog or a group is the item of its own location.
+        public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location((ILocateableApiObject)this, null));
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
     }
 
     public class LinkDefCatalog : LinkDefGroupOwner, ILinkDefCatalog
@@ -438,8 +438,25 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         public IAppointedConcept GetAppointedConcept(IConcept concept) => _appointing.GetAppointedConcept(concept);
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => _appointing.GetOverlappedAppointedConcept(appointedConcept);
 
-        // Members that none of this project's jobs reach.
-        IEnumerable<IStatisticItem> ILinkDefinition.Statistic => throw new NotSupportedException("Statistic");
+        // How many links the definition holds and how many comparing conditions.
+        IEnumerable<IStatisticItem> ILinkDefinition.Statistic => new IStatisticItem[]
+        {
+            new LinkDefinitionStatisticItem(Registry, Registry.GetObjects<LinkInstance>().Count(i => i.IsAlive && i.SourceLink.LinkDefinitionEnd.Definition == this), "Link instances"),
+            new LinkDefinitionStatisticItem(Registry, _comparingConditionDefinitions.Count, "Comparing conditions")
+        };
+    }
+
+    // One line of a link definition's statistic: how many objects of one kind.
+    public class LinkDefinitionStatisticItem : ModelObject, IStatisticItem
+    {
+        public LinkDefinitionStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
+        {
+            Count = count;
+            Message = message;
+        }
+
+        public int Count { get; }
+        public string Message { get; }
     }
 
     public class LinkDefinitionEnd : ModelObject, ILinkDefinitionEnd
@@ -453,6 +470,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         private string _refersAs;
         private bool _aggregate;
         private LinkDefinitionEndMultiplicity _multiplicity;
+        private ComplexCondition _restriction;
 
         public LinkDefinitionEnd(CommonModelRegistry registry, LinkDefinition definition, Guid id, string name, LinkDefinitionEndMultiplicity multiplicity)
             : base(registry, "LinkDefinitionEnd", id)
@@ -601,11 +619,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
             ((ModelObject)JoinPointsCount).Delete();
         }
 
-        // Members that none of this project's jobs reach.
-        IComplexCondition ILinkDefinitionEnd.ComplexConditionForScopesRestriction => throw new NotSupportedException("ComplexConditionForScopesRestriction");
-        IPropertyOwnerScope ILinkDefinitionEnd.FinalScope => throw new NotSupportedException("FinalScope");
-        void ILinkDefinitionEnd.SetLinkedPropertyElement(ILinkable thisEnd, ILinkable otherEnd, IContractPropertySource propertySource, bool checkLinkScopes) =>
-            throw new NotSupportedException("SetLinkedPropertyElement");
+        // The condition that narrows the end's scopes, made (still empty) when first asked for.
+        IComplexCondition ILinkDefinitionEnd.ComplexConditionForScopesRestriction =>
+            _restriction ??= new ComplexCondition(Registry, null, StorageType) { LinkDefinitionEnd = this };
+
+        // What the end's scopes hold (none without scopes: the end then takes any item).
+        IPropertyOwnerScope ILinkDefinitionEnd.FinalScope =>
+            _scopes.Count == 0 ? null : _scopes.Skip(1).Aggregate((IPropertyOwnerScope)_scopes[0], ScopeOperations.Union);
+
+        // The item at the other end takes the item at this end as its linked property; a single end lets go of the one it held.
+        void ILinkDefinitionEnd.SetLinkedPropertyElement(ILinkable thisEnd, ILinkable otherEnd, IContractPropertySource propertySource, bool checkLinkScopes)
+        {
+            if (!IsMultiple)
+            {
+                UnLinkObjects(otherEnd, Linkables.GetLink(otherEnd, this)?.LinkedItems.Where(item => item != thisEnd).ToList() ?? new List<ILinkable>());
+            }
+            LinkObjects(otherEnd, thisEnd, new ScopeTemporaryCacheInformation(), checkLinkScopes);
+        }
     }
 
     public class JoinPointsCount : ModelObject, IJoinPointsCount
@@ -682,11 +712,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
             new[] { GetPropertyOwnerScopeItems<T>(false) };
 
-        // Members that none of this project's jobs reach (the scope algebra).
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        // The scope algebra.
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
     }
 
     // One linked pair: the item at the definition's source end and the one at its destination end. It holds property

@@ -866,14 +866,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
 
         public IPropertyDefinition GetPropertyDefinition() => OtherQualifiers.Concat(OwnQualifiers).Select(q => q.GetPropDef()).FirstOrDefault();
 
-        // Holds when no value is given, or when one of the owner's values of the compared properties passes the operation against it.
-        public bool Holds(IPropertyOwner owner)
+        // Holds when no value is given (its own, else the one its compatibility condition gives), or when one of the owner's
+        // values of the compared properties passes the operation against it.
+        public bool Holds(IPropertyOwner owner, IPropertyValue given = null)
         {
-            var wanted = PropertyValue?.ToProxy();
+            var wanted = (PropertyValue ?? given)?.ToProxy();
             return wanted == null || !OwnQualifiers.Any() || OwnQualifiers.Any(q => Passes(ValueOf(owner, q), wanted));
         }
 
-        IPropertyValueOwnerData IPropertyValueOwner.Data => throw new NotSupportedException("Data");
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(Engine.Common.Identificable.CoreObjectIdentifier.Create(this));
     }
 
     // Finds the items at a link definition end that are compatible: they lie in the end's scopes and
@@ -910,11 +911,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
             new[] { GetPropertyOwnerScopeItems<T>(false) };
 
-        // Members that none of this project's jobs reach (the scope algebra).
-        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => throw new NotSupportedException("Except");
-        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => throw new NotSupportedException("Intersect");
-        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => throw new NotSupportedException("Union");
-        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => throw new NotSupportedException("LinkedWith");
+        // The scope algebra.
+        IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
+        IPropertyOwnerScope IPropertyOwnerScope.LinkedWith(IPropertyOwnerScope scope, LinkedWithOptions options) => ScopeOperations.LinkedWith(this, scope, options);
     }
 
     public class CompatibilityConditionForElement : CompatibilityCondition, ICompatibilityConditionForElement
@@ -938,7 +939,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             owner != _element && (_element == null || _comparingConditions.OfType<ComparingConditionForElement>().Where(c => c.IsEnabled).All(c => c.Holds(owner, _element)));
     }
 
-    public class CompatibilityConditionForPropValue : CompatibilityCondition, ICompatibilityConditionForPropValue
+    public class CompatibilityConditionForPropValue : CompatibilityCondition, ICompatibilityConditionForPropValue, ISinglePropertyValueOwner, IHoldsPropertyValues
     {
         private readonly ModelCollection<IComparingConditionForPropValue> _comparingConditions;
 
@@ -947,12 +948,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         {
             _comparingConditions = new ModelCollection<IComparingConditionForPropValue>(registry.SubscriptionsManager,
                 DefinitionEnds.Select(d => new ComparingConditionForPropValue(registry, d.Definition, d.End)));
+            PropertyValues = new OwnerPropertyValues(registry, this);
         }
 
         public override IModelCollection<IComparingCondition> ComparingConditions => _comparingConditions;
         IModelCollection<IComparingConditionForPropValue> ICompatibilityConditionForPropValue.ComparingConditions => _comparingConditions;
 
+        // The one value the condition compares against: its own value of the first compared definition, given to the
+        // comparing conditions of that definition that hold no value of their own.
+        public OwnerPropertyValues PropertyValues { get; }
+        public IPropertyValue PropertyValue => GetPropertyDefinition() is IPropertyDefinition definition ? PropertyValues.GetValue(definition) : null;
+
+        public IPropertyDefinition GetPropertyDefinition() => _comparingConditions.Select(c => c.GetPropertyDefinition()).FirstOrDefault(d => d != null);
+
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(Engine.Common.Identificable.CoreObjectIdentifier.Create(this));
+
         protected override bool Holds(IPropertyOwner owner) =>
-            _comparingConditions.OfType<ComparingConditionForPropValue>().Where(c => c.IsEnabled).All(c => c.Holds(owner));
+            _comparingConditions.OfType<ComparingConditionForPropValue>().Where(c => c.IsEnabled)
+                .All(c => c.Holds(owner, c.GetPropertyDefinition() == GetPropertyDefinition() ? PropertyValue : null));
     }
 }

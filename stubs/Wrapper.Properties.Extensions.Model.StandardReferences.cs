@@ -873,7 +873,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
-        IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
+        // The ends whose scopes hold the element and that have comparing conditions.
+        IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch => new ModelCollection<ILinkDefinitionEnd>(SubscriptionsManager,
+            Registry.GetObjects<ILinkDefinitionEnd>().Where(end => end.IsAlive && end.Definition.ComparingConditionDefinitions.Count > 0 && end.Scopes.Any(scope => scope.Contains(this))));
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
@@ -885,7 +887,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IModelCollection<ILink> ILinkable.Links => Linkables.LinksOf(this);
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.GetLink(this, linkDefinitionEnd);
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkables.EnsureLink(this, linkDefinitionEnd);
         ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkables.GetLinkInstance(this, link);
         bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);

@@ -133,6 +133,7 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
         {
             var common = new CommonModelRegistry(objectIdGenerator, objectSpace.SubscriptionsManager);
             CommonModelRegistry = common;
+            common.FullMetaInformation = new FullMetaInformation(common);
             var properties = new PropertiesModelRegistry(common, objectSpace);
             PropertiesModelRegistry = properties;
             TicketConcept = new Concept((ConceptsPackageRegistry)PropertiesModelRegistry.ConceptsPackageRegistry, null, null, "Ticket", "Ticket", Engine.Core.Entity.CoreObjectStorageType.Permanent);

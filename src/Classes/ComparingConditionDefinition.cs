@@ -243,10 +243,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 {
                     var operations = WrapperComparingConditionDefinition.Metadata.ComparisonOperations;
 
-                    // Names are looked up by API value in the metadata list. A value with no
+                    // Names are looked up by model value in the metadata list. A value with no
                     // matching entry is logged as null rather than failing.
-                    var oldValueString = operations.FirstOrDefault(operation => operation.Value == oldValueApi)?.Name;
-                    var newValueString = operations.FirstOrDefault(operation => operation.Value == newValueApi)?.Name;
+                    var oldValueString = operations.FirstOrDefault(operation => operation.Value == WrapperComparingConditionDefinition.Operation)?.Name;
+                    var newValueString = operations.FirstOrDefault(operation => operation.Value == newValueApi.GetModelCompareOperation(WrapperComparingConditionDefinition.CurrentType))?.Name;
 
                     ComparingConditionDefinitionLogger.LogPropertyEditing(
                     (_, _, _) =>
