@@ -136,6 +136,8 @@ public class LinksTests
         using var _ = host;
         var bolt = bolts.CreateElement("M8x40");
         var nut = nuts.CreateElement("M8");
+        Assert.Null(bolt.GetLink(definition.Destination));
+        Assert.Empty(bolt.Links);
 
         var instance = definition.Destination.CreateLink(bolt, nut);
 
@@ -232,6 +234,19 @@ public class LinksTests
         Assert.Equal(2, node.Children.Count);
 
         var ends = host.Session.Objects.CreateLinkableEndsTree(new IPropertyOwnerScope[] { scope });
+        Assert.Same(definition.Destination, Assert.Single(ends.RootNode.Children).NodeObject);
+    }
+
+    [Fact]
+    public void LinkableEndsTreeShowsTheEndsWhoseScopesHoldAnUnlinkedItem()
+    {
+        var (host, definition, _, nuts) = OpenWithDefinition();
+        using var _ = host;
+        definition.Destination.AddScope(nuts);
+        nuts.CreateElement("S8");
+
+        var ends = host.Session.Objects.CreateLinkableEndsTree(new IPropertyOwnerScope[] { nuts });
+
         Assert.Same(definition.Destination, Assert.Single(ends.RootNode.Children).NodeObject);
     }
 
@@ -407,5 +422,105 @@ public class LinksTests
         Assert.Contains(fastening, instance.AllContracts);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetPropertyValue("TORQUE")).Value);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetProperty("TORQUE", fastening).Value).Value);
+    }
+
+    [Fact]
+    public void CompatibilityConditionForValuesHoldsTheValueItComparesAgainst()
+    {
+        var (host, definition, _, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var (diameter, thread, _) = CompareDiameters(host.Session.Objects, definition);
+        Fastener(nuts, "M8", diameter, thread, 8);
+        Fastener(nuts, "M10", diameter, thread, 10);
+        var condition = host.Session.Objects.CreateCompatibilityCondition(definition.Destination);
+
+        Assert.Same(diameter, condition.GetPropertyDefinition());
+        condition.AssignPropertyValue(diameter.CreateDoublePropertyValueData(8));
+        Assert.Equal(new[] { "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
+    }
+
+    [Fact]
+    public void OperationChangeIsLoggedUnderTheNamesOfTheOperations()
+    {
+        var (host, definition, _, _) = OpenWithDefinition();
+        using var _ = host;
+        var (_, _, comparing) = CompareDiameters(host.Session.Objects, definition);
+
+        comparing.Operation = (int)NumericBasedCompareOperation.Less;
+        comparing.Operation = (int)NumericBasedCompareOperation.Equal;
+
+        Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("Thread; Less; Equal"));
+    }
+
+    [Fact]
+    public void TextComparingConditionIsTextBasedAndComparesTheStrings()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var objects = host.Session.Objects;
+        var coating = objects.PropDefCatalog.CreatePropDefGroup("Finish").CreateStringPropertyDefinition("Coating", "COAT");
+        var finish = objects.CreateConcept("Finish", "FIN");
+        finish.CreatePropertySource(coating);
+        var comparing = definition.CreateComparingConditionDefinition("Coating", "COATING", isMandatory: false);
+        comparing.Source.AddPropertyQualifier(finish.ContractPropertySources.Single());
+        comparing.Destination.AddPropertyQualifier(finish.ContractPropertySources.Single());
+        definition.Destination.AddScope(nuts);
+        IElement Coated(IGroup group, string name, string value)
+        {
+            var element = group.CreateElement(name);
+            element.RealizeContract(finish);
+            element.AssignPropertyValue(coating, finish, coating.CreateStringPropertyValueData(value));
+            return element;
+        }
+        var bolt = Coated(bolts, "M8x40", "Zinc");
+        Coated(nuts, "M8", "Zinc");
+        Coated(nuts, "M10", "Black");
+
+        Assert.Equal(PropertyMixedComparisonType.TextBased, comparing.CurrentType);
+        Assert.Equal((int)TextBasedCompareOperation.Equal, comparing.Operation);
+        var condition = objects.CreateCompatibilityCondition(definition.Destination, bolt);
+        Assert.Equal(new[] { "M8" }, condition.GetEnumerable<IElement>().Select(e => e.Name));
+    }
+
+    [Fact]
+    public void FullMetaInformationNamesTheTypesComparedAsNumbers()
+    {
+        using var host = FullMdmHost.Open();
+
+        var types = host.Session.Objects.FullMetaInformation.GetAvailableForMixedComparingTypes(PropertyMixedComparisonType.Numeric);
+
+        Assert.Equal(new HashSet<PropertyType> { PropertyType.Double, PropertyType.EnumDouble, PropertyType.EnumInt, PropertyType.Integer }, types);
+    }
+
+    [Fact]
+    public void EndsDefinitionsLinksAndConditionsAnswerFromWhatTheyHold()
+    {
+        var (host, definition, bolts, nuts) = OpenWithDefinition();
+        using var _ = host;
+        var objects = host.Session.Objects;
+        var end = definition.Destination;
+        end.AddScope(nuts);
+        definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: false);
+        var diameter = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateDoublePropertyDefinition("Diameter", "DIAM");
+        var fastening = objects.CreateConcept("Fastening", "FST");
+        fastening.CreatePropertySource(diameter, end);
+        var bolt = bolts.CreateElement("M8x40");
+        var nut = nuts.CreateElement("M8");
+        nuts.CreateElement("M10");
+
+        fastening.ConceptPropertySources.Single().AssignLinkedProperty(bolt, nut);
+
+        var boltLink = end.GetLink(bolt);
+        Assert.Same(nut, Assert.Single(boltLink.LinkedItems));
+        Assert.Equal(1, definition.Statistic.Single(item => item.Message == "Link instances").Count);
+        Assert.True(end.FinalScope.Contains(nut));
+        Assert.False(end.FinalScope.Contains(bolt));
+        Assert.Same(end.ComplexConditionForScopesRestriction, end.ComplexConditionForScopesRestriction);
+        Assert.Same(end, Assert.Single(nut.AvailableLinkDefinitionEndsForCompatibilitySearch));
+        Assert.Empty(bolt.AvailableLinkDefinitionEndsForCompatibilitySearch);
+        Assert.Equal(new[] { "M8" }, boltLink.Intersect(nuts).GetEnumerable<IElement>().Select(e => e.Name));
+        var condition = objects.CreateCompatibilityCondition(end, bolt);
+        Assert.Equal(new[] { "M10" }, condition.Except(boltLink).GetEnumerable<IElement>().Select(e => e.Name));
+        Assert.Same(definition.OwnerGroup, objects.Locate(definition.OwnerGroup.GetDefaultLocation()));
     }
 }
