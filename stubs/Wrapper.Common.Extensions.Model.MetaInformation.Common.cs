@@ -128,7 +128,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Commo
         }
 
         public ISet<PropertyDefinitionType> GetAvailableForMixedComparingTypes(PropertyDefinitionMixedComparisonType comparisonType) =>
-            Enum.GetValues<PropertyDefinitionType>().Where(type => ComparingConditionDefinition.ComparisonTypeOf(type) == comparisonType).ToHashSet();
+            Enum.GetValues<PropertyDefinitionType>().Where(type => type != PropertyDefinitionType.Unknown && ComparingConditionDefinition.ComparisonTypeOf(type) == comparisonType).ToHashSet();
 
         public IPropertyDefinitionMetadata GetPropertyDefinitionMetadata(PropertyDefinitionType propertyDefinitionType) => new PropertyDefinitionMetadata(propertyDefinitionType);
     }
