@@ -58,11 +58,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         IMultiGroup MultiGroup { get; }
     }
 
-    // What the catalogs and groups of a reference share: the formulas appointed to them, the scope algebra and a class id
-    // that no job reaches.
+    // What the catalogs and groups of a reference share: the formulas appointed to them, the scope algebra and a class id.
     public abstract class ClassificationNode : ModelObject, IFormulaAppointer, IAbleToHaveClassId, IPropertyOwnerScope
     {
         private FormulaAppointing _formulaAppointing;
+        private string _classId;
 
         protected ClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
 
@@ -86,59 +86,110 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         IEnumerable<IPropertyOwnerScopeItem> IPropertyOwnerScope.GetPropertyOwnerScopeItems<T>(bool simplify) => ScopeOperations.StoreItems<T>(Registry, this);
         IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> IPropertyOwnerScope.GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation) => ScopeOperations.Batches<T>(this, cacheInformation);
 
-        // Members that none of this project's jobs reach.
-        string IAbleToHaveClassId.ClassId { get => throw new NotSupportedException("ClassId"); set => throw new NotSupportedException("ClassId"); }
-        string IAbleToHaveClassId.GetEffectiveClassId() => throw new NotSupportedException("GetEffectiveClassId");
-        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors() => throw new NotSupportedException("RecalculateUniqueIdForInheritors");
+        // The node above (null for a catalog) and the items (elements, documents, viewpoints) in the node and below it.
+        protected internal abstract ClassificationNode ClassIdParent { get; }
+        protected internal abstract IEnumerable<IAbleToHaveUniqueId> ClassifiedItems { get; }
+
+        // The stand-in knows no placeholders: a node without its own class id takes that of the node above.
+        string IAbleToHaveClassId.ClassId { get => _classId; set { _classId = value; Changed("ClassId"); } }
+        string IAbleToHaveClassId.GetEffectiveClassId() => string.IsNullOrEmpty(_classId) ? ((IAbleToHaveClassId)ClassIdParent)?.GetEffectiveClassId() : _classId;
+
+        // What a copy of the node takes over when the options ask for it: its appointed concepts and its class id.
+        protected internal void CopySettingsTo(ClassificationNode copy, ClassificationCopyingOptions options)
+        {
+            if (options.HasFlag(ClassificationCopyingOptions.AppointedConcepts))
+            {
+                ConceptAppointing.CopyAppointments((IConceptAppointer)this, (IConceptAppointer)copy);
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.ClassId))
+            {
+                ((IAbleToHaveClassId)copy).ClassId = _classId;
+            }
+        }
+
+        // The stand-in's own rule: an item below gets the unique id "<effective class id of its owner group>.<item id>".
+        void IAbleToHaveClassId.RecalculateUniqueIdForInheritors()
+        {
+            foreach (var item in ClassifiedItems.ToList())
+            {
+                var classId = ((item as IBaseGroupMember)?.OwnerBaseGroup as IAbleToHaveClassId)?.GetEffectiveClassId();
+                if (!string.IsNullOrEmpty(classId))
+                {
+                    item.UniqueId = classId + "." + ((IAbleToHaveId)item).Id;
+                }
+            }
+        }
     }
 
-    // A catalog or group (documents, viewpoints) whose security, table settings, concepts and location no job reaches.
-    public abstract class PlainClassificationNode : ClassificationNode, IStructureItemWithSecurity, IStructureItemWithTableSettings, IConceptAppointer, ILocateableApiObject
+    // A catalog or group (documents, viewpoints): its security, table settings, concepts and location work as on a
+    // standard catalog or group, with the parent catalog or group above it and its sub-groups below.
+    public abstract class PlainClassificationNode : ClassificationNode, IStructureItemWithSecurity, IStructureItemWithTableSettings, IConceptAppointer, ILocateableApiObject, IOwnerScope
     {
         protected PlainClassificationNode(CommonModelRegistry registry, string kind, Guid id) : base(registry, kind, id) { }
 
         public abstract IReference StructureItemReference { get; }
         public IPublisher Data => this;
 
-        // Members that none of this project's jobs reach.
-        IStructureSecurity IStructureItemWithSecurity.Security { get => throw new NotSupportedException("Security"); }
-        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems { get => throw new NotSupportedException("ChildrenSecuritableStructureItems"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        // The catalog or group above (none for a catalog) and the groups right below.
+        protected abstract PlainClassificationNode SuperNode { get; }
+        protected abstract IEnumerable<PlainClassificationNode> SubNodes { get; }
+        protected internal override ClassificationNode ClassIdParent => SuperNode;
+        protected internal override IEnumerable<IAbleToHaveUniqueId> ClassifiedItems => OwnItems.Concat(SubNodes.SelectMany(n => n.ClassifiedItems));
+        protected virtual IEnumerable<IAbleToHaveUniqueId> OwnItems => Enumerable.Empty<IAbleToHaveUniqueId>();
+
+        // A catalog's security has no parent; a group's rights follow those of the node above.
+        private StructureSecurity _security;
+        protected StructureSecurity NodeSecurity => _security ??= SuperNode == null
+            ? new CatalogSecurity(Registry, (ICatalogWithSecurity)this)
+            : new GroupSecurity(Registry, (IGroupWithSecurity)this, () => SuperNode);
+        protected StructureSecurity CreatedSecurity => _security;
+
+        // The node's concept appointing once a concept call made it; null before.
+        private ConceptAppointing _appointing;
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => SuperNode, () => SubNodes);
+        protected ConceptAppointing CreatedConceptAppointing => _appointing;
+
+        IStructureSecurity IStructureItemWithSecurity.Security => NodeSecurity;
+        IModelCollection<IStructureItemWithSecurity> IStructureItemWithSecurity.ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, SubNodes);
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings => HierarchicalTableSettings.Of(this);
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
+        IModelCollection<IConcept> IConceptAppointer.Concepts => Appointing.Concepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts => Appointing.AppointedConcepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        IConceptAppointer IConceptAppointer.SuperAppointer => SuperNode;
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager, SubNodes);
+        bool IConceptAppointer.IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
+        // A catalog or a group is the item of its own location.
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
+        string ILocateableApiObject.GetDefaultLocation() => ((ILocateableApiObject)this).LocationableObjectInfo.DefaultLocation.ToString();
     }
 
-    // An item that adds a group property owner to one more group: its links, favorites and properties no job reaches.
+    // An item that adds a group property owner to one more group: it stands for the owner, so its links are those of a
+    // linkable owner (an element), kept for the item itself otherwise; it is a favorite of its own.
     public abstract class MultiCatalogedItemBase : PropertylessOwner, ILinkable, IAbleToBeFavorite
     {
         protected MultiCatalogedItemBase(CommonModelRegistry registry, Guid id) : base(registry, "MultiCatalogedItem", id) { }
 
-        // Members that none of this project's jobs reach.
-        IElement ILinkable.LinkedElement { get => throw new NotSupportedException("LinkedElement"); }
-        IGroup ILinkable.OwnerGroup { get => throw new NotSupportedException("OwnerGroup"); }
-        IModelCollection<ILink> ILinkable.Links { get => throw new NotSupportedException("Links"); }
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetLink");
-        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => throw new NotSupportedException("GetRoleLinkDefEnd");
-        ILinkInstance ILinkable.GetLinkInstance(ILink link) => throw new NotSupportedException("GetLinkInstance");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
+        private ILinkable Linkable => ((IMultiCatalogedItem)this).GroupPropertyOwner as ILinkable ?? this;
+
+        IElement ILinkable.LinkedElement => ((IMultiCatalogedItem)this).GroupPropertyOwner as IElement;
+        IGroup ILinkable.OwnerGroup => ((IMultiCatalogedItem)this).MultiGroup as IGroup;
+        IModelCollection<ILink> ILinkable.Links => Linkable == this ? Linkables.LinksOf(this) : Linkable.Links;
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkable == this ? Linkables.EnsureLink(this, linkDefinitionEnd) : Linkable.GetLink(linkDefinitionEnd);
+        ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkable == this ? Linkables.EnsureLink(this, linkDefinitionEnd) : Linkable.GetRoleLinkDefEnd(linkDefinitionEnd);
+        ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkable == this ? Linkables.GetLinkInstance(this, link) : Linkable.GetLinkInstance(link);
+        bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
     }
 
     // A catalog of a reference that holds the top groups of one kind (document or viewpoint groups).
@@ -160,6 +211,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         protected ModelCollection<TGroup> TopGroups { get; }
 
         public override bool Contains(IPropertyOwner propertyOwner) => TopGroups.OfType<ClassificationNode>().Any(g => g.Contains(propertyOwner));
+        protected override PlainClassificationNode SuperNode => null;
+        protected override IEnumerable<PlainClassificationNode> SubNodes => TopGroups.OfType<PlainClassificationNode>();
 
         internal void AddGroup(TGroup group) => TopGroups.Assign(TopGroups.Append(group));
         internal void RemoveGroup(TGroup group) => TopGroups.Assign(TopGroups.Where(g => g != group));
@@ -172,6 +225,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
                 group.Delete();
             }
             OnGroupsDeleted();
+            CreatedConceptAppointing?.RemoveAll();
+            CreatedSecurity?.Delete();
             _reference.ForgetCatalog(this);
         }
 
@@ -210,6 +265,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         protected TGroup Parent => _parentGroup;
         protected ModelCollection<TIGroup> SubGroups { get; }
         private TGroup Self => (TGroup)this;
+        protected override PlainClassificationNode SuperNode => (PlainClassificationNode)_parentGroup ?? _catalog;
+        protected override IEnumerable<PlainClassificationNode> SubNodes => SubGroups.OfType<PlainClassificationNode>();
 
         protected TGroup AddSubGroup(TGroup group)
         {
@@ -238,6 +295,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
                 _parentGroup.AddSubGroup(Self);
             }
             Changed("ParentGroup");
+            CreatedConceptAppointing?.Refresh();
             CreatedFormulaAppointing?.Refresh();
             return true;
         }
@@ -262,10 +320,20 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
                 group.Delete();
             }
             OnSubGroupsDeleted();
+            CreatedConceptAppointing?.RemoveAll();
+            CreatedSecurity?.Delete();
             Detach();
         }
 
         // What the group still does once its sub-groups are gone, before it leaves its parent.
         protected abstract void OnSubGroupsDeleted();
+    }
+
+    // The owner scopes of the store (references, catalogs, groups) that hold an owner.
+    public static class ScopesHoldingOwner
+    {
+        public static IModelCollection<IOwnerScope> Of(ModelObject owner) =>
+            new ModelCollection<IOwnerScope>(owner.SubscriptionsManager,
+                owner.Registry.GetObjects<IOwnerScope>().Where(scope => (scope as IModelObject)?.IsAlive != false && scope.Contains((IPropertyOwner)owner)));
     }
 }

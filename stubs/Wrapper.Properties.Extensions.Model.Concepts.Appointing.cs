@@ -235,6 +235,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
             _concepts.Assign(_effectiveAppointedConcepts.Select(item => item.Concept));
         }
 
+        // The target appoints the concepts that the source appoints itself, in their order and with their flags.
+        public static void CopyAppointments(IConceptAppointer source, IConceptAppointer target)
+        {
+            foreach (var appointedConcept in source.AppointedConcepts.OrderBy(item => item.Position).ToList())
+            {
+                var copy = target.AddConcept(appointedConcept.Concept);
+                copy.IsDisabled = appointedConcept.IsDisabled;
+                copy.IsMandatory = appointedConcept.IsMandatory;
+                copy.IsInheritable = appointedConcept.IsInheritable;
+            }
+        }
+
         public void RemoveAll()
         {
             foreach (var appointedConcept in _appointedConcepts.ToList())

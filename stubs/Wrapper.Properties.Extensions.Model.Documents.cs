@@ -171,8 +171,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         }
 
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => DocumentGroups, Enumerable.Empty<IPropertyOwner>);
-        // Members that none of this project's jobs reach.
-        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        ICatalogSecurity ICatalogWithSecurity.Security => (ICatalogSecurity)NodeSecurity;
     }
 
     // A node of a document catalog: it holds groups and documents (its own and those added to it).
@@ -286,6 +285,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             };
             copy.Description = Description;
             copy.IconCode = IconCode;
+            CopySettingsTo(copy, options);
             if (options.HasFlag(ClassificationCopyingOptions.Documents))
             {
                 foreach (var document in _documents.ToList())
@@ -345,9 +345,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             }
         }
 
-        // Members that none of this project's jobs reach.
-        CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
-        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        // How many groups and documents the group holds, itself and below it.
+        CustomStatistic IDocumentGroup.GetStatistic(StatisticOptions options, DocumentGroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) =>
+            StructureStatisticItem.Statistic(Registry, ("DocumentGroup", AllGroups.Count()), ("Document", AllGroups.Prepend(this).SelectMany(g => g.Documents).Distinct().Count()));
+        private IEnumerable<DocumentGroup> AllGroups => SubGroups.OfType<DocumentGroup>().SelectMany(g => g.AllGroups.Prepend(g));
+        protected override IEnumerable<IAbleToHaveUniqueId> OwnItems => _documents;
+        IGroupSecurity IGroupWithSecurity.Security => (IGroupSecurity)NodeSecurity;
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)Parent ?? OwnerCatalog, () => DocumentGroups, () => Documents);
     }
 
@@ -360,7 +363,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         private readonly List<OwnedDocument> _links = new List<OwnedDocument>();
         private readonly byte _protection;
         private DocumentGroup _ownerGroup;
-        private string _name;
         private string _description;
         private string _designation;
         private string _uniqueId;
@@ -370,17 +372,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
         public Document(CommonModelRegistry registry, DocumentGroup ownerGroup, Guid id, string name, byte protection) : base(registry, "Document", id)
         {
             _ownerGroup = ownerGroup;
-            _name = name;
             _protection = protection;
             _parentGroups = new ModelCollection<IMultiGroup>(registry.SubscriptionsManager);
             _files = new ModelCollection<IFile>(registry.SubscriptionsManager);
             _owners = new ModelCollection<IDocumentOwner>(registry.SubscriptionsManager);
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
             PropertyValues = new OwnerPropertyValues(registry, this, c => c.DocumentConcept);
+            PropertyValues.SetOwnText("Name", name);
         }
 
+        // The document's values; its name is the value of the name property of the document concept.
         public OwnerPropertyValues PropertyValues { get; }
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Name { get => PropertyValues.GetOwnText("Name"); set { PropertyValues.SetOwnText("Name", value); Changed(nameof(Name)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string Designation { get => _designation; set { _designation = value; Changed(nameof(Designation)); } }
         public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
@@ -555,20 +558,29 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             PropertyValues.Clear();
         }
 
+        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
         // Members that none of this project's jobs reach.
-        IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems { get => throw new NotSupportedException("RestrictedListItems"); }
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
-        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
-        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
-        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        // The numbers count within the document's reference, document catalog and owner group.
+        private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
+        {
+            SerialNumberFlags.ModReference => _ownerGroup?.StructureItemReference,
+            SerialNumberFlags.ModCatalog => _ownerGroup?.ParentCatalog,
+            SerialNumberFlags.ModGroup => _ownerGroup,
+            _ => null
+        });
+        ISerialNumbers ISerialNumberOwner.SerialNumbers => Numbers;
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => Numbers.Set(flag, value);
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => Numbers.SetNext(flags);
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => Numbers.SetAll(vaultNumber, referenceNumber, catalogNumber, groupNumber);
+        bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
+        // A document is located in its owner group.
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo => new LocationableObjectInfo(new Location(_ownerGroup, this));
+        string ILocateableApiObject.GetDefaultLocation() => ((ILocateableApiObject)this).LocationableObjectInfo.DefaultLocation.ToString();
     }
 
     // One more document group that a document sits in, besides its owner group.
@@ -597,9 +609,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             }
         }
 
-        // Members that none of this project's jobs reach.
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        // The item is located in the group it adds the document to.
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo => new LocationableObjectInfo(new Location(_group, this));
+        string ILocateableApiObject.GetDefaultLocation() => ((ILocateableApiObject)this).LocationableObjectInfo.DefaultLocation.ToString();
     }
 
     // The link of a document to one of its owners.

@@ -230,14 +230,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
             _factory.RemoveTable(this);
         }
 
+        // The table's settings stand alone: there is no item above it to inherit them from.
+        IModelCollection<IUser> IElementFactoryTable.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings => HierarchicalTableSettings.Of(this);
+        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
+        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
+        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings => UsersTableSettings.Of(this).Users;
+        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
+        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         // Members that none of this project's jobs reach.
-        IModelCollection<IUser> IElementFactoryTable.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings { get => throw new NotSupportedException("TableSettings"); }
-        bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); set => throw new NotSupportedException("TableSettingsAreOverriddenForCurrentUser"); }
-        IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser { get => throw new NotSupportedException("TableSettingsForCurrentUser"); }
-        IModelCollection<IUser> IStructureItemWithTableSettings.UsersWithOwnTableSettings { get => throw new NotSupportedException("UsersWithOwnTableSettings"); }
-        IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => throw new NotSupportedException("GetRoleUser");
-        IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => throw new NotSupportedException("EnsureRoleUser");
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);

@@ -244,7 +244,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.Table
         }
 
         private IStructureItemWithTableSettings Parent =>
-            StructureItem is StandardReferences.IGroup group ? (IStructureItemWithTableSettings)group.ParentGroup ?? group.ParentCatalog : null;
+            StructureItem is global::Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogization.IBaseGroup group ? (IStructureItemWithTableSettings)group.BaseParentGroup ?? (IStructureItemWithTableSettings)group.BaseCatalog : null;
 
         public ITableColumnDefinition AddTableColumnDefinition(IPropertyQualifier propertyQualifier)
         {

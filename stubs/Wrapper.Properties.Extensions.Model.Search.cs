@@ -502,7 +502,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         ISimpleCondition ISearchPackageRegistry.CreateSimpleCondition(Guid id, ISearchConditionTargetQualifier targetQualifier, CoreObjectStorageType storageType) =>
             CreateSimpleCondition((Guid?)id, targetQualifier, storageType);
 
-        // The owners that realize the contract and whose value of the definition matches the value.
+        // The owners that realize the contract and whose value of the definition matches the value; an item that adds
+        // an owner to one more group stands for that owner, which is searched already.
         public IObjectsSearch SearchObjects(IContract contract, IPropertyDefinition definition, ILinkDefinitionEnd linkDefinitionEnd, ConditionOperation operation,
             StringComparisonMode comparisonMode, PropertyValueProxy value, bool includeLinked)
         {
@@ -511,7 +512,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
                 throw new NotSupportedException("SearchObjects through links");
             }
             var found = _common.GetObjects<IPropertyOwner>()
-                .Where(owner => owner.IsAlive && owner is not IPropertyOwnerScopeItem && owner.Realizes(contract)
+                .Where(owner => owner.IsAlive && owner is not IPropertyOwnerScopeItem && owner is not Catalogization.MultiCatalogedItemBase && owner.Realizes(contract)
                                 && Matches(owner.GetPropertyValue(definition.Code)?.ToProxy(), value, comparisonMode))
                 .ToList();
             return new ObjectsSearch(found, definition);

@@ -222,6 +222,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         protected virtual IEnumerable<IElement> OwnElements => Enumerable.Empty<IElement>();
 
         public override bool Contains(IPropertyOwner propertyOwner) => propertyOwner is IElement element && AllElements.Contains(element);
+        protected internal override IEnumerable<IAbleToHaveUniqueId> ClassifiedItems => AllElements;
 
         internal Group NewGroup(Guid id, string name, Catalog catalog, Group parentGroup)
         {
@@ -336,6 +337,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 catalog.CopyTo(copy, catalog.Name, options, null);
             }
+            // The document and viewpoint catalogs are copied with all their groups when asked for.
+            if (options.HasFlag(ClassificationCopyingOptions.DocumentCatalog) && _documentCatalog is DocumentCatalog documentCatalog)
+            {
+                documentCatalog.CopySettingsTo((ClassificationNode)copy.DocumentCatalog, options);
+                foreach (var group in documentCatalog.DocumentGroups.ToList())
+                {
+                    group.CopyTo(copy.DocumentCatalog, group.Name, options | ClassificationCopyingOptions.Structure);
+                }
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.ViewpointCatalog) && _viewpointCatalog is ViewpointCatalog viewpointCatalog)
+            {
+                viewpointCatalog.CopySettingsTo((ClassificationNode)copy.ViewpointCatalog, options);
+                foreach (var group in viewpointCatalog.ViewpointGroups.ToList())
+                {
+                    group.CopyTo(copy.ViewpointCatalog, group.Name, options | ClassificationCopyingOptions.Structure);
+                }
+            }
             return copy;
         }
 
@@ -383,12 +401,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public override IModelCollection<IGroup> Groups => _groups;
 
         public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, this, null);
+        protected internal override ClassificationNode ClassIdParent => null;
 
         public ICatalog CopyTo(IReference destinationReference, string nameOfTheCopy, ClassificationCopyingOptions options, ICheckProtectionCallback checkProtectionCallback)
         {
             var copy = (Catalog)destinationReference.CreateCatalog(Guid.NewGuid(), nameOfTheCopy);
             copy.Description = Description;
             copy.IconCode = IconCode;
+            CopySettingsTo(copy, options);
             if (options.HasFlag(ClassificationCopyingOptions.Structure))
             {
                 foreach (var group in _groups.ToList())
@@ -502,6 +522,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         }
 
         public IGroup CreateGroup(Guid id, string name) => NewGroup(id, name, _catalog, this);
+        protected internal override ClassificationNode ClassIdParent => (ClassificationNode)_parentGroup ?? _catalog;
 
         public IElement CreateElement(string name, byte protection) => CreateElement(Guid.NewGuid(), name, protection);
 
@@ -608,11 +629,23 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             copy.Description = Description;
             copy.IconCode = IconCode;
             copy.Applicability = Applicability;
+            CopySettingsTo(copy, options);
+            if (options.HasFlag(ClassificationCopyingOptions.OwnProperties))
+            {
+                PropertyValues.CopyTo(copy.PropertyValues, true, true);
+            }
+            if (options.HasFlag(ClassificationCopyingOptions.GroupDocuments))
+            {
+                foreach (var document in DocumentOwnerLinks.Of(this).Documents.ToList())
+                {
+                    document.LinkDocumentToOwner(copy);
+                }
+            }
             if (options.HasFlag(ClassificationCopyingOptions.Elements))
             {
                 foreach (var element in _elements.ToList())
                 {
-                    element.CopyTo(copy, element.Name, ClassificationItemCopyingOptions.None, null, false);
+                    element.CopyTo(copy, element.Name, options.HasFlag(ClassificationCopyingOptions.Documents) ? ClassificationItemCopyingOptions.Documents : ClassificationItemCopyingOptions.None, null, false);
                 }
             }
             if (options.HasFlag(ClassificationCopyingOptions.Structure))
@@ -707,7 +740,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => throw new NotSupportedException("LinkDefinitionEnds"); }
-        CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) => throw new NotSupportedException("GetStatistic");
+        // How many groups and elements the group holds, itself and below it.
+        CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) =>
+            StructureStatisticItem.Statistic(Registry, ("Group", AllGroups.Count()), ("Element", AllElements.Count()));
+        private IEnumerable<Group> AllGroups => _groups.OfType<Group>().SelectMany(g => g.AllGroups.Prepend(g));
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings => HierarchicalTableSettings.Of(this);
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
@@ -715,9 +751,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IUserTableSettings IStructureItemWithTableSettings.GetRoleUser(IUser user) => UsersTableSettings.Of(this).Get(user);
         IUserTableSettings IStructureItemWithTableSettings.EnsureRoleUser(IUser user) => UsersTableSettings.Of(this).Ensure(user);
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)_parentGroup ?? _catalog, () => Groups, () => Elements);
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
-        byte IPropertyOwner.GetProtection() => throw new NotSupportedException("GetProtection");
+        // A group is made without a protection.
+        byte IPropertyOwner.GetProtection() => 0;
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
@@ -817,6 +854,43 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             copy.Description = Description;
             copy.Applicability = Applicability;
             PropertyValues.CopyTo(copy.PropertyValues, options.HasFlag(ClassificationItemCopyingOptions.RealizedContracts), options.HasFlag(ClassificationItemCopyingOptions.PropertyValues));
+            if (options.HasFlag(ClassificationItemCopyingOptions.Documents))
+            {
+                foreach (var document in DocumentOwnerLinks.Of(this).Documents.ToList())
+                {
+                    document.LinkDocumentToOwner(copy);
+                }
+            }
+            // The copy is linked to the element's viewpoints, or to copies of them made beside them.
+            foreach (var viewpoint in ElementViewpoints.Of(this).ToList())
+            {
+                if (options.HasFlag(ClassificationItemCopyingOptions.ElementViewpointsAsCopies))
+                {
+                    viewpoint.CopyTo(viewpoint.OwnerGroup, viewpoint.Name, ClassificationItemCopyingOptions.None, checkProtectionCallback).LinkViewpointToClassificationItem(copy);
+                }
+                else if (options.HasFlag(ClassificationItemCopyingOptions.ElementViewpoints))
+                {
+                    viewpoint.LinkViewpointToClassificationItem(copy);
+                }
+            }
+            // An item that takes one partner only through the link stays with the element.
+            if (options.HasFlag(ClassificationItemCopyingOptions.Links))
+            {
+                foreach (var link in Linkables.LinksOf(this).Where(l => l.LinkDefinitionEnd.OtherEnd.IsMultiple).ToList())
+                {
+                    foreach (var item in link.LinkedItems.ToList())
+                    {
+                        link.LinkDefinitionEnd.LinkObjects(copy, item, null, checkLinkScopes);
+                    }
+                }
+            }
+            if (options.HasFlag(ClassificationItemCopyingOptions.RestrictedLists))
+            {
+                foreach (var item in Model.RestrictedLists.RestrictedListItems.Of(this).Where(i => i.Value).ToList())
+                {
+                    item.RestrictedList.AddOwner(copy);
+                }
+            }
             return copy;
         }
 
@@ -875,13 +949,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch { get => throw new NotSupportedException("AvailableLinkDefinitionEndsForCompatibilitySearch"); }
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
-        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
-        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
-        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
-        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
+        // The numbers count within the element's reference, catalog and owner group.
+        private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
+        {
+            SerialNumberFlags.ModReference => _ownerGroup?.StructureItemReference,
+            SerialNumberFlags.ModCatalog => _ownerGroup?.ParentCatalog,
+            SerialNumberFlags.ModGroup => _ownerGroup,
+            _ => null
+        });
+        ISerialNumbers ISerialNumberOwner.SerialNumbers => Numbers;
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => Numbers.Set(flag, value);
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => Numbers.SetNext(flags);
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => Numbers.SetAll(vaultNumber, referenceNumber, catalogNumber, groupNumber);
         IModelCollection<IDocument> IDocumentOwner.Documents => DocumentOwnerLinks.Of(this).Documents;
         IModelCollection<IOwnedDocument> IDocumentOwner.AllDocuments => DocumentOwnerLinks.Of(this).AllDocuments;
         IModelCollection<ILink> ILinkable.Links => Linkables.LinksOf(this);

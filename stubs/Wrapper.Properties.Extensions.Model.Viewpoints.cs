@@ -105,8 +105,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         }
 
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => null, () => ViewpointGroups, Enumerable.Empty<IPropertyOwner>);
-        // Members that none of this project's jobs reach.
-        ICatalogSecurity ICatalogWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        ICatalogSecurity ICatalogWithSecurity.Security => (ICatalogSecurity)NodeSecurity;
     }
 
     public class ViewpointGroup : PlainGroup<ViewpointCatalog, ViewpointGroup, IViewpointGroup>, IViewpointGroup
@@ -148,6 +147,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             };
             copy.Description = Description;
             copy.IconCode = IconCode;
+            CopySettingsTo(copy, options);
             if (options.HasFlag(ClassificationCopyingOptions.Elements))
             {
                 foreach (var viewpoint in _viewpoints.ToList())
@@ -180,8 +180,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         }
 
         protected override FormulaAppointing NewFormulaAppointing() => new FormulaAppointing(this, () => (IFormulaAppointer)Parent ?? OwnerCatalog, () => ViewpointGroups, () => Viewpoints);
-        // Members that none of this project's jobs reach.
-        IGroupSecurity IGroupWithSecurity.Security { get => throw new NotSupportedException("Security"); }
+        protected override IEnumerable<IAbleToHaveUniqueId> OwnItems => _viewpoints;
+        IGroupSecurity IGroupWithSecurity.Security => (IGroupSecurity)NodeSecurity;
     }
 
     public class Viewpoint : ModelObject, IViewpoint, IPropertyOwnerWithValues
@@ -189,21 +189,21 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         private readonly ModelCollection<IElement> _elements;
         private readonly byte _protection;
         private ViewpointGroup _ownerGroup;
-        private string _name;
         private string _description;
         private string _uniqueId;
 
         public Viewpoint(CommonModelRegistry registry, ViewpointGroup ownerGroup, Guid id, string name, byte protection) : base(registry, "Viewpoint", id)
         {
             _ownerGroup = ownerGroup;
-            _name = name;
             _protection = protection;
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
             PropertyValues = new OwnerPropertyValues(registry, this, c => c.ViewpointConcept);
+            PropertyValues.SetOwnText("Name", name);
         }
 
+        // The viewpoint's values; its name is the value of the name property of the viewpoint concept.
         public OwnerPropertyValues PropertyValues { get; }
-        public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public string Name { get => PropertyValues.GetOwnText("Name"); set { PropertyValues.SetOwnText("Name", value); Changed(nameof(Name)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string UniqueId { get => _uniqueId; set { _uniqueId = value; Changed(nameof(UniqueId)); } }
         public IViewpointGroup OwnerGroup => _ownerGroup;
@@ -288,21 +288,33 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             PropertyValues.Clear();
         }
 
-        // Members that none of this project's jobs reach; a preview or another format of a viewpoint needs a
-        // converter of its model, which the in-memory engine does not have.
-        string IViewpoint.GetPreviewPath(IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetPreviewPath");
-        string IViewpoint.GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => throw new NotSupportedException("GetSpecificFormatPath");
-        IModelCollection<IOwnerScope> IPropertyOwner.Scopes { get => throw new NotSupportedException("Scopes"); }
+        // There is no renderer here: these are the plain paths where the preview or the file of the format would lie
+        // (one folder per viewpoint); no file is written there and the parameter values do not change the path.
+        private string FilesFolder => Path.Combine(Path.GetTempPath(), "Viewpoints", Id.ToString("N"));
+        string IViewpoint.GetPreviewPath(IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) => Path.Combine(FilesFolder, "preview.png");
+        string IViewpoint.GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) =>
+            Path.Combine(FilesFolder, "model." + fileFormat.ToString().ToLowerInvariant());
+        IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
+        // Members that none of this project's jobs reach.
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
         IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
-        ISerialNumbers ISerialNumberOwner.SerialNumbers { get => throw new NotSupportedException("SerialNumbers"); }
-        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => throw new NotSupportedException("SetSerialNumber");
-        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => throw new NotSupportedException("SetSerialNumbers");
-        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => throw new NotSupportedException("DirectSetSerialNumbers");
-        bool IAbleToBeFavorite.IsInFavorites { get => throw new NotSupportedException("IsInFavorites"); }
-        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("CanMoveTo");
-        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => throw new NotSupportedException("MoveTo");
-        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo { get => throw new NotSupportedException("LocationableObjectInfo"); }
-        string ILocateableApiObject.GetDefaultLocation() => throw new NotSupportedException("GetDefaultLocation");
+        // The numbers count within the viewpoint's reference, viewpoint catalog and owner group.
+        private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
+        {
+            SerialNumberFlags.ModReference => _ownerGroup?.StructureItemReference,
+            SerialNumberFlags.ModCatalog => _ownerGroup?.ParentCatalog,
+            SerialNumberFlags.ModGroup => _ownerGroup,
+            _ => null
+        });
+        ISerialNumbers ISerialNumberOwner.SerialNumbers => Numbers;
+        void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => Numbers.Set(flag, value);
+        void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => Numbers.SetNext(flags);
+        void ISerialNumberOwner.DirectSetSerialNumbers(int vaultNumber, int referenceNumber, int catalogNumber, int groupNumber) => Numbers.SetAll(vaultNumber, referenceNumber, catalogNumber, groupNumber);
+        bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
+        bool IAbleToBeFavorite.CanMoveTo(IFavoritesStructureItem target) => Favorite.CanMoveTo(this, target);
+        void IAbleToBeFavorite.MoveTo(IFavoritesStructureItem target) => Favorite.MoveTo(this, target);
+        // A viewpoint is located in its owner group.
+        LocationableObjectInfo ILocateableApiObject.LocationableObjectInfo => new LocationableObjectInfo(new Location(_ownerGroup, this));
+        string ILocateableApiObject.GetDefaultLocation() => ((ILocateableApiObject)this).LocationableObjectInfo.DefaultLocation.ToString();
     }
 }
