@@ -187,4 +187,124 @@ public class DocumentsTests
         // The viewpoint's copying options are taken one at a time: a combination is refused.
         Assert.Throws<ArgumentOutOfRangeException>(() => viewpoint.CopyTo(models, "Full copy", ClassificationItemCopyingOptions.ViewpointElements | ClassificationItemCopyingOptions.Files));
     }
+
+    [Fact]
+    public void DocumentAndViewpointCatalogsAndGroupsAppointConceptsToTheGroupsBelow()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var drawings = reference.DocumentCatalog.CreateDocumentGroup("Drawings");
+        var assemblies = drawings.CreateDocumentGroup("Assemblies");
+        var models = reference.ViewpointCatalog.CreateViewpointGroup("Models");
+        var sheet = objects.CreateConcept("Sheet", "SHT");
+        var scale = objects.CreateConcept("Scale", "SCL");
+
+        var appointed = reference.DocumentCatalog.AddAppointedConcept(sheet);
+        var own = drawings.AddAppointedConcept(scale);
+        Assert.Same(appointed, assemblies.GetAppointedConcept(sheet));
+        Assert.Equal(new[] { own, appointed }, assemblies.EffectiveAppointedConcepts);
+        Assert.False(drawings.RemoveAppointedConcept(sheet));
+        Assert.True(reference.DocumentCatalog.RemoveAppointedConcept(sheet));
+        Assert.Equal(new[] { own }, assemblies.EffectiveAppointedConcepts);
+
+        var viewpointAppointed = reference.ViewpointCatalog.AddAppointedConcept(scale);
+        Assert.Same(viewpointAppointed, models.GetAppointedConcept(scale));
+        Assert.Equal(new[] { viewpointAppointed }, models.EffectiveAppointedConcepts);
+    }
+
+    [Fact]
+    public void SimilarNamesOfDocumentsIgnoreCaseAndOfViewpointsDoNot()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var drawings = reference.DocumentCatalog.CreateDocumentGroup("Drawings");
+        var sheet = drawings.CreateDocument("Spec sheet");
+        var gearbox = drawings.CreateDocument("Gearbox");
+        var models = reference.ViewpointCatalog.CreateViewpointGroup("Models");
+        models.CreateViewpoint("Bolt 3D");
+        var nut = models.CreateViewpoint("Nut 3D");
+
+        Assert.True(objects.CheckSimilarName(gearbox, "SPEC SHEET"));
+        Assert.False(objects.CheckSimilarName(sheet, "Spec sheet"));
+        Assert.True(objects.CheckSimilarName(nut, "Bolt 3D"));
+        Assert.False(objects.CheckSimilarName(nut, "BOLT 3D"));
+    }
+
+    [Fact]
+    public void DocumentIsMovedLocatedNumberedListedAndCounted()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").DocumentCatalog;
+        var drawings = catalog.CreateDocumentGroup("Drawings");
+        var standards = catalog.CreateDocumentGroup("Standards");
+        var document = drawings.CreateDocument("Gearbox");
+        var item = standards.AddDocument(drawings.CreateDocument("Shaft"));
+
+        document.OwnerGroup = standards;
+        Assert.Same(document, objects.Locate(document.GetDefaultLocation()));
+        Assert.Same(item, objects.Locate(item.GetDefaultLocation()));
+        Assert.Same(standards, objects.Locate(standards.GetDefaultLocation()));
+        Assert.Contains<object>(standards, document.Scopes);
+
+        document.DirectSetSerialNumbers(1, 2, 3, 4);
+        document.SerialNumbers.GroupNumber = 7;
+        Assert.Equal((1, 2, 3, 7), (document.SerialNumbers.VaultNumber, document.SerialNumbers.ReferenceNumber, document.SerialNumbers.CatalogNumber, document.SerialNumbers.GroupNumber));
+
+        var favorites = host.Session.SecurityManager.CurrentUser.Options.FavoritesCatalog;
+        Assert.True(favorites.AddFavorite(document));
+        Assert.True(document.IsInFavorites);
+        objects.CreateRestrictedList("Preferred", "PREF").AddOwner(document);
+        Assert.Single(document.RestrictedListItems);
+
+        Assert.Contains(standards.Statistic, s => s.Count == 2 && s.Message == "Document");
+        Assert.Contains(drawings.Statistic, s => s.Count == 1 && s.Message == "Document");
+    }
+
+    [Fact]
+    public void DocumentAndViewpointCatalogsKeepRightsAndTableSettingsAsStandardOnes()
+    {
+        using var host = FullMdmHost.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var drawings = reference.DocumentCatalog.CreateDocumentGroup("Drawings");
+        var models = reference.ViewpointCatalog.CreateViewpointGroup("Models");
+        var designers = host.Session.SecurityManager.CreateRole("Designers");
+
+        foreach (var operation in new[] { reference.DocumentCatalog.Security.AddRightAsync(designers), reference.ViewpointCatalog.Security.AddRightAsync(designers) })
+        {
+            operation.Start();
+            operation.Wait();
+            operation.RethrowException();
+        }
+        Assert.Same(designers, Assert.Single(reference.DocumentCatalog.Security.Rights).Subject);
+        Assert.Same(designers, Assert.Single(drawings.Security.Rights).Subject);
+        Assert.Same(designers, Assert.Single(models.Security.Rights).Subject);
+
+        Assert.Equal(reference.ViewpointCatalog, models.TableSettings.InheritedFrom);
+        reference.DocumentCatalog.TableSettingsAreOverriddenForCurrentUser = true;
+        Assert.Same(host.Session.SecurityManager.CurrentUser, Assert.Single(reference.DocumentCatalog.UsersWithOwnTableSettings));
+    }
+
+    [Fact]
+    public void ViewpointIsLocatedNumberedAndGivesThePathsOfItsFiles()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var models = objects.CreateReference("Parts").ViewpointCatalog.CreateViewpointGroup("Models");
+        var viewpoint = models.CreateViewpoint("Bolt 3D");
+
+        Assert.Same(viewpoint, objects.Locate(viewpoint.GetDefaultLocation()));
+        Assert.Same(models, objects.Locate(models.GetDefaultLocation()));
+        Assert.Contains<object>(models, viewpoint.Scopes);
+        viewpoint.SerialNumbers.CatalogNumber = 5;
+        Assert.Equal(5, viewpoint.SerialNumbers.CatalogNumber);
+        Assert.True(host.Session.SecurityManager.CurrentUser.Options.FavoritesCatalog.AddFavorite(viewpoint));
+        Assert.True(viewpoint.IsInFavorites);
+
+        Assert.EndsWith("preview.png", viewpoint.GetPreviewPath());
+        Assert.EndsWith("model.stl", viewpoint.GetSpecificFormatPath(ViewpointFileFormat.Stl));
+        Assert.Equal(Path.GetDirectoryName(viewpoint.GetPreviewPath()), Path.GetDirectoryName(viewpoint.GetSpecificFormatPath(ViewpointFileFormat.Iges)));
+    }
 }

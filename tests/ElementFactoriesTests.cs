@@ -73,4 +73,21 @@ public class ElementFactoriesTests
         factory.RemoveLocationContractPropertySource(length);
         Assert.Empty(factory.LocationContractPropertySources);
     }
+
+    [Fact]
+    public void FactoryTableKeepsItsOwnAndItsUsersTableSettings()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        bolts.HasElementFactory = true;
+        var table = bolts.ElementFactory.CreateElementFactoryTable("Hex bolts");
+        var user = host.Session.SecurityManager.CreateUser("petrov", "secret", false);
+
+        Assert.True(table.TableSettings.IsOverridden);
+        Assert.Null(table.GetTableSettingsForUser(user));
+        var settings = table.CreateTableSettingsForUser(user);
+        Assert.Same(settings, table.GetTableSettingsForUser(user));
+        Assert.Same(user, Assert.Single(table.UsersWithOwnTableSettings));
+        Assert.False(table.TableSettingsAreOverriddenForCurrentUser);
+    }
 }

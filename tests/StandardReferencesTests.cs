@@ -1,5 +1,6 @@
 using FullMdm.Example;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
+using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
 
 namespace FullMdm.Tests;
@@ -124,5 +125,117 @@ public class StandardReferencesTests
         Assert.True(objects.CheckSimilarName(second, "M8x40"));
         Assert.False(objects.CheckSimilarName(first, "M8x40"));
         Assert.False(objects.CheckSimilarName(second, "m8x40"));
+    }
+
+    [Fact]
+    public void SimilarNameIsFoundOnceTheElementStandsInASecondGroup()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var first = catalog.CreateGroup("Bolts").CreateElement("M8x40");
+        var second = catalog.CreateGroup("Standard").CreateElement("M8x50");
+        catalog.CreateGroup("Preferred").AddElement(first);
+
+        Assert.True(objects.CheckSimilarName(second, "M8x40"));
+        Assert.False(objects.CheckSimilarName(first, "M8x40"));
+    }
+
+    [Fact]
+    public void CopiesCarryAppointedConceptsWithTheirFlagsAndDocumentAndViewpointCatalogs()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var reference = objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var bolt = objects.CreateConcept("Bolt", "BOLT");
+        catalog.AddAppointedConcept(bolt).IsMandatory = true;
+        bolts.AddAppointedConcept(bolt).IsInheritable = false;
+        reference.DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocumentGroup("Assemblies");
+        reference.ViewpointCatalog.CreateViewpointGroup("Models");
+
+        var catalogCopy = catalog.CopyTo(reference, "Fasteners 2", ClassificationCopyingOptions.AppointedConcepts | ClassificationCopyingOptions.Structure);
+        Assert.True(Assert.Single(catalogCopy.AppointedConcepts).IsMandatory);
+        Assert.False(Assert.Single(catalogCopy.Groups[0].AppointedConcepts).IsInheritable);
+        Assert.Empty(bolts.CopyTo(catalog, "Bolts 2").AppointedConcepts);
+
+        var copy = reference.Copy("Parts 2", ClassificationCopyingOptions.DocumentCatalog | ClassificationCopyingOptions.ViewpointCatalog);
+        Assert.Equal("Assemblies", Assert.Single(Assert.Single(copy.DocumentCatalog.DocumentGroups).DocumentGroups).Name);
+        Assert.Equal("Models", Assert.Single(copy.ViewpointCatalog.ViewpointGroups).Name);
+        Assert.Empty(reference.Copy("Parts 3", ClassificationCopyingOptions.Structure).DocumentCatalog.DocumentGroups);
+    }
+
+    [Fact]
+    public void ElementCopyIsLinkedToTheDocumentsAndViewpointsAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var bolts = reference.CreateCatalog("Fasteners").CreateGroup("Bolts");
+        var element = bolts.CreateElement("M8x40");
+        var document = reference.DocumentCatalog.CreateDocumentGroup("Standards").CreateDocument("ISO 4014");
+        var models = reference.ViewpointCatalog.CreateViewpointGroup("Models");
+        var viewpoint = models.CreateViewpoint("Bolt 3D");
+        element.LinkDocument(document);
+        viewpoint.LinkElement(element);
+
+        var copy = element.CopyTo(bolts, "M8x50", ClassificationItemCopyingOptions.Documents | ClassificationItemCopyingOptions.ElementViewpoints);
+        Assert.Same(document, Assert.Single(copy.Documents));
+        Assert.Same(viewpoint, Assert.Single(copy.Viewpoints));
+        Assert.Empty(element.CopyTo(bolts, "M8x60").Documents);
+
+        var asCopies = element.CopyTo(bolts, "M8x70", ClassificationItemCopyingOptions.ElementViewpointsAsCopies);
+        Assert.NotSame(viewpoint, Assert.Single(asCopies.Viewpoints));
+        Assert.Equal(2, models.Viewpoints.Count);
+    }
+
+    [Fact]
+    public void ElementsAndGroupsAreNumberedScopedCountedAndClassified()
+    {
+        using var host = FullMdmHost.Open();
+        var reference = host.Session.Objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        var hexBolts = bolts.CreateGroup("Hex bolts");
+        var element = hexBolts.CreateElement("M8x40");
+        bolts.CreateElement("M8x50");
+
+        element.SerialNumbers.ReferenceNumber = 3;
+        element.DirectSetSerialNumbers(1, element.SerialNumbers.ReferenceNumber, 5, 6);
+        Assert.Equal((1, 3, 5, 6), (element.SerialNumbers.VaultNumber, element.SerialNumbers.ReferenceNumber, element.SerialNumbers.CatalogNumber, element.SerialNumbers.GroupNumber));
+        Assert.Equal(4, element.Scopes.Count);
+        Assert.Contains<object>(reference, element.Scopes);
+        Assert.Contains<object>(hexBolts, element.Scopes);
+        Assert.Empty(bolts.Scopes);
+        Assert.Equal(Protection.None, bolts.GetProtection());
+        Assert.Contains(bolts.Statistic, s => s.Count == 1 && s.Message == "Group");
+        Assert.Contains(bolts.Statistic, s => s.Count == 2 && s.Message == "Element");
+
+        catalog.ClassId = "FST";
+        Assert.Equal("FST", hexBolts.GetEffectiveClassId());
+        hexBolts.ClassId = "HEX";
+        catalog.RecalculateUniqueIdForInheritors();
+        Assert.Equal("HEX." + element.Id, element.UniqueId);
+        Assert.Equal("HEX", bolts.CopyTo(catalog, "Bolts 2", ClassificationCopyingOptions.Structure | ClassificationCopyingOptions.ClassId).Groups[0].ClassId);
+    }
+
+    [Fact]
+    public void ItemInASecondGroupStandsForItsElementInLinks()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var standard = catalog.CreateGroup("Standard");
+        var bolt = catalog.CreateGroup("Bolts").CreateElement("M8x40");
+        var nut = catalog.CreateGroup("Nuts").CreateElement("M8");
+        var item = standard.AddElement(bolt);
+        var end = objects.LinkDefCatalog.CreateLinkDefGroup("Assembly").CreateLinkDefinition("Bolts", "Nuts").Destination;
+        var instance = end.CreateLink(bolt, nut);
+
+        Assert.Same(bolt, item.LinkedElement);
+        Assert.Same(standard, item.OwnerGroup);
+        Assert.Same(bolt.GetLink(end), item.GetLink(end));
+        Assert.Same(bolt.GetLink(end), Assert.Single(item.Links));
+        Assert.Same(instance, item.GetLinkInstance(nut.Links[0]));
     }
 }
