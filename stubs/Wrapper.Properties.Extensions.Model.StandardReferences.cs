@@ -850,7 +850,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 throw new ArgumentNullException(nameof(destinationGroup));
             }
-            var copy = (Element)target.CreateElement(nameOfTheCopy, _protection);
+            // When a unique name is asked for, a name that another element has already gets the first free number in brackets.
+            var name = nameOfTheCopy;
+            for (var number = 2; options.HasFlag(ClassificationItemCopyingOptions.UniqueName) && Registry.GetObjects<Element>().Any(e => e.IsAlive && e.Name == name); number++)
+            {
+                name = $"{nameOfTheCopy} ({number})";
+            }
+            var copy = (Element)target.CreateElement(name, _protection);
             copy.Description = Description;
             copy.Applicability = Applicability;
             PropertyValues.CopyTo(copy.PropertyValues, options.HasFlag(ClassificationItemCopyingOptions.RealizedContracts), options.HasFlag(ClassificationItemCopyingOptions.PropertyValues));

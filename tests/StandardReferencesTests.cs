@@ -178,11 +178,14 @@ public class StandardReferencesTests
         var viewpoint = models.CreateViewpoint("Bolt 3D");
         element.LinkDocument(document);
         viewpoint.LinkElement(element);
+        host.Session.Objects.CreateRestrictedList("Preferred", "PREF").AddOwner(element);
 
-        var copy = element.CopyTo(bolts, "M8x50", ClassificationItemCopyingOptions.Documents | ClassificationItemCopyingOptions.ElementViewpoints);
+        var copy = element.CopyTo(bolts, "M8x50", ClassificationItemCopyingOptions.Documents | ClassificationItemCopyingOptions.ElementViewpoints | ClassificationItemCopyingOptions.RestrictedLists);
         Assert.Same(document, Assert.Single(copy.Documents));
         Assert.Same(viewpoint, Assert.Single(copy.Viewpoints));
+        Assert.Single(copy.RestrictedListItems);
         Assert.Empty(element.CopyTo(bolts, "M8x60").Documents);
+        Assert.Equal("M8x40 (2)", element.CopyTo(bolts, "M8x40", ClassificationItemCopyingOptions.UniqueName).Name);
 
         var asCopies = element.CopyTo(bolts, "M8x70", ClassificationItemCopyingOptions.ElementViewpointsAsCopies);
         Assert.NotSame(viewpoint, Assert.Single(asCopies.Viewpoints));
@@ -237,5 +240,6 @@ public class StandardReferencesTests
         Assert.Same(bolt.GetLink(end), item.GetLink(end));
         Assert.Same(bolt.GetLink(end), Assert.Single(item.Links));
         Assert.Same(instance, item.GetLinkInstance(nut.Links[0]));
+        Assert.Equal("M8", Assert.Single(Assert.Single(bolt.CopyTo(standard, "M8x50", ClassificationItemCopyingOptions.Links).Links).LinkedItems).LinkedElement.Name);
     }
 }
