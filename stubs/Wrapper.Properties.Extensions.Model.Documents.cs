@@ -377,7 +377,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
             _files = new ModelCollection<IFile>(registry.SubscriptionsManager);
             _owners = new ModelCollection<IDocumentOwner>(registry.SubscriptionsManager);
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
-            PropertyValues = new OwnerPropertyValues(registry, this, c => c.DocumentConcept);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.DocumentConcept, () => _parentGroups.SelectMany(g => g.Concepts));
             PropertyValues.SetOwnText("Name", name);
         }
 

@@ -197,7 +197,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
             _ownerGroup = ownerGroup;
             _protection = protection;
             _elements = new ModelCollection<IElement>(registry.SubscriptionsManager);
-            PropertyValues = new OwnerPropertyValues(registry, this, c => c.ViewpointConcept);
+            PropertyValues = new OwnerPropertyValues(registry, this, c => c.ViewpointConcept, () => ((IConceptAppointer)_ownerGroup).Concepts);
             PropertyValues.SetOwnText("Name", name);
         }
 

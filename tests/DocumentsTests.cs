@@ -204,6 +204,7 @@ public class DocumentsTests
         var own = drawings.AddAppointedConcept(scale);
         Assert.Same(appointed, assemblies.GetAppointedConcept(sheet));
         Assert.Equal(new[] { own, appointed }, assemblies.EffectiveAppointedConcepts);
+        Assert.Equal(new[] { scale, sheet }, assemblies.CreateDocument("Gearbox").InheritedConcepts);
         Assert.False(drawings.RemoveAppointedConcept(sheet));
         Assert.True(reference.DocumentCatalog.RemoveAppointedConcept(sheet));
         Assert.Equal(new[] { own }, assemblies.EffectiveAppointedConcepts);
@@ -211,6 +212,7 @@ public class DocumentsTests
         var viewpointAppointed = reference.ViewpointCatalog.AddAppointedConcept(scale);
         Assert.Same(viewpointAppointed, models.GetAppointedConcept(scale));
         Assert.Equal(new[] { viewpointAppointed }, models.EffectiveAppointedConcepts);
+        Assert.Equal(new[] { scale }, models.CreateViewpoint("Bolt 3D").InheritedConcepts);
     }
 
     [Fact]
