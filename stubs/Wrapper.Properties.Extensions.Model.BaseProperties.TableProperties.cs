@@ -227,7 +227,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ta
                 Current++;
                 SubscriptionsManager.EmitEvent(this, new PropertyChangedEvent(nameof(Current)));
             }
-            _column.IsUniqueInTable = _set;
+            if (!cancellationToken.IsCancellationRequested)
+            {
+                _column.IsUniqueInTable = _set;
+            }
         }
     }
 

@@ -560,9 +560,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         IModelCollection<IRestrictedListGroupPropertyOwnerItem> IGroupPropertyOwner.RestrictedListItems => Model.RestrictedLists.RestrictedListItems.Of(this);
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
-        // Members that none of this project's jobs reach.
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         // The numbers count within the document's reference, document catalog and owner group.
         private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
         {

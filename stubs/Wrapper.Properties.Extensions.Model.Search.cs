@@ -544,7 +544,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         public ICompatibilityConditionForPropValue CreateCompatibilityConditionForPropValue(ILinkDefinitionEnd linkDefinitionEnd, CoreObjectStorageType storageType) =>
             new CompatibilityConditionForPropValue(_common, linkDefinitionEnd, storageType);
 
-        // Members that none of this project's jobs reach.
         // A stored condition of a user: a condition with the scope it searches in.
         public IStoredCondition CreateStoredCondition(IUserOptions userOptions, string name, IComplexCondition complexCondition, IPropertyOwnerScope ownerScope) =>
             new StoredCondition(_common, (global::Welletec.Polynom.Wrapper.Security.Extensions.Model.UserOptions)userOptions, name, complexCondition,

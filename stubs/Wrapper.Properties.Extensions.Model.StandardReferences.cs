@@ -376,7 +376,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IReferenceSecurity Security => _security ??= new ReferenceSecurity(Registry, this);
         private ReferenceSecurity _security;
 
-        // Members that none of this project's jobs reach.
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Intersect(IPropertyOwnerScope scope) => ScopeOperations.Intersect(this, scope);
         IPropertyOwnerScope IPropertyOwnerScope.Union(IPropertyOwnerScope scope) => ScopeOperations.Union(this, scope);
@@ -446,7 +445,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
 
-        // Members that none of this project's jobs reach.
         IHierarchicalTableSettings IStructureItemWithTableSettings.TableSettings => HierarchicalTableSettings.Of(this);
         bool IStructureItemWithTableSettings.TableSettingsAreOverriddenForCurrentUser { get => UsersTableSettings.Of(this).IsOverriddenForCurrentUser; set => UsersTableSettings.Of(this).IsOverriddenForCurrentUser = value; }
         IUserTableSettings IStructureItemWithTableSettings.TableSettingsForCurrentUser => UsersTableSettings.Of(this).ForCurrentUser;
@@ -738,7 +736,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         public IAppointedConcept GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
         public IOverlappedAppointedConcept GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
 
-        // Members that none of this project's jobs reach.
         IModelCollection<ILinkDefinitionEnd> IGroup.LinkDefinitionEnds { get => LinkScopeEnds.Of(this); }
         // How many groups and elements the group holds, itself and below it.
         CustomStatistic IGroup.GetStatistic(StatisticOptions options, GroupDeleteStatisticOptions deleteOptions, IObjectIdGenerator objectIdGenerator, ICommonModelRegistry commonModelRegistry) =>
@@ -951,7 +948,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             PropertyValues.Clear();
         }
 
-        // Members that none of this project's jobs reach.
         IModelCollection<IViewpoint> IElement.Viewpoints => ElementViewpoints.Of(this);
         // The ends whose scopes hold the element and that have comparing conditions.
         IModelCollection<ILinkDefinitionEnd> IElement.AvailableLinkDefinitionEndsForCompatibilitySearch => new ModelCollection<ILinkDefinitionEnd>(SubscriptionsManager,

@@ -295,9 +295,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         string IViewpoint.GetSpecificFormatPath(ViewpointFileFormat fileFormat, IDictionary<IContractPropertySource, PropertyValueProxy> customParameterValues) =>
             Path.Combine(FilesFolder, "model." + fileFormat.ToString().ToLowerInvariant());
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
-        // Members that none of this project's jobs reach.
-        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData { get => throw new NotSupportedException("OwnerFormulaData"); }
-        IPropertyValueOwnerData IPropertyValueOwner.Data { get => throw new NotSupportedException("Data"); }
+        IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
+        IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
         // The numbers count within the viewpoint's reference, viewpoint catalog and owner group.
         private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
         {

@@ -229,6 +229,10 @@ public class PropertyDefinitionsTests
 
         Run(column.SetIsUniqueInTableAsync());
         Assert.True(column.IsUniqueInTable);
+        var aborted = column.ResetIsUniqueInTableAsync();
+        aborted.Abort();
+        Run(aborted);
+        Assert.True(column.IsUniqueInTable);
         m8.AddRow().AssignPropertyValue(pitch, columns, pitch.CreateStringPropertyValueData("1.0"));
         Assert.Contains("not unique", Assert.ThrowsAny<Exception>(() => Run(column.SetIsUniqueInTableAsync())).Message);
         Run(column.ResetIsUniqueInTableAsync());
