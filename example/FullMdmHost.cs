@@ -61,13 +61,20 @@ public sealed class FullMdmHost : IDisposable
         registry.SetTransactionManager(transactionManager);
         factory.CheckProtectionCallbackFunc = () => new WriteAccessCheck();
         factory.GetCheckLinkScopesFunc = () => true;
+        // The session logger records the session and the switches of exclusive mode.
+        objectSpace.Logger = registry.EventLoggersSource.SessionLogger;
+        objectSpace.Logger.LogSessionBeginning(typeof(FullMdmHost).Assembly.GetName().Name, Environment.MachineName);
 
         // 4. The session.
         var session = factory.CreateSession(new ApiObjectIdentifier(ObjectType.Session, 1), Guid.NewGuid());
         return new FullMdmHost(registry, factory, transactionManager, session);
     }
 
-    public void Dispose() => TransactionManager.Dispose();
+    public void Dispose()
+    {
+        Registry.EventLoggersSource.SessionLogger.LogSessionClosing();
+        TransactionManager.Dispose();
+    }
 
     /// <summary>The host's operation manager: it keeps the long operations that the library starts.</summary>
     public sealed class OperationManager : IOperationManager
