@@ -205,4 +205,17 @@ public class SecurityTests
         security.SelectedRole = null;
         Assert.Null(security.SelectedRole);
     }
+
+    [Fact]
+    public void AnEmptyIdGivesANewRoleAndPermissionANewId()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+
+        var role = security.CreateRole("Empty id", id: Guid.Empty);
+        var permission = security.CreatePermission("Empty id", id: Guid.Empty);
+
+        Assert.NotEqual(Guid.Empty, role.Id);
+        Assert.NotEqual(Guid.Empty, ((Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId)permission.WrapperPermission).Id);
+    }
 }

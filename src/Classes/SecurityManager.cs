@@ -183,12 +183,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         }
 
         /// <summary>
-        /// Unlike departments and users, any non-null id is passed on as is, without the HasId
-        /// check.
+        /// As for departments and users, a missing or empty id gets a new one.
         /// </summary>
         public IRole CreateRole(string name, string description = null, Guid? id = null)
         {
-            var wrapperRole = RoleLogger.LogCreating(() => id != null
+            var wrapperRole = RoleLogger.LogCreating(() => id.HasId()
                 ? Registry.PropertiesModelRegistry.SecurityModelRegistry.CreateRole(id.Value, name)
                 : Registry.PropertiesModelRegistry.SecurityModelRegistry.CreateRole(name));
             if (description != null)
@@ -292,7 +291,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // A null or empty code is replaced with a random Guid string so every permission gets
             // a code.
             if (string.IsNullOrEmpty(code)) code = Guid.NewGuid().ToString();
-            var permission = Registry.EventLoggersSource.PermissionLogger.LogCreating(() => id != null
+            var permission = Registry.EventLoggersSource.PermissionLogger.LogCreating(() => id.HasId()
                 ? Registry.PropertiesModelRegistry.SecurityModelRegistry.CreatePermission(id.Value, name, code)
                 : Registry.PropertiesModelRegistry.SecurityModelRegistry.CreatePermission(name, code));
             // Empty descriptions are skipped, not only null ones.
