@@ -336,6 +336,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
             AllPositions = new ModelCollection<IPosition>(SubscriptionsManager);
             AllRoles = new ModelCollection<IRole>(SubscriptionsManager);
             AllUsers = new ModelCollection<IUser>(SubscriptionsManager);
+            ExternalAuthorization = new ExternalAuthorizations.ExternalAuthorization(registry);
         }
 
         private IRole _selectedRole;
@@ -362,7 +363,7 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
             }
         }
 
-        public Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IExternalAuthorization ExternalAuthorization => throw new NotSupportedException(nameof(ExternalAuthorization));
+        public Welletec.Polynom.Wrapper.Security.Extensions.Model.ExternalAuthorizations.IExternalAuthorization ExternalAuthorization { get; }
         public IModelCollection<IDepartment> AllDepartments { get; }
         public IModelCollection<IPermission> AllPermissions { get; }
         public IModelCollection<IPosition> AllPositions { get; }

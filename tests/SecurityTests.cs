@@ -218,4 +218,25 @@ public class SecurityTests
         Assert.NotEqual(Guid.Empty, role.Id);
         Assert.NotEqual(Guid.Empty, ((Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId)permission.WrapperPermission).Id);
     }
+
+    [Fact]
+    public void TheExternalAuthorizationKeepsItsSettings()
+    {
+        using var host = FullMdmHost.Open();
+        var authorization = host.Session.SecurityManager.ExternalAuthorization;
+
+        authorization.Usage = true;
+        authorization.Url = "https://auth.example";
+        var broker = Assert.IsAssignableFrom<IRabbitMqConfiguration>(authorization.BrokerConfiguration);
+        broker.Host = "broker";
+        broker.Port = 5671;
+        broker.SslConfiguration.ServerName = "broker.tls";
+
+        Assert.Same(authorization, host.Session.SecurityManager.ExternalAuthorization);
+        Assert.True(authorization.Usage);
+        Assert.Equal("https://auth.example", authorization.Url);
+        Assert.Equal(5671, authorization.BrokerConfiguration.Port);
+        Assert.Equal("broker", authorization.BrokerConfiguration.Host);
+        Assert.Equal("broker.tls", broker.SslConfiguration.ServerName);
+    }
 }
