@@ -705,10 +705,11 @@ namespace Welletec.Polynom.Wrapper.Tickets.Extensions.Model
             return collection;
         }
 
-        // Members that none of this project's jobs reach.
-        public Engine.Common.Interfaces.ObjectState ObjectState => throw new NotSupportedException(nameof(ObjectState));
-        public IModelCollection<IOwnerScope> Scopes => throw new NotSupportedException(nameof(Scopes));
-        public void AddDynamicProperty(IContractPropertySource contractPropertySource) => throw new NotSupportedException(nameof(AddDynamicProperty));
+        // Created while the transaction it was made in is open; the stand-in makes no owner scopes, so it has none.
+        public Engine.Common.Interfaces.ObjectState ObjectState => PropertyValues.ObjectState;
+        public IModelCollection<IOwnerScope> Scopes => _scopes ??= new ModelCollection<IOwnerScope>(SubscriptionsManager);
+        private ModelCollection<IOwnerScope> _scopes;
+        public void AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyValues.AddDynamic(contractPropertySource);
     }
 
     // A message of a ticket or an answer to another message: a user's comment or an event of the process.

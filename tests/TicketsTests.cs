@@ -102,6 +102,23 @@ public class TicketsTests
         Assert.Equal(0, Fill(manager.CreateMyOutgoingTicketsTableAsync()).RowsCount);
     }
 
+    [Fact]
+    public void TicketTakesADynamicPropertyOfARealizedConceptAndHasNoScopes()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var ticket = objects.TicketsManager.CreateTicket(objects.CreateReference("Parts").GetDefaultLocation());
+        var remark = objects.PropDefCatalog.CreatePropDefGroup("Ticket data").CreateStringPropertyDefinition("Remark", "RMK");
+        var review = objects.CreateConcept("Review", "REVIEW");
+        var source = review.GetContractPropertySource(review.CreatePropertySource(remark));
+        ticket.RealizeContract(review);
+
+        Assert.Throws<WrappersException>(() => ticket.AddDynamicProperty(source));
+        source.IsDynamic = true;
+        ticket.AddDynamicProperty(source);
+        Assert.Empty(ticket.Scopes);
+    }
+
     private static ITable Fill(IAsyncOperation<ITable> operation)
     {
         operation.Start();
