@@ -26,6 +26,9 @@ namespace Welletec.Polynom.Engine.Core.Interfaces
         public IObjectSpace Owner { get; }
         public IRunTimeModelManager ModelManager { get; }
         public IDriver Driver { get; }
-        public bool IsNeedSave { get; set; }
+        public bool IsNeedSave => NeedSave?.Invoke() == true;
+
+        // Tells whether changes wait to be saved (the wrappers over this manager set it).
+        public Func<bool> NeedSave { get; set; }
     }
 }

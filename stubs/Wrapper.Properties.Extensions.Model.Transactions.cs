@@ -50,13 +50,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
     // Nested transactions held on a stack. The outermost commit raises BeforeLastCommit with what was registered
     // while it was open; a rollback of the outermost transaction drops it. Each transaction keeps the undo steps of the
-    // changes made in it: a rollback runs them backwards, a commit hands them to the enclosing transaction.
-    public class TransactionManager
+    // changes made in it: a rollback runs them backwards, a commit hands them to the enclosing transaction. Each one
+    // also keeps a snapshot of the store taken when it began, which its rollback restores after the undo steps.
+    public class TransactionManager : IKeptOnRollback
     {
         private readonly Stack<Transaction> _transactions = new Stack<Transaction>();
         private readonly HashSet<IModelObject> _autoModifiedObjects = new HashSet<IModelObject>();
         private readonly Dictionary<IModelObject, HashSet<IModelObject>> _manualModifiedObjects = new Dictionary<IModelObject, HashSet<IModelObject>>();
         private readonly Stack<List<Action>> _undoSteps = new Stack<List<Action>>();
+        private readonly Stack<StoreSnapshot> _snapshots = new Stack<StoreSnapshot>();
         private readonly short _typeId;
         private int _lastObjectId;
         private bool _undoing;
@@ -70,11 +72,18 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
 
         public bool IsImporter { get; set; }
 
+        // The store whose objects a rollback takes back.
+        public CommonModelRegistry Store { get; set; }
+
+        // Whether the open transactions changed the store (compared with it when the outermost one began).
+        internal bool HasChanges => _snapshots.Count > 0 && _snapshots.Last()?.Differs() == true;
+
         public Transaction StartTransaction()
         {
             var transaction = new Transaction(++_lastObjectId, _typeId);
             _transactions.Push(transaction);
             _undoSteps.Push(new List<Action>());
+            _snapshots.Push(Store?.TakeSnapshot());
             return transaction;
         }
 
@@ -103,6 +112,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
 
             _transactions.Pop().IsActive = false;
+            _snapshots.Pop();
             var undoSteps = _undoSteps.Pop();
             if (_undoSteps.Count > 0)
             {
@@ -122,6 +132,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
                 {
                     undoSteps[i]();
                 }
+                _snapshots.Pop()?.Restore();
             }
             finally
             {
@@ -141,6 +152,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
 
             _undoSteps.Clear();
+            _snapshots.Clear();
             ClearRegistered();
         }
 
@@ -173,7 +185,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             }
         }
 
-        internal bool IsCreated(IModelObject modelObject) => _createdObjects.Contains(modelObject);
+        internal bool IsCreated(IModelObject modelObject) => _createdObjects.Contains(modelObject) || _snapshots.Count > 0 && _snapshots.Last()?.IsMadeSince(modelObject) == true;
 
         internal void RegisterManualModifiedObject(IModelObject modifiedObject, IModelObject propertyDefinition)
         {

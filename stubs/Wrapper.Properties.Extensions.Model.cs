@@ -194,7 +194,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
     }
 
     // What the wrappers keep for one object space: its transaction manager and its full-text manager.
-    public class WrappersData
+    public class WrappersData : IKeptOnRollback
     {
         public WrappersData(TransactionManager transactionManager)
         {
@@ -213,8 +213,28 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
         public static WrappersData EnsureWrappersData(this IObjectSpace objectSpace, IPropertiesModelRegistry registry) =>
             objectSpace.CoreObjectManager.EnsureWrappersData(registry);
 
-        public static WrappersData EnsureWrappersData(this ICoreObjectManager coreObjectManager, IPropertiesModelRegistry registry) =>
-            Slots.GetValue(coreObjectManager, _ => new WrappersData(new TransactionManager(registry.CommonModelRegistry.ObjectIdGenerator.EnsureTypeId("Transaction"))));
+        public static WrappersData EnsureWrappersData(this ICoreObjectManager coreObjectManager, IPropertiesModelRegistry registry)
+        {
+            if (Slots.TryGetValue(coreObjectManager, out var data))
+            {
+                return data;
+            }
+            data = Slots.GetValue(coreObjectManager, _ => NewWrappersData(coreObjectManager, registry));
+            (registry as PropertiesModelRegistry)?.MakePackages();
+            return data;
+        }
+
+        // Its transaction manager takes back the registry's store on a rollback and tells the core object manager
+        // whether there are changes to save.
+        private static WrappersData NewWrappersData(ICoreObjectManager coreObjectManager, IPropertiesModelRegistry registry)
+        {
+            var manager = new TransactionManager(registry.CommonModelRegistry.ObjectIdGenerator.EnsureTypeId("Transaction")) { Store = registry.CommonModelRegistry as CommonModelRegistry };
+            if (coreObjectManager is CoreObjectManager core)
+            {
+                core.NeedSave = () => manager.HasChanges;
+            }
+            return new WrappersData(manager);
+        }
     }
 
     // The in-memory properties registry: the hub that creates each package registry once, over the store.
@@ -298,6 +318,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model
             ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterManualModifiedObject(modifiedObject, propertyDefinition);
 
         internal void RegisterUndo(Action undo) => ObjectSpace.EnsureWrappersData(this).TransactionManager.RegisterUndo(undo);
+
+        // Makes every package with what it keeps for the whole store (catalogs, known definitions, the security manager)
+        // before a transaction can begin, so that a rollback does not take them back as made in it.
+        internal void MakePackages() => _ = new object[]
+        {
+            StorageModelRegistry, SecurityModelRegistry, MeasurementsModelRegistry, ConceptsPackageRegistry, ContractsPackageRegistry,
+            PropertyDefinitionsPackageRegistry, LinksPackageRegistry, StandardReferencesPackageRegistry, OwnershipPackageRegistry,
+            FormulasPackageRegistry.FormulaCatalog, SearchPackageRegistry, ScopesPackageRegistry, RestrictedListPackageRegistry, MdmPackageRegistry,
+            DefinitionsSecurity, NotificationSystem
+        };
 
         public void CleanUnusedPropValues() => PropertyDefinitions.CleanUnusedValues();
 

@@ -55,6 +55,64 @@ public class TransactionsTests
         Assert.DoesNotContain(objects.AllPropertyDefinitions, d => d.Code == "LBL");
     }
 
+    [Fact]
+    public void RollbackTakesBackNamesAndObjectsMadeOrDeletedInTheTransaction()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var security = host.Session.SecurityManager;
+        var reference = objects.CreateReference("Parts");
+        var catalog = reference.CreateCatalog("Fasteners");
+        var group = catalog.CreateGroup("Bolts");
+        var kept = group.CreateElement("M8x40");
+        var user = security.CreateUser("ivanov", "pw", false, email: "old@mail");
+
+        var transaction = objects.StartTransaction();
+        reference.Name = "Renamed";
+        reference.Description = "Changed";
+        var nuts = reference.CreateCatalog("Nuts");
+        var element = group.CreateElement("M8x50");
+        kept.Delete();
+        var role = security.CreateRole("Temporary");
+        user.Email = "new@mail";
+        transaction.Rollback();
+
+        Assert.Equal("Parts", reference.Name);
+        Assert.Null(reference.Description);
+        Assert.False(nuts.IsAlive());
+        Assert.False(element.IsAlive());
+        Assert.Same(catalog, Assert.Single(reference.Catalogs));
+        Assert.True(kept.IsAlive());
+        Assert.Same(kept, Assert.Single(group.Elements));
+        Assert.Equal("M8x40", kept.Name);
+        Assert.False(role.IsAlive());
+        Assert.DoesNotContain(role, security.AllRoles);
+        Assert.Equal("old@mail", user.Email);
+    }
+
+    [Fact]
+    public void CheckModifiedTellsOfChangesUntilTheOuterCommitOrRollback()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+
+        var outer = objects.StartTransaction();
+        Assert.False(objects.CheckModified());
+        var inner = objects.StartTransaction();
+        group.CreateElement("M8x40");
+        inner.Commit();
+        Assert.True(objects.CheckModified());
+        outer.Commit();
+        Assert.False(objects.CheckModified());
+
+        var transaction = objects.StartTransaction();
+        group.Name = "Screws";
+        Assert.True(objects.CheckModified());
+        transaction.Rollback();
+        Assert.False(objects.CheckModified());
+    }
+
     private static string Text(IPropertyOwner owner, string code) => ((IStringPropertyValueData)owner.GetPropertyValue(code))?.Value;
 
     [Fact]
