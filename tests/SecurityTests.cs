@@ -205,4 +205,38 @@ public class SecurityTests
         security.SelectedRole = null;
         Assert.Null(security.SelectedRole);
     }
+
+    [Fact]
+    public void AnEmptyIdGivesANewRoleAndPermissionANewId()
+    {
+        using var host = FullMdmHost.Open();
+        var security = host.Session.SecurityManager;
+
+        var role = security.CreateRole("Empty id", id: Guid.Empty);
+        var permission = security.CreatePermission("Empty id", id: Guid.Empty);
+
+        Assert.NotEqual(Guid.Empty, role.Id);
+        Assert.NotEqual(Guid.Empty, ((Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId)permission.WrapperPermission).Id);
+    }
+
+    [Fact]
+    public void TheExternalAuthorizationKeepsItsSettings()
+    {
+        using var host = FullMdmHost.Open();
+        var authorization = host.Session.SecurityManager.ExternalAuthorization;
+
+        authorization.Usage = true;
+        authorization.Url = "https://auth.example";
+        var broker = Assert.IsAssignableFrom<IRabbitMqConfiguration>(authorization.BrokerConfiguration);
+        broker.Host = "broker";
+        broker.Port = 5671;
+        broker.SslConfiguration.ServerName = "broker.tls";
+
+        Assert.Same(authorization, host.Session.SecurityManager.ExternalAuthorization);
+        Assert.True(authorization.Usage);
+        Assert.Equal("https://auth.example", authorization.Url);
+        Assert.Equal(5671, authorization.BrokerConfiguration.Port);
+        Assert.Equal("broker", authorization.BrokerConfiguration.Host);
+        Assert.Equal("broker.tls", broker.SslConfiguration.ServerName);
+    }
 }
