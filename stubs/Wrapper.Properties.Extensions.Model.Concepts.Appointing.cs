@@ -256,22 +256,24 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.Appointi
         }
     }
 
-    // A model object that is a concept appointer by its interfaces only: no job appoints concepts to it.
+    // A model object that appoints concepts by itself: no appointer stands above or below it.
     public abstract class ConceptlessAppointer : ModelObject, IConceptAppointer
     {
         protected ConceptlessAppointer(CommonModelRegistry registry, string kind, Guid? id = null) : base(registry, kind, id) { }
 
-        // Members that none of this project's jobs reach.
-        IModelCollection<IConcept> IConceptAppointer.Concepts { get => throw new NotSupportedException("Concepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts { get => throw new NotSupportedException("AppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts { get => throw new NotSupportedException("AllAppointedConcepts"); }
-        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts { get => throw new NotSupportedException("EffectiveAppointedConcepts"); }
-        IConceptAppointer IConceptAppointer.SuperAppointer { get => throw new NotSupportedException("SuperAppointer"); }
-        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers { get => throw new NotSupportedException("SubAppointers"); }
-        bool IConceptAppointer.IsReverseOrder { get => throw new NotSupportedException("IsReverseOrder"); set => throw new NotSupportedException("IsReverseOrder"); }
-        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => throw new NotSupportedException("AddConcept");
-        bool IConceptAppointer.RemoveConcept(IConcept concept) => throw new NotSupportedException("RemoveConcept");
-        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => throw new NotSupportedException("GetAppointedConcept");
-        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => throw new NotSupportedException("GetOverlappedAppointedConcept");
+        private ConceptAppointing _appointing;
+        private ConceptAppointing Appointing => _appointing ??= new ConceptAppointing(this, () => null, Enumerable.Empty<IConceptAppointer>);
+
+        IModelCollection<IConcept> IConceptAppointer.Concepts => Appointing.Concepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.AppointedConcepts => Appointing.AppointedConcepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.AllAppointedConcepts => Appointing.AllAppointedConcepts;
+        IModelCollection<IAppointedConcept> IConceptAppointer.EffectiveAppointedConcepts => Appointing.EffectiveAppointedConcepts;
+        IConceptAppointer IConceptAppointer.SuperAppointer => null;
+        IModelCollection<IConceptAppointer> IConceptAppointer.SubAppointers => new ModelCollection<IConceptAppointer>(SubscriptionsManager);
+        bool IConceptAppointer.IsReverseOrder { get => Appointing.IsReverseOrder; set => Appointing.IsReverseOrder = value; }
+        IAppointedConcept IConceptAppointer.AddConcept(IConcept concept) => Appointing.AddConcept(concept);
+        bool IConceptAppointer.RemoveConcept(IConcept concept) => Appointing.RemoveConcept(concept);
+        IAppointedConcept IConceptAppointer.GetAppointedConcept(IConcept concept) => Appointing.GetAppointedConcept(concept);
+        IOverlappedAppointedConcept IConceptAppointer.GetOverlappedAppointedConcept(IAppointedConcept appointedConcept) => Appointing.GetOverlappedAppointedConcept(appointedConcept);
     }
 }

@@ -104,7 +104,7 @@ public class ElementFactoriesTests
     }
 
     [Fact]
-    public void FactoryTableKeepsItsOwnAndItsUsersTableSettings()
+    public void FactoryTableKeepsItsOwnAndItsUsersTableSettingsAndAppointsConcepts()
     {
         using var host = FullMdmHost.Open();
         var bolts = host.Session.Objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
@@ -118,5 +118,7 @@ public class ElementFactoriesTests
         Assert.Same(settings, table.GetTableSettingsForUser(user));
         Assert.Same(user, Assert.Single(table.UsersWithOwnTableSettings));
         Assert.False(table.TableSettingsAreOverriddenForCurrentUser);
+        var appointed = table.AddAppointedConcept(host.Session.Objects.CreateConcept("Bolt", "BLT"));
+        Assert.Same(appointed, Assert.Single(table.EffectiveAppointedConcepts));
     }
 }
