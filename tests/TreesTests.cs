@@ -243,6 +243,7 @@ public class TreesTests
 
         var tree = objects.CreateConceptPropertySourceTree(options: ConceptPropertySourcesTreeOptions.ShowNestedContractPropertySources);
         var threadsNode = Assert.Single(Child(tree.RootNode, "Pump").Children);
+        Assert.Equal("Threads.Pitch", Assert.Single(threadsNode.Children).DisplayName);
         var nested = (INestedContractPropertySourceWrapper)Assert.Single(threadsNode.Children).NodeObject;
         Assert.Same(threads.Columns[0], nested.NestedItem);
         Assert.Equal("Threads.Pitch", nested.DisplayName);
