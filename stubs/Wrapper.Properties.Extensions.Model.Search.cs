@@ -431,6 +431,22 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             {
                 return name is "NotEqual" or "NotContains" or "IsNotContained" && (own != null || wanted != null);
             }
+            if (own is SetPropertyValueProxy ownSet && wanted is SetPropertyValueProxy wantedSet)
+            {
+                // Sets compare by their items, in whatever order they were given.
+                var items = new HashSet<string>(ownSet.SetItems.Select(i => i.Value), caseSensitive ? StringComparer.Ordinal : StringComparer.OrdinalIgnoreCase);
+                var wantedItems = wantedSet.SetItems.Select(i => i.Value).ToList();
+                return name switch
+                {
+                    "Equal" => items.SetEquals(wantedItems),
+                    "NotEqual" => !items.SetEquals(wantedItems),
+                    "Contains" => items.IsSupersetOf(wantedItems),
+                    "NotContains" => !items.IsSupersetOf(wantedItems),
+                    "IsContained" => items.IsSubsetOf(wantedItems),
+                    "IsNotContained" => !items.IsSubsetOf(wantedItems),
+                    _ => throw new NotSupportedException("The comparison " + name)
+                };
+            }
             return name switch
             {
                 // Iso13399: nothing in the callers tells it apart from Equal, so it compares as Equal does.

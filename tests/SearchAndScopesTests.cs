@@ -228,6 +228,7 @@ public class SearchAndScopesTests
 
         Assert.Equal(new[] { "M8x40" }, Names(objects.CreateSimpleCondition(part, finish, (int)SetCompareOperation.Equal, zinc)));
         Assert.Equal(new[] { "M8x40", "M8x50" }, Names(objects.CreateSimpleCondition(part, finish, (int)SetCompareOperation.Contains, zinc)));
+        Assert.Equal(new[] { "M8x50" }, Names(objects.CreateSimpleCondition(part, finish, (int)SetCompareOperation.Equal, finish.CreateSetPropertyValueData(new HashSet<string> { "Oil", "Zinc" }))));
         var cheap = objects.CreateSimpleCondition(part.GetConceptPropertySource(price), (int)IntegerCompareOperation.Less, price.CreateIntegerPropertyValueData(300));
         Assert.Equal(new[] { "M8x40" }, Names(cheap));
         Assert.NotNull(cheap.WrapperPropertyValueOwner.Data);
