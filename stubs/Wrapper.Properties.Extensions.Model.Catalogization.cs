@@ -211,7 +211,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
         IElement ILinkable.LinkedElement => ((IMultiCatalogedItem)this).GroupPropertyOwner as IElement;
         IGroup ILinkable.OwnerGroup => ((IMultiCatalogedItem)this).MultiGroup as IGroup;
         IModelCollection<ILink> ILinkable.Links => Linkable == this ? Linkables.LinksOf(this) : Linkable.Links;
-        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkable == this ? Linkables.EnsureLink(this, linkDefinitionEnd) : Linkable.GetLink(linkDefinitionEnd);
+        ILink ILinkable.GetLink(ILinkDefinitionEnd linkDefinitionEnd) => Linkable == this ? Linkables.GetLink(this, linkDefinitionEnd) : Linkable.GetLink(linkDefinitionEnd);
         ILink ILinkable.GetRoleLinkDefEnd(ILinkDefinitionEnd linkDefinitionEnd) => Linkable == this ? Linkables.EnsureLink(this, linkDefinitionEnd) : Linkable.GetRoleLinkDefEnd(linkDefinitionEnd);
         ILinkInstance ILinkable.GetLinkInstance(ILink link) => Linkable == this ? Linkables.GetLinkInstance(this, link) : Linkable.GetLinkInstance(link);
         bool IAbleToBeFavorite.IsInFavorites => Favorite.IsInFavorites(this, Registry);
