@@ -213,6 +213,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
     // State that a rollback leaves as it is (the transactions themselves).
     public interface IKeptOnRollback { }
 
+    // A model object that a read makes where there was none (an owner's property, a security, a line of a statistic):
+    // making it is no change.
+    public interface IMadeOnRead { }
+
     // What a store holds at one moment: its live objects and the fields of everything reachable from it (its model
     // objects and the lists, dictionaries and helpers they hold, with what the static tables of the stand-in keep for
     // them). Restoring it takes back all that was done since: objects made since die, objects deleted since live again,
@@ -229,6 +233,9 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         private readonly Dictionary<object, object[]> _states = new Dictionary<object, object[]>(ReferenceEqualityComparer.Instance);
         private readonly Dictionary<object, IPublisher> _holders = new Dictionary<object, IPublisher>(ReferenceEqualityComparer.Instance);
         private readonly Dictionary<object, Dictionary<object, object>> _entries = new Dictionary<object, Dictionary<object, object>>(ReferenceEqualityComparer.Instance);
+        // The entries of each dictionary, which is compared by them (not by its inner arrays).
+        private readonly Dictionary<object, List<DictionaryEntry>> _contents = new Dictionary<object, List<DictionaryEntry>>(ReferenceEqualityComparer.Instance);
+        private readonly HashSet<object> _inner = new HashSet<object>(ReferenceEqualityComparer.Instance);
 
         internal StoreSnapshot(CommonModelRegistry store)
         {
@@ -241,15 +248,29 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         public bool IsMadeSince(IModelObject modelObject) => modelObject is ModelObject { IsAlive: true } made && made.Registry == _store && !_objects.Contains(made);
 
         // Whether the store differs from the snapshot: an object was made or deleted, or a field or held list changed.
-        // A helper made on demand is no change.
+        // A helper made on demand is no change, nor a model object that a read made.
         public bool Differs()
         {
-            if (_objects.Any(o => !o.IsAlive) || _store.GetObjects<IModelObject>().Any(o => !_objects.Contains(o)))
+            if (_objects.Any(o => !o.IsAlive) || _store.GetObjects<IModelObject>().Any(o => !_objects.Contains(o) && o is not IMadeOnRead))
             {
                 return true;
             }
             foreach (var (item, state) in _states)
             {
+                if (_contents.TryGetValue(item, out var content))
+                {
+                    var dictionary = (IDictionary)item;
+                    if (content.Any(e => !dictionary.Contains(e.Key) || !Same(dictionary[e.Key], e.Value))
+                        || dictionary.Count > content.Count && dictionary.Values.Cast<object>().Any(v => !content.Any(e => ReferenceEquals(e.Value, v)) && !IsMadeOnRead(v)))
+                    {
+                        return true;
+                    }
+                    continue;
+                }
+                if (_inner.Contains(item))
+                {
+                    continue;
+                }
                 if (item is Array array)
                 {
                     if (!SameArray((Array)state[0], array))
@@ -262,7 +283,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
                 for (var i = 0; i < fields.Length; i++)
                 {
                     var current = fields[i].GetValue(item);
-                    if (!Same(current, state[i]) && !IsMadeOnDemand(state[i], current) && !(fields[i].Name == "_version" && fields[i].DeclaringType.Namespace.StartsWith("System", StringComparison.Ordinal)))
+                    if (!Same(current, state[i]) && !IsMadeOnDemand(state[i], current) && !(state[i] == null && IsMadeOnRead(current)) && !(fields[i].Name == "_version" && fields[i].DeclaringType.Namespace.StartsWith("System", StringComparison.Ordinal)))
                     {
                         return true;
                     }
@@ -319,6 +340,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
                 publisher.SubscriptionsManager?.EmitEvent(publisher, new Events.PropertyChangedEvent(propertyName));
             }
         }
+
+        private bool IsMadeOnRead(object item) => item is IMadeOnRead and ModelObject { IsAlive: true } made && made.Registry == _store && !_objects.Contains(made);
 
         private bool IsMadeOnDemand(object old, object current) =>
             old == null && current != null && current is not IModelObject and not Array && !_states.ContainsKey(current) && IsHeld(current);
@@ -392,6 +415,17 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
                     }
                     var state = item is Array array ? new object[] { array.Clone() } : FieldsOf(item.GetType()).Select(f => f.GetValue(item)).ToArray();
                     _states.Add(item, state);
+                    if (item.GetType() is { IsGenericType: true } type && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                    {
+                        var entries = ((IDictionary)item).GetEnumerator();
+                        var content = new List<DictionaryEntry>();
+                        while (entries.MoveNext())
+                        {
+                            content.Add(entries.Entry);
+                        }
+                        _contents.Add(item, content);
+                        _inner.UnionWith(state.OfType<Array>());
+                    }
                     var holder = item as IPublisher ?? _holders.GetValueOrDefault(item);
                     foreach (var value in item is Array ? ((Array)state[0]).Cast<object>() : state)
                     {

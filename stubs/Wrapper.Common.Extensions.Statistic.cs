@@ -36,7 +36,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Statistic
     }
 
     // One line of a statistic: how many objects of one kind.
-    public class CountStatisticItem : ModelObject, IStatisticItem
+    public class CountStatisticItem : ModelObject, IStatisticItem, IMadeOnRead
     {
         public CountStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
         {

@@ -147,7 +147,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
     }
 
     // The roles that administer a reference, and the securities of its catalogs.
-    public class ReferenceSecurity : ModelObject, IReferenceSecurity
+    public class ReferenceSecurity : ModelObject, IReferenceSecurity, IMadeOnRead
     {
         private readonly ModelCollection<IReferenceRight> _rights;
 
@@ -246,7 +246,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization.Se
 
     // The rights of the subjects on a catalog or group, and the securities of its concepts. A right of a catalog
     // reaches every group below it; a group's right follows the one above it unless it is overridden there.
-    public abstract class StructureSecurity : ModelObject, IStructureSecurity, IStructureSecurityStorable
+    public abstract class StructureSecurity : ModelObject, IStructureSecurity, IStructureSecurityStorable, IMadeOnRead
     {
         private readonly ModelCollection<IStructureRight> _rights;
         private readonly ModelCollection<IStructureConceptSecurity> _securityConcepts;

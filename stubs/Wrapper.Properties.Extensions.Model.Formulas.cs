@@ -551,7 +551,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
     // How a property of an owner is evaluated: with the formula set on it, else with the formula appointed to its
     // property source by the appointer above the owner.
-    public class EvaluationPropertyInfo : ModelObject, IEvaluationPropertyInfo
+    public class EvaluationPropertyInfo : ModelObject, IEvaluationPropertyInfo, IMadeOnRead
     {
         private readonly IProperty _property;
         private OwnerFormula _ownerFormula;

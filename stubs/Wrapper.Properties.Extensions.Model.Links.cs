@@ -447,7 +447,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Links
     }
 
     // One line of a link definition's statistic: how many objects of one kind.
-    public class LinkDefinitionStatisticItem : ModelObject, IStatisticItem
+    public class LinkDefinitionStatisticItem : ModelObject, IStatisticItem, IMadeOnRead
     {
         public LinkDefinitionStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
         {

@@ -71,7 +71,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
     }
 
     // One property of an owner: the value that the owner holds for the qualifier (a definition or a contract's property source).
-    public class Property : ModelObject, IDirectProperty, IConceptualProperty
+    public class Property : ModelObject, IDirectProperty, IConceptualProperty, IMadeOnRead
     {
         private readonly OwnerPropertyValues _values;
 

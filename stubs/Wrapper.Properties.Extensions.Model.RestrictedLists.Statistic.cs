@@ -6,7 +6,7 @@ using Welletec.Polynom.Wrapper.Common.Extensions.Statistic;
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists.Statistic
 {
     // One line of a restricted list's statistic: how many objects of one kind.
-    public class RestrictedListStatisticItem : ModelObject, IStatisticItem
+    public class RestrictedListStatisticItem : ModelObject, IStatisticItem, IMadeOnRead
     {
         public RestrictedListStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
         {

@@ -10,7 +10,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
     public enum GroupDeleteStatisticOptions { None = 0 }
 
     // One line of a group's statistic: how many objects of one kind it holds.
-    public class StructureStatisticItem : ModelObject, IStatisticItem
+    public class StructureStatisticItem : ModelObject, IStatisticItem, IMadeOnRead
     {
         public StructureStatisticItem(CommonModelRegistry registry, int count, string message) : base(registry, "StatisticItem")
         {

@@ -98,6 +98,7 @@ public class TransactionsTests
         var group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
 
         var outer = objects.StartTransaction();
+        _ = (group.Properties.Count, group.Statistic, group.Security);
         Assert.False(objects.CheckModified());
         var inner = objects.StartTransaction();
         group.CreateElement("M8x40");
