@@ -106,7 +106,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
                     // With the Group option the owning item object is returned instead of the
                     // target object, matching what GetLocatedObject does for the other formats.
                     return locateWrapperOptions.HasFlag(LocateWrapperOptions.Group) ?
-                        parsedLocation.ItemObject : (ILocateableApiObject)parsedLocation.TargetObject;
+                        parsedLocation.ItemObject : parsedLocation.TargetObject as ILocateableApiObject;
                 }
 
                 // Formats are tried in a fixed order and the first recognised one wins; a

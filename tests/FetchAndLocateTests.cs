@@ -1,4 +1,5 @@
 using FullMdm.Example;
+using BOSimpleProvider = Welletec.Polynom.Wrapper.Common.Extensions.Model.BOSimpleProvider;
 using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
@@ -195,6 +196,19 @@ public class FetchAndLocateTests
 
         Assert.Null(objects.Locate(location));
         Assert.Null(objects.Locate(""));
+    }
+
+    [Fact]
+    public void ALocationWhoseTargetIsNotLocateableGivesNull()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var document = objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("Gearbox");
+        var file = document.CreateFile("gearbox.txt", new byte[] { 1 });
+        var location = new BOSimpleProvider.Location((BOSimpleProvider.ILocateableApiObject)document.WrapperDocument, file.WrapperFile).ToString();
+
+        Assert.True(objects.IsValidLocation(location));
+        Assert.Null(objects.Locate(location));
     }
 
     [Fact]
