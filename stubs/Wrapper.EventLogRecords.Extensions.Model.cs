@@ -379,6 +379,9 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
 
         public IUser User => (Group as TimedRecordsGroup)?.User;
         public TransactionResultTypes Result => (Group as TimedRecordsGroup)?.Result ?? TransactionResultTypes.Undefined;
+
+        // The text a tree node shows for the record.
+        public override string ToString() => Message;
     }
 
     public abstract class RecordsGroup : ModelObject, IRecordsGroup
@@ -420,6 +423,10 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
             if (Parent != null)
             {
                 ((ModelCollection<ITimedRecordsGroup>)Parent.Children).Assign(Parent.Children.Where(c => c != this));
+                if (Parent is TimedRecordsGroup timedParent)
+                {
+                    ((ModelCollection<ITransactionRecordsGroup>)timedParent.TransactionRecordsGroups).Assign(timedParent.Children.OfType<ITransactionRecordsGroup>());
+                }
             }
         }
     }
@@ -488,6 +495,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         public string ModuleName { get; }
         public string MachineName { get; }
         public SessionResultTypes SessionResult { get; set; }
+        public override string ToString() => $"{ModuleName} ({MachineName})";
 
         public override IUser User => _userId == 0
             ? null
@@ -506,5 +514,6 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model
         public string Name => OpeningDateTime.ToString("s");
         public TransactionResultTypes TransactionResult { get; set; }
         public override TransactionResultTypes Result => TransactionResult;
+        public override string ToString() => Name;
     }
 }

@@ -94,6 +94,25 @@ public class EventLogTests
         Assert.Equal(TransactionRecordsGroupResult.Commited, record.Result);
         Assert.Single(log.FindEventRecordsContainsMessage("imported", day.AddDays(-1), day.AddDays(1)));
         Assert.Empty(log.FindEventRecordsContainsMessage("imported", day.AddDays(1), day.AddDays(2)));
+        transaction.Delete();
+        Assert.Empty(session.TransactionRecordsGroups);
+    }
+
+    [Fact]
+    public void EventLogTreeShowsTheRecordsByMessageAndFiltersThem()
+    {
+        using var host = FullMdmHost.Open();
+        var log = host.Session.Objects.EventLogRoot;
+        log.AddRecord("alpha", EventRecordType.Event);
+        log.AddRecord("beta", EventRecordType.Event);
+        var tree = host.Session.Objects.CreateEventLogTree();
+
+        var session = Assert.Single(tree.RootNode.Children);
+        Assert.Equal(new[] { "alpha", "beta" }, session.Children.Select(node => node.DisplayName));
+        tree.Filter("ALP", DateTime.Now.AddDays(-1), null);
+        Assert.Equal("alpha", Assert.Single(Assert.Single(tree.RootNode.Children).Children).DisplayName);
+        tree.Filter(null, DateTime.Now.AddDays(1), null);
+        Assert.Empty(tree.RootNode.Children);
     }
 
     [Fact]
