@@ -87,6 +87,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
         private readonly ModelCollection<IRestrictedListRoleItem> _roleItems;
         private readonly List<RestrictedListGroupPropertyOwnerItem> _ownerItems = new List<RestrictedListGroupPropertyOwnerItem>();
         private readonly RestrictedListRoleItem _defaultRoleItem;
+        private readonly Subscriber _rolesSubscriber;
         private string _name;
         private string _code;
         private string _description;
@@ -101,6 +102,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.RestrictedLists
             _roleItems = new ModelCollection<IRestrictedListRoleItem>(SubscriptionsManager);
             _defaultRoleItem = new RestrictedListRoleItem(registry, this, null, false);
             _roleItems.Assign(new[] { _defaultRoleItem });
+            // Roles made or deleted after the list change its items at once (reading them brings them in step).
+            var roles = Registry.GetObjects<ISecurityManager>().FirstOrDefault()?.AllRoles;
+            if (roles != null)
+            {
+                _rolesSubscriber = new Subscriber(SubscriptionsManager) { EventProcessing = (_, _, _, _) => { if (IsAlive) _ = RestrictedListRoleItems; } };
+                _rolesSubscriber.SubscribeTo(roles);
+            }
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }

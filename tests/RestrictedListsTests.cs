@@ -82,6 +82,11 @@ public class RestrictedListsTests
 
         list.RestrictedListRoleItems.Single(i => i.Role == null).Value = true;
         Assert.Single(log.FindEventRecordsContainsMessage("RestrictedListPropertyChanged"));
+
+        var later = host.Session.SecurityManager.CreateRole("Testers");
+        Assert.True(list.RestrictedListRoleItems.Single(i => i.Role == later).Value);
+        later.Delete();
+        Assert.DoesNotContain(list.RestrictedListRoleItems, i => i.Role == later);
     }
 
     [Fact]
