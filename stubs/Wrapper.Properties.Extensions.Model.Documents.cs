@@ -507,6 +507,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
                     file.CopyTo(copy);
                 }
             }
+            if (options.HasFlag(ClassificationItemCopyingOptions.RestrictedLists))
+            {
+                foreach (var item in Model.RestrictedLists.RestrictedListItems.Of(this).Where(i => i.Value).ToList())
+                {
+                    item.RestrictedList.AddOwner(copy);
+                }
+            }
             return copy;
         }
 

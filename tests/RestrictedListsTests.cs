@@ -90,6 +90,20 @@ public class RestrictedListsTests
     }
 
     [Fact]
+    public void CopiesTakeTheListsOfTheirOriginalWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var list = host.Session.Objects.CreateRestrictedList("Preferred");
+        var document = host.Session.Objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("D-1");
+        list.AddOwner(document);
+
+        var copy = document.CopyTo(document.OwnerGroup, "D-2", ClassificationItemCopyingOptions.RestrictedLists);
+        document.CopyTo(document.OwnerGroup, "D-3");
+
+        Assert.Equal(new IGroupPropertyOwner[] { document, copy }, list.Owners);
+    }
+
+    [Fact]
     public void DeletedListAndDeletedOwnerLeaveNoItemsBehind()
     {
         using var host = FullMdmHost.Open();
