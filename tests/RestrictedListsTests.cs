@@ -82,6 +82,25 @@ public class RestrictedListsTests
 
         list.RestrictedListRoleItems.Single(i => i.Role == null).Value = true;
         Assert.Single(log.FindEventRecordsContainsMessage("RestrictedListPropertyChanged"));
+
+        var later = host.Session.SecurityManager.CreateRole("Testers");
+        Assert.True(list.RestrictedListRoleItems.Single(i => i.Role == later).Value);
+        later.Delete();
+        Assert.DoesNotContain(list.RestrictedListRoleItems, i => i.Role == later);
+    }
+
+    [Fact]
+    public void CopiesTakeTheListsOfTheirOriginalWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var list = host.Session.Objects.CreateRestrictedList("Preferred");
+        var document = host.Session.Objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("D-1");
+        list.AddOwner(document);
+
+        var copy = document.CopyTo(document.OwnerGroup, "D-2", ClassificationItemCopyingOptions.RestrictedLists);
+        document.CopyTo(document.OwnerGroup, "D-3");
+
+        Assert.Equal(new IGroupPropertyOwner[] { document, copy }, list.Owners);
     }
 
     [Fact]
