@@ -185,7 +185,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
     {
         private static readonly ObjectIdGenerator Ids = new ObjectIdGenerator();
         private readonly IPropertiesModelRegistry _propertiesModelRegistry;
-        private readonly List<FoundItem> _items;
+        private readonly List<PropertyOwnerScopeItem> _items;
 
         public FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry,
             IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groupsOfFoundObjects)
@@ -193,7 +193,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
         {
         }
 
-        private FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry, IEnumerable<FoundItem> items)
+        private FullTextSearchScope(IPropertiesModelRegistry propertiesModelRegistry, IEnumerable<PropertyOwnerScopeItem> items)
         {
             _propertiesModelRegistry = propertiesModelRegistry;
             _items = items.ToList();
@@ -218,65 +218,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.FullText
         public IEnumerable<IEnumerable<IPropertyOwnerScopeItem>> GetScopeItems<T>(ScopeTemporaryCacheInformation cacheInformation = null) where T : class =>
             ScopeOperations.Batches<T>(this, cacheInformation);
 
-        private static IEnumerable<FoundItem> Intersect(IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groups)
+        private static IEnumerable<PropertyOwnerScopeItem> Intersect(IReadOnlyList<IReadOnlyDictionary<IPropertyOwner, IReadOnlyCollection<IPropertyQualifier>>> groups)
         {
             if (groups == null || groups.Count == 0)
             {
-                return Enumerable.Empty<FoundItem>();
+                return Enumerable.Empty<PropertyOwnerScopeItem>();
             }
             return groups[0].Keys
                 .Where(owner => groups.All(group => group.ContainsKey(owner)))
-                .Select(owner => new FoundItem(owner, groups.SelectMany(group => group[owner]).Distinct()));
-        }
-
-        private sealed class FoundItem : IPropertyOwnerScopeItem
-        {
-            public FoundItem(IPropertyOwner propertyOwner, IEnumerable<IPropertyQualifier> propertyQualifiers)
-            {
-                PropertyOwner = propertyOwner;
-                PropertyQualifiers = propertyQualifiers?.ToList() ?? new List<IPropertyQualifier>();
-                TypeId = Ids.EnsureTypeId("PropertyOwnerScopeItem");
-                ObjectId = Ids.GetNextObjectId(TypeId);
-            }
-
-            public int ObjectId { get; }
-            public short TypeId { get; }
-            public Identifier Identifier => new Identifier(TypeId, ObjectId);
-            public IPropertyOwner PropertyOwner { get; }
-            public IEnumerable<IProperty> Properties => Enumerable.Empty<IProperty>();
-            public IEnumerable<IPropertyQualifier> PropertyQualifiers { get; }
-
-            // Everything else is the found owner's.
-            public ISubscriptionsManager SubscriptionsManager => PropertyOwner.SubscriptionsManager;
-            public bool IsAlive => PropertyOwner.IsAlive;
-            public CoreObjectStorageType StorageType => PropertyOwner.StorageType;
-            public bool WriteAccess => PropertyOwner.WriteAccess;
-            public IPropertyValueOwnerData Data => PropertyOwner.Data;
-            public ObjectState ObjectState => PropertyOwner.ObjectState;
-            public IModelCollection<IContract> RealizedContracts => PropertyOwner.RealizedContracts;
-            public IModelCollection<IContract> AllContracts => PropertyOwner.AllContracts;
-            public IModelCollection<IConcept> InheritedConcepts => PropertyOwner.InheritedConcepts;
-            public IModelCollection<IConcept> AutoAppointedConcepts => PropertyOwner.AutoAppointedConcepts;
-            IModelCollection<IProperty> IPropertyOwner.Properties => PropertyOwner.Properties;
-            public IProperty TileImage => PropertyOwner.TileImage;
-            public IModelCollection<IOwnerScope> Scopes => PropertyOwner.Scopes;
-            public IModelCollection<IOwnerFormula> OwnerFormulaData => PropertyOwner.OwnerFormulaData;
-            public void SignAllDerived() => PropertyOwner.SignAllDerived();
-            public bool CanRealizeContract(IContract contract) => PropertyOwner.CanRealizeContract(contract);
-            public bool CanDerealizeContract(IContract contract) => PropertyOwner.CanDerealizeContract(contract);
-            public bool Realizes(IContract contract) => PropertyOwner.Realizes(contract);
-            public IContractRealization RealizeContract(IContract contract) => PropertyOwner.RealizeContract(contract);
-            public bool DerealizeContract(IContract contract) => PropertyOwner.DerealizeContract(contract);
-            public IContractRealization GetContractRealization(IContract contract) => PropertyOwner.GetContractRealization(contract);
-            public IOwnerProperties GetOwnerProperties(bool ignoreEvents) => PropertyOwner.GetOwnerProperties(ignoreEvents);
-            public IOwnerProperties GetOwnerProperties(OwnerPropertiesOptions options, bool ignoreEvents) => PropertyOwner.GetOwnerProperties(options, ignoreEvents);
-            public List<IProperty> GetProperties(OwnerPropertiesOptions options) => PropertyOwner.GetProperties(options);
-            public IProperty GetProperty(string propDefCode, IContract contract, bool ignoreEvents) => PropertyOwner.GetProperty(propDefCode, contract, ignoreEvents);
-            public IProperty GetProperty(IPropertyQualifier propertyQualifier, bool ignoreEvents) => PropertyOwner.GetProperty(propertyQualifier, ignoreEvents);
-            public IPropertyValue GetPropertyValue(string propDefCode) => PropertyOwner.GetPropertyValue(propDefCode);
-            public void AddDynamicProperty(IContractPropertySource contractPropertySource) => PropertyOwner.AddDynamicProperty(contractPropertySource);
-            public byte GetProtection() => PropertyOwner.GetProtection();
-
+                .Select(owner => new PropertyOwnerScopeItem(owner, groups.SelectMany(group => group[owner]).Distinct()));
         }
     }
 }

@@ -44,6 +44,8 @@ public class FullTextTests
         Assert.Equal(new[] { "M8x40" }, host.Session.FullTextIndex.Search("zin BOLT").GetEnumerable<IElement>().Select(e => e.Name));
         Assert.Equal(2, host.Session.Objects.Search("bolt").GetEnumerable<IElement>().Count());
         Assert.Empty(host.Session.FullTextIndex.Search("zinc brass").GetEnumerable<IElement>());
+        var found = Assert.Single(host.Session.FullTextIndex.Search("zinc").GetPropertyOwnerScopeItems<IElement>());
+        Assert.Same(label, Assert.Single(found.Properties).Definition);
 
         label.AssignStringPropertyValue(bolt, part, "Steel bolt");
         Assert.Empty(host.Session.FullTextIndex.Search("zinc").GetEnumerable<IElement>());
