@@ -25,7 +25,7 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
         public EventLogTreeViewFilter EventLogFilter { get; }
 
         // Node objects under a node: the groups of the root (or of a group) opened within the filter's dates,
-        // then the group's records.
+        // then the group's records whose message contains every word of the filter's text.
         protected override IEnumerable<object> GetChildNodeObjects(object parent)
         {
             var group = parent == null ? _registry?.EventLogRoot : parent as IRecordsGroup;
@@ -37,7 +37,10 @@ namespace Welletec.Polynom.Wrapper.EventLogRecords.Extensions.Model.TreeView
             var children = (Watch(group.Children) ?? Enumerable.Empty<ITimedRecordsGroup>())
                 .Where(child => (EventLogFilter.From == null || child.OpeningDateTime >= EventLogFilter.From)
                     && (EventLogFilter.To == null || child.OpeningDateTime <= EventLogFilter.To));
-            return children.Cast<object>().Concat(Watch(group.EventRecords) ?? Enumerable.Empty<IEventRecord>());
+            var words = (EventLogFilter.FilterInfo.Text ?? string.Empty).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            var records = (Watch(group.EventRecords) ?? Enumerable.Empty<IEventRecord>())
+                .Where(record => words.All(word => record.Message?.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0));
+            return children.Cast<object>().Concat(records);
         }
     }
 
