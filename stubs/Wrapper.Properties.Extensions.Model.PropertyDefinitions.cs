@@ -327,7 +327,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitio
 
         // The catalog or the group is the item of its own location.
         public LocationableObjectInfo LocationableObjectInfo => new LocationableObjectInfo(new Location(this, null));
-        public string GetDefaultLocation() => (ParentGroup?.GetDefaultLocation() ?? Catalog.GetDefaultLocation()) + "\\" + Name;
+        public string GetDefaultLocation() => LocationableObjectInfo.DefaultLocation.ToString();
 
         public IPropDefGroup CreatePropertyDefinitionCatalogNode(string name) => CreatePropertyDefinitionCatalogNode(Guid.NewGuid(), name);
 

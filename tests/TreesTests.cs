@@ -213,8 +213,10 @@ public class TreesTests
         sizes.CreateStringPropertyDefinition("Thread", "THR");
         sizes.CreateIntegerPropertyDefinition("Length", "LEN");
 
-        var groupNode = Child(objects.CreatePropDefClassificationTree().RootNode, "Sizes");
+        var tree = objects.CreatePropDefClassificationTree();
+        var groupNode = Child(tree.RootNode, "Sizes");
         Assert.Equal(new[] { "Thread", "Length" }, groupNode.Children.Select(n => n.DisplayName));
+        Assert.Same(sizes, tree.FindNode(groupNode.Location).NodeObject);
         var onlyStrings = objects.CreatePropDefClassificationTree(allowedPropertyTypes: new[] { PropertyType.String });
         Assert.Equal("Thread", Assert.Single(Child(onlyStrings.RootNode, "Sizes").Children).DisplayName);
     }
