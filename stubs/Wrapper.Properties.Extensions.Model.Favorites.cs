@@ -220,12 +220,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
         public static bool IsInFavorites(IAbleToBeFavorite favorite, CommonModelRegistry registry) =>
             FavoritesCatalog.OfCurrentUser(registry)?.IsThereFavoriteHereOrBelow(favorite) ?? false;
 
-        // A favorite moves within the catalog it sits in, to another item than its own.
+        // A favorite moves within the catalog it sits in, to another item than its own; no item is the root of
+        // the current user's favorites.
         public static bool CanMoveTo(IAbleToBeFavorite favorite, IFavoritesStructureItem target) =>
-            target is FavoritesStructureItem item && item.IsAlive && item.Catalog.HolderOf(favorite) is { } holder && holder != item;
+            (target ?? RootOf(favorite)) is FavoritesStructureItem item && item.IsAlive && item.Catalog.HolderOf(favorite) is { } holder && holder != item;
 
         public static void MoveTo(IAbleToBeFavorite favorite, IFavoritesStructureItem target)
         {
+            target ??= RootOf(favorite);
             if (!CanMoveTo(favorite, target))
             {
                 throw new WrappersException("The favorite cannot be moved there.");
@@ -234,5 +236,8 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Favorites
             item.Catalog.HolderOf(favorite).RemoveFavorite(favorite);
             item.AddFavorite(favorite);
         }
+
+        private static FavoritesCatalog RootOf(IAbleToBeFavorite favorite) =>
+            favorite is ModelObject model ? FavoritesCatalog.OfCurrentUser(model.Registry) : null;
     }
 }

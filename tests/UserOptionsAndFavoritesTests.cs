@@ -84,6 +84,9 @@ public class UserOptionsAndFavoritesTests
         Assert.Equal(element, Assert.Single(bolts.Favorites));
         Assert.True(catalog.IsThereFavoriteHereOrBelow(element));
         Assert.True(catalog.Contains(element));
+        Assert.True(element.CanMoveTo(null));
+        element.MoveTo(null);
+        Assert.Equal(element, Assert.Single(catalog.Favorites));
 
         Assert.True(catalog.RemoveFavoriteHereOrBelow(element));
         Assert.False(element.IsInFavorites);
