@@ -172,6 +172,7 @@ public class TreesTests
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         objects.EventLogRoot.AddRecord("hello tree", EventRecordType.Event);
+        objects.EventLogRoot.AddRecord("goodbye", EventRecordType.Event);
         var tree = objects.CreateEventLogTree();
         Assert.Single(tree.RootNode.Children);
 
@@ -181,6 +182,10 @@ public class TreesTests
 
         tree.Filter(null, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
         Assert.Single(tree.RootNode.Children);
+
+        tree.Filter("HELLO", null, null);
+        var records = AllNodes(tree.RootNode).Select(n => n.NodeObject).OfType<IEventRecord>().ToList();
+        Assert.Equal("hello tree", Assert.Single(records).Message);
     }
 
     [Fact]
@@ -208,8 +213,10 @@ public class TreesTests
         sizes.CreateStringPropertyDefinition("Thread", "THR");
         sizes.CreateIntegerPropertyDefinition("Length", "LEN");
 
-        var groupNode = Child(objects.CreatePropDefClassificationTree().RootNode, "Sizes");
+        var tree = objects.CreatePropDefClassificationTree();
+        var groupNode = Child(tree.RootNode, "Sizes");
         Assert.Equal(new[] { "Thread", "Length" }, groupNode.Children.Select(n => n.DisplayName));
+        Assert.Same(sizes, tree.FindNode(groupNode.Location).NodeObject);
         var onlyStrings = objects.CreatePropDefClassificationTree(allowedPropertyTypes: new[] { PropertyType.String });
         Assert.Equal("Thread", Assert.Single(Child(onlyStrings.RootNode, "Sizes").Children).DisplayName);
     }
