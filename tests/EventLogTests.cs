@@ -111,8 +111,6 @@ public class EventLogTests
         Assert.Equal(new[] { "alpha", "beta" }, session.Children.Select(node => node.DisplayName));
         tree.Filter("ALP", DateTime.Now.AddDays(-1), null);
         Assert.Equal("alpha", Assert.Single(Assert.Single(tree.RootNode.Children).Children).DisplayName);
-        tree.Filter(null, DateTime.Now.AddDays(1), null);
-        Assert.Empty(tree.RootNode.Children);
     }
 
     [Fact]

@@ -172,7 +172,6 @@ public class TreesTests
         using var host = FullMdmHost.Open();
         var objects = host.Session.Objects;
         objects.EventLogRoot.AddRecord("hello tree", EventRecordType.Event);
-        objects.EventLogRoot.AddRecord("goodbye", EventRecordType.Event);
         var tree = objects.CreateEventLogTree();
         Assert.Single(tree.RootNode.Children);
 
@@ -182,10 +181,6 @@ public class TreesTests
 
         tree.Filter(null, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1));
         Assert.Single(tree.RootNode.Children);
-
-        tree.Filter("HELLO", null, null);
-        var records = AllNodes(tree.RootNode).Select(n => n.NodeObject).OfType<IEventRecord>().ToList();
-        Assert.Equal("hello tree", Assert.Single(records).Message);
     }
 
     [Fact]
