@@ -264,5 +264,13 @@ public class RightsTests
             }
             Assert.All(operations, operation => Assert.Equal(100, operation.Percent));
         }
+
+        // An aborted operation stops counting when it ends: a later one over the same items runs whole.
+        var aborted = catalog.Security.AddRightAsync(role);
+        aborted.Abort();
+        aborted.Execute();
+        var removal = catalog.Security.RemoveRightAsync(role);
+        removal.Execute();
+        Assert.Equal(100, removal.Percent);
     }
 }

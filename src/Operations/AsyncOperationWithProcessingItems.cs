@@ -18,6 +18,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
 
     {
         private IList<IPublisher> _itemsToProcess;
+        private Subscriber _itemsSubscriber;
 
         public AsyncOperationWithProcessingItems(ObjectType objectType,
                                                  ISubscriptionsManager subscriptionsManager,
@@ -62,11 +63,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             // Duplicates are removed before subscribing, so each item is subscribed once and
             // counted once in Max.
             _itemsToProcess = GetItemsToProcess().Distinct().ToList();
-            var itemsSubscriber = new Subscriber(SubscriptionsManager) { EventProcessing = OnEventProcessing };
+            _itemsSubscriber = new Subscriber(SubscriptionsManager) { EventProcessing = OnEventProcessing };
 
             foreach (IPublisher item in _itemsToProcess)
             {
-                itemsSubscriber.SubscribeTo(item);
+                _itemsSubscriber.SubscribeTo(item);
                 OnSubscribeToChanged(item);
             }
 
@@ -85,6 +86,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             }
             catch (OperationAbortedException)
             {
+            }
+            finally
+            {
+                // Once the work ends, later events of the items are no longer this operation's.
+                _itemsSubscriber.EventProcessing = null;
             }
         }
 
