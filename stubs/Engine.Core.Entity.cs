@@ -2,5 +2,5 @@
 
 namespace Welletec.Polynom.Engine.Core.Entity
 {
-    public enum CoreObjectStorageType { Default, OLTP, Permanent, Persistent, ServerTemp, SqlServer, Temporary, Transient }
+    public enum CoreObjectStorageType { Default, OLTP, Permanent, Persistent, ServerTemp, Temporary, Transient, SqlServer = Persistent }
 }

@@ -38,6 +38,7 @@ public class RightsTests
         right.ReadWrite = true;
 
         Assert.Same(designers, right.Subject);
+        Assert.Equal(ObjectStorageType.Persistent, right.StorageType);
         Assert.Same(right, Assert.Single(catalog.Security.Rights));
         var groupRight = Assert.Single(bolts.Security.Rights);
         Assert.Same(designers, groupRight.Subject);
