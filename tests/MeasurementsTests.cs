@@ -65,6 +65,8 @@ public class MeasurementsTests
         var width = group.CreateDoublePropertyDefinition("Width", "WID");
         var height = group.CreateDoublePropertyDefinition("Height", "HGT");
         var depth = group.CreateDoublePropertyDefinition("Depth", "DPT");
+        var element = objects.CreateReference("Parts").CreateCatalog("Bolts").CreateGroup("Bolts").CreateElement("M8");
+        element.CreateOwnProperty(width);
 
         width.MeasureEntity = length;
         Run(height.ChangeMeasureEntityAsync(length, metre));
