@@ -50,6 +50,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPack
         public int CatalogNumber => Get(SerialNumberFlags.ModCatalog);
         public int GroupNumber => Get(SerialNumberFlags.ModGroup);
 
+        // Whether any number was given to the owner.
+        internal bool IsSet => _numbers.Count > 0;
+
         private int Get(SerialNumberFlags flag) => _numbers.TryGetValue(flag, out var number) ? number : 0;
 
         // Every number that the flags name takes the value.

@@ -102,12 +102,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             PreCommitTransaction();
             if (_transactions.Count == 1)
             {
+                // Owners made in the transaction get all four numbers, unless some were set by hand already.
+                var numbered = _autoModifiedObjects.OfType<ISerialNumberOwner>().Where(IsCreated).ToList();
                 BeforeLastCommit?.Invoke(this, new BeforeLastCommitEventArgs(
                     new HashSet<IModelObject>(_autoModifiedObjects),
                     _manualModifiedObjects.ToDictionary(pair => pair.Key, pair => new HashSet<IModelObject>(pair.Value)),
-                    new List<ISerialNumberOwner>(),
-                    new List<SerialNumberFlags>(),
-                    new HashSet<ISerialNumberOwner>()));
+                    numbered,
+                    numbered.Select(_ => SerialNumberFlags.ModVault | SerialNumberFlags.ModReference | SerialNumberFlags.ModCatalog | SerialNumberFlags.ModGroup).ToList(),
+                    new HashSet<ISerialNumberOwner>(numbered.Where(owner => owner.SerialNumbers is OwnerSerialNumbers { IsSet: true }))));
                 ClearRegistered();
             }
 

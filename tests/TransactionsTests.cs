@@ -171,4 +171,23 @@ public class TransactionsTests
         Assert.Null(element.GetPropertyValue("Editor"));
         Assert.NotNull(element.GetPropertyValue("DateOfLastChange"));
     }
+
+    [Fact]
+    public void CommitNumbersTheElementsMadeInItUnlessTheirNumbersWereSetByHand()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var group = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+
+        var transaction = objects.StartTransaction();
+        var first = group.CreateElement("M8x40");
+        var second = group.CreateElement("M8x50");
+        var manual = group.CreateElement("M8x60");
+        manual.DirectSetSerialNumbers(7, 7, 7, 7);
+        transaction.Commit();
+
+        Assert.NotEqual(0, first.SerialNumbers.GroupNumber);
+        Assert.NotEqual(first.SerialNumbers.GroupNumber, second.SerialNumbers.GroupNumber);
+        Assert.Equal((7, 7), (manual.SerialNumbers.VaultNumber, manual.SerialNumbers.GroupNumber));
+    }
 }
