@@ -128,8 +128,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     // The document catalog of a reference: it holds the top document groups.
     public class DocumentCatalog : PlainCatalog<IDocumentGroup>, IDocumentCatalog
     {
-        private bool _isEntry;
-
         public DocumentCatalog(CommonModelRegistry registry, Reference reference, Guid id) : base(registry, "DocumentCatalog", reference, id, "Documents") { }
 
         public IReference DerivedReference => Reference;
@@ -137,10 +135,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public bool IsEntry
         {
-            get => _isEntry;
+            get => Reference.Entries.Contains(this);
             set
             {
-                _isEntry = value;
                 if (value)
                 {
                     Reference.EnsureRoleEntry(this);
@@ -164,7 +161,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         protected override void OnGroupsDeleted()
         {
-            if (_isEntry && Reference.IsAlive)
+            if (Reference.IsAlive && IsEntry)
             {
                 Reference.DeleteReferenceEntry(this);
             }
@@ -179,7 +176,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
     {
         private readonly ModelCollection<IDocument> _documents;
         private readonly ModelCollection<IMultiCatalogedItem> _multiCatalogedItems;
-        private bool _isEntry;
 
         public DocumentGroup(CommonModelRegistry registry, DocumentCatalog catalog, DocumentGroup parentGroup, Guid id, string name) : base(registry, "DocumentGroup", catalog, parentGroup, id, name)
         {
@@ -198,10 +194,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
 
         public bool IsEntry
         {
-            get => _isEntry;
+            get => StructureItemReference.Entries.Contains(this);
             set
             {
-                _isEntry = value;
                 if (value)
                 {
                     StructureItemReference.EnsureRoleEntry(this);
@@ -339,7 +334,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Documents
                     document.LeaveGroup(this);
                 }
             }
-            if (_isEntry && StructureItemReference.IsAlive)
+            if (StructureItemReference.IsAlive && IsEntry)
             {
                 StructureItemReference.DeleteReferenceEntry(this);
             }

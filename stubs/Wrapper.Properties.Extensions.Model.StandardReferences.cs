@@ -177,7 +177,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
         private string _name;
         private string _description;
         private int _iconCode;
-        private bool _isEntry;
 
         protected StructureNode(CommonModelRegistry registry, string kind, Guid id, string name) : base(registry, kind, id)
         {
@@ -190,10 +189,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
 
         public bool IsEntry
         {
-            get => _isEntry;
+            get => StructureItemReference.Entries.Contains((IReferenceEntry)this);
             set
             {
-                _isEntry = value;
                 if (value)
                 {
                     StructureItemReference.EnsureRoleEntry((IReferenceEntry)this);
@@ -240,7 +238,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             {
                 group.Delete();
             }
-            if (_isEntry && StructureItemReference.IsAlive)
+            if (StructureItemReference.IsAlive && IsEntry)
             {
                 StructureItemReference.DeleteReferenceEntry((IReferenceEntry)this);
             }

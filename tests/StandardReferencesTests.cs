@@ -25,6 +25,11 @@ public class StandardReferencesTests
         Assert.Equal("Bolts", Assert.Single(catalog.Groups).Name);
         Assert.Equal("Bolts", hexBolts.ParentGroup.Name);
         Assert.Equal("Fasteners", hexBolts.ParentCatalog.Name);
+
+        reference.AddEntry(bolts);
+        reference.RemoveEntry(catalog);
+        Assert.True(bolts.IsEntry);
+        Assert.False(catalog.IsEntry);
     }
 
     [Fact]
