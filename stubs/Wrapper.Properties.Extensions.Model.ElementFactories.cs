@@ -88,7 +88,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
     public interface IViewpointTableDefinition : IModelObject, IIdentificable, IStoreable, IAbleToDie, IConceptAppointer, IAbleToHaveId, IDeleteable
     {
         IElementFactory ElementFactory { get; }
-        bool IsReverseOrder { get; set; }
     }
 
     // The element factory of a group: its tables of elements to make, and the template viewpoint tables.
@@ -361,7 +360,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
     public class ViewpointTableDefinition : ConceptlessAppointer, IViewpointTableDefinition
     {
         private readonly ElementFactory _factory;
-        private bool _isReverseOrder;
 
         public ViewpointTableDefinition(CommonModelRegistry registry, ElementFactory factory) : base(registry, "ViewpointTableDefinition")
         {
@@ -369,7 +367,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
         }
 
         public IElementFactory ElementFactory => _factory;
-        public bool IsReverseOrder { get => _isReverseOrder; set { _isReverseOrder = value; Changed(nameof(IsReverseOrder)); } }
 
         protected override void OnDeleted() => _factory.RemoveTemplate(this);
     }

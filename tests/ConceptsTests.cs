@@ -154,6 +154,22 @@ public class ConceptsTests
     }
 
     [Fact]
+    public void TemplateViewpointTableGivesItsAppointmentsInReverseOrderWhenAsked()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var bolts = objects.CreateReference("Parts").CreateCatalog("Fasteners").CreateGroup("Bolts");
+        bolts.HasElementFactory = true;
+        var template = bolts.ElementFactory.CreateTemplateViewpointTableDefinition();
+        template.AddAppointedConcept(objects.CreateConcept("Bolt", "BOLT"));
+        template.AddAppointedConcept(objects.CreateConcept("Nut", "NUT"));
+
+        template.IsReverseOrder = true;
+        Assert.True(template.IsReverseOrder);
+        Assert.Equal(new[] { "Nut", "Bolt" }, template.AllAppointedConcepts.Select(a => a.Concept.Name));
+    }
+
+    [Fact]
     public void DefaultValueOfAContractPropertySourceReadsBackHoweverItIsSet()
     {
         using var host = FullMdmHost.Open();
