@@ -2,5 +2,5 @@
 
 namespace Welletec.Polynom.Common.Values.Double
 {
-    public enum DoubleValueKind { NumberInRange, Range, Simple, Tolerance }
+    public enum DoubleValueKind { Simple, Range, Tolerance, NumberInRange }
 }

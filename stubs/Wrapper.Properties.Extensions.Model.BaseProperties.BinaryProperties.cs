@@ -19,10 +19,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Bi
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new BinaryPropertyValueProxy(Array.Empty<byte>(), Registry);
     }
 
-    public class BinaryPropertyValue : PropertyValue<BinaryPropertyValueProxy>, IBinaryPropertyValue
+    public class BinaryPropertyValue : PropertyValue<BinaryPropertyValueProxy>, IBinaryPropertyValue, Welletec.Polynom.Common.Values.Raw.IRawValue
     {
         public BinaryPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, BinaryPropertyValueProxy proxy) : base(registry, "BinaryPropertyValue", definition, proxy) { }
 
         public byte[] Value => Proxy.Value;
+        public int Size => Value?.Length ?? 0;
     }
 }

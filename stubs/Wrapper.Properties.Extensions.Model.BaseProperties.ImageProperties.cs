@@ -19,10 +19,11 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Im
         public override IPropertyValueProxy CreateDefaultPropertyValueProxy() => new ImagePropertyValueProxy(Array.Empty<byte>(), Registry);
     }
 
-    public class ImagePropertyValue : PropertyValue<ImagePropertyValueProxy>, IImagePropertyValue
+    public class ImagePropertyValue : PropertyValue<ImagePropertyValueProxy>, IImagePropertyValue, Welletec.Polynom.Common.Values.Raw.IRawValue
     {
         public ImagePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, ImagePropertyValueProxy proxy) : base(registry, "ImagePropertyValue", definition, proxy) { }
 
         public byte[] Value => Proxy.Value;
+        public int Size => Value?.Length ?? 0;
     }
 }

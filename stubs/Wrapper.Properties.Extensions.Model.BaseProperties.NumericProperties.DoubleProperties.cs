@@ -79,13 +79,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         public double Value => ToBasic(Proxy.Value);
         public double MinValue => ToBasic(Proxy.MinValue);
         public double MaxValue => ToBasic(Proxy.MaxValue);
-        public double LowerTolerance => Proxy.LowerTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
-        public double UpperTolerance => Proxy.UpperTolerance / (MeasureUnit?.FromBasicFactor ?? 1);
+        // Tolerances are widths around the value and stay in the value's unit.
+        public double LowerTolerance => Proxy.LowerTolerance;
+        public double UpperTolerance => Proxy.UpperTolerance;
         // The same value given in the unit: converted from the basic unit, or with its numbers kept.
         public DoublePropertyValueProxy InUnit(IMeasureUnit unit, bool convert)
         {
             double In(double basic) => convert ? basic * unit.FromBasicFactor + unit.FromBasicOffset : basic;
-            var factor = convert ? unit.FromBasicFactor : 1;
+            var factor = convert ? unit.FromBasicFactor / (MeasureUnit?.FromBasicFactor ?? 1) : 1;
             var id = unit == null ? null : CoreObjectIdentifier.Create((IIdentificable)unit);
             return convert
                 ? new DoublePropertyValueProxy(In(Value), In(MinValue), In(MaxValue), LowerTolerance * factor, UpperTolerance * factor, Kind, id, Registry)

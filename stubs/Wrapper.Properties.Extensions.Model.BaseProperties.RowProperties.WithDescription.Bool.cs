@@ -52,11 +52,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override void MoveTo(int position) => ((EnumBoolPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 
-    public class EnumBoolPropertyValue : PropertyValue<EnumPropertyValueBoolProxy>, IEnumBoolPropertyValue
+    public class EnumBoolPropertyValue : PropertyValue<EnumPropertyValueBoolProxy>, IEnumBoolPropertyValue, Welletec.Polynom.Common.Values.EnumWithDescription.Bool.IEnumBoolValue
     {
         public EnumBoolPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueBoolProxy proxy) : base(registry, "EnumBoolPropertyValue", definition, proxy) { }
 
         // The definition's item of the proxy's value.
         public IEnumBoolItem Value => Proxy.Item == null ? null : ((EnumBoolPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
+
+        // The item the value was assigned with, as the common values give it.
+        public Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Item => Proxy.Item;
     }
 }

@@ -52,11 +52,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override void MoveTo(int position) => ((EnumDoublePropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 
-    public class EnumDoublePropertyValue : PropertyValue<EnumPropertyValueDoubleProxy>, IEnumDoublePropertyValue
+    public class EnumDoublePropertyValue : PropertyValue<EnumPropertyValueDoubleProxy>, IEnumDoublePropertyValue, Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleValue
     {
         public EnumDoublePropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueDoubleProxy proxy) : base(registry, "EnumDoublePropertyValue", definition, proxy) { }
 
         // The definition's item of the proxy's value.
         public IEnumDoubleItem Value => Proxy.Item == null ? null : ((EnumDoublePropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
+
+        // The item the value was assigned with, as the common values give it.
+        public Welletec.Polynom.Common.Values.EnumWithDescription.Double.IEnumDoubleItem Item => Proxy.Item;
+        Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionValue.Item => Item;
     }
 }

@@ -52,11 +52,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override void MoveTo(int position) => ((EnumIntPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 
-    public class EnumIntPropertyValue : PropertyValue<EnumPropertyValueIntProxy>, IEnumIntPropertyValue
+    public class EnumIntPropertyValue : PropertyValue<EnumPropertyValueIntProxy>, IEnumIntPropertyValue, Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionValue
     {
         public EnumIntPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueIntProxy proxy) : base(registry, "EnumIntPropertyValue", definition, proxy) { }
 
         // The definition's item of the proxy's value.
         public IEnumIntItem Value => Proxy.Item == null ? null : ((EnumIntPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
+
+        // The item the value was assigned with, as the common values give it.
+        public Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Item => Proxy.Item;
     }
 }

@@ -52,11 +52,14 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Ro
         protected override void MoveTo(int position) => ((EnumStringPropertyDefinition)PropertyDefinition).Reorder(this, position);
     }
 
-    public class EnumStringPropertyValue : PropertyValue<EnumPropertyValueStringProxy>, IEnumStringPropertyValue
+    public class EnumStringPropertyValue : PropertyValue<EnumPropertyValueStringProxy>, IEnumStringPropertyValue, Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionValue
     {
         public EnumStringPropertyValue(CommonModelRegistry registry, IPropertyDefinition definition, EnumPropertyValueStringProxy proxy) : base(registry, "EnumStringPropertyValue", definition, proxy) { }
 
         // The definition's item of the proxy's value.
         public IEnumStringItem Value => Proxy.Item == null ? null : ((EnumStringPropertyDefinition)Definition).Items.FirstOrDefault(i => Equals(i.Value, Proxy.Item.Value));
+
+        // The item the value was assigned with, as the common values give it.
+        public Welletec.Polynom.Common.Values.EnumWithDescription.IEnumWithDescriptionItem Item => Proxy.Item;
     }
 }

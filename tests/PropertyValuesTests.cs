@@ -1,5 +1,6 @@
 using FullMdm.Example;
 using Welletec.Polynom.Wrapper.Common.Extensions.Model;
+using Welletec.Polynom.Wrapper.FullMdm.Enums;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Interfaces;
 using Xunit;
@@ -324,6 +325,28 @@ public class PropertyValuesTests
         var size = (IDoublePropertyValueData)element.GetPropertyValue("SIZE");
         Assert.Equal((16, "Millimetre"), (size.Value, size.MeasureUnit?.Name));
         Assert.Equal("Millimetre", ((IDoublePropertyValueData)element.GetProperty("SIZE", bolts.Concept).Value).MeasureUnit?.Name);
+    }
+
+    [Fact]
+    public void ToleranceBinaryAndDescribedItemValuesReadBackAsAssigned()
+    {
+        using var host = FullMdmHost.Open();
+        var bolts = new Bolts(host);
+        var group = host.Session.Objects.PropDefCatalog.CreatePropDefGroup("More bolt data");
+        var drawing = group.CreateBinaryPropertyDefinition("Drawing", "DRW");
+        var grade = group.CreateEnumIntPropertyDefinition("Grade", "GRD");
+        bolts.Concept.CreatePropertySource(drawing);
+        bolts.Concept.CreatePropertySource(grade);
+        var element = bolts.Bolt("M8x40");
+
+        bolts.Size.AssignDoublePropertyValue(element, bolts.Concept, 40, 0.1, 0.2, bolts.Millimetre);
+        element.AssignPropertyValue(drawing, bolts.Concept, drawing.CreateBinaryPropertyValueData(new byte[] { 1, 2, 3 }));
+        element.AssignPropertyValue(grade, bolts.Concept, grade.CreateEnumIntPropertyValueData(grade.AddItem(8, "8.8")));
+
+        var size = (IDoublePropertyValueData)element.GetPropertyValue("SIZE");
+        Assert.Equal((DoublePropertyMode.Tolerance, 0.1, 0.2), (size.Mode, size.LowerTolerance, size.UpperTolerance));
+        Assert.False(((IBinaryPropertyValueData)element.GetPropertyValue("DRW")).IsEmpty);
+        Assert.Equal("8.8", ((IEnumWithDescriptionPropertyValueData)element.GetPropertyValue("GRD")).Value.Description);
     }
 
     [Fact]
