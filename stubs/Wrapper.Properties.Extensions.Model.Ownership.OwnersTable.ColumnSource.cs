@@ -47,5 +47,12 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
                     .ToList();
             }
         }
+
+        // The unit the column definition of the qualifier shows its numbers in.
+        public Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnitOf(IPropertyQualifier qualifier) =>
+            ConceptAppointer is IStructureItemWithTableSettings withTableSettings
+            && ((ITableSettingsBase)withTableSettings.TableSettingsForCurrentUser ?? withTableSettings.TableSettings)?.TableColumnDefinitions is { } definitions
+                ? ((IEnumerable<ITableColumnDefinition>)definitions).FirstOrDefault(definition => definition.PropertyQualifier == qualifier)?.MeasureUnit
+                : null;
     }
 }

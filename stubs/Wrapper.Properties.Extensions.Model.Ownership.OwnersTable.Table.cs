@@ -11,6 +11,7 @@ using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.RowSource;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes;
+using DoubleProperties = Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties;
 
 namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable
 {
@@ -131,7 +132,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
             _defaultColumnsPropertyQualifiers = new OwnersTableCollection<IPropertyQualifier>(subscriptionsManager);
             var qualifiers = columnSource?.PropertyQualifiers?.ToList() ?? new List<IPropertyQualifier>();
             _defaultColumnsPropertyQualifiers.Assign(qualifiers);
-            _columns.Assign(qualifiers.Select(qualifier => (ITableColumn)new OwnersTableColumn(this, qualifier)));
+            _columns.Assign(qualifiers.Select(qualifier => (ITableColumn)new OwnersTableColumn(this, qualifier) { MeasureUnit = (columnSource as OwnersTableBaseGroupColumnSource)?.MeasureUnitOf(qualifier) }));
         }
 
         public IModelCollection<ITableColumn> Columns => _columns;
@@ -175,9 +176,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
             _visibleRows.Assign(Sort(_visibleRows.OfType<OwnersTableRow>()));
         }
 
-        // Takes the latest assigned values of every owner of the table, then filters and sorts again.
+        // Takes the row source's live owners (dropping the rows of owners gone, adding rows for new ones) and the latest
+        // assigned values of every owner of the table, then filters and sorts again.
         public void Refresh()
         {
+            var owners = _rowSource?.Items.Where(owner => owner.IsAlive).ToList() ?? new List<IPropertyOwner>();
+            _rows.RemoveAll(row => !owners.Contains(row.Owner));
+            _rows.AddRange(owners.Where(owner => _rows.All(row => !ReferenceEquals(row.Owner, owner))).Select(owner => new OwnersTableRow(this, owner)));
             var current = _registry.OwnershipPackageRegistry.GetAssignedPropValues(_rows.Select(row => row.Owner),
                 _columns.Select(column => column.PropertyQualifier), new ScopeTemporaryCacheInformation(), _checkProtectionCallback);
             foreach (var row in _rows)
@@ -208,7 +213,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
             {
                 return list;
             }
-            Func<OwnersTableRow, string> key = row => row.GetCell(sortColumn)?.PropertyValue?.ToProxy()?.ToString() ?? string.Empty;
+            // Numbers of a measure entity compare in its basic unit.
+            Func<OwnersTableRow, string> key = row => row.GetCell(sortColumn)?.PropertyValue is DoubleProperties.IDoublePropertyValue number
+                ? number.Value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)
+                : row.GetCell(sortColumn)?.PropertyValue?.ToProxy()?.ToString() ?? string.Empty;
             var comparer = Comparer<string>.Create(CompareValueTexts);
             return sortColumn.OrderType == OrderType.Asc
                 ? list.OrderBy(key, comparer).ToList()

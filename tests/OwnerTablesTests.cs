@@ -143,5 +143,34 @@ public class OwnerTablesTests
         update.Start();
         update.Wait();
         Assert.Equal(new[] { "/50", "/60", "M8x1.0/" }, Shown());
+
+        m12.Delete();
+        bolts.CreateElement("M6");
+        table.UpdateAsync().Execute();
+        Assert.Equal(new[] { "M10", "M8", "M6" }, table.Rows.Select(r => ((IAbleToHaveName)r.Owner).Name));
+    }
+
+    [Fact]
+    public void NumbersShowInTheUnitOfTheColumnDefinitionAndSortByTheirSize()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var length = objects.CreateMeasureEntity("Length");
+        var metre = length.CreateMeasureUnit("Metre");
+        var millimetre = length.CreateMeasureUnit("Millimetre", fromBasicFactor: 1000);
+        var size = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateDoublePropertyDefinition("Size", "SIZE", length);
+        var catalog = objects.CreateReference("Parts").CreateCatalog("Fasteners");
+        var bolts = catalog.CreateGroup("Bolts");
+        bolts.CreateElement("Long").AssignPropertyValue(size, null, size.CreateDoublePropertyValueSimpleData(0.5, metre));
+        bolts.CreateElement("Short").AssignPropertyValue(size, null, size.CreateDoublePropertyValueSimpleData(20, millimetre));
+        catalog.TableSettings.CreateTableColumnDefinition(size).MeasureUnit = millimetre;
+
+        var table = Fill(bolts.CreateTableAsync());
+        var column = Assert.Single(table.Columns);
+        column.OrderType = OrderType.Asc;
+        table.ApplySorting();
+
+        Assert.Equal("Millimetre", column.MeasureUnit?.Name);
+        Assert.Equal(new[] { 20d, 500d }, table.Rows.Select(r => ((IDoublePropertyValue)r.Cells[0].PropertyValue).Value));
     }
 }
