@@ -81,7 +81,7 @@ internal class DoublePropertyDefinition : PropertyDefinition, IDoublePropertyDef
     private PropertyDefinitionLogger PropertyDefinitionLogger => Registry.EventLoggersSource.PropertyDefinitionLogger;
 
     [GenerationOptions(GenerationOptions.UseServerRealization)]
-    public override IMeasureUnit DefaultMeasureUnit => MeasureEntity.BasicUnit;
+    public override IMeasureUnit DefaultMeasureUnit => MeasureEntity?.BasicUnit;
 
     public class DoubleValueData
     {}
