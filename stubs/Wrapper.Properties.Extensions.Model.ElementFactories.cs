@@ -252,14 +252,16 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.ElementFactories
     {
         private readonly ElementFactoryTable _table;
         private readonly ModelCollection<IViewpointFactoryTable> _viewpointTables;
-        private readonly ModelCollection<IProperty> _coreProperties;
+        private readonly ComputedModelCollection<IProperty> _coreProperties;
         private Guid _guid = Guid.NewGuid();
 
         public ElementFactoryTableRow(CommonModelRegistry registry, ElementFactoryTable table) : base(registry, "ElementFactoryTableRow")
         {
             _table = table;
             _viewpointTables = new ModelCollection<IViewpointFactoryTable>(registry.SubscriptionsManager);
-            _coreProperties = new ModelCollection<IProperty>(registry.SubscriptionsManager);
+            // The row's properties of its table's core contract property sources whose contracts it realizes.
+            _coreProperties = new ComputedModelCollection<IProperty>(registry.SubscriptionsManager, () => _table.CoreContractPropertySources
+                .Where(s => PropertyValues.RealizesAny(s.Contract)).Select(s => (IProperty)PropertyValues.GetProperty(s)));
             PropertyValues = new OwnerPropertyValues(registry, this, null);
         }
 

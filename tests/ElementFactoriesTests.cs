@@ -98,6 +98,8 @@ public class ElementFactoriesTests
         Assert.Contains(row.Properties, p => p.Definition == marking && p.Value != null);
         Assert.Equal("Front", ((IStringPropertyValueData)viewpointRow.GetProperty("MRK", bolt).Value).Value);
         Assert.Empty(row.Scopes);
+        row.ElementFactoryTable.AddCoreContractPropertySource(bolt.GetConceptPropertySource("MRK"));
+        Assert.Equal("M8", ((IStringPropertyValueData)Assert.Single(row.CoreProperties).Value).Value);
         Assert.True(row.DerealizeContract(bolt));
         Assert.Null(row.GetPropertyValue("MRK"));
         Assert.Equal("Front", ((IStringPropertyValueData)viewpointRow.GetPropertyValue("MRK")).Value);
