@@ -609,6 +609,36 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
             properties.Where(p => p.EvaluationPropertyInfo is EvaluationPropertyInfo info && info.EffectiveFormula is IFormula f && (formula == null || f == formula)).ToList();
     }
 
+    // What a linked property is linked through: the link definition end of its property source, and the item that its
+    // owner is linked to through that end (set, it takes the place of the items linked before).
+    public class LinkedPropertyInfo : ModelObject, ILinkedPropertyInfo, IMadeOnRead
+    {
+        private readonly IProperty _property;
+
+        public LinkedPropertyInfo(CommonModelRegistry registry, IProperty property) : base(registry, "LinkedPropertyInfo")
+        {
+            _property = property;
+        }
+
+        public ILinkDefinitionEnd LinkDefinitionEnd => _property.ContractPropertySource?.PropertySource.LinkDefinitionEnd;
+
+        public ILinkable LinkableItem
+        {
+            get => _property.Owner is ILinkable owner ? Linkables.GetLink(owner, LinkDefinitionEnd)?.LinkedItems.FirstOrDefault() : null;
+            set
+            {
+                var owner = (ILinkable)_property.Owner;
+                var end = LinkDefinitionEnd;
+                end.UnLinkObjects(owner, Linkables.GetLink(owner, end)?.LinkedItems.Where(item => item != value).ToList() ?? new List<ILinkable>());
+                if (value != null && Linkables.GetLink(owner, end)?.LinkedItems.Contains(value) != true)
+                {
+                    end.LinkObjects(owner, value, new Scopes.ScopeTemporaryCacheInformation(), true);
+                }
+                Changed(nameof(LinkableItem));
+            }
+        }
+    }
+
     // The expressions of formula and parameter bodies: numbers, "strings", names and [names with spaces], + - * /,
     // unary minus and parentheses. A name is a parameter of the formula (its body evaluated in turn), else a property
     // of the owner by its display name or its definition's code (names ignore case). '+' joins text when either side is text.

@@ -509,7 +509,7 @@ public class LinksTests
         fastening.CreatePropertySource(diameter, end);
         var bolt = bolts.CreateElement("M8x40");
         var nut = nuts.CreateElement("M8");
-        nuts.CreateElement("M10");
+        var m10 = nuts.CreateElement("M10");
 
         fastening.ConceptPropertySources.Single().AssignLinkedProperty(bolt, nut);
 
@@ -525,5 +525,12 @@ public class LinksTests
         var condition = objects.CreateCompatibilityCondition(end, bolt);
         Assert.Equal(new[] { "M10" }, condition.Except(boltLink).GetEnumerable<IElement>().Select(e => e.Name));
         Assert.Same(definition.OwnerGroup, objects.Locate(definition.OwnerGroup.GetDefaultLocation()));
+
+        bolt.RealizeContract(fastening);
+        var info = bolt.GetProperty("DIAM", fastening).LinkedPropertyInfo;
+        Assert.Same(end, info.LinkDefinitionEnd);
+        Assert.Same(nut, info.LinkableItem);
+        info.LinkableItem = m10;
+        Assert.Same(m10, Assert.Single(end.GetLink(bolt).LinkedItems));
     }
 }
