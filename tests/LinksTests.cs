@@ -422,6 +422,9 @@ public class LinksTests
         Assert.Contains(fastening, instance.AllContracts);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetPropertyValue("TORQUE")).Value);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetProperty("TORQUE", fastening).Value).Value);
+        // A double without a measure entity has no default unit to create an own property in.
+        instance.CreateOwnProperty(objects.PropDefCatalog.CreatePropDefGroup("Gaps").CreateDoublePropertyDefinition("Gap", "GAP"));
+        Assert.NotNull(instance.GetProperty("GAP"));
     }
 
     [Fact]
@@ -506,7 +509,7 @@ public class LinksTests
         fastening.CreatePropertySource(diameter, end);
         var bolt = bolts.CreateElement("M8x40");
         var nut = nuts.CreateElement("M8");
-        nuts.CreateElement("M10");
+        var m10 = nuts.CreateElement("M10");
 
         fastening.ConceptPropertySources.Single().AssignLinkedProperty(bolt, nut);
 
@@ -522,5 +525,12 @@ public class LinksTests
         var condition = objects.CreateCompatibilityCondition(end, bolt);
         Assert.Equal(new[] { "M10" }, condition.Except(boltLink).GetEnumerable<IElement>().Select(e => e.Name));
         Assert.Same(definition.OwnerGroup, objects.Locate(definition.OwnerGroup.GetDefaultLocation()));
+
+        bolt.RealizeContract(fastening);
+        var info = bolt.GetProperty("DIAM", fastening).LinkedPropertyInfo;
+        Assert.Same(end, info.LinkDefinitionEnd);
+        Assert.Same(nut, info.LinkableItem);
+        info.LinkableItem = m10;
+        Assert.Same(m10, Assert.Single(end.GetLink(bolt).LinkedItems));
     }
 }
