@@ -142,7 +142,11 @@ public class AsyncOperationsTests
         foreach (var run in Runs)
         {
             var toInch = size.ChangeMeasureEntityAsync(inch.MeasureEntity, inch);
+            var (subscribed, unsubscribed) = (0, 0);
+            toInch.SubscribeToChanged += _ => subscribed++;
+            toInch.UnsubscribeEventsChanged += () => unsubscribed++;
             run(toInch);
+            Assert.Equal((2, 1), (subscribed, unsubscribed));
             var back = size.ChangeMeasureEntityAsync(length, metre);
             run(back);
             var defaultUnit = source.SetDefaultMeasureUnitForAllValues();

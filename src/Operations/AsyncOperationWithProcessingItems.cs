@@ -91,6 +91,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             {
                 // Once the work ends, later events of the items are no longer this operation's.
                 _itemsSubscriber.EventProcessing = null;
+                OnUnsubscribeEventsChanged();
             }
         }
 
