@@ -129,4 +129,19 @@ public class EventLogTests
         var passwordError = Assert.Single(log.FindEventRecordsContainsMessage("UserPasswordChangingError"));
         Assert.Equal(user, passwordError.LoggedObject);
     }
+
+    [Fact]
+    public void MovingALinkDefinitionGroupUnderAnotherLogsTheNewParentsName()
+    {
+        using var host = FullMdmHost.Open();
+        var catalog = host.Session.Objects.LinkDefCatalog;
+        var assembly = catalog.CreateLinkDefGroup("Assembly");
+        var other = catalog.CreateLinkDefGroup("Other");
+
+        other.MoveTo(assembly);
+
+        var record = Assert.Single(host.Session.Objects.EventLogRoot.FindEventRecordsContainsMessage("LinkDefGroupClassificationMoved"));
+        Assert.StartsWith("LinkDefGroupClassificationMoved: Other; ", record.Message);
+        Assert.EndsWith("; Assembly", record.Message);
+    }
 }

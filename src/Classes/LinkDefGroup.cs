@@ -165,7 +165,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                         WrapperLinkDefGroup.MoveTo(wrapperBaseGroup);
                     }, WrapperLinkDefGroup, WrapperLinkDefGroup.ParentGroup != null
                         ? WrapperLinkDefGroup.ParentGroup.Name
-                        : WrapperLinkDefGroup.DefinitionCatalog.Name, WrapperLinkDefGroup.Name);
+                        : WrapperLinkDefGroup.DefinitionCatalog.Name, wrapperBaseGroup.Name);
                     break;
                 default:
                     Logger.LogMoving(_ =>
