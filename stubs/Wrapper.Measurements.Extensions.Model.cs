@@ -97,6 +97,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         }
 
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public override string ToString() => Name;
         public string Code { get => _code; set { _code = value; Changed(nameof(Code)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public IModelCollection<IMeasureUnit> Units => _units;
@@ -175,6 +176,7 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
         public bool IsBasic => _entity.BasicUnit == this;
         public IMeasureEntity MeasureEntity => _entity;
         public string Name { get => _name; set { _name = value; Changed(nameof(Name)); } }
+        public override string ToString() => Name;
         public string Code { get => _code; set { _code = value; Changed(nameof(Code)); } }
         public string Description { get => _description; set { _description = value; Changed(nameof(Description)); } }
         public string Designation { get => _designation; set { _designation = value; Changed(nameof(Designation)); } }

@@ -73,6 +73,9 @@ public class MeasurementsTests
         Run(depth.ChangeMeasureEntityAsync(length, null));
 
         Assert.Equal(new[] { "Length", "Length", "Length" }, new[] { width, height, depth }.Select(d => d.MeasureEntity.Name));
+        // The edit record names the entities.
+        width.MeasureEntity = objects.CreateMeasureEntity("Mass");
+        Assert.Single(objects.EventLogRoot.FindEventRecordsContainsMessage("Width; Length; Mass"));
     }
 
     private static void Run(IAsyncOperation operation)
