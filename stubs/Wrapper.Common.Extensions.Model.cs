@@ -158,6 +158,28 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
 
         // What the store holds now, to be restored on a rollback.
         public StoreSnapshot TakeSnapshot() => new StoreSnapshot(this);
+
+        // The snapshots of the open transactions, told by their manager.
+        internal Func<IEnumerable<StoreSnapshot>> OpenSnapshots { get; set; }
+
+        // Makes on a read what the holder's field lacks (e.g. a security): each open snapshot takes it, and what making it
+        // made, as if it had existed when the snapshot was taken, so a rollback keeps it for whoever reads through it.
+        public T MadeOnRead<T>(ModelObject holder, ref T field, Func<T> make) where T : ModelObject
+        {
+            var snapshots = field == null ? OpenSnapshots?.Invoke().Where(s => s != null).ToList() : null;
+            if (snapshots is not { Count: > 0 })
+            {
+                return field ??= make();
+            }
+            var before = new HashSet<IModelObject>(_objects.Values, ReferenceEqualityComparer.Instance);
+            field = make();
+            var made = _objects.Values.OfType<ModelObject>().Where(o => !before.Contains(o)).ToList();
+            foreach (var snapshot in snapshots)
+            {
+                snapshot.Adopt(holder, made);
+            }
+            return field;
+        }
     }
 
     // Base of the in-memory model objects: identity from the store, life, storage and publishing of changes.
@@ -223,7 +245,8 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
     // and every field and held list reads its earlier value. A helper made on demand where there was none (a cache, a
     // table entry made on a read) keeps its place, as whoever reads through it may hold it, and its collections are
     // emptied, as they were when it was made. What is shared beyond the store (subscriptions, id generators, object
-    // spaces, other stores, delegates) is not taken back.
+    // spaces, other stores, delegates) is not taken back. What a read makes for an object that existed (its security) is
+    // taken as existing then: it lives on in the state it was made in.
     public sealed class StoreSnapshot
     {
         private static readonly ConcurrentDictionary<Type, FieldInfo[]> FieldsByType = new ConcurrentDictionary<Type, FieldInfo[]>();
@@ -236,12 +259,35 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
         // The entries of each dictionary, which is compared by them (not by its inner arrays).
         private readonly Dictionary<object, List<DictionaryEntry>> _contents = new Dictionary<object, List<DictionaryEntry>>(ReferenceEqualityComparer.Instance);
         private readonly HashSet<object> _inner = new HashSet<object>(ReferenceEqualityComparer.Instance);
+        // What reads made since, taken as existing (the store's saved list of objects lacks them).
+        private readonly List<ModelObject> _adopted = new List<ModelObject>();
 
         internal StoreSnapshot(CommonModelRegistry store)
         {
             _store = store;
             _objects = new HashSet<IModelObject>(store.GetObjects<IModelObject>(), ReferenceEqualityComparer.Instance);
-            Capture();
+            Capture(new object[] { store });
+        }
+
+        // Takes what a read made for a holder that existed, where the holder had none, as existing then: a rollback keeps
+        // it alive and held, in the state it was made in.
+        internal void Adopt(ModelObject holder, List<ModelObject> made)
+        {
+            if (!_objects.Contains(holder) || !_states.TryGetValue(holder, out var state))
+            {
+                return;
+            }
+            _objects.UnionWith(made);
+            _adopted.AddRange(made);
+            var fields = FieldsOf(holder.GetType());
+            for (var i = 0; i < fields.Length; i++)
+            {
+                if (state[i] == null && fields[i].GetValue(holder) is ModelObject value && made.Contains(value))
+                {
+                    state[i] = value;
+                }
+            }
+            Capture(made);
         }
 
         // Made while the snapshot was kept.
@@ -327,6 +373,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             }
             RestoreTables(madeOnDemand);
             Empty(madeOnDemand);
+            _adopted.ForEach(_store.Add);
             foreach (var modelObject in made)
             {
                 modelObject.SetAlive(false);
@@ -341,7 +388,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             }
         }
 
-        private bool IsMadeOnRead(object item) => item is IMadeOnRead and ModelObject { IsAlive: true } made && made.Registry == _store && !_objects.Contains(made);
+        private bool IsMadeOnRead(object item) => item is ModelObject { IsAlive: true } made && made.Registry == _store && (made is IMadeOnRead && !_objects.Contains(made) || _adopted.Contains(made));
 
         private bool IsMadeOnDemand(object old, object current) =>
             old == null && current != null && current is not IModelObject and not Array && !_states.ContainsKey(current) && IsHeld(current);
@@ -399,10 +446,10 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
             }
         }
 
-        private void Capture()
+        private void Capture(IEnumerable<object> roots)
         {
-            var pending = new Stack<object>();
-            pending.Push(_store);
+            var pending = new Stack<object>(roots);
+            var captured = new HashSet<object>(ReferenceEqualityComparer.Instance);
             var tables = Tables.Value.Select(t => t.GetValue(null)).Where(t => t != null).ToList();
             while (pending.Count > 0)
             {
@@ -415,6 +462,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
                     }
                     var state = item is Array array ? new object[] { array.Clone() } : FieldsOf(item.GetType()).Select(f => f.GetValue(item)).ToArray();
                     _states.Add(item, state);
+                    captured.Add(item);
                     if (item.GetType() is { IsGenericType: true } type && type.GetGenericTypeDefinition() == typeof(Dictionary<,>))
                     {
                         var entries = ((IDictionary)item).GetEnumerator();
@@ -437,7 +485,7 @@ namespace Welletec.Polynom.Wrapper.Common.Extensions.Model
                 {
                     foreach (var (key, value) in Entries(table))
                     {
-                        if (!_states.ContainsKey(key))
+                        if (!captured.Contains(key))
                         {
                             continue;
                         }

@@ -139,9 +139,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Catalogization
 
         // A catalog's security has no parent; a group's rights follow those of the node above.
         private StructureSecurity _security;
-        protected StructureSecurity NodeSecurity => _security ??= SuperNode == null
+        protected StructureSecurity NodeSecurity => Registry.MadeOnRead(this, ref _security, () => SuperNode == null
             ? new CatalogSecurity(Registry, (ICatalogWithSecurity)this)
-            : new GroupSecurity(Registry, (IGroupWithSecurity)this, () => SuperNode);
+            : new GroupSecurity(Registry, (IGroupWithSecurity)this, () => SuperNode));
         protected StructureSecurity CreatedSecurity => _security;
 
         // The node's concept appointing once a concept call made it; null before.

@@ -95,9 +95,9 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnerPr
         public bool IsOwn => Qualifier is IPropertyDefinition;
         public bool IsLinked => ContractPropertySource?.IsLinked ?? false;
         public bool IgnoreEvents => false;
-        public ILinkedPropertyInfo LinkedPropertyInfo => IsLinked ? _linked ??= new LinkedPropertyInfo(Registry, this) : null;
+        public ILinkedPropertyInfo LinkedPropertyInfo => IsLinked ? Registry.MadeOnRead(this, ref _linked, () => new LinkedPropertyInfo(Registry, this)) : null;
         private LinkedPropertyInfo _linked;
-        public IEvaluationPropertyInfo EvaluationPropertyInfo => _evaluation ??= new EvaluationPropertyInfo(Registry, this);
+        public IEvaluationPropertyInfo EvaluationPropertyInfo => Registry.MadeOnRead(this, ref _evaluation, () => new EvaluationPropertyInfo(Registry, this));
         private EvaluationPropertyInfo _evaluation;
 
         public void Assign(IPropertyValueProxy propertyValueProxy, IMeasureUnit measureUnit = null) =>

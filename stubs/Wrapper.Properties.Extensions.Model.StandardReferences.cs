@@ -371,7 +371,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _all.Remove(this);
         }
 
-        public IReferenceSecurity Security => _security ??= new ReferenceSecurity(Registry, this);
+        public IReferenceSecurity Security => Registry.MadeOnRead(this, ref _security, () => new ReferenceSecurity(Registry, this));
         private ReferenceSecurity _security;
 
         IPropertyOwnerScope IPropertyOwnerScope.Except(IPropertyOwnerScope scope) => ScopeOperations.Except(this, scope);
@@ -425,7 +425,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             _reference.RemoveCatalog(this);
         }
 
-        public ICatalogSecurity Security => _security ??= new CatalogSecurity(Registry, this);
+        public ICatalogSecurity Security => Registry.MadeOnRead(this, ref _security, () => new CatalogSecurity(Registry, this));
         private CatalogSecurity _security;
         IStructureSecurity IStructureItemWithSecurity.Security => Security;
         public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);
@@ -716,7 +716,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReference
             Detach();
         }
 
-        public IGroupSecurity Security => _security ??= new GroupSecurity(Registry, this, () => (IStructureItemWithSecurity)_parentGroup ?? _catalog);
+        public IGroupSecurity Security => Registry.MadeOnRead(this, ref _security, () => new GroupSecurity(Registry, this, () => (IStructureItemWithSecurity)_parentGroup ?? _catalog));
         private GroupSecurity _security;
         IStructureSecurity IStructureItemWithSecurity.Security => Security;
         public IModelCollection<IStructureItemWithSecurity> ChildrenSecuritableStructureItems => new ModelCollection<IStructureItemWithSecurity>(SubscriptionsManager, Groups);

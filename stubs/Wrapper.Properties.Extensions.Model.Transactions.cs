@@ -84,6 +84,10 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Transactions
             _transactions.Push(transaction);
             _undoSteps.Push(new List<Action>());
             _snapshots.Push(Store?.TakeSnapshot());
+            if (Store != null)
+            {
+                Store.OpenSnapshots = () => _snapshots;
+            }
             return transaction;
         }
 

@@ -88,6 +88,22 @@ public class TransactionsTests
         Assert.False(role.IsAlive());
         Assert.DoesNotContain(role, security.AllRoles);
         Assert.Equal("old@mail", user.Email);
+
+        // A security first read in a rolled-back transaction lives on as the item's own; a right added through it is taken back.
+        var designers = security.CreateRole("Designers");
+        var screws = reference.CreateCatalog("Screws");
+        transaction = objects.StartTransaction();
+        var catalogSecurity = catalog.Security;
+        transaction.Rollback();
+        catalogSecurity.AddRightAsync(designers).Execute();
+        Assert.Single(catalog.Security.Rights);
+        Assert.Single(group.Security.Rights);
+        transaction = objects.StartTransaction();
+        var screwsSecurity = screws.Security;
+        screwsSecurity.AddRightAsync(designers).Execute();
+        transaction.Rollback();
+        Assert.Same(screwsSecurity, screws.Security);
+        Assert.Empty(screws.Security.Rights);
     }
 
     [Fact]
