@@ -112,6 +112,16 @@ namespace Welletec.Polynom.Wrapper.Measurements.Extensions.Model
                 {
                     throw new WrappersException("The basic unit must be a unit of the same measure entity.");
                 }
+                if (value != null && _basicUnit != null && value != _basicUnit)
+                {
+                    // The factors and offsets of the units count from the basic unit: they count anew from the new one.
+                    var (factor, offset) = (value.FromBasicFactor, value.FromBasicOffset);
+                    foreach (var unit in _units)
+                    {
+                        unit.FromBasicOffset -= unit.FromBasicFactor * offset / factor;
+                        unit.FromBasicFactor /= factor;
+                    }
+                }
                 _basicUnit = value;
                 Changed(nameof(BasicUnit));
             }

@@ -40,6 +40,10 @@ public class MeasurementsTests
         temperature.BasicUnit = kelvin;
         Assert.True(kelvin.IsBasic);
         Assert.False(celsius.IsBasic);
+        // The units count from the new basic unit; conversions between them stay as they were.
+        Assert.Equal((1, 0), (kelvin.FromBasicFactor, kelvin.FromBasicOffset));
+        Assert.Equal(100, celsius.ConvertFromBasicUnit(373.15), 9);
+        Assert.Equal(212, celsius.ConvertTo(fahrenheit, 100), 9);
     }
 
     [Fact]
