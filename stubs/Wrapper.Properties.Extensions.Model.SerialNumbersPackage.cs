@@ -40,9 +40,15 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.SerialNumbersPack
             _scope = scope;
         }
 
-        // The scope gives, for each number, what the owners that count together share (null: the whole store, the vault).
-        public static OwnerSerialNumbers Of(ISerialNumberOwner owner, Func<SerialNumberFlags, object> scope) =>
-            Numbers.GetValue(owner, o => new OwnerSerialNumbers((ModelObject)o, scope));
+        // The numbers count within the owner group's reference, catalog and the group itself (the vault: the whole store).
+        public static OwnerSerialNumbers Of(ISerialNumberOwner owner, Func<(object Reference, object Catalog, object Group)> ownerGroup) =>
+            Numbers.GetValue(owner, o => new OwnerSerialNumbers((ModelObject)o, flag => flag switch
+            {
+                SerialNumberFlags.ModReference => ownerGroup().Reference,
+                SerialNumberFlags.ModCatalog => ownerGroup().Catalog,
+                SerialNumberFlags.ModGroup => ownerGroup().Group,
+                _ => null
+            }));
 
         public ISerialNumberOwner SerialNumberOwner { get; }
         public int VaultNumber => Get(SerialNumberFlags.ModVault);

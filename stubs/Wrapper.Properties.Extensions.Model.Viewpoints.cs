@@ -297,14 +297,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Viewpoints
         IModelCollection<IOwnerScope> IPropertyOwner.Scopes => ScopesHoldingOwner.Of(this);
         IModelCollection<IOwnerFormula> IPropertyOwner.OwnerFormulaData => OwnerFormula.Of(this);
         IPropertyValueOwnerData IPropertyValueOwner.Data => new PropertyValueOwnerData(CoreObjectIdentifier.Create(this));
-        // The numbers count within the viewpoint's reference, viewpoint catalog and owner group.
-        private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, flag => flag switch
-        {
-            SerialNumberFlags.ModReference => _ownerGroup?.StructureItemReference,
-            SerialNumberFlags.ModCatalog => _ownerGroup?.ParentCatalog,
-            SerialNumberFlags.ModGroup => _ownerGroup,
-            _ => null
-        });
+        private OwnerSerialNumbers Numbers => OwnerSerialNumbers.Of(this, () => (_ownerGroup?.StructureItemReference, _ownerGroup?.ParentCatalog, _ownerGroup));
         ISerialNumbers ISerialNumberOwner.SerialNumbers => Numbers;
         void ISerialNumberOwner.SetSerialNumber(SerialNumberFlags flag, int value) => Numbers.Set(flag, value);
         void ISerialNumberOwner.SetSerialNumbers(SerialNumberFlags flags) => Numbers.SetNext(flags);

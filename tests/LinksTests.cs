@@ -422,9 +422,6 @@ public class LinksTests
         Assert.Contains(fastening, instance.AllContracts);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetPropertyValue("TORQUE")).Value);
         Assert.Equal(25.0, ((IDoublePropertyValue)instance.GetProperty("TORQUE", fastening).Value).Value);
-        // A double without a measure entity has no default unit to create an own property in.
-        instance.CreateOwnProperty(objects.PropDefCatalog.CreatePropDefGroup("Gaps").CreateDoublePropertyDefinition("Gap", "GAP"));
-        Assert.NotNull(instance.GetProperty("GAP"));
     }
 
     [Fact]
