@@ -116,8 +116,6 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         private readonly OwnersTableCollection<ITableRow> _visibleRows;
         private readonly OwnersTableCollection<IPropertyQualifier> _defaultColumnsPropertyQualifiers;
         private readonly List<OwnersTableRow> _rows = new List<OwnersTableRow>();
-        private readonly List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> _subscribedValues =
-            new List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>>();
 
         public Table(IPropertiesModelRegistry registry, ISubscriptionsManager subscriptionsManager, IOwnersTableRowSource rowSource,
             IOwnersTableColumnSource columnSource, ICheckProtectionCallback checkProtectionCallback)
@@ -195,14 +193,13 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public void Reset()
         {
             _rows.Clear();
-            _subscribedValues.Clear();
             _visibleRows.Assign(Enumerable.Empty<ITableRow>());
             Initialized = false;
         }
 
+        // Refresh reads the owners' current values, so the values handed in here need not be kept.
         public void Subscribe(List<Dictionary<IPropertyValueOwnerData, Tuple<IPropertyOwner, Dictionary<IPropertyQualifier, IAssignedPropValue>>>> propertyValues)
         {
-            _subscribedValues.AddRange(propertyValues);
         }
 
         private IEnumerable<ITableRow> Sort(IEnumerable<OwnersTableRow> rows)

@@ -403,7 +403,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             PropertyDefinitionType.DateTime => typeof(DateTimeComparisonOperation),
             PropertyDefinitionType.Image => typeof(ImageComparisonOperation),
             PropertyDefinitionType.Enum => typeof(EnumComparisonOperation),
-            PropertyDefinitionType.ENumSet or PropertyDefinitionType.Set => typeof(SetComparisonOperation),
+            PropertyDefinitionType.Set => typeof(SetComparisonOperation),
             PropertyDefinitionType.Binary => typeof(BinaryComparisonOperation),
             PropertyDefinitionType.Guid => typeof(GuidComparisonOperation),
             PropertyDefinitionType.EnumBool => typeof(Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumWithDescription.EnumBoolComparisonOperation),
@@ -416,7 +416,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
         public static bool Passes(PropertyDefinitionType type, int operation, int options, PropertyValueProxy own, PropertyValueProxy wanted)
         {
             var name = Enum.GetName(OperationsOf(type), operation);
-            var caseSensitive = (type is PropertyDefinitionType.String or PropertyDefinitionType.Rtf or PropertyDefinitionType.Enum or PropertyDefinitionType.ENumSet
+            var caseSensitive = (type is PropertyDefinitionType.String or PropertyDefinitionType.Rtf or PropertyDefinitionType.Enum
                 or PropertyDefinitionType.Set) && (options & 1) != 0;
             var comparison = caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
             var ownText = TextOf(own);
@@ -691,7 +691,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search
             PropertyDefinitionType.Optic => PropertyDefinitionMixedComparisonType.Optical,
             PropertyDefinitionType.Table => PropertyDefinitionMixedComparisonType.Table,
             PropertyDefinitionType.String or PropertyDefinitionType.Rtf => PropertyDefinitionMixedComparisonType.Text,
-            PropertyDefinitionType.Enum or PropertyDefinitionType.EnumString or PropertyDefinitionType.Set or PropertyDefinitionType.ENumSet => PropertyDefinitionMixedComparisonType.TextBased,
+            PropertyDefinitionType.Enum or PropertyDefinitionType.EnumString or PropertyDefinitionType.Set => PropertyDefinitionMixedComparisonType.TextBased,
             _ => PropertyDefinitionMixedComparisonType.None
         };
 
