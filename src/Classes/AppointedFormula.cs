@@ -113,12 +113,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				return _factory.Create(WrapperAppointedFormula.Formula) as IFormula;
 			}
 			// Compares the wrapped model formulas, not the API wrappers, so two different wrappers
-			// over the same formula count as no change. Reading this.Formula.WrapperFormula throws
-			// if the current formula is null or the factory returns a non-IFormula. Assigning null
+			// over the same formula count as no change. A null current formula counts as null; otherwise
+			// reading this.Formula.WrapperFormula throws if the factory returns a non-IFormula. Assigning null
 			// passes null on as the new formula.
 			set
 			{
-				var _oldValue = this.Formula.WrapperFormula;
+				var _oldValue = WrapperAppointedFormula.Formula == null ? null : this.Formula.WrapperFormula;
 				var _newValue = value?.WrapperFormula;
 				if (!Equals(_oldValue, _newValue))
 				{

@@ -176,7 +176,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             var formulaTargetQualifier = appointedFormula.FormulaTargetQualifier;
             var targetName = formulaTargetQualifier.DisplayName;
             var contractName = formulaTargetQualifier.Contract.Name;
-            var oldFormulaName = oldFormula.Name;
+            var oldFormulaName = oldFormula?.Name;
             var newFormulaName = newFormula.Name;
             var referenceId = GetReference(catalog).Id;
             try

@@ -420,7 +420,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             var objectId = documentGroup.ObjectId;
             var typeId = documentGroup.TypeId;
             var referenceId = GetReferenceId(documentGroup);
-            var oldFormulaName = oldFormula.Name;
+            var oldFormulaName = oldFormula?.Name;
             var newFormulaName = newFormula.Name;
             try
             {

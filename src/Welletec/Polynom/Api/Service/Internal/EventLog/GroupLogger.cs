@@ -762,7 +762,7 @@ public class GroupLogger : BaseGroupLogger
         int elementId = group.ObjectId;
         var elementTypeId = group.TypeId;
         var groupId = GetReferenceId(group);
-        var oldFormulaName = oldFormula.Name;
+        var oldFormulaName = oldFormula?.Name;
         var newFormulaName = newFormula.Name;
         try
         {

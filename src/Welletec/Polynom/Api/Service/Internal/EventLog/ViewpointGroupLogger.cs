@@ -387,7 +387,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             var vpgId = viewpointGroup.ObjectId;
             var vpgTypeId = viewpointGroup.TypeId;
             var referenceId = GetReferenceId(viewpointGroup);
-            var oldFormulaName = ((IAbleToHaveChangeableName) oldFormula).Name;
+            var oldFormulaName = ((IAbleToHaveChangeableName) oldFormula)?.Name;
             var newFormulaName = ((IAbleToHaveChangeableName) newFormula).Name;
             try
             {
