@@ -585,7 +585,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     linkDefinition.MoveTo(newCatalogNode);
                 },
                 WrapperLinkDefinition,
-                currentLinkDefGroup.WrapperLinkDefGroup,
+                currentLinkDefGroup?.WrapperLinkDefGroup,
                 destinationLinkDefGroup?.WrapperLinkDefGroup);
         }
 

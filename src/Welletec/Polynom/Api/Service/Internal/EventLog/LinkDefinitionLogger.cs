@@ -191,7 +191,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
             // All three names are captured first, so the record shows the names as they were
             // before the move and the action's side effects do not affect it.
             string linkDefinitionName = linkDefinition.Name;
-            string oldOwnerName = oldOwner.Name;
+            string oldOwnerName = oldOwner?.Name;
             string newOwnerName = newOwner.Name;
             try
             {
