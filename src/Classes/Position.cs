@@ -143,10 +143,6 @@ internal class Position : SecurityElement, IPosition
             WrapperPosition,
             ((IAbleToHaveChangeableName)oldDepartment)?.Name,
             ((IAbleToHaveChangeableName)newDepartment)?.Name);
-
-        // After the logger call the move is also called directly on the model, so the model's
-        // MoveTo runs here even when the logger already invoked the callback.
-        WrapperPosition.MoveTo(destinationDepartment?.WrapperDepartment);
     }
 
     #region Users Collection
