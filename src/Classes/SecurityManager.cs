@@ -402,23 +402,32 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 var userObjectSpace = Registry.OrmRegistry.CreateObjectSpace(userDriver,
                     Registry.CoreObjectManager.ModelManager);
 
-                // The user object space is put in exclusive mode and is not ended or disposed in
-                // this method.
-                userObjectSpace.BeginExclusiveMode();
-                // Users are read from the registry's security model, not from userObjectSpace.
-                foreach (var user in Registry.PropertiesModelRegistry.SecurityModelRegistry.AllUsers)
-                    userAccountList.Add(new UserAccount
-                    {
-                        IntegratedSecurity = user.IsWindowsAutorization,
-                        PasswordHash = new PasswordHash(user.PasswordSalt,
-                            (PasswordHashAlgorithmType)user.PasswordAlgorithm, user.PasswordIterationsCount)
+                // The user object space is put in exclusive mode; it is ended and released, together
+                // with its driver, before this method returns.
+                try
+                {
+                    userObjectSpace.BeginExclusiveMode();
+                    // Users are read from the registry's security model, not from userObjectSpace.
+                    foreach (var user in Registry.PropertiesModelRegistry.SecurityModelRegistry.AllUsers)
+                        userAccountList.Add(new UserAccount
                         {
-                            Hash = user.PasswordHash
-                        },
-                        UserName = user.Login
-                    });
-                // Materialized to an array so the result no longer depends on the object spaces.
-                return userAccountList.ToArray();
+                            IntegratedSecurity = user.IsWindowsAutorization,
+                            PasswordHash = new PasswordHash(user.PasswordSalt,
+                                (PasswordHashAlgorithmType)user.PasswordAlgorithm, user.PasswordIterationsCount)
+                            {
+                                Hash = user.PasswordHash
+                            },
+                            UserName = user.Login
+                        });
+                    // Materialized to an array so the result no longer depends on the object spaces.
+                    return userAccountList.ToArray();
+                }
+                finally
+                {
+                    userObjectSpace.EndExclusiveMode();
+                    (userObjectSpace as IDisposable)?.Dispose();
+                    (userDriver as IDisposable)?.Dispose();
+                }
             }
             finally
             {
