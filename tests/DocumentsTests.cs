@@ -184,8 +184,8 @@ public class DocumentsTests
         var viewpoint = models.CreateViewpoint("Gearbox 3D");
         viewpoint.LinkElement(reference.CreateCatalog("Fasteners").CreateGroup("Bolts").CreateElement("M8x40"));
         Assert.Empty(viewpoint.CopyTo(models, "Plain copy").Elements);
-        // The viewpoint's copying options are taken one at a time: a combination is refused.
-        Assert.Throws<ArgumentOutOfRangeException>(() => viewpoint.CopyTo(models, "Full copy", ClassificationItemCopyingOptions.ViewpointElements | ClassificationItemCopyingOptions.Files));
+        // The viewpoint's copying options are translated flag by flag: a combination is taken whole.
+        Assert.Single(viewpoint.CopyTo(models, "Full copy", ClassificationItemCopyingOptions.ViewpointElements | ClassificationItemCopyingOptions.Files).Elements);
     }
 
     [Fact]
