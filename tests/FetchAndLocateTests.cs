@@ -94,6 +94,9 @@ public class FetchAndLocateTests
         Assert.Equal(new[] { pump, pump }, objects.GetObjects<IConcept>(new[] { "P", "", "X", "P" }));
         Assert.Null(objects.Get(ApiObjectIdentifier.Empty));
         Assert.Null(objects.Get<IConcept>(goneIdentifier));
+        Assert.Same(pump, objects.Get(ApiObjectIdentifier.Parse(pump.Identifier.ToString())));
+        Assert.False(ApiObjectIdentifier.TryParse("Concept:x:1", out var unread));
+        Assert.Equal(ApiObjectIdentifier.Empty, unread);
     }
 
     [Fact]

@@ -69,15 +69,19 @@ public readonly struct ApiObjectIdentifier : IEquatable<ApiObjectIdentifier>
             return false;
         }
 
-        // Non-numeric parts make int.Parse throw instead of returning false.
-        identifier = new ApiObjectIdentifier((ObjectType) int.Parse(parts[1]), int.Parse(parts[2]));
+        // Non-numeric parts return false with Empty.
+        if (!int.TryParse(parts[1], out var typeNumber) || !int.TryParse(parts[2], out var objectId))
+        {
+            return false;
+        }
+
+        identifier = new ApiObjectIdentifier((ObjectType) typeNumber, objectId);
         return true;
     }
     
     public static ApiObjectIdentifier Parse(string id)
     {
-        // An invalid string yields Empty instead of throwing, except where TryParse's own parsing
-        // throws.
+        // An invalid string yields Empty instead of throwing.
         TryParse(id, out var identifier);
         return identifier;
     }
