@@ -25,6 +25,7 @@ public class AsyncOperationsTests
         Assert.True(operation.IsDone);
         Assert.Equal(AsyncOperationState.Done, operation.OperationState);
         Assert.Equal(ObjectType.LoadFullTextIndexAsyncOperation, operation.Id.ObjectType);
+        Assert.Equal(ObjectType.LoadFullTextIndexAsyncOperation, operation.ObjectType);
         Assert.True(host.Registry.SearchEngineRegistry.Initialized);
     }
 

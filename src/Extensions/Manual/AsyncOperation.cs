@@ -24,14 +24,14 @@ public abstract class AsyncOperation<T> : ApiObject, IAsyncOperation<T> where T 
         registry)
     {
         // The id is drawn per object type, so each construction takes the next id for that type.
-        Id = new ApiObjectIdentifier(objectType, registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator
+        Identifier = new ApiObjectIdentifier(objectType, registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator
             .GetNextObjectId((int) objectType));
         // Registering in the constructor means the operation is added to the manager before the
         // derived constructor body runs.
         Registry.OperationManager.AddOperation(this);
     }
 
-    public ApiObjectIdentifier Id { get; }
+    public ApiObjectIdentifier Id => Identifier;
 
     private System.Threading.Tasks.Task _task;
 
