@@ -58,12 +58,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <returns>Хранилище.</returns>
         public IObjectSpace CreateObjectSpace(IDriver driver, IRunTimeModelManager modelManager, bool isAdministrationSession = false)
         {
-            // The session always runs in shared concurrency mode and always passes false as the
-            // last argument, whatever isAdministrationSession says.
+            // The session always runs in shared concurrency mode and passes isAdministrationSession
+            // as the last argument.
             var sessionInfo = SessionInfoFactory.Create(ConcurrencyMode.Shared);
             // Each object space gets its own new ObjectIdGenerator.
             var idGenerator = new ObjectIdGenerator();
-            return ObjectSpaceFactory.Create(driver, sessionInfo, modelManager, idGenerator, false);
+            return ObjectSpaceFactory.Create(driver, sessionInfo, modelManager, idGenerator, isAdministrationSession);
         }
 
         /// <summary>
