@@ -114,10 +114,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         {
             lock (_searchEngineLocker)
             {
-                // Fills the wrappers-data slot only once; a manager already recorded there is kept
-                // even after a newer one is loaded.
+                // Fills the wrappers-data slot when it is empty or the manager recorded there is no
+                // longer active.
                 var wrappersData = WrappersDataEx.EnsureWrappersData(_registry.CoreObjectManager, _registry.PropertiesModelRegistry);
-                if (wrappersData.FullTextManager == null)
+                if (wrappersData.FullTextManager == null || (fullTextManager != null && !wrappersData.FullTextManager.IsActive))
                 {
                     wrappersData.FullTextManager = fullTextManager;
                 }
