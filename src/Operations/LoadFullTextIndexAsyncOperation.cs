@@ -39,6 +39,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Operations
             {
                 // An existing manager is reused; otherwise one is loaded. The lock keeps two runs
                 // of this operation from loading twice.
+                if (this.Registry.SearchEngineRegistry == null)
+                {
+                    return;
+                }
+
                 manager = this.Registry.SearchEngineRegistry.FullTextManager != null ?
                     this.Registry.SearchEngineRegistry.FullTextManager : this.Registry.SearchEngineRegistry.LoadFullTextManager();
             }
