@@ -189,6 +189,25 @@ public class DocumentsTests
     }
 
     [Fact]
+    public void EvaluatingADocumentsPropertyLogsItsContractBeforeItsProperty()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flowDefinition = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(flowDefinition);
+        var drawings = objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings");
+        pump.ContractPropertySources.Single().AddAppointedFormula(drawings, objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "3"));
+        var document = drawings.CreateDocument("Gearbox");
+        document.RealizeContract(pump);
+
+        document.Evaluate();
+
+        var record = Assert.Single(objects.EventLogRoot.FindEventRecordsContainsMessage("DocumentPropertyValueEvaluating"));
+        Assert.StartsWith("DocumentPropertyValueEvaluating: \"Pump\"; Flow; Gearbox; ", record.Message);
+    }
+
+    [Fact]
     public void DocumentAndViewpointCatalogsAndGroupsAppointConceptsToTheGroupsBelow()
     {
         using var host = FullMdmHost.Open();

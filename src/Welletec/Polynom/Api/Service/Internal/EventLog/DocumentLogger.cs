@@ -191,8 +191,8 @@ public class DocumentLogger
 
     public void LogPropertyValueEvaluating(Action evaluatingAction, IConceptualProperty property, IDocument document)
     {
-        var displayPropertyName = PropertyOwnerLogger.FormatContractPart(property.Qualifier, _ownConcept);
-        var displayContractName = PropertyOwnerLogger.FormatPropertyDisplayName(property.Qualifier);
+        var displayPropertyName = PropertyOwnerLogger.FormatPropertyDisplayName(property.Qualifier);
+        var displayContractName = PropertyOwnerLogger.FormatContractPart(property.Qualifier, _ownConcept);
         var referenceId = GetReferenceId(document);
 
         try
