@@ -22,7 +22,7 @@ public class ElementFactoryLogger
 
     public IElementFactory LogCreating(Func<IElementFactory> creatingFunc, IGroup group)
     {
-        var groupId = group.StructureItemReference.Id;
+        var groupId = group.DerivedReference.Id;
         // The group name is the only readable detail logged for a factory.
         var groupName = group.Name;
 
