@@ -20,9 +20,9 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
 
         public IViewpointFactoryTable LogCreating(Func<IViewpointFactoryTable> creatingFunc, IElementFactoryTableRow elementFactoryTableRow)
         {
-            // Creation takes the reference from the group's own structure item reference, while
-            // deletion uses the parent catalog's reference.
-            var referenceId = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.StructureItemReference.Id;
+            // Creation and deletion both take the reference from the parent catalog.
+            var referenceId = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.ParentCatalog
+                .Reference.Id;
             var catalog = elementFactoryTableRow.ElementFactoryTable.ElementFactory.Group.Name;
             try
             {
