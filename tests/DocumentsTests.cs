@@ -184,8 +184,27 @@ public class DocumentsTests
         var viewpoint = models.CreateViewpoint("Gearbox 3D");
         viewpoint.LinkElement(reference.CreateCatalog("Fasteners").CreateGroup("Bolts").CreateElement("M8x40"));
         Assert.Empty(viewpoint.CopyTo(models, "Plain copy").Elements);
-        // The viewpoint's copying options are taken one at a time: a combination is refused.
-        Assert.Throws<ArgumentOutOfRangeException>(() => viewpoint.CopyTo(models, "Full copy", ClassificationItemCopyingOptions.ViewpointElements | ClassificationItemCopyingOptions.Files));
+        // The viewpoint's copying options are translated flag by flag: a combination is taken whole.
+        Assert.Single(viewpoint.CopyTo(models, "Full copy", ClassificationItemCopyingOptions.ViewpointElements | ClassificationItemCopyingOptions.Files).Elements);
+    }
+
+    [Fact]
+    public void EvaluatingADocumentsPropertyLogsItsContractBeforeItsProperty()
+    {
+        using var host = FullMdmHost.Open();
+        var objects = host.Session.Objects;
+        var flowDefinition = objects.PropDefCatalog.CreatePropDefGroup("Pump data").CreateDoublePropertyDefinition("Flow", "FLOW");
+        var pump = objects.CreateConcept("Pump", "PMP");
+        pump.CreatePropertySource(flowDefinition);
+        var drawings = objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings");
+        pump.ContractPropertySources.Single().AddAppointedFormula(drawings, objects.FormulaCatalog.CreateFormulaGroup("Pumps").CreateFormula("Flow", "3"));
+        var document = drawings.CreateDocument("Gearbox");
+        document.RealizeContract(pump);
+
+        document.Evaluate();
+
+        var record = Assert.Single(objects.EventLogRoot.FindEventRecordsContainsMessage("DocumentPropertyValueEvaluating"));
+        Assert.StartsWith("DocumentPropertyValueEvaluating: \"Pump\"; Flow; Gearbox; ", record.Message);
     }
 
     [Fact]
