@@ -20,10 +20,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm
         private const string cShortLoc = "SHORTLOC:";
 
         /// <summary>
-        /// Значения параметров, которые в библиотеке ошибочно заканчивались пробелом (NOVA_21698).
+        /// Значения параметров, которые в библиотеке ошибочно заканчивались пробелом.
         /// The affected values are not known to this project, so none is listed yet.
         /// </summary>
-        private static readonly HashSet<string> description21698 = new HashSet<string>();
+        private static readonly HashSet<string> valuesWithTrailingSpace = new HashSet<string>();
 
         /// <summary>
         /// Ремонт значения параметра location из библиотеки
@@ -42,8 +42,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm
 
             // The repairs run one after another on the same value.
             string vLocation = aLocation;
-            NOVA_21698(ref vLocation);
-            NOVA_23191(ref vLocation);
+            RepairTrailingSpace(ref vLocation);
+            RepairMissingFrontView(ref vLocation);
             return vLocation;
         }
 
@@ -71,7 +71,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
         /// </summary>
         /// <param name="aLocation">Строка с текущим значением</param>
         /// <returns>false - значение корректировать не нужно, true - был выполнен ремонт</returns>
-        private static bool NOVA_21698(ref string aLocation)
+        private static bool RepairTrailingSpace(ref string aLocation)
         {
 
             List<string> vParams = new List<string>();
@@ -92,15 +92,14 @@ namespace Welletec.Polynom.Wrapper.FullMdm
             // cPart is checked before cShortLoc, so a value containing both is treated as cPart.
             if (aLocation.IndexOf(cPart) > -1)
             {
-                // Assumes the path starts at index 5, right after the macro, and runs up to the
-                // bracket.
-                vLocPath = aLocation.Substring(5, vBracketPos - 5);
+                // Assumes the path starts right after the macro and runs up to the bracket.
+                vLocPath = aLocation.Substring(cPart.Length, vBracketPos - cPart.Length);
                 vLocMacro = cPart;
             }
             else if (aLocation.IndexOf(cShortLoc) > -1)
             {
-                // Assumes the path starts at index 9 in the short form.
-                vLocPath = aLocation.Substring(9, vBracketPos - 9);
+                // Assumes the path starts right after the macro in the short form.
+                vLocPath = aLocation.Substring(cShortLoc.Length, vBracketPos - cShortLoc.Length);
                 vLocMacro = cShortLoc;
             }
 
@@ -109,12 +108,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm
             {
                
                 // Only a single trailing space is removed, and the shortened value is kept only
-                // when it appears in description21698. Any other value keeps its space.
+                // when it appears in valuesWithTrailingSpace. Any other value keeps its space.
                 if (vParams[i].EndsWith(' '))
                 {
                     string vNew = vParams[i].Remove(vParams[i].Length - 1);
                     // производим проверку
-                    if (description21698.Contains(vNew))
+                    if (valuesWithTrailingSpace.Contains(vNew))
                     {
                         // значение необходимо отремонтировать
                         vParams[i] = vNew;
@@ -145,7 +144,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
         /// </summary>
         /// <param name="aLocation">Строка с текущим значением</param>
         /// <returns>false - значение корректировать не нужно, true - был выполнен ремонт</returns>
-        private static bool NOVA_23191(ref string aLocation)
+        private static bool RepairMissingFrontView(ref string aLocation)
         {
 
             List<string> vParams = new List<string>();
@@ -165,12 +164,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm
 
             if (aLocation.IndexOf(cPart) > -1)
             {
-                vLocPath = aLocation.Substring(5, vBracketPos - 5);
+                vLocPath = aLocation.Substring(cPart.Length, vBracketPos - cPart.Length);
                 vLocMacro = cPart;
             }
             else if (aLocation.IndexOf(cShortLoc) > -1)
             {
-                vLocPath = aLocation.Substring(9, vBracketPos - 9);
+                vLocPath = aLocation.Substring(cShortLoc.Length, vBracketPos - cShortLoc.Length);
                 vLocMacro = cShortLoc;
             }
 
@@ -191,7 +190,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm
                 vListString = vListString + vParams[i] + ";";
             }
 
-            // The same rebuild as in NOVA_21698. For example, "Упрощенный;X" becomes
+            // The same rebuild as in RepairTrailingSpace. For example, "Упрощенный;X" becomes
             // "[Спереди;Упрощенный;X]".
             aLocation = vLocMacro + vLocPath + "[" + vListString + vParams[vParams.Count - 1] + "]";
 
