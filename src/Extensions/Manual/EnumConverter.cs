@@ -11,8 +11,8 @@ using CopyingOptions = Welletec.Polynom.Wrapper.Common.Extensions.Model.Catalogi
 using ClassificationCopyingOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationCopyingOptions;
 using CoreCopyingOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.ClassificationItemCopyingOptions;
 using ClassificationItemCopyingOptions = Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationItemCopyingOptions;
-using ClassificationTreeOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ClassificationTreeOptions;
-using CoreClassificationTreeOptions =  Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions;
+using CoreClassificationTreeOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.TreeView.ClassificationTreeOptions;
+using ClassificationTreeOptions =  Welletec.Polynom.Wrapper.FullMdm.Enums.ClassificationTreeOptions;
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 {
@@ -389,50 +389,50 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// not checked below is dropped without error, unlike the switch-based converters, which
         /// throw.
         /// </summary>
-        public static CoreClassificationTreeOptions ToClassificationTreeOptions(this ClassificationTreeOptions coreOptions)
+        public static ClassificationTreeOptions ToClassificationTreeOptions(this CoreClassificationTreeOptions coreOptions)
         {
             // Each HasFlag check is true only when every bit of the tested flag is present. If a
             // flag were defined as zero, its check would pass for every input.
-            CoreClassificationTreeOptions res = CoreClassificationTreeOptions.None;
+            ClassificationTreeOptions res = ClassificationTreeOptions.None;
             
-            if (coreOptions.HasFlag(ClassificationTreeOptions.Elements))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.Elements))
             {
-                res |= CoreClassificationTreeOptions.ShowElements;
+                res |= ClassificationTreeOptions.ShowElements;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.OnlyEntries))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.OnlyEntries))
             {
-                res |= CoreClassificationTreeOptions.ShowOnlyEntries;
+                res |= ClassificationTreeOptions.ShowOnlyEntries;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.DocumentsCatalog))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.DocumentsCatalog))
             {
-                res |= CoreClassificationTreeOptions.ShowDocumentCatalog;
+                res |= ClassificationTreeOptions.ShowDocumentCatalog;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.OnlyDocumentsCatalog))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.OnlyDocumentsCatalog))
             {
-                res |= CoreClassificationTreeOptions.ShowOnlyDocumentCatalog;
+                res |= ClassificationTreeOptions.ShowOnlyDocumentCatalog;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.Documents))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.Documents))
             {
-                res |= CoreClassificationTreeOptions.ShowDocuments;
+                res |= ClassificationTreeOptions.ShowDocuments;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.Files))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.Files))
             {
-                res |= CoreClassificationTreeOptions.ShowFiles;
+                res |= ClassificationTreeOptions.ShowFiles;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.ViewpointsCatalog))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.ViewpointsCatalog))
             {
-                res |= CoreClassificationTreeOptions.ShowViewpointCatalog;
+                res |= ClassificationTreeOptions.ShowViewpointCatalog;
             }
 
-            if (coreOptions.HasFlag(ClassificationTreeOptions.Viewpoints))
+            if (coreOptions.HasFlag(CoreClassificationTreeOptions.Viewpoints))
             {
-                res |= CoreClassificationTreeOptions.ShowViewpoints;
+                res |= ClassificationTreeOptions.ShowViewpoints;
             }
 
             return res;
@@ -443,57 +443,57 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// checks may run in any order, because each one only ORs a bit into the result and none
         /// clears a bit.
         /// </summary>
-        public static ClassificationTreeOptions FromClassificationTreeOptions(CoreClassificationTreeOptions coreElementClassificationTreeOptions)
+        public static CoreClassificationTreeOptions FromClassificationTreeOptions(ClassificationTreeOptions coreElementClassificationTreeOptions)
         {
             // Starts with no bits set. An input with none of the checked flags comes back as zero;
             // no exception is thrown.
-            ClassificationTreeOptions res = (ClassificationTreeOptions) 0;
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowOnlyEntries))
+            CoreClassificationTreeOptions res = (CoreClassificationTreeOptions) 0;
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyEntries))
             {
-                res |= ClassificationTreeOptions.OnlyEntries;
+                res |= CoreClassificationTreeOptions.OnlyEntries;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowElements))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowElements))
             {
-                res |= ClassificationTreeOptions.Elements;
+                res |= CoreClassificationTreeOptions.Elements;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowDocumentCatalog))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocumentCatalog))
             {
-                res |= ClassificationTreeOptions.DocumentsCatalog;
+                res |= CoreClassificationTreeOptions.DocumentsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowDocuments))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocuments))
             {
-                res |= ClassificationTreeOptions.Documents;
+                res |= CoreClassificationTreeOptions.Documents;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowFiles))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowFiles))
             {
-                res |= ClassificationTreeOptions.Files;
+                res |= CoreClassificationTreeOptions.Files;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowOnlyDocumentCatalog))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyDocumentCatalog))
             {
-                res |= ClassificationTreeOptions.OnlyDocumentsCatalog;
+                res |= CoreClassificationTreeOptions.OnlyDocumentsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowViewpointCatalog))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpointCatalog))
             {
-                res |= ClassificationTreeOptions.ViewpointsCatalog;
+                res |= CoreClassificationTreeOptions.ViewpointsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.ShowViewpoints))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpoints))
             {
-                res |= ClassificationTreeOptions.Viewpoints;
+                res |= CoreClassificationTreeOptions.Viewpoints;
             }
 
             // A source value carrying the bits of Default also yields Elements, so Elements can
             // appear in the result even when ShowElements was not set. This makes the conversion
             // one-way for that case: converting back gives ShowElements, not Default.
-            if (coreElementClassificationTreeOptions.HasFlag(CoreClassificationTreeOptions.Default))
+            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.Default))
             {
-                res |= ClassificationTreeOptions.Elements;
+                res |= CoreClassificationTreeOptions.Elements;
             }
 
             return res;
