@@ -49,9 +49,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Every case added on one side needs its counterpart here, or a value that converted one
         /// way throws on the way back.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOperation FromTextBasedCompareOperation(TextBasedCompareOperation coreElementTextBasedCompareOperation)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOperation FromTextBasedCompareOperation(TextBasedCompareOperation apiTextBasedCompareOperation)
         {
-            switch (coreElementTextBasedCompareOperation)
+            switch (apiTextBasedCompareOperation)
             {
                 case TextBasedCompareOperation.None:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOperation.None;
@@ -74,7 +74,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case TextBasedCompareOperation.AnyValue:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOperation.AnyValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementTextBasedCompareOperation), coreElementTextBasedCompareOperation, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiTextBasedCompareOperation), apiTextBasedCompareOperation, null);
             }
         }
 
@@ -114,16 +114,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// dropped, the result starts at None, and the method never throws. A new flag has to be
         /// added to both methods to round-trip.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOptions FromTextBasedCompareOptions(TextBasedCompareOptions coreElementTextBasedCompareOptions)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOptions FromTextBasedCompareOptions(TextBasedCompareOptions apiTextBasedCompareOptions)
         {
             var result = Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOptions.None;
 
-            if (coreElementTextBasedCompareOptions.HasFlag(TextBasedCompareOptions.CaseSensitive))
+            if (apiTextBasedCompareOptions.HasFlag(TextBasedCompareOptions.CaseSensitive))
             {
                 result |= Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOptions.CaseSensitive;
             }
 
-            if (coreElementTextBasedCompareOptions.HasFlag(TextBasedCompareOptions.PartialEntry))
+            if (apiTextBasedCompareOptions.HasFlag(TextBasedCompareOptions.PartialEntry))
             {
                 result |= Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.TextBasedComparisonOptions.PartialEntry;
             }
@@ -178,9 +178,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the reverse of ToNumericBasedCompareOperation and must keep the same pairs so
         /// that both directions round-trip.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOperation FromNumericBasedCompareOperation(NumericBasedCompareOperation coreElementNumericBasedCompareOperation)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOperation FromNumericBasedCompareOperation(NumericBasedCompareOperation apiNumericBasedCompareOperation)
         {
-            switch (coreElementNumericBasedCompareOperation)
+            switch (apiNumericBasedCompareOperation)
             {
                 case NumericBasedCompareOperation.None:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOperation.None;
@@ -209,7 +209,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case NumericBasedCompareOperation.AnyValue:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOperation.AnyValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementNumericBasedCompareOperation), coreElementNumericBasedCompareOperation, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiNumericBasedCompareOperation), apiNumericBasedCompareOperation, null);
             }
         }
 
@@ -233,11 +233,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the reverse of ToNumericBasedCompareOptions. Nearest is the only flag copied
         /// back.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOptions FromNumericBasedCompareOptions(NumericBasedCompareOptions coreElementNumericBasedCompareOptions)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOptions FromNumericBasedCompareOptions(NumericBasedCompareOptions apiNumericBasedCompareOptions)
         {
             var result = Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOptions.None;
 
-            if (coreElementNumericBasedCompareOptions.HasFlag(NumericBasedCompareOptions.Nearest))
+            if (apiNumericBasedCompareOptions.HasFlag(NumericBasedCompareOptions.Nearest))
             {
                 result |= Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.NumericBasedComparisonOptions.Nearest;
             }
@@ -273,9 +273,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the reverse of ToBooleanBasedCompareOperation and must list the same five
         /// members.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOperation FromBooleanBasedCompareOperation(BooleanBasedCompareOperation coreElementBooleanBasedCompareOperation)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOperation FromBooleanBasedCompareOperation(BooleanBasedCompareOperation apiBooleanBasedCompareOperation)
         {
-            switch (coreElementBooleanBasedCompareOperation)
+            switch (apiBooleanBasedCompareOperation)
             {
                 case BooleanBasedCompareOperation.None:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOperation.None;
@@ -288,7 +288,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case BooleanBasedCompareOperation.AnyValue:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOperation.AnyValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementBooleanBasedCompareOperation), coreElementBooleanBasedCompareOperation, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiBooleanBasedCompareOperation), apiBooleanBasedCompareOperation, null);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             return result;
         }
 
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOptions FromBooleanBasedCompareOptions(BooleanBasedCompareOptions coreElementBooleanBasedCompareOptions)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOptions FromBooleanBasedCompareOptions(BooleanBasedCompareOptions apiBooleanBasedCompareOptions)
         {
             var result = Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.BooleanBasedComparisonOptions.None;
 
@@ -351,9 +351,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// This is the reverse of ToStringCompareOperation and must keep the same thirteen pairs.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOperation FromStringCompareOperation(StringCompareOperation coreElementStringCompareOperation)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOperation FromStringCompareOperation(StringCompareOperation apiStringCompareOperation)
         {
-            switch (coreElementStringCompareOperation)
+            switch (apiStringCompareOperation)
             {
                 case StringCompareOperation.None:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOperation.None;
@@ -382,7 +382,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case StringCompareOperation.AnyValue:
                     return Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOperation.AnyValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementStringCompareOperation), coreElementStringCompareOperation, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiStringCompareOperation), apiStringCompareOperation, null);
             }
         }
 
@@ -406,11 +406,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the reverse of ToStringCompareOptions. Only CaseSensitive maps back, and every
         /// other bit gives None.
         /// </summary>
-        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOptions FromStringCompareOptions(StringCompareOptions coreElementStringCompareOptions)
+        public static Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOptions FromStringCompareOptions(StringCompareOptions apiStringCompareOptions)
         {
             var result = Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOptions.None;
 
-            if (coreElementStringCompareOptions.HasFlag(StringCompareOptions.CaseSensitive))
+            if (apiStringCompareOptions.HasFlag(StringCompareOptions.CaseSensitive))
             {
                 result |= Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.StringBasedComparisonOptions.CaseSensitive;
             }

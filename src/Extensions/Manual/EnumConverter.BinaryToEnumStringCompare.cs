@@ -14,7 +14,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 			return Enums.BinaryCompareOptions.None;
 		}
 
-		public static Common.Extensions.Model.MetaInformation.BinaryComparisonOptions FromBinaryCompareOptions(Enums.BinaryCompareOptions coreElementBinaryCompareOptions)
+		public static Common.Extensions.Model.MetaInformation.BinaryComparisonOptions FromBinaryCompareOptions(Enums.BinaryCompareOptions apiBinaryCompareOptions)
 		{
 			return Common.Extensions.Model.MetaInformation.BinaryComparisonOptions.None;
 		}
@@ -121,9 +121,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// This is the inverse of ToBooleanCompareOperation, so converting a value one way and back
 		/// gives the same member for all five cases.
 		/// </summary>
-		public static Common.Extensions.Model.MetaInformation.BooleanComparisonOperation FromBooleanCompareOperation(Enums.BooleanCompareOperation coreElementBooleanCompareOperation)
+		public static Common.Extensions.Model.MetaInformation.BooleanComparisonOperation FromBooleanCompareOperation(Enums.BooleanCompareOperation apiBooleanCompareOperation)
 		{
-			switch (coreElementBooleanCompareOperation)
+			switch (apiBooleanCompareOperation)
 			{
 				case Enums.BooleanCompareOperation.None:
 					return Common.Extensions.Model.MetaInformation.BooleanComparisonOperation.None;
@@ -136,7 +136,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 				case Enums.BooleanCompareOperation.AnyValue:
 					return Common.Extensions.Model.MetaInformation.BooleanComparisonOperation.AnyValue;
 				default:
-					throw new ArgumentOutOfRangeException(nameof(coreElementBooleanCompareOperation), coreElementBooleanCompareOperation, null);
+					throw new ArgumentOutOfRangeException(nameof(apiBooleanCompareOperation), apiBooleanCompareOperation, null);
 			}
 		}
 
@@ -145,7 +145,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 			return Enums.BooleanCompareOptions.None;
 		}
 
-		public static Common.Extensions.Model.MetaInformation.BooleanComparisonOptions FromBooleanCompareOptions(Enums.BooleanCompareOptions coreElementBooleanCompareOptions)
+		public static Common.Extensions.Model.MetaInformation.BooleanComparisonOptions FromBooleanCompareOptions(Enums.BooleanCompareOptions apiBooleanCompareOptions)
 		{
 			return Common.Extensions.Model.MetaInformation.BooleanComparisonOptions.None;
 		}
@@ -177,9 +177,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// This is the inverse of ToColorCompareOperation and must cover the same five members to
 		/// keep the round trip lossless.
 		/// </summary>
-		public static Common.Extensions.Model.MetaInformation.ColorComparisonOperation FromColorCompareOperation(Enums.ColorCompareOperation coreElementColorCompareOperation)
+		public static Common.Extensions.Model.MetaInformation.ColorComparisonOperation FromColorCompareOperation(Enums.ColorCompareOperation apiColorCompareOperation)
 		{
-			switch (coreElementColorCompareOperation)
+			switch (apiColorCompareOperation)
 			{
 				case Enums.ColorCompareOperation.None:
 					return Common.Extensions.Model.MetaInformation.ColorComparisonOperation.None;
@@ -192,7 +192,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 				case Enums.ColorCompareOperation.AnyValue:
 					return Common.Extensions.Model.MetaInformation.ColorComparisonOperation.AnyValue;
 				default:
-					throw new ArgumentOutOfRangeException(nameof(coreElementColorCompareOperation), coreElementColorCompareOperation, null);
+					throw new ArgumentOutOfRangeException(nameof(apiColorCompareOperation), apiColorCompareOperation, null);
 			}
 		}
 
@@ -236,27 +236,27 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// This mirrors ToColorCompareOptions flag for flag. A flag that is added to only one of
 		/// the two methods is lost on a round trip.
 		/// </summary>
-		public static Common.Extensions.Model.MetaInformation.ColorComparisonOptions FromColorCompareOptions(Enums.ColorCompareOptions coreElementColorCompareOptions)
+		public static Common.Extensions.Model.MetaInformation.ColorComparisonOptions FromColorCompareOptions(Enums.ColorCompareOptions apiColorCompareOptions)
 		{
 			// With no flags set, the result is None.
 			var result = Common.Extensions.Model.MetaInformation.ColorComparisonOptions.None;
 
-			if (coreElementColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreRed))
+			if (apiColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreRed))
 			{
 				result |= Common.Extensions.Model.MetaInformation.ColorComparisonOptions.IgnoreRed;
 			}
 
-			if (coreElementColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreGreen))
+			if (apiColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreGreen))
 			{
 				result |= Common.Extensions.Model.MetaInformation.ColorComparisonOptions.IgnoreGreen;
 			}
 
-			if (coreElementColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreBlue))
+			if (apiColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreBlue))
 			{
 				result |= Common.Extensions.Model.MetaInformation.ColorComparisonOptions.IgnoreBlue;
 			}
 
-			if (coreElementColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreAlpha))
+			if (apiColorCompareOptions.HasFlag(Enums.ColorCompareOptions.IgnoreAlpha))
 			{
 				result |= Common.Extensions.Model.MetaInformation.ColorComparisonOptions.IgnoreAlpha;
 			}
@@ -303,9 +303,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// This is the inverse of ToDateTimeCompareOperation and covers the same nine members, so a
 		/// filter built through the interface returns to the same operation.
 		/// </summary>
-		public static Common.Extensions.Model.MetaInformation.DateTimeComparisonOperation FromDateTimeCompareOperation(Enums.DateTimeCompareOperation coreElementDateTimeCompareOperation)
+		public static Common.Extensions.Model.MetaInformation.DateTimeComparisonOperation FromDateTimeCompareOperation(Enums.DateTimeCompareOperation apiDateTimeCompareOperation)
 		{
-			switch (coreElementDateTimeCompareOperation)
+			switch (apiDateTimeCompareOperation)
 			{
 				case Enums.DateTimeCompareOperation.None:
 					return Common.Extensions.Model.MetaInformation.DateTimeComparisonOperation.None;
@@ -327,7 +327,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 					return Common.Extensions.Model.MetaInformation.DateTimeComparisonOperation.AnyValue;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(
-						coreElementDateTimeCompareOperation), coreElementDateTimeCompareOperation, null);
+						apiDateTimeCompareOperation), apiDateTimeCompareOperation, null);
 			}
 		}
 
@@ -364,22 +364,22 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
 		/// This mirrors ToDateTimeCompareOptions. Both methods have to check the same three flags,
 		/// or the settings change when they pass back and forth.
 		/// </summary>
-		public static Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions FromDateTimeCompareOptions(Enums.DateTimeCompareOptions coreElementDateTimeCompareOptions)
+		public static Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions FromDateTimeCompareOptions(Enums.DateTimeCompareOptions apiDateTimeCompareOptions)
 		{
 			// With no flags set, the result is None.
 			var result = Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions.None;
 
-			if (coreElementDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreDays))
+			if (apiDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreDays))
 			{
 				result |= Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions.IgnoreDays;
 			}
 
-			if (coreElementDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreMonths))
+			if (apiDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreMonths))
 			{
 				result |= Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions.IgnoreMonths;
 			}
 
-			if (coreElementDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreYears))
+			if (apiDateTimeCompareOptions.HasFlag(Enums.DateTimeCompareOptions.IgnoreYears))
 			{
 				result |= Common.Extensions.Model.MetaInformation.DateTimeComparisonOptions.IgnoreYears;
 			}

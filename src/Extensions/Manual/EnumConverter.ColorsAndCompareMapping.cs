@@ -19,9 +19,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// their members differently. Only this direction, into Security.UserStatus, is defined
         /// here.
         /// </summary>
-        public static Security.UserStatus FromUserStatus(this Enums.UserStatus coreElementUserStatus)
+        public static Security.UserStatus FromUserStatus(this Enums.UserStatus apiUserStatus)
         {
-            switch (coreElementUserStatus)
+            switch (apiUserStatus)
             {
                 case Enums.UserStatus.Normal:
                     return Security.UserStatus.Normal;
@@ -32,8 +32,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 default:
                     // Any value not named in the cases throws, including numbers cast in from
                     // storage. A member added to Enums.UserStatus must be added here as well.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementUserStatus),
-                        coreElementUserStatus, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiUserStatus),
+                        apiUserStatus, null);
             }
         }
 
@@ -298,9 +298,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             }
         }
 
-        public static Security.ColorTheme FromColorTheme(this ColorTheme coreElementColorTheme)
+        public static Security.ColorTheme FromColorTheme(this ColorTheme apiColorTheme)
         {
-            switch (coreElementColorTheme)
+            switch (apiColorTheme)
             {
                 case ColorTheme.Light:
                     return Security.ColorTheme.Light;
@@ -309,8 +309,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case ColorTheme.Dark:
                     return Security.ColorTheme.Dark;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementColorTheme),
-                        coreElementColorTheme, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiColorTheme),
+                        apiColorTheme, null);
             }
         }
 
@@ -339,9 +339,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// back should return the original value.
         /// </summary>
         public static Security.ColorHighlight FromColorHighlight(
-            this ColorHighlight coreElementColorHighlight)
+            this ColorHighlight apiColorHighlight)
         {
-            switch (coreElementColorHighlight)
+            switch (apiColorHighlight)
             {
                 case ColorHighlight.Blue:
                     return Security.ColorHighlight.Blue;
@@ -350,8 +350,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case ColorHighlight.Pink:
                     return Security.ColorHighlight.Pink;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementColorHighlight),
-                        coreElementColorHighlight, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiColorHighlight),
+                        apiColorHighlight, null);
             }
         }
 
@@ -380,9 +380,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// This is the inverse of ToGroupDisplayMode and throws on the same unmapped values.
         /// </summary>
         public static Security.GroupDisplayMode FromGroupDisplayMode(
-            this GroupDisplayMode coreElementGroupDisplayMode)
+            this GroupDisplayMode apiGroupDisplayMode)
         {
-            switch (coreElementGroupDisplayMode)
+            switch (apiGroupDisplayMode)
             {
                 case GroupDisplayMode.List:
                     return Security.GroupDisplayMode.List;
@@ -391,8 +391,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GroupDisplayMode.Tile:
                     return Security.GroupDisplayMode.Tile;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementGroupDisplayMode),
-                        coreElementGroupDisplayMode, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiGroupDisplayMode),
+                        apiGroupDisplayMode, null);
             }
         }
 
@@ -418,9 +418,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// This is the inverse of ToApplyColor, so the two member lists must stay identical.
         /// </summary>
-        public static Security.ApplyColor FromApplyColor(this ApplyColor coreElementApplyColor)
+        public static Security.ApplyColor FromApplyColor(this ApplyColor apiApplyColor)
         {
-            switch (coreElementApplyColor)
+            switch (apiApplyColor)
             {
                 case ApplyColor.Always:
                     return Security.ApplyColor.Always;
@@ -429,8 +429,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case ApplyColor.OnRequest:
                     return Security.ApplyColor.OnRequest;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementApplyColor),
-                        coreElementApplyColor, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiApplyColor),
+                        apiApplyColor, null);
             }
         }
     }

@@ -15,9 +15,9 @@ public static partial class EnumConverter
   /// ArgumentOutOfRangeException. A member added to either enum must get a case here, or it will
   /// throw at runtime.
   /// </summary>
-  public static DoubleComparisonOperation FromDoubleCompareOperation( DoubleCompareOperation coreElementDoubleCompareOperation )
+  public static DoubleComparisonOperation FromDoubleCompareOperation( DoubleCompareOperation apiDoubleCompareOperation )
   {
-    switch( coreElementDoubleCompareOperation )
+    switch( apiDoubleCompareOperation )
     {
       case DoubleCompareOperation.None:
         return DoubleComparisonOperation.None;
@@ -46,7 +46,7 @@ public static partial class EnumConverter
       case DoubleCompareOperation.AnyValue:
         return DoubleComparisonOperation.AnyValue;
       default:
-        throw new ArgumentOutOfRangeException( nameof( coreElementDoubleCompareOperation ), coreElementDoubleCompareOperation, null );
+        throw new ArgumentOutOfRangeException( nameof( apiDoubleCompareOperation ), apiDoubleCompareOperation, null );
     }
   }
 
@@ -68,12 +68,12 @@ public static partial class EnumConverter
     return wrapperDoubleCompareOptions;
   }
 
-  public static DoubleComparisonOptions FromDoubleCompareOptions( DoubleCompareOptions coreElementDoubleCompareOptions )
+  public static DoubleComparisonOptions FromDoubleCompareOptions( DoubleCompareOptions apiDoubleCompareOptions )
   {
     DoubleComparisonOptions wrapperDoubleCompareOptions = DoubleComparisonOptions.None;
-    if( coreElementDoubleCompareOptions.HasFlag( DoubleCompareOptions.Nearest ) )
+    if( apiDoubleCompareOptions.HasFlag( DoubleCompareOptions.Nearest ) )
       wrapperDoubleCompareOptions |= DoubleComparisonOptions.Nearest;
-    if( coreElementDoubleCompareOptions.HasFlag( DoubleCompareOptions.PartialEntry ) )
+    if( apiDoubleCompareOptions.HasFlag( DoubleCompareOptions.PartialEntry ) )
       wrapperDoubleCompareOptions |= DoubleComparisonOptions.PartialEntry;
     return wrapperDoubleCompareOptions;
   }
@@ -105,9 +105,9 @@ public static partial class EnumConverter
   /// This is the reverse of ToOpticCompareOperation and accepts the same five members. Keep both
   /// case lists identical so every value round-trips.
   /// </summary>
-  public static OpticalComparisonOperation FromOpticCompareOperation( OpticCompareOperation coreElementOpticCompareOperation )
+  public static OpticalComparisonOperation FromOpticCompareOperation( OpticCompareOperation apiOpticCompareOperation )
   {
-    switch( coreElementOpticCompareOperation )
+    switch( apiOpticCompareOperation )
     {
       case OpticCompareOperation.None:
         return OpticalComparisonOperation.None;
@@ -120,7 +120,7 @@ public static partial class EnumConverter
       case OpticCompareOperation.AnyValue:
         return OpticalComparisonOperation.AnyValue;
       default:
-        throw new ArgumentOutOfRangeException( nameof( coreElementOpticCompareOperation ), coreElementOpticCompareOperation, null );
+        throw new ArgumentOutOfRangeException( nameof( apiOpticCompareOperation ), apiOpticCompareOperation, null );
     }
   }
 
@@ -151,20 +151,20 @@ public static partial class EnumConverter
   /// This is the reverse of ToOpticCompareOptions. It must list the same six flags for round trips
   /// to keep every bit.
   /// </summary>
-  public static OpticalComparisonOptions FromOpticCompareOptions( OpticCompareOptions coreElementOpticCompareOptions )
+  public static OpticalComparisonOptions FromOpticCompareOptions( OpticCompareOptions apiOpticCompareOptions )
   {
     OpticalComparisonOptions wrapperOpticCompareOptions = OpticalComparisonOptions.None;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreAmbient ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreAmbient ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreAmbient;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreDiffuse ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreDiffuse ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreDiffuse;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreSpecular ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreSpecular ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreSpecular;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreShininess ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreShininess ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreShininess;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreTransparency ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreTransparency ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreTransparency;
-    if( coreElementOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreEmission ) )
+    if( apiOpticCompareOptions.HasFlag( OpticCompareOptions.IgnoreEmission ) )
       wrapperOpticCompareOptions |= OpticalComparisonOptions.IgnoreEmission;
     return wrapperOpticCompareOptions;
   }
@@ -213,9 +213,9 @@ public static partial class EnumConverter
   /// This is the reverse of ToRtfCompareOperation, with the same thirteen members. An operation
   /// added on only one side makes round trips throw.
   /// </summary>
-  public static StringBasedComparisonOperation FromRtfCompareOperation( RtfCompareOperation coreElementRtfCompareOperation )
+  public static StringBasedComparisonOperation FromRtfCompareOperation( RtfCompareOperation apiRtfCompareOperation )
   {
-    switch( coreElementRtfCompareOperation )
+    switch( apiRtfCompareOperation )
     {
       case RtfCompareOperation.None:
         return StringBasedComparisonOperation.None;
@@ -244,7 +244,7 @@ public static partial class EnumConverter
       case RtfCompareOperation.AnyValue:
         return StringBasedComparisonOperation.AnyValue;
       default:
-        throw new ArgumentOutOfRangeException( nameof( coreElementRtfCompareOperation ), coreElementRtfCompareOperation, null );
+        throw new ArgumentOutOfRangeException( nameof( apiRtfCompareOperation ), apiRtfCompareOperation, null );
     }
   }
 
@@ -263,10 +263,10 @@ public static partial class EnumConverter
   /// <summary>
   /// This is the reverse of ToRtfCompareOptions and keeps only CaseSensitive.
   /// </summary>
-  public static StringBasedComparisonOptions FromRtfCompareOptions( RtfCompareOptions coreElementRtfCompareOptions )
+  public static StringBasedComparisonOptions FromRtfCompareOptions( RtfCompareOptions apiRtfCompareOptions )
   {
     StringBasedComparisonOptions wrapperRtfCompareOptions = StringBasedComparisonOptions.None;
-    if( coreElementRtfCompareOptions.HasFlag( RtfCompareOptions.CaseSensitive ) )
+    if( apiRtfCompareOptions.HasFlag( RtfCompareOptions.CaseSensitive ) )
       wrapperRtfCompareOptions |= StringBasedComparisonOptions.CaseSensitive;
     return wrapperRtfCompareOptions;
   }
@@ -297,9 +297,9 @@ public static partial class EnumConverter
   /// <summary>
   /// This is the reverse of ToGuidCompareOperation. Keep both case lists the same.
   /// </summary>
-  public static GuidComparisonOperation FromGuidCompareOperation( GuidCompareOperation coreElementGuidCompareOperation )
+  public static GuidComparisonOperation FromGuidCompareOperation( GuidCompareOperation apiGuidCompareOperation )
   {
-    switch( coreElementGuidCompareOperation )
+    switch( apiGuidCompareOperation )
     {
       case GuidCompareOperation.None:
         return GuidComparisonOperation.None;
@@ -312,7 +312,7 @@ public static partial class EnumConverter
       case GuidCompareOperation.AnyValue:
         return GuidComparisonOperation.AnyValue;
       default:
-        throw new ArgumentOutOfRangeException( nameof( coreElementGuidCompareOperation ), coreElementGuidCompareOperation, null );
+        throw new ArgumentOutOfRangeException( nameof( apiGuidCompareOperation ), apiGuidCompareOperation, null );
     }
   }
 
@@ -331,7 +331,7 @@ public static partial class EnumConverter
   /// Always returns None and drops every input flag, because the wrapper defines no Guid options.
   /// This is the mirror of ToGuidCompareOptions, and both must change together if options appear.
   /// </summary>
-  public static GuidComparisonOptions FromGuidCompareOptions( GuidCompareOptions coreElementGuidCompareOptions )
+  public static GuidComparisonOptions FromGuidCompareOptions( GuidCompareOptions apiGuidCompareOptions )
   {
     // Нет опций описанных в Wrapper, поэтому просто преобразуем в None! Если опции появятся - то придется реализовывать как и для другого enum'a
     return GuidComparisonOptions.None;
@@ -363,9 +363,9 @@ public static partial class EnumConverter
   /// <summary>
   /// This is the reverse of ToEnumBoolCompareOperation. Keep both case lists the same.
   /// </summary>
-  public static EnumBoolComparisonOperation FromEnumBoolCompareOperation( EnumBoolCompareOperation coreElementEnumBoolCompareOperation )
+  public static EnumBoolComparisonOperation FromEnumBoolCompareOperation( EnumBoolCompareOperation apiEnumBoolCompareOperation )
   {
-    switch( coreElementEnumBoolCompareOperation )
+    switch( apiEnumBoolCompareOperation )
     {
       case EnumBoolCompareOperation.None:
         return EnumBoolComparisonOperation.None;
@@ -378,7 +378,7 @@ public static partial class EnumConverter
       case EnumBoolCompareOperation.AnyValue:
         return EnumBoolComparisonOperation.AnyValue;
       default:
-        throw new ArgumentOutOfRangeException( nameof( coreElementEnumBoolCompareOperation ), coreElementEnumBoolCompareOperation, null );
+        throw new ArgumentOutOfRangeException( nameof( apiEnumBoolCompareOperation ), apiEnumBoolCompareOperation, null );
     }
   }
 
@@ -396,7 +396,7 @@ public static partial class EnumConverter
   /// Always returns None whatever the input. This is the mirror of ToEnumBoolCompareOptions; keep
   /// both in step so a round trip stays lossless once options exist.
   /// </summary>
-  public static EnumBoolComparisonOptions FromEnumBoolCompareOptions( EnumBoolCompareOptions coreElementEnumBoolCompareOptions )
+  public static EnumBoolComparisonOptions FromEnumBoolCompareOptions( EnumBoolCompareOptions apiEnumBoolCompareOptions )
   {
     // Нет опций описанных в Wrapper, поэтому просто преобразуем в None! Если опции появятся - то придется реализовывать как и для другого enum'a
     return EnumBoolComparisonOptions.None;

@@ -45,9 +45,9 @@ public static partial class EnumConverter
 	/// </summary>
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumComparisonOperation FromEnumCompareOperation(
-			EnumCompareOperation coreElementEnumCompareOperation)
+			EnumCompareOperation apiEnumCompareOperation)
 	{
-		return coreElementEnumCompareOperation switch
+		return apiEnumCompareOperation switch
 		{
 			EnumCompareOperation.None => Common.Extensions.Model.MetaInformation.EnumComparisonOperation.None,
 			EnumCompareOperation.Equal => Common.Extensions.Model.MetaInformation.EnumComparisonOperation.Equal,
@@ -63,8 +63,8 @@ public static partial class EnumConverter
 				.NullValue,
 			EnumCompareOperation.AnyValue => Common.Extensions.Model.MetaInformation.EnumComparisonOperation.AnyValue,
 			EnumCompareOperation.Iso13399 => Common.Extensions.Model.MetaInformation.EnumComparisonOperation.Iso13399,
-			_ => throw new ArgumentOutOfRangeException(nameof(coreElementEnumCompareOperation),
-				coreElementEnumCompareOperation, null)
+			_ => throw new ArgumentOutOfRangeException(nameof(apiEnumCompareOperation),
+				apiEnumCompareOperation, null)
 		};
 	}
 
@@ -102,13 +102,13 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.EnumComparisonOptions
 		FromEnumCompareOptions(
-			EnumCompareOptions coreElementEnumCompareOptions)
+			EnumCompareOptions apiEnumCompareOptions)
 	{
 		// Initialize flags.
 		var flags = Common.Extensions.Model.MetaInformation.EnumComparisonOptions.None;
 
 		// Check flags.
-		if (coreElementEnumCompareOptions.HasFlag(EnumCompareOptions.CaseSensitive))
+		if (apiEnumCompareOptions.HasFlag(EnumCompareOptions.CaseSensitive))
 		{
 			flags |= Common.Extensions.Model.MetaInformation.EnumComparisonOptions.CaseSensitive;
 		}
@@ -154,9 +154,9 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.SetComparisonOperation
 		FromSetCompareOperation(
-			SetCompareOperation coreElementSetCompareOperation)
+			SetCompareOperation apiSetCompareOperation)
 	{
-		return coreElementSetCompareOperation switch
+		return apiSetCompareOperation switch
 		{
 			SetCompareOperation.None => Common.Extensions.Model.MetaInformation.SetComparisonOperation.None,
 			SetCompareOperation.Equal => Common.Extensions.Model.MetaInformation.SetComparisonOperation.Equal,
@@ -170,8 +170,8 @@ public static partial class EnumConverter
 				Common.Extensions.Model.MetaInformation.SetComparisonOperation.IsNotContained,
 			SetCompareOperation.NullValue => Common.Extensions.Model.MetaInformation.SetComparisonOperation.NullValue,
 			SetCompareOperation.AnyValue => Common.Extensions.Model.MetaInformation.SetComparisonOperation.AnyValue,
-			_ => throw new ArgumentOutOfRangeException(nameof(coreElementSetCompareOperation),
-				coreElementSetCompareOperation, null)
+			_ => throw new ArgumentOutOfRangeException(nameof(apiSetCompareOperation),
+				apiSetCompareOperation, null)
 		};
 	}
 
@@ -216,18 +216,18 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.SetComparisonOptions
 		FromSetCompareOptions(
-			SetCompareOptions coreElementSetCompareOptions)
+			SetCompareOptions apiSetCompareOptions)
 	{
 		// Initialize flags.
 		var flags = Common.Extensions.Model.MetaInformation.SetComparisonOptions.None;
 
 		// Check flags.
-		if (coreElementSetCompareOptions.HasFlag(SetCompareOptions.CaseSensitive))
+		if (apiSetCompareOptions.HasFlag(SetCompareOptions.CaseSensitive))
 		{
 			flags |= Common.Extensions.Model.MetaInformation.SetComparisonOptions.CaseSensitive;
 		}
 
-		if (coreElementSetCompareOptions.HasFlag(SetCompareOptions.PartialEntry))
+		if (apiSetCompareOptions.HasFlag(SetCompareOptions.PartialEntry))
 		{
 			flags |= Common.Extensions.Model.MetaInformation.SetComparisonOptions.PartialEntry;
 		}
@@ -265,9 +265,9 @@ public static partial class EnumConverter
 	/// </summary>
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ImageComparisonOperation
-		FromImageCompareOperation(ImageCompareOperation coreElementImageCompareOperation)
+		FromImageCompareOperation(ImageCompareOperation apiImageCompareOperation)
 	{
-		return coreElementImageCompareOperation switch
+		return apiImageCompareOperation switch
 		{
 			ImageCompareOperation.None => Common.Extensions.Model.MetaInformation.ImageComparisonOperation.None,
 			ImageCompareOperation.Equal => Common.Extensions.Model.MetaInformation.ImageComparisonOperation.Equal,
@@ -277,8 +277,8 @@ public static partial class EnumConverter
 				.NullValue,
 			ImageCompareOperation.AnyValue => Common.Extensions.Model.MetaInformation.ImageComparisonOperation
 				.AnyValue,
-			_ => throw new ArgumentOutOfRangeException(nameof(coreElementImageCompareOperation),
-				coreElementImageCompareOperation, null)
+			_ => throw new ArgumentOutOfRangeException(nameof(apiImageCompareOperation),
+				apiImageCompareOperation, null)
 		};
 	}
 
@@ -307,7 +307,7 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.ImageComparisonOptions
 		FromImageCompareOptions(
-			ImageCompareOptions coreElementImageCompareOptions)
+			ImageCompareOptions apiImageCompareOptions)
 	{
 		// Initialize flags.
 		var flags = Common.Extensions.Model.MetaInformation.ImageComparisonOptions.None;
@@ -366,9 +366,9 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IntegerComparisonOperation
 		FromIntegerCompareOperation(
-			IntegerCompareOperation coreElementIntegerCompareOperation)
+			IntegerCompareOperation apiIntegerCompareOperation)
 	{
-		return coreElementIntegerCompareOperation switch
+		return apiIntegerCompareOperation switch
 		{
 			IntegerCompareOperation.None => Common.Extensions.Model.MetaInformation.IntegerComparisonOperation.None,
 			IntegerCompareOperation.Equal => Common.Extensions.Model.MetaInformation.IntegerComparisonOperation.Equal,
@@ -393,8 +393,8 @@ public static partial class EnumConverter
 				.NullValue,
 			IntegerCompareOperation.AnyValue =>
 				Common.Extensions.Model.MetaInformation.IntegerComparisonOperation.AnyValue,
-			_ => throw new ArgumentOutOfRangeException(nameof(coreElementIntegerCompareOperation),
-				coreElementIntegerCompareOperation, null)
+			_ => throw new ArgumentOutOfRangeException(nameof(apiIntegerCompareOperation),
+				apiIntegerCompareOperation, null)
 		};
 	}
 
@@ -430,13 +430,13 @@ public static partial class EnumConverter
 	public static
 		Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.IntegerComparisonOptions
 		FromIntegerCompareOptions(
-			IntegerCompareOptions coreElementIntegerCompareOptions)
+			IntegerCompareOptions apiIntegerCompareOptions)
 	{
 		// Initialize flags.
 		var flags = Common.Extensions.Model.MetaInformation.IntegerComparisonOptions.None;
 
 		// Check flags.
-		if (coreElementIntegerCompareOptions.HasFlag(IntegerCompareOptions.Nearest))
+		if (apiIntegerCompareOptions.HasFlag(IntegerCompareOptions.Nearest))
 		{
 			flags |= Common.Extensions.Model.MetaInformation.IntegerComparisonOptions.Nearest;
 		}

@@ -38,11 +38,11 @@ public static partial class EnumConverter
     }
 
     public static EnumDoubleComparisonOperation FromEnumDoubleCompareOperation(
-        EnumDoubleCompareOperation coreElementEnumDoubleCompareOperation)
+        EnumDoubleCompareOperation apiEnumDoubleCompareOperation)
     {
         // Reverse of the mapping above, with the same arms. Both methods must list the same
         // members, or a value that converts one way will throw on the way back.
-        return coreElementEnumDoubleCompareOperation switch
+        return apiEnumDoubleCompareOperation switch
         {
             EnumDoubleCompareOperation.None => EnumDoubleComparisonOperation.None,
             EnumDoubleCompareOperation.Equal => EnumDoubleComparisonOperation.Equal,
@@ -57,8 +57,8 @@ public static partial class EnumConverter
             EnumDoubleCompareOperation.IsNotContained => EnumDoubleComparisonOperation.IsNotContained,
             EnumDoubleCompareOperation.NullValue => EnumDoubleComparisonOperation.NullValue,
             EnumDoubleCompareOperation.AnyValue => EnumDoubleComparisonOperation.AnyValue,
-            _ => throw new ArgumentOutOfRangeException(nameof(coreElementEnumDoubleCompareOperation),
-                coreElementEnumDoubleCompareOperation, null)
+            _ => throw new ArgumentOutOfRangeException(nameof(apiEnumDoubleCompareOperation),
+                apiEnumDoubleCompareOperation, null)
         };
     }
 
@@ -75,12 +75,12 @@ public static partial class EnumConverter
     }
 
     public static EnumDoubleComparisonOptions FromEnumDoubleCompareOptions(
-        EnumDoubleCompareOptions coreElementEnumDoubleCompareOptions)
+        EnumDoubleCompareOptions apiEnumDoubleCompareOptions)
     {
         var enumDoubleCompareOptions = EnumDoubleComparisonOptions.None;
         // Mirror of the conversion above. Only Nearest survives, so converting there and back
         // keeps Nearest and loses every other bit.
-        if (coreElementEnumDoubleCompareOptions.HasFlag(EnumDoubleCompareOptions.Nearest))
+        if (apiEnumDoubleCompareOptions.HasFlag(EnumDoubleCompareOptions.Nearest))
             enumDoubleCompareOptions |= EnumDoubleComparisonOptions.Nearest;
 
         return enumDoubleCompareOptions;
@@ -114,11 +114,11 @@ public static partial class EnumConverter
 
 
     public static EnumIntComparisonOperation FromEnumIntCompareOperation(
-        EnumIntCompareOperation coreElementEnumIntCompareOperation)
+        EnumIntCompareOperation apiEnumIntCompareOperation)
     {
         // Reverse of the integer mapping above. Keep the two arm lists identical so that every
         // value round-trips without throwing.
-        return coreElementEnumIntCompareOperation switch
+        return apiEnumIntCompareOperation switch
         {
             EnumIntCompareOperation.None => EnumIntComparisonOperation.None,
             EnumIntCompareOperation.Equal => EnumIntComparisonOperation.Equal,
@@ -133,8 +133,8 @@ public static partial class EnumConverter
             EnumIntCompareOperation.IsNotContained => EnumIntComparisonOperation.IsNotContained,
             EnumIntCompareOperation.NullValue => EnumIntComparisonOperation.NullValue,
             EnumIntCompareOperation.AnyValue => EnumIntComparisonOperation.AnyValue,
-            _ => throw new ArgumentOutOfRangeException(nameof(coreElementEnumIntCompareOperation),
-                coreElementEnumIntCompareOperation, null)
+            _ => throw new ArgumentOutOfRangeException(nameof(apiEnumIntCompareOperation),
+                apiEnumIntCompareOperation, null)
         };
     }
 
@@ -152,12 +152,12 @@ public static partial class EnumConverter
 
 
     public static EnumIntComparisonOptions FromEnumIntCompareOptions(
-        EnumIntCompareOptions coreElementEnumIntCompareOptions)
+        EnumIntCompareOptions apiEnumIntCompareOptions)
     {
         var enumIntCompareOptions = EnumIntComparisonOptions.None;
         // Only Nearest is carried back. A round trip through both integer option converters
         // preserves Nearest alone.
-        if (coreElementEnumIntCompareOptions.HasFlag(EnumIntCompareOptions.Nearest))
+        if (apiEnumIntCompareOptions.HasFlag(EnumIntCompareOptions.Nearest))
             enumIntCompareOptions |= EnumIntComparisonOptions.Nearest;
 
         return enumIntCompareOptions;
@@ -179,16 +179,16 @@ public static partial class EnumConverter
     }
 
     public static Properties.CompatibilityDirection FromCompatibilityDirection(
-        CompatibilityDirection coreElementCompatibilityDirection)
+        CompatibilityDirection apiCompatibilityDirection)
     {
         // Reverse of the direction mapping. Only None, Forward and Backward are accepted.
-        return coreElementCompatibilityDirection switch
+        return apiCompatibilityDirection switch
         {
             CompatibilityDirection.None => Properties.CompatibilityDirection.None,
             CompatibilityDirection.Forward => Properties.CompatibilityDirection.Forward,
             CompatibilityDirection.Backward => Properties.CompatibilityDirection.Backward,
-            _ => throw new ArgumentOutOfRangeException(nameof(coreElementCompatibilityDirection),
-                coreElementCompatibilityDirection, null)
+            _ => throw new ArgumentOutOfRangeException(nameof(apiCompatibilityDirection),
+                apiCompatibilityDirection, null)
         };
     }
 
@@ -212,17 +212,17 @@ public static partial class EnumConverter
 
     public static Properties.Extensions.Model.Concepts.TreeView.ConceptClassificationTreeOptions
         FromConceptClassificationTreeOptions(
-            ConceptClassificationTreeOptions coreElementConceptClassificationTreeOptions)
+            ConceptClassificationTreeOptions apiConceptClassificationTreeOptions)
     {
         // The result starts from None in the other layer and gains the name-and-description bit
         // only when it is set in the input.
         var classificationTreeOptions = Properties.Extensions.Model.Concepts.TreeView
             .ConceptClassificationTreeOptions.None;
-        if (coreElementConceptClassificationTreeOptions.HasFlag(ConceptClassificationTreeOptions
+        if (apiConceptClassificationTreeOptions.HasFlag(ConceptClassificationTreeOptions
                 .ShowNameAndDescription))
             classificationTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptClassificationTreeOptions.ShowNameAndDescription;
-        if (coreElementConceptClassificationTreeOptions.HasFlag(ConceptClassificationTreeOptions
+        if (apiConceptClassificationTreeOptions.HasFlag(ConceptClassificationTreeOptions
                 .ShowNameAndDescription))
             classificationTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptClassificationTreeOptions.None;
@@ -264,24 +264,24 @@ public static partial class EnumConverter
     public static
         Properties.Extensions.Model.Concepts.TreeView.ConceptPropertySourcesTreeViewOptions
         FromConceptPropertySourcesTreeOptions(
-            ConceptPropertySourcesTreeOptions coreElementConceptPropertySourcesTreeOptions)
+            ConceptPropertySourcesTreeOptions apiConceptPropertySourcesTreeOptions)
     {
         // Reverse of the property-source mapping. The same three flags are tested independently
         // and combined with bitwise OR.
         var conceptPropertySourcesTreeOptions = Properties.Extensions.Model.Concepts.TreeView
             .ConceptPropertySourcesTreeViewOptions.None;
-        if (coreElementConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions
+        if (apiConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions
                 .ShowInheritedConceptPropertySources))
             conceptPropertySourcesTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptPropertySourcesTreeViewOptions.ShowInheritedConceptPropertySources;
-        if (coreElementConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions
+        if (apiConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions
                 .ShowNestedContractPropertySources))
             conceptPropertySourcesTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptPropertySourcesTreeViewOptions.ShowNestedContractPropertySources;
-        if (coreElementConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions.AsListView))
+        if (apiConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions.AsListView))
             conceptPropertySourcesTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptPropertySourcesTreeViewOptions.AsListView;
-        if (coreElementConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions.None))
+        if (apiConceptPropertySourcesTreeOptions.HasFlag(ConceptPropertySourcesTreeOptions.None))
             conceptPropertySourcesTreeOptions |= Properties.Extensions.Model.Concepts.TreeView
                 .ConceptPropertySourcesTreeViewOptions.None;
 
@@ -305,18 +305,18 @@ public static partial class EnumConverter
     }
 
     public static Polynom.Common.Values.Double.DoubleValueKind FromDoublePropertyMode(
-        DoublePropertyMode coreElementDoublePropertyMode)
+        DoublePropertyMode apiDoublePropertyMode)
     {
         // Reverse of the value-kind mapping. Simple, Range, Tolerance and NumberInRange must stay
         // in step with the arms above, or round trips will throw.
-        return coreElementDoublePropertyMode switch
+        return apiDoublePropertyMode switch
         {
             DoublePropertyMode.Simple => Polynom.Common.Values.Double.DoubleValueKind.Simple,
             DoublePropertyMode.Range => Polynom.Common.Values.Double.DoubleValueKind.Range,
             DoublePropertyMode.Tolerance => Polynom.Common.Values.Double.DoubleValueKind.Tolerance,
             DoublePropertyMode.NumberInRange => Polynom.Common.Values.Double.DoubleValueKind.NumberInRange,
             _ => throw new ArgumentOutOfRangeException(
-                nameof(coreElementDoublePropertyMode), coreElementDoublePropertyMode, null)
+                nameof(apiDoublePropertyMode), apiDoublePropertyMode, null)
         };
     }
 }

@@ -22,9 +22,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Matching is by member name, not by numeric value, so the two enums may number their
         /// members differently. Any unlisted value throws.
         /// </summary>
-        public static CorePropertyType FromPropertyType(GateElement.PropertyType coreElementPropertyType)
+        public static CorePropertyType FromPropertyType(GateElement.PropertyType apiPropertyType)
         {
-            switch (coreElementPropertyType)
+            switch (apiPropertyType)
             {
                 case GateElement.PropertyType.Null:
                     return CorePropertyType.Null;
@@ -67,7 +67,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 default:
                     // Reached for undefined numeric values cast to the enum. It is also reached
                     // for any member added to the gate enum without a matching case here.
-                    throw new ArgumentOutOfRangeException("coreElementPropertyType", coreElementPropertyType, null);
+                    throw new ArgumentOutOfRangeException("apiPropertyType", apiPropertyType, null);
             }
         }
 
@@ -98,19 +98,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// other flags map by name. It starts from None, so untested gate bits are dropped and no
         /// input throws.
         /// </summary>
-        public static CoreScopeTreeOptions FromScopeTreeOptions(GateElement.ScopeTreeOptions coreElementScopeTreeOptions)
+        public static CoreScopeTreeOptions FromScopeTreeOptions(GateElement.ScopeTreeOptions apiScopeTreeOptions)
         {
             CoreScopeTreeOptions scopeTreeOptions = CoreScopeTreeOptions.None;
-            if (coreElementScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowMembers))
+            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowMembers))
                 scopeTreeOptions |= CoreScopeTreeOptions.IncludeChildren;
-            if (coreElementScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowCatalogs))
+            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowCatalogs))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowCatalogs;
-            if (coreElementScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowGroups))
+            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowGroups))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowGroups;
             // Default is expanded into both ShowCatalogs and IncludeChildren. A gate value
             // carrying Default therefore gets both core flags even if ShowMembers or ShowCatalogs
             // was not set on its own.
-            if (coreElementScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.Default))
+            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.Default))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowCatalogs | CoreScopeTreeOptions.IncludeChildren;
             return scopeTreeOptions;
         }
@@ -137,9 +137,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a gate tree kind to the core kind. Any value outside the three named members throws
         /// ArgumentOutOfRangeException.
         /// </summary>
-        public static CoreScopeTreeKind FromScopeTreeKind(GateElement.ScopeTreeKind coreElementScopeTreeKind)
+        public static CoreScopeTreeKind FromScopeTreeKind(GateElement.ScopeTreeKind apiScopeTreeKind)
         {
-            switch (coreElementScopeTreeKind)
+            switch (apiScopeTreeKind)
             {
                 case GateElement.ScopeTreeKind.ManagedScopes:
                     return CoreScopeTreeKind.ManagedScopes;
@@ -151,7 +151,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     // The exception carries the parameter name as a string literal and the
                     // offending value. If the parameter is renamed, this string must be changed by
                     // hand.
-                    throw new ArgumentOutOfRangeException("coreElementScopeTreeKind", coreElementScopeTreeKind, null);
+                    throw new ArgumentOutOfRangeException("apiScopeTreeKind", apiScopeTreeKind, null);
             }
         }
 
@@ -178,9 +178,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToSessionRecordsGroupResult over the same three members. Keep both switches
         /// in step when a result is added.
         /// </summary>
-        public static CoreSessionResult FromSessionRecordsGroupResult(GateElement.SessionRecordsGroupResult coreElementSessionRecordsGroupResult)
+        public static CoreSessionResult FromSessionRecordsGroupResult(GateElement.SessionRecordsGroupResult apiSessionRecordsGroupResult)
         {
-            switch (coreElementSessionRecordsGroupResult)
+            switch (apiSessionRecordsGroupResult)
             {
                 case GateElement.SessionRecordsGroupResult.Opened:
                     return CoreSessionResult.Opened;
@@ -189,7 +189,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.SessionRecordsGroupResult.Failed:
                     return CoreSessionResult.Failed;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementSessionRecordsGroupResult", coreElementSessionRecordsGroupResult, null);
+                    throw new ArgumentOutOfRangeException("apiSessionRecordsGroupResult", apiSessionRecordsGroupResult, null);
             }
         }
 
@@ -216,9 +216,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketMessageType. Any value other than None, Comment or SystemEvent
         /// throws.
         /// </summary>
-        public static CoreTicketMessageType FromTicketMessageType(GateElement.TicketMessageType coreElementTicketMessageType)
+        public static CoreTicketMessageType FromTicketMessageType(GateElement.TicketMessageType apiTicketMessageType)
         {
-            switch (coreElementTicketMessageType)
+            switch (apiTicketMessageType)
             {
                 case GateElement.TicketMessageType.None:
                     return CoreTicketMessageType.None;
@@ -227,7 +227,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.TicketMessageType.SystemEvent:
                     return CoreTicketMessageType.SystemEvent;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementTicketMessageType", coreElementTicketMessageType, null);
+                    throw new ArgumentOutOfRangeException("apiTicketMessageType", apiTicketMessageType, null);
             }
         }
 
@@ -255,9 +255,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Reverse of ToTicketNature over the same four members.
         /// </summary>
-        public static CoreTicketNature FromTicketNature(GateElement.TicketNature coreElementTicketNature)
+        public static CoreTicketNature FromTicketNature(GateElement.TicketNature apiTicketNature)
         {
-            switch (coreElementTicketNature)
+            switch (apiTicketNature)
             {
                 case GateElement.TicketNature.None:
                     return CoreTicketNature.None;
@@ -268,7 +268,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.TicketNature.Deletion:
                     return CoreTicketNature.Deletion;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementTicketNature", coreElementTicketNature, null);
+                    throw new ArgumentOutOfRangeException("apiTicketNature", apiTicketNature, null);
             }
         }
 
@@ -299,9 +299,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketPriority. An unlisted priority throws instead of being clamped to the
         /// nearest level.
         /// </summary>
-        public static CoreTicketPriority FromTicketPriority(GateElement.TicketPriority coreElementTicketPriority)
+        public static CoreTicketPriority FromTicketPriority(GateElement.TicketPriority apiTicketPriority)
         {
-            switch (coreElementTicketPriority)
+            switch (apiTicketPriority)
             {
                 case GateElement.TicketPriority.None:
                     return CoreTicketPriority.None;
@@ -314,7 +314,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.TicketPriority.Maximum:
                     return CoreTicketPriority.Maximum;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementTicketPriority", coreElementTicketPriority, null);
+                    throw new ArgumentOutOfRangeException("apiTicketPriority", apiTicketPriority, null);
             }
         }
 
@@ -349,9 +349,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketStatus. Both switches must list the same seven members for a round
         /// trip to return the starting value.
         /// </summary>
-        public static CoreTicketStatus FromTicketStatus(GateElement.TicketStatus coreElementTicketStatus)
+        public static CoreTicketStatus FromTicketStatus(GateElement.TicketStatus apiTicketStatus)
         {
-            switch (coreElementTicketStatus)
+            switch (apiTicketStatus)
             {
                 case GateElement.TicketStatus.None:
                     return CoreTicketStatus.None;
@@ -368,7 +368,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.TicketStatus.Completed:
                     return CoreTicketStatus.Completed;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementTicketStatus", coreElementTicketStatus, null);
+                    throw new ArgumentOutOfRangeException("apiTicketStatus", apiTicketStatus, null);
             }
         }
 
@@ -395,9 +395,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Reverse of ToTransactionRecordsGroupResult over Undefined, Commited and RolledBack.
         /// </summary>
-        public static CoreTransactionResult FromTransactionRecordsGroupResult(this GateElement.TransactionRecordsGroupResult coreElementTransactionRecordsGroupResult)
+        public static CoreTransactionResult FromTransactionRecordsGroupResult(this GateElement.TransactionRecordsGroupResult apiTransactionRecordsGroupResult)
         {
-            switch (coreElementTransactionRecordsGroupResult)
+            switch (apiTransactionRecordsGroupResult)
             {
                 case GateElement.TransactionRecordsGroupResult.Undefined:
                     return CoreTransactionResult.Undefined;
@@ -406,7 +406,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case GateElement.TransactionRecordsGroupResult.RolledBack:
                     return CoreTransactionResult.RolledBack;
                 default:
-                    throw new ArgumentOutOfRangeException("coreElementTransactionRecordsGroupResult", coreElementTransactionRecordsGroupResult, null);
+                    throw new ArgumentOutOfRangeException("apiTransactionRecordsGroupResult", apiTransactionRecordsGroupResult, null);
             }
         }
 
@@ -437,20 +437,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Mirror of ToTreeFilterOptions. Gate ClassIdentifier maps back to core ClassId, and
         /// untested bits are dropped rather than rejected. A None input returns None.
         /// </summary>
-        public static CoreTreeFilterOptions FromTreeFilterOptions(this GateElement.TreeFilterOptions coreElementTreeFilterOptions)
+        public static CoreTreeFilterOptions FromTreeFilterOptions(this GateElement.TreeFilterOptions apiTreeFilterOptions)
         {
             CoreTreeFilterOptions treeFilterOptions = CoreTreeFilterOptions.None;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
                 treeFilterOptions |= CoreTreeFilterOptions.Name;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Description))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Description))
                 treeFilterOptions |= CoreTreeFilterOptions.Description;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Code))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Code))
                 treeFilterOptions |= CoreTreeFilterOptions.Code;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.AbsoluteCode))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.AbsoluteCode))
                 treeFilterOptions |= CoreTreeFilterOptions.AbsoluteCode;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.ClassIdentifier))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.ClassIdentifier))
                 treeFilterOptions |= CoreTreeFilterOptions.ClassId;
-            if (coreElementTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
+            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
                 treeFilterOptions |= CoreTreeFilterOptions.Name;
             return treeFilterOptions;
         }

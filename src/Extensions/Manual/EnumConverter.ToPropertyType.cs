@@ -16,15 +16,15 @@ public static partial class EnumConverter
     /// are carried across; every other bit of the input is dropped from the result.
     /// </summary>
     public static CorePropDefClassificationTreeOptions
-        FromPropDefClassificationTreeOptions(PropDefClassificationTreeOptions coreElementPropDefClassificationTreeOptions)
+        FromPropDefClassificationTreeOptions(PropDefClassificationTreeOptions apiPropDefClassificationTreeOptions)
     {
         // Start from None so that only the flags found in the input are set in the result.
         CorePropDefClassificationTreeOptions propDefClassificationTreeOptions = CorePropDefClassificationTreeOptions.None;
-        if (coreElementPropDefClassificationTreeOptions.HasFlag(PropDefClassificationTreeOptions.ShowTablePropertyDefinitionColumns))
+        if (apiPropDefClassificationTreeOptions.HasFlag(PropDefClassificationTreeOptions.ShowTablePropertyDefinitionColumns))
         {
             propDefClassificationTreeOptions = propDefClassificationTreeOptions | CorePropDefClassificationTreeOptions.ShowTablePropertyDefinitionColumns;
         }
-        if (coreElementPropDefClassificationTreeOptions.HasFlag(PropDefClassificationTreeOptions.None))
+        if (apiPropDefClassificationTreeOptions.HasFlag(PropDefClassificationTreeOptions.None))
         {
             propDefClassificationTreeOptions = propDefClassificationTreeOptions | CorePropDefClassificationTreeOptions.None;
         }
@@ -139,94 +139,94 @@ public static partial class EnumConverter
     /// methods, or a value converted one way will lose it on the way back.
     /// </summary>
     public static CorePropertyCollectionOptions 
-        FromPropertyCollectionOptions(this PropertyCollectionOptions coreElementPropertyCollectionOptions)
+        FromPropertyCollectionOptions(this PropertyCollectionOptions apiPropertyCollectionOptions)
     {
         CorePropertyCollectionOptions propertyCollectionOptions = CorePropertyCollectionOptions.None;
         // Same rule as in the other direction: each flag is tested with HasFlag, so a multi-bit
         // member is copied only when all of its bits are set.
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.IgnorePropertyValues))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.IgnorePropertyValues))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.IgnorePropertyValues;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.IgnoreEvents))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.IgnoreEvents))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.IgnoreEvents;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.OwnProperties))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.OwnProperties))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.OwnProperties;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.WithValue))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.WithValue))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.WithValue;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.WithoutValue))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.WithoutValue))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.WithoutValue;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DisplayedForSelection))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DisplayedForSelection))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.DisplayedForSelection;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.SetBeforeApplying))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.SetBeforeApplying))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.SetBeforeApplying;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Unique))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Unique))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Unique;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Mandatory))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Mandatory))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Mandatory;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Hidden))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Hidden))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Hidden;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Indexable))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Indexable))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Indexable;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Special))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Special))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Special;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DefaultIfEmpty))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DefaultIfEmpty))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.DefaultIfEmpty;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.LinkedProperties))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.LinkedProperties))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.LinkedProperties;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.NonLinkedProperties))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.NonLinkedProperties))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.NonLinkedProperties;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicWithValue))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicWithValue))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.DynamicWithValue;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicWithoutValue))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicWithoutValue))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.DynamicWithoutValue;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicProperties))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.DynamicProperties))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.DynamicProperties;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.ConceptProperties))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.ConceptProperties))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.ConceptProperties;
         }
         // Default is checked like any other flag. If it overlaps the single flags above, OR-ing it
         // in again leaves them unchanged.
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Default))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.Default))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.Default;
         }
-        if (coreElementPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.OnlyPropertySources))
+        if (apiPropertyCollectionOptions.HasFlag(PropertyCollectionOptions.OnlyPropertySources))
         {
             propertyCollectionOptions = propertyCollectionOptions | CorePropertyCollectionOptions.OnlyPropertySources;
         }
@@ -279,9 +279,9 @@ public static partial class EnumConverter
     /// otherwise a value converts one way and throws on the way back.
     /// </summary>
     public static CorePropertyMixedComparisonType 
-        FromPropertyMixedComparisonType(this PropertyMixedComparisonType coreElementPropertyMixedComparisonType)
+        FromPropertyMixedComparisonType(this PropertyMixedComparisonType apiPropertyMixedComparisonType)
     {
-        switch (coreElementPropertyMixedComparisonType)
+        switch (apiPropertyMixedComparisonType)
         {
             case PropertyMixedComparisonType.None:
                 return CorePropertyMixedComparisonType.None;
@@ -308,7 +308,7 @@ public static partial class EnumConverter
             // Unnamed or newly added public values are rejected here with the parameter name and
             // the value, rather than being mapped to None.
             default:
-                throw new ArgumentOutOfRangeException(nameof(coreElementPropertyMixedComparisonType), coreElementPropertyMixedComparisonType, null);
+                throw new ArgumentOutOfRangeException(nameof(apiPropertyMixedComparisonType), apiPropertyMixedComparisonType, null);
         }
     }
     /// <summary>

@@ -42,17 +42,17 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CoreElementLinksTreeOptions"/> из <see cref="ElementLinksTreeOptions"/>.
         /// </summary>
-        /// <param name="coreElementElementLinksTreeOptions">Элемент типа <see cref="ElementLinksTreeOptions"/>.</param>
+        /// <param name="apiElementLinksTreeOptions">Элемент типа <see cref="ElementLinksTreeOptions"/>.</param>
         public static CoreElementLinksTreeOptions FromElementLinksTreeOptions(
-            ElementLinksTreeOptions coreElementElementLinksTreeOptions)
+            ElementLinksTreeOptions apiElementLinksTreeOptions)
         {
             // Starts from None, so an input with no recognised bits comes back as None.
             var result = CoreElementLinksTreeOptions.None;
             // Only AsListView is mapped across; other bits in the input do not reach the result.
-            if (coreElementElementLinksTreeOptions.HasFlag(ElementLinksTreeOptions.AsListView))
+            if (apiElementLinksTreeOptions.HasFlag(ElementLinksTreeOptions.AsListView))
                 result |= CoreElementLinksTreeOptions.AsListView;
 
-            if (coreElementElementLinksTreeOptions.HasFlag(ElementLinksTreeOptions.None))
+            if (apiElementLinksTreeOptions.HasFlag(ElementLinksTreeOptions.None))
                 result |= CoreElementLinksTreeOptions.None;
 
             return result;
@@ -84,12 +84,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="EventRecordTypes"/> из <see cref="EventRecordType"/>.
         /// </summary>
-        /// <param name="coreElementEventRecordType">Элемент типа <see cref="EventRecordType"/>.</param>
-        public static EventRecordTypes FromEventRecordType(this EventRecordType coreElementEventRecordType)
+        /// <param name="apiEventRecordType">Элемент типа <see cref="EventRecordType"/>.</param>
+        public static EventRecordTypes FromEventRecordType(this EventRecordType apiEventRecordType)
         {
             // This is the inverse of ToEventRecordType. Each case here needs a matching case
             // there, or a round trip will throw.
-            switch (coreElementEventRecordType)
+            switch (apiEventRecordType)
             {
                 case EventRecordType.Event:
                     return EventRecordTypes.Event;
@@ -98,8 +98,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 default:
                     // An unknown or out-of-range value throws instead of being coerced to Event or
                     // Error.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementEventRecordType),
-                        coreElementEventRecordType, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiEventRecordType),
+                        apiEventRecordType, null);
             }
         }
 
@@ -125,17 +125,17 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CoreElementFavoritesTreeOptions"/> из <see cref="FavoritesTreeOptions"/>.
         /// </summary>
-        /// <param name="coreElementFavoritesTreeOptions">Элемент типа <see cref="FavoritesTreeOptions"/>.</param>
+        /// <param name="apiFavoritesTreeOptions">Элемент типа <see cref="FavoritesTreeOptions"/>.</param>
         public static CoreElementFavoritesTreeOptions FromFavoritesTreeOptions(
-            FavoritesTreeOptions coreElementFavoritesTreeOptions)
+            FavoritesTreeOptions apiFavoritesTreeOptions)
         {
             // default(...) is the zero value of the target enum, so an input with no checked bits
             // converts to zero.
             var result = default(CoreElementFavoritesTreeOptions);
-            if (coreElementFavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites))
+            if (apiFavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites))
                 result |= CoreElementFavoritesTreeOptions.ShowCategories;
 
-            if (coreElementFavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites))
+            if (apiFavoritesTreeOptions.HasFlag(FavoritesTreeOptions.ShowFavorites))
                 result |= CoreElementFavoritesTreeOptions.ShowCategories;
 
             return result;
@@ -162,16 +162,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="FormulaTreeViewOptions"/> из <see cref="FormulaTreeOptions"/>.
         /// </summary>
-        /// <param name="coreElementFormulaTreeOptions">Элемент типа <see cref="FormulaTreeOptions"/>.</param>
+        /// <param name="apiFormulaTreeOptions">Элемент типа <see cref="FormulaTreeOptions"/>.</param>
         public static FormulaTreeViewOptions FromFormulaTreeOptions(
-            FormulaTreeOptions coreElementFormulaTreeOptions)
+            FormulaTreeOptions apiFormulaTreeOptions)
         {
             // default(...) is the zero value, so an input without ShowFormulas comes back as zero.
             var result = default(FormulaTreeViewOptions);
-            if (coreElementFormulaTreeOptions.HasFlag(FormulaTreeOptions.ShowFormulas))
+            if (apiFormulaTreeOptions.HasFlag(FormulaTreeOptions.ShowFormulas))
                 result |= FormulaTreeViewOptions.ShowCategories;
 
-            if (coreElementFormulaTreeOptions.HasFlag(FormulaTreeOptions.ShowFormulas))
+            if (apiFormulaTreeOptions.HasFlag(FormulaTreeOptions.ShowFormulas))
                 result |= FormulaTreeViewOptions.ShowCategories;
 
             return result;
@@ -201,12 +201,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CoreLinkedWithOptions"/> из <see cref="LinkedWithOptions"/>.
         /// </summary>
-        /// <param name="coreElementLinkedWithOptions">Элемент типа <see cref="LinkedWithOptions"/>.</param>
-        public static CoreLinkedWithOptions FromLinkedWithOptions(LinkedWithOptions coreElementLinkedWithOptions)
+        /// <param name="apiLinkedWithOptions">Элемент типа <see cref="LinkedWithOptions"/>.</param>
+        public static CoreLinkedWithOptions FromLinkedWithOptions(LinkedWithOptions apiLinkedWithOptions)
         {
             // This is the inverse of ToLinkedWithOptions. Keep both switches in step when a member
             // is added.
-            switch (coreElementLinkedWithOptions)
+            switch (apiLinkedWithOptions)
             {
                 case LinkedWithOptions.Any:
                     return CoreLinkedWithOptions.Any;
@@ -214,8 +214,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CoreLinkedWithOptions.All;
                 default:
                     // An unknown mode throws instead of being silently mapped to Any or All.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementLinkedWithOptions),
-                        coreElementLinkedWithOptions, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiLinkedWithOptions),
+                        apiLinkedWithOptions, null);
             }
         }
 
@@ -251,13 +251,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="LinkDefinitionEndMultiplicity"/> из <see cref="LinkEndMultiplicity"/>.
         /// </summary>
-        /// <param name="coreElementLinkEndMultiplicity">Элемент типа <see cref="LinkEndMultiplicity"/>.</param>
+        /// <param name="apiLinkEndMultiplicity">Элемент типа <see cref="LinkEndMultiplicity"/>.</param>
         public static LinkDefinitionEndMultiplicity FromLinkEndMultiplicity(
-            this LinkEndMultiplicity coreElementLinkEndMultiplicity)
+            this LinkEndMultiplicity apiLinkEndMultiplicity)
         {
             // This is the inverse of ToLinkEndMultiplicity. The two switches must list the same
             // five members for round trips to succeed.
-            switch (coreElementLinkEndMultiplicity)
+            switch (apiLinkEndMultiplicity)
             {
                 case LinkEndMultiplicity.None:
                     return LinkDefinitionEndMultiplicity.None;
@@ -271,8 +271,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return LinkDefinitionEndMultiplicity.ZeroOrMany;
                 default:
                     // An unlisted multiplicity throws instead of defaulting to None.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementLinkEndMultiplicity),
-                        coreElementLinkEndMultiplicity, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiLinkEndMultiplicity),
+                        apiLinkEndMultiplicity, null);
             }
         }
 
@@ -303,20 +303,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="LocateWrapperOptions"/> из <see cref="LocateOptions"/>.
         /// </summary>
-        /// <param name="coreElementLocateOptions">Элемент типа <see cref="LocateOptions"/>.</param>
-        public static LocateWrapperOptions FromLocateOptions(LocateOptions coreElementLocateOptions)
+        /// <param name="apiLocateOptions">Элемент типа <see cref="LocateOptions"/>.</param>
+        public static LocateWrapperOptions FromLocateOptions(LocateOptions apiLocateOptions)
         {
             // default(...) is the zero value. The three tests below set bits only for flags
             // present in the input.
             var result = default(LocateWrapperOptions);
             // Flags are tested independently, so all three together give all three wrapper flags.
-            if (coreElementLocateOptions.HasFlag(LocateOptions.NoException))
+            if (apiLocateOptions.HasFlag(LocateOptions.NoException))
                 result |= LocateWrapperOptions.NoException;
 
-            if (coreElementLocateOptions.HasFlag(LocateOptions.BaseObject))
+            if (apiLocateOptions.HasFlag(LocateOptions.BaseObject))
                 result |= LocateWrapperOptions.BaseObject;
 
-            if (coreElementLocateOptions.HasFlag(LocateOptions.NoCheckCompLib))
+            if (apiLocateOptions.HasFlag(LocateOptions.NoCheckCompLib))
                 result |= LocateWrapperOptions.NoCheckCompLib;
 
             // This is the inverse of ToLocateOptions for these three flags. Any other bits are not
@@ -352,13 +352,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CorePropertiesEnums.MailAuthenticationMechanism"/> из <see cref="MailAuthenticationMechanism"/>.
         /// </summary>
-        /// <param name="coreElementMailAuthenticationMechanism">Элемент типа <see cref="MailAuthenticationMechanism"/>.</param>
+        /// <param name="apiMailAuthenticationMechanism">Элемент типа <see cref="MailAuthenticationMechanism"/>.</param>
         public static CorePropertiesEnums.MailAuthenticationMechanism FromMailAuthenticationMechanism(
-            this MailAuthenticationMechanism coreElementMailAuthenticationMechanism)
+            this MailAuthenticationMechanism apiMailAuthenticationMechanism)
         {
             // This is the inverse of ToMailAuthenticationMechanism. Both switches must cover the
             // same three members.
-            switch (coreElementMailAuthenticationMechanism)
+            switch (apiMailAuthenticationMechanism)
             {
                 case MailAuthenticationMechanism.NoAuthentication:
                     return CorePropertiesEnums.MailAuthenticationMechanism.NoAuthentication;
@@ -368,8 +368,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CorePropertiesEnums.MailAuthenticationMechanism.PasswordWithSasl;
                 default:
                     // An unknown value throws. It is not treated as NoAuthentication.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementMailAuthenticationMechanism),
-                        coreElementMailAuthenticationMechanism, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiMailAuthenticationMechanism),
+                        apiMailAuthenticationMechanism, null);
             }
         }
 
@@ -403,12 +403,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CorePropertiesEnums.MailBodyEncoding"/> из <see cref="MailBodyEncoding"/>.
         /// </summary>
-        /// <param name="coreElementMailBodyEncoding">Элемент типа <see cref="MailBodyEncoding"/>.</param>
+        /// <param name="apiMailBodyEncoding">Элемент типа <see cref="MailBodyEncoding"/>.</param>
         public static CorePropertiesEnums.MailBodyEncoding FromMailBodyEncoding(
-            this MailBodyEncoding coreElementMailBodyEncoding)
+            this MailBodyEncoding apiMailBodyEncoding)
         {
             // This is the inverse of ToMailBodyEncoding, member for member by name.
-            switch (coreElementMailBodyEncoding)
+            switch (apiMailBodyEncoding)
             {
                 case MailBodyEncoding.None:
                     return CorePropertiesEnums.MailBodyEncoding.None;
@@ -420,8 +420,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CorePropertiesEnums.MailBodyEncoding.Utf8;
                 default:
                     // An unknown encoding throws instead of falling back to None or Utf8.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementMailBodyEncoding),
-                        coreElementMailBodyEncoding, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiMailBodyEncoding),
+                        apiMailBodyEncoding, null);
             }
         }
 
@@ -457,13 +457,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CorePropertiesEnums.MailSecureSocketOptions"/> из <see cref="MailSecureSocketOptions"/>.
         /// </summary>
-        /// <param name="coreElementMailSecureSocketOptions">Элемент типа <see cref="MailSecureSocketOptions"/>.</param>
+        /// <param name="apiMailSecureSocketOptions">Элемент типа <see cref="MailSecureSocketOptions"/>.</param>
         public static CorePropertiesEnums.MailSecureSocketOptions FromMailSecureSocketOptions(
-            this MailSecureSocketOptions coreElementMailSecureSocketOptions)
+            this MailSecureSocketOptions apiMailSecureSocketOptions)
         {
             // This is the inverse of ToMailSecureSocketOptions. Keep the five cases matching in
             // both directions.
-            switch (coreElementMailSecureSocketOptions)
+            switch (apiMailSecureSocketOptions)
             {
                 case MailSecureSocketOptions.None:
                     return CorePropertiesEnums.MailSecureSocketOptions.None;
@@ -477,8 +477,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CorePropertiesEnums.MailSecureSocketOptions.StartTlsWhenAvailable;
                 default:
                     // An unknown option throws instead of being replaced by None or Auto.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementMailSecureSocketOptions),
-                        coreElementMailSecureSocketOptions, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiMailSecureSocketOptions),
+                        apiMailSecureSocketOptions, null);
             }
         }
 
@@ -501,15 +501,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CorePropertiesEnums.NotificationTypes"/> из <see cref="NotificationTypes"/>.
         /// </summary>
-        /// <param name="coreElementNotificationTypes">Элемент типа <see cref="NotificationTypes"/>.</param>
+        /// <param name="apiNotificationTypes">Элемент типа <see cref="NotificationTypes"/>.</param>
         public static CorePropertiesEnums.NotificationTypes FromNotificationTypes(
-            this NotificationTypes coreElementNotificationTypes)
+            this NotificationTypes apiNotificationTypes)
         {
             // default(...) is the zero value of the target enum, so an input without Email
             // converts to zero.
             var result = default(CorePropertiesEnums.NotificationTypes);
             // Only Email crosses over. Any other bits are dropped.
-            if (coreElementNotificationTypes.HasFlag(NotificationTypes.Email))
+            if (apiNotificationTypes.HasFlag(NotificationTypes.Email))
                 result |= CorePropertiesEnums.NotificationTypes.Email;
 
             return result;
@@ -541,12 +541,12 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CoreElementEnums.CoreObjectStorageType"/> из <see cref="ObjectStorageType"/>.
         /// </summary>
-        /// <param name="coreElementObjectStorageType">Элемент типа <see cref="ObjectStorageType"/>.</param>
-        public static CoreElementEnums.CoreObjectStorageType FromObjectStorageType(this ObjectStorageType coreElementObjectStorageType)
+        /// <param name="apiObjectStorageType">Элемент типа <see cref="ObjectStorageType"/>.</param>
+        public static CoreElementEnums.CoreObjectStorageType FromObjectStorageType(this ObjectStorageType apiObjectStorageType)
         {
             // This is the inverse of ToObjectStorageType. The three cases must stay in step with
             // that method.
-            switch (coreElementObjectStorageType)
+            switch (apiObjectStorageType)
             {
                 case ObjectStorageType.Persistent:
                     return CoreElementEnums.CoreObjectStorageType.Persistent;
@@ -556,7 +556,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CoreElementEnums.CoreObjectStorageType.Permanent;
                 default:
                     // An unknown storage kind throws instead of defaulting.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementObjectStorageType), coreElementObjectStorageType, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiObjectStorageType), apiObjectStorageType, null);
             }
         }
 
@@ -586,11 +586,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Получить <see cref="CoreOrderType"/> из <see cref="OrderType"/>.
         /// </summary>
-        /// <param name="coreElementOrderType">Элемент типа <see cref="OrderType"/>.</param>
-        public static CoreOrderType FromOrderType(this OrderType coreElementOrderType)
+        /// <param name="apiOrderType">Элемент типа <see cref="OrderType"/>.</param>
+        public static CoreOrderType FromOrderType(this OrderType apiOrderType)
         {
             // This is the inverse of ToOrderType, member for member by name.
-            switch (coreElementOrderType)
+            switch (apiOrderType)
             {
                 case OrderType.None:
                     return CoreOrderType.None;
@@ -600,7 +600,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                     return CoreOrderType.Desc;
                 default:
                     // An unknown sort order throws instead of being treated as None.
-                    throw new ArgumentOutOfRangeException(nameof(coreElementOrderType), coreElementOrderType, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiOrderType), apiOrderType, null);
             }
         }
 

@@ -90,9 +90,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToApplicability, with the same three members and the same throwing behaviour
         /// for anything else.
         /// </summary>
-        public static ApplicabilityKind FromApplicability(this Applicability coreElementApplicability)
+        public static ApplicabilityKind FromApplicability(this Applicability apiApplicability)
         {
-            switch (coreElementApplicability)
+            switch (apiApplicability)
             {
                 case Applicability.Forbidden:
                     return ApplicabilityKind.Forbidden;
@@ -101,7 +101,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case Applicability.Allowed:
                     return ApplicabilityKind.Allowed;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementApplicability), coreElementApplicability,
+                    throw new ArgumentOutOfRangeException(nameof(apiApplicability), apiApplicability,
                         null);
             }
         }
@@ -128,9 +128,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Inverse of ToCanDoEnum. Unknown values throw rather than defaulting to No.
         /// </summary>
-        public static CoreCanDoEnum FromCanDoEnum(this CanDoEnum coreElementCanDoEnum)
+        public static CoreCanDoEnum FromCanDoEnum(this CanDoEnum apiCanDoEnum)
         {
-            switch (coreElementCanDoEnum)
+            switch (apiCanDoEnum)
             {
                 case CanDoEnum.Yes:
                     return CoreCanDoEnum.Yes;
@@ -139,7 +139,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case CanDoEnum.AskUser:
                     return CoreCanDoEnum.AskUser;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementCanDoEnum), coreElementCanDoEnum, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiCanDoEnum), apiCanDoEnum, null);
             }
         }
 
@@ -206,53 +206,53 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToClassificationCopyingOptions. A new flag must be added to both methods, or
         /// values will lose it when they pass from one layer to the other and back.
         /// </summary>
-        public static CopyingOptions FromClassificationCopyingOptions(this ClassificationCopyingOptions coreElementClassificationCopyingOptions)
+        public static CopyingOptions FromClassificationCopyingOptions(this ClassificationCopyingOptions apiClassificationCopyingOptions)
         {
             // This side is started from zero rather than a named member, so an empty input gives
             // the zero value of CopyingOptions.
             CopyingOptions res = (CopyingOptions)0;
             
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Elements))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Elements))
             {
                 res |= CopyingOptions.Elements;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Documents))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Documents))
             {
                 res |= CopyingOptions.Documents;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Structure))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.Structure))
             {
                 res |= CopyingOptions.Structure;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.AppointedConcepts))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.AppointedConcepts))
             {
                 res |= CopyingOptions.AppointedConcepts;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.GroupDocuments))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.GroupDocuments))
             {
                 res |= CopyingOptions.GroupDocuments;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.OwnProperties))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.OwnProperties))
             {
                 res |= CopyingOptions.OwnProperties;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.DocumentCatalog))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.DocumentCatalog))
             {
                 res |= CopyingOptions.DocumentCatalog;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.ViewpointCatalog))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.ViewpointCatalog))
             {
                 res |= CopyingOptions.ViewpointCatalog;
             }
 
-            if (coreElementClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.ClassId))
+            if (apiClassificationCopyingOptions.HasFlag(ClassificationCopyingOptions.ClassId))
             {
                 res |= CopyingOptions.ClassId;
             }
@@ -326,56 +326,56 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToClassificationItemCopyingOptions. Both methods must list the same flags, so
         /// that a value converted there and back keeps all its bits.
         /// </summary>
-        public static CoreCopyingOptions FromClassificationItemCopyingOptions(this ClassificationItemCopyingOptions coreElementClassificationItemCopyingOptions)
+        public static CoreCopyingOptions FromClassificationItemCopyingOptions(this ClassificationItemCopyingOptions apiClassificationItemCopyingOptions)
         {
             // An empty input yields zero. No flag is added by default.
             CoreCopyingOptions res = (CoreCopyingOptions) 0;
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.RealizedContracts))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.RealizedContracts))
             {
                 res |= CoreCopyingOptions.RealizedContracts;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.PropertyValues))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.PropertyValues))
             {
                 res |= CoreCopyingOptions.PropertyValues;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Documents))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Documents))
             {
                 res |= CoreCopyingOptions.Documents;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Links))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Links))
             {
                 res |= CoreCopyingOptions.Links;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Files))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.Files))
             {
                 res |= CoreCopyingOptions.Files;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ViewpointElements))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ViewpointElements))
             {
                 res |= CoreCopyingOptions.ViewpointElements;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ElementViewpoints))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ElementViewpoints))
             {
                 res |= CoreCopyingOptions.ElementViewpoints;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.UniqueName))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.UniqueName))
             {
                 res |= CoreCopyingOptions.UniqueName;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.RestrictedLists))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.RestrictedLists))
             {
                 res |= CoreCopyingOptions.RestrictedLists;
             }
 
-            if (coreElementClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ElementViewpointsAsCopies))
+            if (apiClassificationItemCopyingOptions.HasFlag(ClassificationItemCopyingOptions.ElementViewpointsAsCopies))
             {
                 res |= CoreCopyingOptions.ElementViewpointsAsCopies;
             }
@@ -443,47 +443,47 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// checks may run in any order, because each one only ORs a bit into the result and none
         /// clears a bit.
         /// </summary>
-        public static CoreClassificationTreeOptions FromClassificationTreeOptions(ClassificationTreeOptions coreElementClassificationTreeOptions)
+        public static CoreClassificationTreeOptions FromClassificationTreeOptions(ClassificationTreeOptions apiClassificationTreeOptions)
         {
             // Starts with no bits set. An input with none of the checked flags comes back as zero;
             // no exception is thrown.
             CoreClassificationTreeOptions res = (CoreClassificationTreeOptions) 0;
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyEntries))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyEntries))
             {
                 res |= CoreClassificationTreeOptions.OnlyEntries;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowElements))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowElements))
             {
                 res |= CoreClassificationTreeOptions.Elements;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocumentCatalog))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocumentCatalog))
             {
                 res |= CoreClassificationTreeOptions.DocumentsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocuments))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowDocuments))
             {
                 res |= CoreClassificationTreeOptions.Documents;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowFiles))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowFiles))
             {
                 res |= CoreClassificationTreeOptions.Files;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyDocumentCatalog))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowOnlyDocumentCatalog))
             {
                 res |= CoreClassificationTreeOptions.OnlyDocumentsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpointCatalog))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpointCatalog))
             {
                 res |= CoreClassificationTreeOptions.ViewpointsCatalog;
             }
 
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpoints))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.ShowViewpoints))
             {
                 res |= CoreClassificationTreeOptions.Viewpoints;
             }
@@ -491,7 +491,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             // A source value carrying the bits of Default also yields Elements, so Elements can
             // appear in the result even when ShowElements was not set. This makes the conversion
             // one-way for that case: converting back gives ShowElements, not Default.
-            if (coreElementClassificationTreeOptions.HasFlag(ClassificationTreeOptions.Default))
+            if (apiClassificationTreeOptions.HasFlag(ClassificationTreeOptions.Default))
             {
                 res |= CoreClassificationTreeOptions.Elements;
             }
@@ -526,9 +526,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Inverse of ToCompareOperation, with the same five members. Together the two methods
         /// round-trip every listed value unchanged.
         /// </summary>
-        public static BinaryComparisonOperation FromCompareOperation(Enums.CompareOperation coreElementCompareOperation)
+        public static BinaryComparisonOperation FromCompareOperation(Enums.CompareOperation apiCompareOperation)
         {
-            switch (coreElementCompareOperation)
+            switch (apiCompareOperation)
             {
                 case Enums.CompareOperation.None:
                     return BinaryComparisonOperation.None;
@@ -541,7 +541,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
                 case Enums.CompareOperation.AnyValue:
                     return BinaryComparisonOperation.AnyValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(coreElementCompareOperation), coreElementCompareOperation, null);
+                    throw new ArgumentOutOfRangeException(nameof(apiCompareOperation), apiCompareOperation, null);
             }
         }
     }
