@@ -10,7 +10,6 @@ using CoreUserStatus = Welletec.Polynom.Wrapper.Security.UserStatus;
 using CoreScopeTreeOptions = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView.ScopesTreeViewOptions;
 using CoreScopeTreeKind = Welletec.Polynom.Wrapper.Properties.Extensions.Model.Scopes.TreeView.ScopesTreeViewKind;
 using CoreTreeFilterOptions = Welletec.Polynom.Wrapper.Common.Extensions.Model.VirtualTreeView.TreeFilterOptions;
-using GateElement = Welletec.Polynom.Wrapper.FullMdm.Enums;
 
 
 namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
@@ -22,47 +21,47 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Matching is by member name, not by numeric value, so the two enums may number their
         /// members differently. Any unlisted value throws.
         /// </summary>
-        public static CorePropertyType FromPropertyType(GateElement.PropertyType apiPropertyType)
+        public static CorePropertyType FromPropertyType(Enums.PropertyType apiPropertyType)
         {
             switch (apiPropertyType)
             {
-                case GateElement.PropertyType.Null:
+                case Enums.PropertyType.Null:
                     return CorePropertyType.Null;
-                case GateElement.PropertyType.Double:
+                case Enums.PropertyType.Double:
                     return CorePropertyType.Double;
-                case GateElement.PropertyType.String:
+                case Enums.PropertyType.String:
                     return CorePropertyType.String;
-                case GateElement.PropertyType.Boolean:
+                case Enums.PropertyType.Boolean:
                     return CorePropertyType.Boolean;
-                case GateElement.PropertyType.Color:
+                case Enums.PropertyType.Color:
                     return CorePropertyType.Color;
-                case GateElement.PropertyType.Optic:
+                case Enums.PropertyType.Optic:
                     return CorePropertyType.Optic;
-                case GateElement.PropertyType.DateTime:
+                case Enums.PropertyType.DateTime:
                     return CorePropertyType.DateTime;
-                case GateElement.PropertyType.Image:
+                case Enums.PropertyType.Image:
                     return CorePropertyType.Image;
-                case GateElement.PropertyType.Rtf:
+                case Enums.PropertyType.Rtf:
                     return CorePropertyType.Rtf;
-                case GateElement.PropertyType.Enum:
+                case Enums.PropertyType.Enum:
                     return CorePropertyType.Enum;
-                case GateElement.PropertyType.Set:
+                case Enums.PropertyType.Set:
                     return CorePropertyType.Set;
-                case GateElement.PropertyType.Integer:
+                case Enums.PropertyType.Integer:
                     return CorePropertyType.Integer;
-                case GateElement.PropertyType.Binary:
+                case Enums.PropertyType.Binary:
                     return CorePropertyType.Binary;
-                case GateElement.PropertyType.Guid:
+                case Enums.PropertyType.Guid:
                     return CorePropertyType.Guid;
-                case GateElement.PropertyType.EnumBool:
+                case Enums.PropertyType.EnumBool:
                     return CorePropertyType.EnumBool;
-                case GateElement.PropertyType.EnumDouble:
+                case Enums.PropertyType.EnumDouble:
                     return CorePropertyType.EnumDouble;
-                case GateElement.PropertyType.EnumInt:
+                case Enums.PropertyType.EnumInt:
                     return CorePropertyType.EnumInt;
-                case GateElement.PropertyType.EnumString:
+                case Enums.PropertyType.EnumString:
                     return CorePropertyType.EnumString;
-                case GateElement.PropertyType.Table:
+                case Enums.PropertyType.Table:
                     return CorePropertyType.Table;
                 default:
                     // Reached for undefined numeric values cast to the enum. It is also reached
@@ -76,20 +75,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// starts from None, so a core value with none of the tested flags yields None. Core bits
         /// without a test here are dropped rather than rejected.
         /// </summary>
-        public static GateElement.ScopeTreeOptions ToScopeTreeOptions(this CoreScopeTreeOptions coreElementScopeTreeOptions)
+        public static Enums.ScopeTreeOptions ToScopeTreeOptions(this CoreScopeTreeOptions coreElementScopeTreeOptions)
         {
-            GateElement.ScopeTreeOptions scopeTreeOptions = GateElement.ScopeTreeOptions.None;
+            Enums.ScopeTreeOptions scopeTreeOptions = Enums.ScopeTreeOptions.None;
             if (coreElementScopeTreeOptions.HasFlag(CoreScopeTreeOptions.IncludeChildren))
-                scopeTreeOptions |= GateElement.ScopeTreeOptions.ShowMembers;
+                scopeTreeOptions |= Enums.ScopeTreeOptions.ShowMembers;
             if (coreElementScopeTreeOptions.HasFlag(CoreScopeTreeOptions.ShowCatalogs))
-                scopeTreeOptions |= GateElement.ScopeTreeOptions.ShowCatalogs;
+                scopeTreeOptions |= Enums.ScopeTreeOptions.ShowCatalogs;
             if (coreElementScopeTreeOptions.HasFlag(CoreScopeTreeOptions.ShowGroups))
-                scopeTreeOptions |= GateElement.ScopeTreeOptions.ShowGroups;
+                scopeTreeOptions |= Enums.ScopeTreeOptions.ShowGroups;
             // HasFlag with a combined mask is true only when both ShowCatalogs and IncludeChildren
             // are set, so Default is added only for the pair and never for either flag alone. The
             // individual ShowMembers and ShowCatalogs bits have already been added above.
             if (coreElementScopeTreeOptions.HasFlag(CoreScopeTreeOptions.ShowCatalogs | CoreScopeTreeOptions.IncludeChildren))
-                scopeTreeOptions |= GateElement.ScopeTreeOptions.Default;
+                scopeTreeOptions |= Enums.ScopeTreeOptions.Default;
             return scopeTreeOptions;
         }
 
@@ -98,38 +97,38 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// other flags map by name. It starts from None, so untested gate bits are dropped and no
         /// input throws.
         /// </summary>
-        public static CoreScopeTreeOptions FromScopeTreeOptions(GateElement.ScopeTreeOptions apiScopeTreeOptions)
+        public static CoreScopeTreeOptions FromScopeTreeOptions(Enums.ScopeTreeOptions apiScopeTreeOptions)
         {
             CoreScopeTreeOptions scopeTreeOptions = CoreScopeTreeOptions.None;
-            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowMembers))
+            if (apiScopeTreeOptions.HasFlag(Enums.ScopeTreeOptions.ShowMembers))
                 scopeTreeOptions |= CoreScopeTreeOptions.IncludeChildren;
-            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowCatalogs))
+            if (apiScopeTreeOptions.HasFlag(Enums.ScopeTreeOptions.ShowCatalogs))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowCatalogs;
-            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.ShowGroups))
+            if (apiScopeTreeOptions.HasFlag(Enums.ScopeTreeOptions.ShowGroups))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowGroups;
             // Default is expanded into both ShowCatalogs and IncludeChildren. A gate value
             // carrying Default therefore gets both core flags even if ShowMembers or ShowCatalogs
             // was not set on its own.
-            if (apiScopeTreeOptions.HasFlag(GateElement.ScopeTreeOptions.Default))
+            if (apiScopeTreeOptions.HasFlag(Enums.ScopeTreeOptions.Default))
                 scopeTreeOptions |= CoreScopeTreeOptions.ShowCatalogs | CoreScopeTreeOptions.IncludeChildren;
             return scopeTreeOptions;
         }
 
-        public static GateElement.ScopeTreeKind ToScopeTreeKind(this CoreScopeTreeKind coreElementScopeTreeKind)
+        public static Enums.ScopeTreeKind ToScopeTreeKind(this CoreScopeTreeKind coreElementScopeTreeKind)
         {
             switch (coreElementScopeTreeKind)
             {
                 case CoreScopeTreeKind.ManagedScopes:
-                    return GateElement.ScopeTreeKind.ManagedScopes;
+                    return Enums.ScopeTreeKind.ManagedScopes;
                 case CoreScopeTreeKind.Concepts:
-                    return GateElement.ScopeTreeKind.Concepts;
+                    return Enums.ScopeTreeKind.Concepts;
                 case CoreScopeTreeKind.References:
-                    return GateElement.ScopeTreeKind.References;
+                    return Enums.ScopeTreeKind.References;
                 default:
                     // Unlike every other switch in this class, an unknown core tree kind does not
                     // throw. It falls back to ManagedScopes, so callers always get a valid gate
                     // kind.
-                    return GateElement.ScopeTreeKind.ManagedScopes;
+                    return Enums.ScopeTreeKind.ManagedScopes;
             }
         }
 
@@ -137,15 +136,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a gate tree kind to the core kind. Any value outside the three named members throws
         /// ArgumentOutOfRangeException.
         /// </summary>
-        public static CoreScopeTreeKind FromScopeTreeKind(GateElement.ScopeTreeKind apiScopeTreeKind)
+        public static CoreScopeTreeKind FromScopeTreeKind(Enums.ScopeTreeKind apiScopeTreeKind)
         {
             switch (apiScopeTreeKind)
             {
-                case GateElement.ScopeTreeKind.ManagedScopes:
+                case Enums.ScopeTreeKind.ManagedScopes:
                     return CoreScopeTreeKind.ManagedScopes;
-                case GateElement.ScopeTreeKind.Concepts:
+                case Enums.ScopeTreeKind.Concepts:
                     return CoreScopeTreeKind.Concepts;
-                case GateElement.ScopeTreeKind.References:
+                case Enums.ScopeTreeKind.References:
                     return CoreScopeTreeKind.References;
                 default:
                     // The exception carries the parameter name as a string literal and the
@@ -159,16 +158,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Converts a core session result to the gate result. Only Opened, Closed and Failed are
         /// accepted, and anything else throws ArgumentOutOfRangeException.
         /// </summary>
-        public static GateElement.SessionRecordsGroupResult ToSessionRecordsGroupResult(this CoreSessionResult coreElementSessionRecordsGroupResult)
+        public static Enums.SessionRecordsGroupResult ToSessionRecordsGroupResult(this CoreSessionResult coreElementSessionRecordsGroupResult)
         {
             switch (coreElementSessionRecordsGroupResult)
             {
                 case CoreSessionResult.Opened:
-                    return GateElement.SessionRecordsGroupResult.Opened;
+                    return Enums.SessionRecordsGroupResult.Opened;
                 case CoreSessionResult.Closed:
-                    return GateElement.SessionRecordsGroupResult.Closed;
+                    return Enums.SessionRecordsGroupResult.Closed;
                 case CoreSessionResult.Failed:
-                    return GateElement.SessionRecordsGroupResult.Failed;
+                    return Enums.SessionRecordsGroupResult.Failed;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementSessionRecordsGroupResult", coreElementSessionRecordsGroupResult, null);
             }
@@ -178,15 +177,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToSessionRecordsGroupResult over the same three members. Keep both switches
         /// in step when a result is added.
         /// </summary>
-        public static CoreSessionResult FromSessionRecordsGroupResult(GateElement.SessionRecordsGroupResult apiSessionRecordsGroupResult)
+        public static CoreSessionResult FromSessionRecordsGroupResult(Enums.SessionRecordsGroupResult apiSessionRecordsGroupResult)
         {
             switch (apiSessionRecordsGroupResult)
             {
-                case GateElement.SessionRecordsGroupResult.Opened:
+                case Enums.SessionRecordsGroupResult.Opened:
                     return CoreSessionResult.Opened;
-                case GateElement.SessionRecordsGroupResult.Closed:
+                case Enums.SessionRecordsGroupResult.Closed:
                     return CoreSessionResult.Closed;
-                case GateElement.SessionRecordsGroupResult.Failed:
+                case Enums.SessionRecordsGroupResult.Failed:
                     return CoreSessionResult.Failed;
                 default:
                     throw new ArgumentOutOfRangeException("apiSessionRecordsGroupResult", apiSessionRecordsGroupResult, null);
@@ -197,16 +196,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a core ticket message type to the gate type. None is a valid member here and maps
         /// to None rather than being treated as an error.
         /// </summary>
-        public static GateElement.TicketMessageType ToTicketMessageType(this CoreTicketMessageType coreElementTicketMessageType)
+        public static Enums.TicketMessageType ToTicketMessageType(this CoreTicketMessageType coreElementTicketMessageType)
         {
             switch (coreElementTicketMessageType)
             {
                 case CoreTicketMessageType.None:
-                    return GateElement.TicketMessageType.None;
+                    return Enums.TicketMessageType.None;
                 case CoreTicketMessageType.Comment:
-                    return GateElement.TicketMessageType.Comment;
+                    return Enums.TicketMessageType.Comment;
                 case CoreTicketMessageType.SystemEvent:
-                    return GateElement.TicketMessageType.SystemEvent;
+                    return Enums.TicketMessageType.SystemEvent;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementTicketMessageType", coreElementTicketMessageType, null);
             }
@@ -216,15 +215,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketMessageType. Any value other than None, Comment or SystemEvent
         /// throws.
         /// </summary>
-        public static CoreTicketMessageType FromTicketMessageType(GateElement.TicketMessageType apiTicketMessageType)
+        public static CoreTicketMessageType FromTicketMessageType(Enums.TicketMessageType apiTicketMessageType)
         {
             switch (apiTicketMessageType)
             {
-                case GateElement.TicketMessageType.None:
+                case Enums.TicketMessageType.None:
                     return CoreTicketMessageType.None;
-                case GateElement.TicketMessageType.Comment:
+                case Enums.TicketMessageType.Comment:
                     return CoreTicketMessageType.Comment;
-                case GateElement.TicketMessageType.SystemEvent:
+                case Enums.TicketMessageType.SystemEvent:
                     return CoreTicketMessageType.SystemEvent;
                 default:
                     throw new ArgumentOutOfRangeException("apiTicketMessageType", apiTicketMessageType, null);
@@ -235,18 +234,18 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a core ticket nature to the gate nature. None passes through as a real value, and
         /// only values outside the four members throw.
         /// </summary>
-        public static GateElement.TicketNature ToTicketNature(CoreTicketNature coreElementTicketNature)
+        public static Enums.TicketNature ToTicketNature(CoreTicketNature coreElementTicketNature)
         {
             switch (coreElementTicketNature)
             {
                 case CoreTicketNature.None:
-                    return GateElement.TicketNature.None;
+                    return Enums.TicketNature.None;
                 case CoreTicketNature.Addition:
-                    return GateElement.TicketNature.Addition;
+                    return Enums.TicketNature.Addition;
                 case CoreTicketNature.Changing:
-                    return GateElement.TicketNature.Changing;
+                    return Enums.TicketNature.Changing;
                 case CoreTicketNature.Deletion:
-                    return GateElement.TicketNature.Deletion;
+                    return Enums.TicketNature.Deletion;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementTicketNature", coreElementTicketNature, null);
             }
@@ -255,17 +254,17 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Reverse of ToTicketNature over the same four members.
         /// </summary>
-        public static CoreTicketNature FromTicketNature(GateElement.TicketNature apiTicketNature)
+        public static CoreTicketNature FromTicketNature(Enums.TicketNature apiTicketNature)
         {
             switch (apiTicketNature)
             {
-                case GateElement.TicketNature.None:
+                case Enums.TicketNature.None:
                     return CoreTicketNature.None;
-                case GateElement.TicketNature.Addition:
+                case Enums.TicketNature.Addition:
                     return CoreTicketNature.Addition;
-                case GateElement.TicketNature.Changing:
+                case Enums.TicketNature.Changing:
                     return CoreTicketNature.Changing;
-                case GateElement.TicketNature.Deletion:
+                case Enums.TicketNature.Deletion:
                     return CoreTicketNature.Deletion;
                 default:
                     throw new ArgumentOutOfRangeException("apiTicketNature", apiTicketNature, null);
@@ -276,20 +275,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps a core ticket priority to the gate priority by member name, from None through
         /// Maximum. The ordering of the members is not used, only their identity.
         /// </summary>
-        public static GateElement.TicketPriority ToTicketPriority(CoreTicketPriority coreElementTicketPriority)
+        public static Enums.TicketPriority ToTicketPriority(CoreTicketPriority coreElementTicketPriority)
         {
             switch (coreElementTicketPriority)
             {
                 case CoreTicketPriority.None:
-                    return GateElement.TicketPriority.None;
+                    return Enums.TicketPriority.None;
                 case CoreTicketPriority.Low:
-                    return GateElement.TicketPriority.Low;
+                    return Enums.TicketPriority.Low;
                 case CoreTicketPriority.Medium:
-                    return GateElement.TicketPriority.Medium;
+                    return Enums.TicketPriority.Medium;
                 case CoreTicketPriority.High:
-                    return GateElement.TicketPriority.High;
+                    return Enums.TicketPriority.High;
                 case CoreTicketPriority.Maximum:
-                    return GateElement.TicketPriority.Maximum;
+                    return Enums.TicketPriority.Maximum;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementTicketPriority", coreElementTicketPriority, null);
             }
@@ -299,19 +298,19 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketPriority. An unlisted priority throws instead of being clamped to the
         /// nearest level.
         /// </summary>
-        public static CoreTicketPriority FromTicketPriority(GateElement.TicketPriority apiTicketPriority)
+        public static CoreTicketPriority FromTicketPriority(Enums.TicketPriority apiTicketPriority)
         {
             switch (apiTicketPriority)
             {
-                case GateElement.TicketPriority.None:
+                case Enums.TicketPriority.None:
                     return CoreTicketPriority.None;
-                case GateElement.TicketPriority.Low:
+                case Enums.TicketPriority.Low:
                     return CoreTicketPriority.Low;
-                case GateElement.TicketPriority.Medium:
+                case Enums.TicketPriority.Medium:
                     return CoreTicketPriority.Medium;
-                case GateElement.TicketPriority.High:
+                case Enums.TicketPriority.High:
                     return CoreTicketPriority.High;
-                case GateElement.TicketPriority.Maximum:
+                case Enums.TicketPriority.Maximum:
                     return CoreTicketPriority.Maximum;
                 default:
                     throw new ArgumentOutOfRangeException("apiTicketPriority", apiTicketPriority, null);
@@ -322,24 +321,24 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Maps all seven core ticket statuses to the gate statuses of the same name. None is
         /// accepted as a status, and any other value throws.
         /// </summary>
-        public static GateElement.TicketStatus ToTicketStatus(CoreTicketStatus coreElementTicketStatus)
+        public static Enums.TicketStatus ToTicketStatus(CoreTicketStatus coreElementTicketStatus)
         {
             switch (coreElementTicketStatus)
             {
                 case CoreTicketStatus.None:
-                    return GateElement.TicketStatus.None;
+                    return Enums.TicketStatus.None;
                 case CoreTicketStatus.Inactive:
-                    return GateElement.TicketStatus.Inactive;
+                    return Enums.TicketStatus.Inactive;
                 case CoreTicketStatus.Canceled:
-                    return GateElement.TicketStatus.Canceled;
+                    return Enums.TicketStatus.Canceled;
                 case CoreTicketStatus.Active:
-                    return GateElement.TicketStatus.Active;
+                    return Enums.TicketStatus.Active;
                 case CoreTicketStatus.Returned:
-                    return GateElement.TicketStatus.Returned;
+                    return Enums.TicketStatus.Returned;
                 case CoreTicketStatus.Rejected:
-                    return GateElement.TicketStatus.Rejected;
+                    return Enums.TicketStatus.Rejected;
                 case CoreTicketStatus.Completed:
-                    return GateElement.TicketStatus.Completed;
+                    return Enums.TicketStatus.Completed;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementTicketStatus", coreElementTicketStatus, null);
             }
@@ -349,23 +348,23 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Reverse of ToTicketStatus. Both switches must list the same seven members for a round
         /// trip to return the starting value.
         /// </summary>
-        public static CoreTicketStatus FromTicketStatus(GateElement.TicketStatus apiTicketStatus)
+        public static CoreTicketStatus FromTicketStatus(Enums.TicketStatus apiTicketStatus)
         {
             switch (apiTicketStatus)
             {
-                case GateElement.TicketStatus.None:
+                case Enums.TicketStatus.None:
                     return CoreTicketStatus.None;
-                case GateElement.TicketStatus.Inactive:
+                case Enums.TicketStatus.Inactive:
                     return CoreTicketStatus.Inactive;
-                case GateElement.TicketStatus.Canceled:
+                case Enums.TicketStatus.Canceled:
                     return CoreTicketStatus.Canceled;
-                case GateElement.TicketStatus.Active:
+                case Enums.TicketStatus.Active:
                     return CoreTicketStatus.Active;
-                case GateElement.TicketStatus.Returned:
+                case Enums.TicketStatus.Returned:
                     return CoreTicketStatus.Returned;
-                case GateElement.TicketStatus.Rejected:
+                case Enums.TicketStatus.Rejected:
                     return CoreTicketStatus.Rejected;
-                case GateElement.TicketStatus.Completed:
+                case Enums.TicketStatus.Completed:
                     return CoreTicketStatus.Completed;
                 default:
                     throw new ArgumentOutOfRangeException("apiTicketStatus", apiTicketStatus, null);
@@ -377,16 +376,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// passes through. The member name Commited is spelled the same on both sides and must stay
         /// matched.
         /// </summary>
-        public static GateElement.TransactionRecordsGroupResult ToTransactionRecordsGroupResult(this CoreTransactionResult coreElementTransactionRecordsGroupResult)
+        public static Enums.TransactionRecordsGroupResult ToTransactionRecordsGroupResult(this CoreTransactionResult coreElementTransactionRecordsGroupResult)
         {
             switch (coreElementTransactionRecordsGroupResult)
             {
                 case CoreTransactionResult.Undefined:
-                    return GateElement.TransactionRecordsGroupResult.Undefined;
+                    return Enums.TransactionRecordsGroupResult.Undefined;
                 case CoreTransactionResult.Commited:
-                    return GateElement.TransactionRecordsGroupResult.Commited;
+                    return Enums.TransactionRecordsGroupResult.Commited;
                 case CoreTransactionResult.RolledBack:
-                    return GateElement.TransactionRecordsGroupResult.RolledBack;
+                    return Enums.TransactionRecordsGroupResult.RolledBack;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementTransactionRecordsGroupResult", coreElementTransactionRecordsGroupResult, null);
             }
@@ -395,15 +394,15 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <summary>
         /// Reverse of ToTransactionRecordsGroupResult over Undefined, Commited and RolledBack.
         /// </summary>
-        public static CoreTransactionResult FromTransactionRecordsGroupResult(this GateElement.TransactionRecordsGroupResult apiTransactionRecordsGroupResult)
+        public static CoreTransactionResult FromTransactionRecordsGroupResult(this Enums.TransactionRecordsGroupResult apiTransactionRecordsGroupResult)
         {
             switch (apiTransactionRecordsGroupResult)
             {
-                case GateElement.TransactionRecordsGroupResult.Undefined:
+                case Enums.TransactionRecordsGroupResult.Undefined:
                     return CoreTransactionResult.Undefined;
-                case GateElement.TransactionRecordsGroupResult.Commited:
+                case Enums.TransactionRecordsGroupResult.Commited:
                     return CoreTransactionResult.Commited;
-                case GateElement.TransactionRecordsGroupResult.RolledBack:
+                case Enums.TransactionRecordsGroupResult.RolledBack:
                     return CoreTransactionResult.RolledBack;
                 default:
                     throw new ArgumentOutOfRangeException("apiTransactionRecordsGroupResult", apiTransactionRecordsGroupResult, null);
@@ -415,21 +414,21 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// ClassIdentifier, and every other flag maps by name. Core bits with no test here are
         /// silently dropped.
         /// </summary>
-        public static GateElement.TreeFilterOptions ToTreeFilterOptions(this CoreTreeFilterOptions coreElementTreeFilterOptions)
+        public static Enums.TreeFilterOptions ToTreeFilterOptions(this CoreTreeFilterOptions coreElementTreeFilterOptions)
         {
-            GateElement.TreeFilterOptions treeFilterOptions = GateElement.TreeFilterOptions.None;
+            Enums.TreeFilterOptions treeFilterOptions = Enums.TreeFilterOptions.None;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.Name))
-                treeFilterOptions |= GateElement.TreeFilterOptions.Name;
+                treeFilterOptions |= Enums.TreeFilterOptions.Name;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.Description))
-                treeFilterOptions |= GateElement.TreeFilterOptions.Description;
+                treeFilterOptions |= Enums.TreeFilterOptions.Description;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.Code))
-                treeFilterOptions |= GateElement.TreeFilterOptions.Code;
+                treeFilterOptions |= Enums.TreeFilterOptions.Code;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.AbsoluteCode))
-                treeFilterOptions |= GateElement.TreeFilterOptions.AbsoluteCode;
+                treeFilterOptions |= Enums.TreeFilterOptions.AbsoluteCode;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.ClassId))
-                treeFilterOptions |= GateElement.TreeFilterOptions.ClassIdentifier;
+                treeFilterOptions |= Enums.TreeFilterOptions.ClassIdentifier;
             if (coreElementTreeFilterOptions.HasFlag(CoreTreeFilterOptions.Name))
-                treeFilterOptions |= GateElement.TreeFilterOptions.Name;
+                treeFilterOptions |= Enums.TreeFilterOptions.Name;
             return treeFilterOptions;
         }
 
@@ -437,20 +436,20 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Mirror of ToTreeFilterOptions. Gate ClassIdentifier maps back to core ClassId, and
         /// untested bits are dropped rather than rejected. A None input returns None.
         /// </summary>
-        public static CoreTreeFilterOptions FromTreeFilterOptions(this GateElement.TreeFilterOptions apiTreeFilterOptions)
+        public static CoreTreeFilterOptions FromTreeFilterOptions(this Enums.TreeFilterOptions apiTreeFilterOptions)
         {
             CoreTreeFilterOptions treeFilterOptions = CoreTreeFilterOptions.None;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.Name))
                 treeFilterOptions |= CoreTreeFilterOptions.Name;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Description))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.Description))
                 treeFilterOptions |= CoreTreeFilterOptions.Description;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Code))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.Code))
                 treeFilterOptions |= CoreTreeFilterOptions.Code;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.AbsoluteCode))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.AbsoluteCode))
                 treeFilterOptions |= CoreTreeFilterOptions.AbsoluteCode;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.ClassIdentifier))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.ClassIdentifier))
                 treeFilterOptions |= CoreTreeFilterOptions.ClassId;
-            if (apiTreeFilterOptions.HasFlag(GateElement.TreeFilterOptions.Name))
+            if (apiTreeFilterOptions.HasFlag(Enums.TreeFilterOptions.Name))
                 treeFilterOptions |= CoreTreeFilterOptions.Name;
             return treeFilterOptions;
         }
@@ -459,16 +458,16 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// Converts a core user status to the gate status. Only Normal, Blocked and Dismissed are
         /// accepted, and anything else throws ArgumentOutOfRangeException.
         /// </summary>
-        public static GateElement.UserStatus ToUserStatus(this CoreUserStatus coreElementUserStatus)
+        public static Enums.UserStatus ToUserStatus(this CoreUserStatus coreElementUserStatus)
         {
             switch (coreElementUserStatus)
             {
                 case CoreUserStatus.Normal:
-                    return GateElement.UserStatus.Normal;
+                    return Enums.UserStatus.Normal;
                 case CoreUserStatus.Blocked:
-                    return GateElement.UserStatus.Blocked;
+                    return Enums.UserStatus.Blocked;
                 case CoreUserStatus.Dismissed:
-                    return GateElement.UserStatus.Dismissed;
+                    return Enums.UserStatus.Dismissed;
                 default:
                     throw new ArgumentOutOfRangeException("coreElementUserStatus", coreElementUserStatus, null);
             }
