@@ -1,4 +1,4 @@
-using _ = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
+using SpecInterfaces = Welletec.Polynom.Wrapper.FullMdm.Extensions.SpecInterfaces;
 using Welletec.Polynom.Wrapper.FullMdm.Extensions;
 using Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search;
 using IContract = Welletec.Polynom.Wrapper.FullMdm.Interfaces.IContract;
@@ -18,12 +18,12 @@ public partial interface IConditionRegistry
     /// <summary>
     ///     СОЗДАТЬ ПРОСТОЕ УСЛОВИЕ.
     /// </summary>
-    Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition definition, int operation, _::IPropertyValueData data, ILinkDefinitionEnd linkDefinitionEnd = null, int options = 0, Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Transient);
+    Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition CreateSimpleCondition(IContract contract, IPropertyDefinition definition, int operation, SpecInterfaces::IPropertyValueData data, ILinkDefinitionEnd linkDefinitionEnd = null, int options = 0, Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Transient);
 
     /// <summary>
     ///     СОЗДАТЬ ПРОСТОЕ УСЛОВИЕ.
     /// </summary>
-    Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier searchConditionTargetQualifier, int operation, _::IPropertyValueData data, int options = 0, Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Transient);
+    Welletec.Polynom.Wrapper.FullMdm.Interfaces.ISimpleCondition CreateSimpleCondition(ISearchConditionTargetQualifier searchConditionTargetQualifier, int operation, SpecInterfaces::IPropertyValueData data, int options = 0, Guid? id = null, ObjectStorageType storageType = ObjectStorageType.Transient);
 
     /// <summary>
     ///     ПОЛУЧИТЬ ОПЕРАЦИЮ ДЛЯ ОБЕРТКИ.
