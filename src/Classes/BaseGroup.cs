@@ -359,13 +359,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             switch (baseCatalog)
             {
                 case Properties.Extensions.Model.StandardReferences.ICatalog catalog:
-                    result.Add((FullMdm.Interfaces.IApiObject) Registry.Factory.CreateReference(catalog.Reference));
+                    result.Add(Registry.Factory.CreateReference(catalog.Reference));
                     break;
                 case Properties.Extensions.Model.Documents.IDocumentCatalog catalog:
-                    result.Add((FullMdm.Interfaces.IApiObject) Registry.Factory.CreateReference(catalog.Reference));
+                    result.Add(Registry.Factory.CreateReference(catalog.Reference));
                     break;
                 case Properties.Extensions.Model.Viewpoints.IViewpointCatalog catalog:
-                    result.Add((FullMdm.Interfaces.IApiObject) Registry.Factory.CreateReference(catalog.Reference));
+                    result.Add(Registry.Factory.CreateReference(catalog.Reference));
                     break;
             }
 

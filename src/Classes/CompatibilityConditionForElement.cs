@@ -46,7 +46,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 			get => _factory.Create(WrapperCompatibilityConditionForElement.Element) as Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement;
 			// Stores the underlying model element, and null clears the role. A value that is not
 			// an IElement throws InvalidCastException.
-			set => WrapperCompatibilityConditionForElement.Element = value != null ? ((Welletec.Polynom.Wrapper.FullMdm.Interfaces.IElement)value).WrapperElement : null;
+			set => WrapperCompatibilityConditionForElement.Element = value != null ? value.WrapperElement : null;
 		}
 
 		public Welletec.Polynom.Wrapper.Properties.Extensions.Model.Search.ICompatibilityConditionForElement  WrapperCompatibilityConditionForElement { get; }

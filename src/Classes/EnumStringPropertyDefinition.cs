@@ -160,7 +160,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // Adding goes through the logger so that the item is created by the lambda and the
             // event is recorded together; the wrapped item it returns is then wrapped for the
             // application.
-            var item = PropertyDefinitionLogger.LogAddingEnumStringItem((propertyDefinition, newValue, newDescription) => propertyDefinition.AddItem(newValue, newDescription), WrapperEnumStringPropertyDefinition, (string)value, description);
+            var item = PropertyDefinitionLogger.LogAddingEnumStringItem((propertyDefinition, newValue, newDescription) => propertyDefinition.AddItem(newValue, newDescription), WrapperEnumStringPropertyDefinition, value, description);
 
             return Registry.Factory.CreateEnumStringItem(item);
         }

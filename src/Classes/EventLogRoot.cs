@@ -185,7 +185,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             this.EventLoggersSource.AddRecord(
                 message,
                 EnumConverter.FromEventRecordType(type),
-                this.Registry.ObjectIdMapper.ToCoreIdentifier(((Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiEntity)apiObject).Identifier));
+                this.Registry.ObjectIdMapper.ToCoreIdentifier(apiObject.Identifier));
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
         var fullMdmObjectId = ableToHaveId.Id;
         // Every IAbleToHaveId wrapper is assumed to also be an IApiEntity. Otherwise this cast
         // throws after the wrapper is already in the cache.
-        var objectIdentifier = ((IApiEntity)ableToHaveId).Identifier;
+        var objectIdentifier = ableToHaveId.Identifier;
         // The engine Id to identifier map is shared between threads, so writes go under its own
         // lock. A repeated Id overwrites the earlier entry.
         lock (_objectsByIds)

@@ -219,7 +219,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       // of the factory argument, so overload resolution on the DoublePropertyValue constructor
       // picks the form taking IFullMdmFactory. Dropping the cast could change which overload is
       // chosen, because the class also implements IWrappingFactory.
-      return Ensure(wrapperDoublePropertyValue, () => new DoublePropertyValue(wrapperDoublePropertyValue, (IFullMdmFactory)this, _registry, _subscriptionsManager, _objectIdMapper));
+      return Ensure(wrapperDoublePropertyValue, () => new DoublePropertyValue(wrapperDoublePropertyValue, this, _registry, _subscriptionsManager, _objectIdMapper));
     }
     public IElement CreateElement(Wrapper.Properties.Extensions.Model.StandardReferences.IElement wrapperElement)
     {
