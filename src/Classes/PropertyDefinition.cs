@@ -150,7 +150,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     public virtual bool UseValueHash() => false;
 
     [GenerationOptions(GenerationOptions.UseServerRealization)]
-    public virtual Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit DefaultMeasureUnit => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit) null;
+    public virtual Welletec.Polynom.Wrapper.FullMdm.Interfaces.IMeasureUnit DefaultMeasureUnit => null;
 
     /// <summary>
     /// A new list is built on every read, so repeated reads return separate lists.
@@ -367,7 +367,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       get
       {
         Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyValueProxy proxy = (Welletec.Polynom.Wrapper.Common.Extensions.Model.MetaInformation.Common.PropertyValueProxy) this.WrapperPropertyDefinition.CreateDefaultPropertyValueProxy();
-        return proxy == null ? (IPropertyValueData) null : this.Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
+        return proxy == null ? null : this.Registry.Factory.CreatePropertyValueData(proxy, true, proxy.Hash, proxy.GetSignature());
       }
     }
 
@@ -376,7 +376,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       base.OnEventProcessingOverride(publisher, @event);
       // Only changes to OwnerGroup are forwarded. Both group properties are raised, because
       // OwnerBaseGroup reads the same placement through the wrapped definition.
-      if (!object.Equals((object) (@event as PropertyEvent)?.PropertyName, (object) "OwnerGroup"))
+      if (!object.Equals((@event as PropertyEvent)?.PropertyName, "OwnerGroup"))
         return;
       this.OnPropertyChanged("OwnerGroup");
       this.OnPropertyChanged("OwnerBaseGroup");
@@ -428,7 +428,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <summary>
     /// Deletion runs inside the logger so that it is recorded together with the deleted definition.
     /// </summary>
-    public void Delete() => this.PropertyDefinitionLogger.LogDeleting((System.Action) (() => this.WrapperPropertyDefinition.Delete()), this.WrapperPropertyDefinition);
+    public void Delete() => this.PropertyDefinitionLogger.LogDeleting(() => this.WrapperPropertyDefinition.Delete(), this.WrapperPropertyDefinition);
 
     [MetaOperationOptions(OperationOptions.Unsafe)]
     public void MoveTo(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropDefGroup destinationPropDefGroup) => this.PropertyDefinitionLogger.LogMoving((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup>) ((propertyDefinition, _, newValue) => propertyDefinition.MoveTo(newValue)), this.WrapperPropertyDefinition, this.WrapperPropertyDefinition.OwnerGroup, destinationPropDefGroup.WrapperPropDefGroup);

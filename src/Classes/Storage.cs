@@ -166,7 +166,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             wrapperObject.Name = name;
             wrapperObject.Description = description;
 
-            return (WrapperFullMdm.Interfaces.IDataPatch)Registry.Factory.CreateDataPatch(wrapperObject);
+            return Registry.Factory.CreateDataPatch(wrapperObject);
         }
         public WrapperFullMdm.Interfaces.IAsyncOperation RecalculateAllRightsAsync() =>
             Registry.AsyncOperationRegistry.CreateRecalculateAllRightsAsyncOperation();

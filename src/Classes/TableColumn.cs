@@ -127,7 +127,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 				// cell takes the default measure unit of the value's own definition, and that
 				// definition must be a PropertyDefinition or the cast throws.
 				var val = value?.WrapperPropertyValue != null
-					? new Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.TableCellValue(value.WrapperPropertyValue, WrapperTableColumn.Definition, ((PropertyDefinition)((IPropertyValueData)value).Definition).DefaultMeasureUnit?.WrapperMeasureUnit, Registry.PropertiesModelRegistry)
+					? new Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.TableCellValue(value.WrapperPropertyValue, WrapperTableColumn.Definition, ((PropertyDefinition)value.Definition).DefaultMeasureUnit?.WrapperMeasureUnit, Registry.PropertiesModelRegistry)
 					: new Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersTable.TableCellValue(null, WrapperTableColumn.Definition, null, Registry.PropertiesModelRegistry);
 				// The whole cell value is replaced rather than edited in place, so setting null
 				// still assigns a cell that carries only the column definition, not a null cell.

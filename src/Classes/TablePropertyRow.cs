@@ -199,7 +199,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public bool DeleteOwnProperty(IPropertyDefinition propertyDefinition)
         {
             // Unboxes the result, so a null or non-bool return from the definition throws.
-            return (bool)((PropertyDefinition)propertyDefinition).DeleteOwnProperty(WrapperTablePropertyRow);
+            return ((PropertyDefinition)propertyDefinition).DeleteOwnProperty(WrapperTablePropertyRow);
         }
 
         [GenerationOptions(GenerationOptions.UseServerRealization)]
@@ -227,7 +227,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         {
             var item = Registry.PropertyOwnerBehavior.DerealizeContract(WrapperTablePropertyRow, contract);
             // Unboxes the behavior's result, so a null result throws.
-            return (bool)item;
+            return item;
         }
 
         public void AddDynamicProperty(IContractPropertySource contractPropertySource)
