@@ -26,7 +26,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             {
                 // The key removed is the object's own Identifier, not the lookup key; this cast
                 // assumes every cached IApiObject is also an IApiEntity.
-                cache.Remove(((IApiEntity)objectModel).Identifier, false);
+                cache.Remove(objectModel.Identifier, false);
                 return default;
             }
             // The cast throws InvalidCastException if the cached object is not a TFullMdmModel.
