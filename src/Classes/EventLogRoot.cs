@@ -178,7 +178,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         /// <summary>
         /// The API identifier is mapped to a core identifier so the record can point at the logged
-        /// object; apiObject must be non-null and implement IApiEntity or the cast throws.
+        /// object; apiObject must be non-null.
         /// </summary>
         public void AddRecord(string message, Welletec.Polynom.Wrapper.FullMdm.Enums.EventRecordType type, Welletec.Polynom.Wrapper.FullMdm.Interfaces.IApiObject apiObject)
         {

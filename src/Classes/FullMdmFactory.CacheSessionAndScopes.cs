@@ -72,8 +72,6 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
         }
 
         var fullMdmObjectId = ableToHaveId.Id;
-        // Every IAbleToHaveId wrapper is assumed to also be an IApiEntity. Otherwise this cast
-        // throws after the wrapper is already in the cache.
         var objectIdentifier = ableToHaveId.Identifier;
         // The engine Id to identifier map is shared between threads, so writes go under its own
         // lock. A repeated Id overwrites the earlier entry.

@@ -215,10 +215,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     public IDoublePropertyValue CreateDoublePropertyValue(
       Wrapper.Properties.Extensions.Model.BaseProperties.NumericProperties.DoubleProperties.IDoublePropertyValue wrapperDoublePropertyValue)
     {
-      // This is the only call that casts this to IFullMdmFactory. The cast fixes the static type
-      // of the factory argument, so overload resolution on the DoublePropertyValue constructor
-      // picks the form taking IFullMdmFactory. Dropping the cast could change which overload is
-      // chosen, because the class also implements IWrappingFactory.
       return Ensure(wrapperDoublePropertyValue, () => new DoublePropertyValue(wrapperDoublePropertyValue, this, _registry, _subscriptionsManager, _objectIdMapper));
     }
     public IElement CreateElement(Wrapper.Properties.Extensions.Model.StandardReferences.IElement wrapperElement)

@@ -198,7 +198,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public bool DeleteOwnProperty(IPropertyDefinition propertyDefinition)
         {
-            // Unboxes the result, so a null or non-bool return from the definition throws.
             return ((PropertyDefinition)propertyDefinition).DeleteOwnProperty(WrapperTablePropertyRow);
         }
 
@@ -226,7 +225,6 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         public bool DerealizeContract(IContract contract)
         {
             var item = Registry.PropertyOwnerBehavior.DerealizeContract(WrapperTablePropertyRow, contract);
-            // Unboxes the behavior's result, so a null result throws.
             return item;
         }
 

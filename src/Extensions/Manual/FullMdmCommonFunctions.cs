@@ -24,8 +24,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             // handed out and the next Add builds a fresh one.
             if (item is IApiObject objectModel && !objectModel.IsAlive())
             {
-                // The key removed is the object's own Identifier, not the lookup key; this cast
-                // assumes every cached IApiObject is also an IApiEntity.
+                // The key removed is the object's own Identifier, not the lookup key.
                 cache.Remove(objectModel.Identifier, false);
                 return default;
             }
