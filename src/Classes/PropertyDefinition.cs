@@ -155,13 +155,13 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// <summary>
     /// A new list is built on every read, so repeated reads return separate lists.
     /// </summary>
-    public IReadOnlyList<IStatisticItem> Statistic => this.WrapperPropertyDefinition.Statistic.Select<Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem, IStatisticItem>((System.Func<Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem, IStatisticItem>) (s => this.Registry.Factory.CreateStatisticItem(s))).ToList<IStatisticItem>();
+    public IReadOnlyList<IStatisticItem> Statistic => this.WrapperPropertyDefinition.Statistic.Select<Welletec.Polynom.Wrapper.Common.Extensions.Statistic.IStatisticItem, IStatisticItem>(s => this.Registry.Factory.CreateStatisticItem(s)).ToList<IStatisticItem>();
 
     [GenerationOptions(GenerationOptions.ShouldNotBeGeneratedInApi)]
     public bool CheckPropValueExists(int hash, Guid bigHash) => this.Registry.PropertiesModelRegistry.CheckPropValueExists(this.WrapperPropertyDefinition, hash, bigHash);
 
     [MetaOperationOptions(OperationOptions.Unsafe)]
-    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition ChangeType(PropertyType newType) => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition) this.Registry.Factory.Create(this.PropertyDefinitionLogger.LogTypeChanging((System.Func<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, PropertyDefinitionType, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition>) ((propertyDefinition, type) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.ChangeType(propertyDefinition, type)), this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType)));
+    public Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition ChangeType(PropertyType newType) => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropertyDefinition) this.Registry.Factory.Create(this.PropertyDefinitionLogger.LogTypeChanging((propertyDefinition, type) => this.Registry.PropertiesModelRegistry.MdmPackageRegistry.MdmManager.ChangeType(propertyDefinition, type), this.WrapperPropertyDefinition, EnumConverter.FromPropertyType(newType)));
 
     /// <summary>
     /// The metadata of the wrapped definition, wrapped by the factory like the comparing condition
@@ -224,7 +224,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             // First throws when the owning table value has no column for this source, so a row
             // owner must belong to a table that contains it.
             if (owner is ITablePropertyRow tablePropertyRow)
-              inMeasureUnit = tablePropertyRow.OwningValue.Columns.First<ITablePropertyValueColumn>((System.Func<ITablePropertyValueColumn, bool>) (valueColumn => valueColumn.TablePropertyDefinitionColumn == contractPropertySource)).MeasureUnit;
+              inMeasureUnit = tablePropertyRow.OwningValue.Columns.First<ITablePropertyValueColumn>(valueColumn => valueColumn.TablePropertyDefinitionColumn == contractPropertySource).MeasureUnit;
           }
         }
       }
@@ -279,7 +279,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         // change runs inside the logging call. The callback uses the unit handed to it by the
         // logger rather than the captured one, so the unit actually written is the logger's
         // choice.
-        this.PropertyOwnerLogger.LogPropertyValueChanging((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier, IPropertyValueProxy, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit>) ((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit setMeasureUnit) => property.Assign(propValueProxy, setMeasureUnit)), owner, property.Qualifier, (IPropertyValueProxy) valueProxy, measureUnit1, (IPropertyValueProxy) propertyValueProxy, measureUnit2);
+        this.PropertyOwnerLogger.LogPropertyValueChanging((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit setMeasureUnit) => property.Assign(propValueProxy, setMeasureUnit), owner, property.Qualifier, (IPropertyValueProxy) valueProxy, measureUnit1, (IPropertyValueProxy) propertyValueProxy, measureUnit2);
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract contract = property.Contract;
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition definition = property.Definition;
         // Only the creator, editor and date properties of the element, document, group and
@@ -313,7 +313,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         // Unlike the proxy overload, this callback ignores the unit argument and assigns the
         // caller's inMeasureUnit, while the log records the unit from DetectMeasureUnit as the new
         // unit. Keep both in mind if the unit handling is changed.
-        this.PropertyOwnerLogger.LogPropertyValueChanging((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier, IPropertyValueProxy, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit>) ((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit _) => property.Assign((IPropertyValueProxy) newPropertyValueProxy, inMeasureUnit)), owner, propertyQualifier, (IPropertyValueProxy) propertyValueProxy1, measureUnit1, (IPropertyValueProxy) newPropertyValueProxy, measureUnit2);
+        this.PropertyOwnerLogger.LogPropertyValueChanging((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit _) => property.Assign((IPropertyValueProxy) newPropertyValueProxy, inMeasureUnit), owner, propertyQualifier, (IPropertyValueProxy) propertyValueProxy1, measureUnit1, (IPropertyValueProxy) newPropertyValueProxy, measureUnit2);
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.Contracts.IContract contract = property.Contract;
         Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition definition = property.Definition;
         if (this.IsAbleToManualOverride(contract, definition))
@@ -345,7 +345,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       bool flag = (object) ((IProperty) directProperty).Value != null;
       // The log entry always describes a removal, with null as the new value and unit, even when
       // there was no value before.
-      this.PropertyOwnerLogger.LogPropertyValueChanging((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier, IPropertyValueProxy, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit>) ((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit _) => ((IProperty) directProperty).DeleteValue()), (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner) owner, (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier) this.WrapperPropertyDefinition, (IPropertyValueProxy) valueProxy, measureUnit, (IPropertyValueProxy) null, (Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit) null);
+      this.PropertyOwnerLogger.LogPropertyValueChanging((Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner _, Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier _, IPropertyValueProxy _, Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit _) => ((IProperty) directProperty).DeleteValue(), (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyValueOwner) owner, (Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.IPropertyQualifier) this.WrapperPropertyDefinition, (IPropertyValueProxy) valueProxy, measureUnit, (IPropertyValueProxy) null, (Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit) null);
       ((IProperty) directProperty).DeleteValue();
       // The return value reports whether a value existed before deletion, not whether anything was
       // removed by this call.
@@ -388,12 +388,11 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       set
       {
         string name = this.Name;
-        string str = value;
         // An unchanged name is neither written nor logged. The comparison is ordinal and
         // case-sensitive, so a change of case is logged.
-        if (name == str)
+        if (name == value)
           return;
-        this.PropertyDefinitionLogger.LogPropertyEditing<string>((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, string, string>) ((propertyDefinition, _, newValue) => propertyDefinition.Name = newValue), this.WrapperPropertyDefinition, StringResources.Name, name, str);
+        this.PropertyDefinitionLogger.LogPropertyEditing<string>((propertyDefinition, _, newValue) => propertyDefinition.Name = newValue, this.WrapperPropertyDefinition, StringResources.Name, name, value);
       }
     }
 
@@ -403,10 +402,9 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       set
       {
         string code = this.Code;
-        string str = value;
-        if (code == str)
+        if (code == value)
           return;
-        this.PropertyDefinitionLogger.LogPropertyEditing<string>((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, string, string>) ((propertyDefinition, _, newValue) => propertyDefinition.Code = newValue), this.WrapperPropertyDefinition, StringResources.Code, code, str);
+        this.PropertyDefinitionLogger.LogPropertyEditing<string>((propertyDefinition, _, newValue) => propertyDefinition.Code = newValue, this.WrapperPropertyDefinition, StringResources.Code, code, value);
       }
     }
 
@@ -417,11 +415,10 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
       set
       {
         string description = this.Description;
-        string str = value;
-        if (description == str)
+        if (description == value)
           return;
         // The description is logged without its old and new text, in contrast to name and code.
-        this.PropertyDefinitionLogger.LogPropertyEditingWithoutValues<string>((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, string, string>) ((propertyDefinition, _, newValue) => propertyDefinition.Description = newValue), this.WrapperPropertyDefinition, StringResources.Description, description, str);
+        this.PropertyDefinitionLogger.LogPropertyEditingWithoutValues<string>((propertyDefinition, _, newValue) => propertyDefinition.Description = newValue, this.WrapperPropertyDefinition, StringResources.Description, description, value);
       }
     }
 
@@ -431,7 +428,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     public void Delete() => this.PropertyDefinitionLogger.LogDeleting(() => this.WrapperPropertyDefinition.Delete(), this.WrapperPropertyDefinition);
 
     [MetaOperationOptions(OperationOptions.Unsafe)]
-    public void MoveTo(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropDefGroup destinationPropDefGroup) => this.PropertyDefinitionLogger.LogMoving((System.Action<Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropertyDefinition, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup, Welletec.Polynom.Wrapper.Properties.Extensions.Model.PropertyDefinitions.IPropDefGroup>) ((propertyDefinition, _, newValue) => propertyDefinition.MoveTo(newValue)), this.WrapperPropertyDefinition, this.WrapperPropertyDefinition.OwnerGroup, destinationPropDefGroup.WrapperPropDefGroup);
+    public void MoveTo(Welletec.Polynom.Wrapper.FullMdm.Interfaces.IPropDefGroup destinationPropDefGroup) => this.PropertyDefinitionLogger.LogMoving((propertyDefinition, _, newValue) => propertyDefinition.MoveTo(newValue), this.WrapperPropertyDefinition, this.WrapperPropertyDefinition.OwnerGroup, destinationPropDefGroup.WrapperPropDefGroup);
   }
   /// <summary>
   /// What a property type offers for comparison, read from the engine's metadata of the type. Each
