@@ -113,9 +113,9 @@ internal class ElementFactory : ApiObject, IElementFactory, IDeleteableApiObject
 
     public IViewpointTableDefinition? CreateTemplateViewpointTableDefinition()
     {
-        var temp = Registry.EventLoggersSource.ViewpointTableDefinitionLogger.LogCreating(() => WrapperElementFactory.CreateTemplateViewpointTableDefinition(), WrapperElementFactory);
+        var wrapperViewpointTableDefinition = Registry.EventLoggersSource.ViewpointTableDefinitionLogger.LogCreating(() => WrapperElementFactory.CreateTemplateViewpointTableDefinition(), WrapperElementFactory);
         // The "as" cast gives null rather than throwing if the wrapper factory yields another
         // type, hence the nullable return.
-        return _factory.Create(temp) as IViewpointTableDefinition;
+        return _factory.Create(wrapperViewpointTableDefinition) as IViewpointTableDefinition;
     }
 }

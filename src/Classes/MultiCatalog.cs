@@ -285,14 +285,13 @@ internal abstract class MultiCatalog : BaseCatalog, IMultiCatalog
             // value actually changes; assigning an equal value writes through without an event-log
             // entry.
             var prev = ClassId;
-            var cur = value;
-            if (prev != cur)
+            if (prev != value)
                 Logger.LogPropertyEditing(
                     (catalog, _, newValue) => catalog.ClassId = newValue,
                     WrapperMultiCatalog,
                     StringResources.ClassIdentifier,
                     prev,
-                    cur);
+                    value);
 
             // The write happens after logging and regardless of the comparison, so setting an
             // unchanged value still reaches the wrapped catalog.
@@ -308,14 +307,13 @@ internal abstract class MultiCatalog : BaseCatalog, IMultiCatalog
             // Same pattern as ClassId: the previous value is captured first, and only a real
             // change of the quick-access flag is written to the event log.
             var prev = IsEntry;
-            var cur = value;
-            if (prev != cur)
+            if (prev != value)
                 Logger.LogPropertyEditing(
                     (catalog, _, newValue) => catalog.IsEntry = newValue,
                     WrapperMultiCatalog,
                     StringResources.QuickAccess,
                     prev,
-                    cur);
+                    value);
 
             WrapperMultiCatalog.IsEntry = value;
         }

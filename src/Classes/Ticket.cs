@@ -432,18 +432,18 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
     /// </summary>
     /// <param name="options">Параметры формирования выборки свойств.</param>
     public IModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty> GetProperties(Enums.PropertyCollectionOptions options = Enums.PropertyCollectionOptions.Default)
-    {var res = WrapperPropertyOwner.GetProperties(Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumConverter.FromPropertyCollectionOptions(options));
+    {var wrapperProperties = WrapperPropertyOwner.GetProperties(Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual.EnumConverter.FromPropertyCollectionOptions(options));
       {
           // A new collection is built on every call, so callers do not share one instance the way
           // they do with the cached members above.
-          var res2 = new ModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty>(SubscriptionsManager);
+          var properties = new ModelCollection<Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty>(SubscriptionsManager);
           // Each item is converted with a direct cast rather than "as". If the factory returns
           // something that is not an IProperty, this throws InvalidCastException instead of
           // putting a null in the collection.
-          res2.Assign(res.Select(item => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty)Registry.Factory.Create(item)));
+          properties.Assign(wrapperProperties.Select(item => (Welletec.Polynom.Wrapper.FullMdm.Interfaces.IProperty)Registry.Factory.Create(item)));
           // The result carries the owner's SubscriptionsManager, but it is not registered in any
           // of the cached member fields.
-          return res2;
+          return properties;
       }
     }
 
