@@ -305,7 +305,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
                 return propValuesIdentifier;
             }
 
-            var objectId = _registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator.GetNextObjectId(24);
+            var objectId = _registry.PropertiesModelRegistry.CommonModelRegistry.ObjectIdGenerator.GetNextObjectId((int) Enums.ObjectType.DoublePropertyValue);
             // The identifier keeps the property value's object type, but its number is the negated
             // generated value. These identifiers are never removed from the dictionary.
             propValuesIdentifier = new ApiObjectIdentifier(propertyIdentifier.ObjectType, -objectId);

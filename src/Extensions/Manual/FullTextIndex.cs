@@ -19,7 +19,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
             // otherwise Identifier keeps whatever the base class set.
             if (Enum.TryParse(nameof(FullTextIndex), out ObjectType objectType))
             {
-                Identifier = new ApiObjectIdentifier(objectType, Registry.GetNextObjectId(127));
+                Identifier = new ApiObjectIdentifier(objectType, Registry.GetNextObjectId((int) objectType));
             }
         }
 
