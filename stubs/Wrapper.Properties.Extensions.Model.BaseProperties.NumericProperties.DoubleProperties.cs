@@ -87,7 +87,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.BaseProperties.Nu
         {
             double In(double basic) => convert ? basic * unit.FromBasicFactor + unit.FromBasicOffset : basic;
             var factor = convert ? unit.FromBasicFactor / (MeasureUnit?.FromBasicFactor ?? 1) : 1;
-            var id = unit == null ? null : CoreObjectIdentifier.Create((IIdentificable)unit);
+            var id = unit == null ? null : CoreObjectIdentifier.Create(unit);
             return convert
                 ? new DoublePropertyValueProxy(In(Value), In(MinValue), In(MaxValue), LowerTolerance * factor, UpperTolerance * factor, Kind, id, Registry)
                 : new DoublePropertyValueProxy(Proxy.Value, Proxy.MinValue, Proxy.MaxValue, Proxy.LowerTolerance, Proxy.UpperTolerance, Kind, id, Registry);

@@ -32,7 +32,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Concepts.TreeView
         {
             var concepts = nodeObject switch
             {
-                null => Watch(_conceptManager?.RootConcepts) as IEnumerable<IConcept>,
+                null => Watch(_conceptManager?.RootConcepts),
                 IConcept concept => Watch(concept.SubConcepts) as IEnumerable<IConcept>,
                 _ => null
             };

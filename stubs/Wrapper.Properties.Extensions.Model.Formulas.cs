@@ -546,7 +546,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Formulas
 
         // The owner formulas of an owner (its OwnerFormulaData).
         public static ModelCollection<IOwnerFormula> Of(IPropertyOwner owner) =>
-            OfOwners.GetValue(owner, o => new ModelCollection<IOwnerFormula>(((IModelObject)o).SubscriptionsManager));
+            OfOwners.GetValue(owner, o => new ModelCollection<IOwnerFormula>(o.SubscriptionsManager));
     }
 
     // How a property of an owner is evaluated: with the formula set on it, else with the formula appointed to its

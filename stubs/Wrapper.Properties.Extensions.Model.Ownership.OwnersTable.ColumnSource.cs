@@ -41,7 +41,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
                 {
                     return Enumerable.Empty<IPropertyQualifier>();
                 }
-                return ((IEnumerable<ITableColumnDefinition>)settings.TableColumnDefinitions)
+                return settings.TableColumnDefinitions
                     .Select(definition => definition.PropertyQualifier)
                     .Where(qualifier => qualifier != null)
                     .ToList();
@@ -52,7 +52,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
         public Welletec.Polynom.Wrapper.Measurements.Extensions.Model.IMeasureUnit MeasureUnitOf(IPropertyQualifier qualifier) =>
             ConceptAppointer is IStructureItemWithTableSettings withTableSettings
             && ((ITableSettingsBase)withTableSettings.TableSettingsForCurrentUser ?? withTableSettings.TableSettings)?.TableColumnDefinitions is { } definitions
-                ? ((IEnumerable<ITableColumnDefinition>)definitions).FirstOrDefault(definition => definition.PropertyQualifier == qualifier)?.MeasureUnit
+                ? definitions.FirstOrDefault(definition => definition.PropertyQualifier == qualifier)?.MeasureUnit
                 : null;
     }
 }

@@ -34,7 +34,7 @@ namespace Welletec.Polynom.Wrapper.Properties.Extensions.Model.Ownership.OwnersT
                 var items = _items?.Invoke();
                 return items == null
                     ? Enumerable.Empty<IPropertyOwner>()
-                    : ((IEnumerable<IModelObject>)items).OfType<IPropertyOwner>().ToList();
+                    : items.OfType<IPropertyOwner>().ToList();
             }
         }
     }

@@ -613,8 +613,8 @@ namespace Welletec.Polynom.Wrapper.Security.Extensions.Model
         public IModelCollection<IUser> AllUsers { get; }
         public IModelCollection<IPosition> Positions { get; }
 
-        public void AddUser(IUser user) => Position.Link(Users, user.Roles, user, (IRole)this, true);
-        public bool RemoveUser(IUser user) => Position.Link(Users, user.Roles, user, (IRole)this, false);
+        public void AddUser(IUser user) => Position.Link(Users, user.Roles, user, this, true);
+        public bool RemoveUser(IUser user) => Position.Link(Users, user.Roles, user, this, false);
 
         protected override void OnDeleted()
         {
