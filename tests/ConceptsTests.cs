@@ -49,7 +49,7 @@ public class ConceptsTests
         using var host = FullMdmHost.Open();
         var known = host.Session.Objects.GetKnownConcept(KnownConceptKind.Document);
 
-        Assert.Throws<Exception>(() => known.CreatePropertySource((IPropertyDefinition)null));
+        Assert.Throws<Exception>(() => known.CreatePropertySource(null));
         Assert.Throws<ChangePermanentObjectException>(() => known.DeletePropertySource(null));
         Assert.Throws<ChangePermanentObjectException>(() => known.Delete());
         Assert.True(known.IsAlive());

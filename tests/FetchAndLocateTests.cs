@@ -208,7 +208,7 @@ public class FetchAndLocateTests
         var objects = host.Session.Objects;
         var document = objects.CreateReference("Parts").DocumentCatalog.CreateDocumentGroup("Drawings").CreateDocument("Gearbox");
         var file = document.CreateFile("gearbox.txt", new byte[] { 1 });
-        var location = new BOSimpleProvider.Location((BOSimpleProvider.ILocateableApiObject)document.WrapperDocument, file.WrapperFile).ToString();
+        var location = new BOSimpleProvider.Location(document.WrapperDocument, file.WrapperFile).ToString();
 
         Assert.True(objects.IsValidLocation(location));
         Assert.Null(objects.Locate(location));

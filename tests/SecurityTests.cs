@@ -168,7 +168,7 @@ public class SecurityTests
         var log = host.Session.Objects.EventLogRoot;
         Assert.Equal(2, log.FindEventRecordsContainsMessage("PermissionForRoleChanged").Count);
         Assert.Single(log.FindEventRecordsContainsMessage("ValueChangedInPermission"));
-        var identifier = ((IApiEntity)permission).Identifier;
+        var identifier = permission.Identifier;
         permission.Delete();
         Assert.Equal(identifier, Assert.Single(log.FindEventRecordsContainsMessage("PermissionDeleted")).LoggedObjectId);
     }
@@ -216,7 +216,7 @@ public class SecurityTests
         var permission = security.CreatePermission("Empty id", id: Guid.Empty);
 
         Assert.NotEqual(Guid.Empty, role.Id);
-        Assert.NotEqual(Guid.Empty, ((Welletec.Polynom.Wrapper.Common.Extensions.Model.IAbleToHaveId)permission.WrapperPermission).Id);
+        Assert.NotEqual(Guid.Empty, permission.WrapperPermission.Id);
     }
 
     [Fact]
