@@ -20,8 +20,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         // A new wrapper member is built on every call. Nothing here caches it, so two calls for
         // the same collection give two separate members.
-        var res = new CollectionWrappingMember<TSource, TResult>(collection, _subscriptionsManager, this, owner, propertyName);
-        return res;
+        return new CollectionWrappingMember<TSource, TResult>(collection, _subscriptionsManager, this, owner, propertyName);
     }
     /// <summary>
     /// Returns the cached wrapper for the object's mapped identifier, or builds one with
@@ -174,8 +173,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         return Ensure(wrapperFullTextSearchScope, () =>
         {
-            var fullTextSearchScope = new FullTextSearchScope(wrapperFullTextSearchScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return fullTextSearchScope;
+            return new FullTextSearchScope(wrapperFullTextSearchScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <summary>
@@ -184,16 +182,14 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     /// </summary>
     private IAllStandardReferencesScope CreateAllStandardReferences(Properties.Extensions.Model.StandardReferences.IAllStandardReferences allStandardReferences)
     {
-        var res = new AllStandardReferencesScope(allStandardReferences, this, _subscriptionsManager, ObjectIdMapper, _registry);
-        return res;
+        return new AllStandardReferencesScope(allStandardReferences, this, _subscriptionsManager, ObjectIdMapper, _registry);
     }
     /// <inheritdoc />
     public IExceptPropertyOwnerScope CreateExceptPropertyOwnerScope(Properties.Extensions.Model.Scopes.IExceptPropertyOwnerScope wrapperExceptPropertyOwnerScope)
     {
         return Ensure(wrapperExceptPropertyOwnerScope, () =>
         {
-            var exceptPropertyOwnerScope = new ExceptPropertyOwnerScope(wrapperExceptPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return exceptPropertyOwnerScope;
+            return new ExceptPropertyOwnerScope(wrapperExceptPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <inheritdoc />
@@ -201,8 +197,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         return Ensure(wrapperIntersectPropertyOwnerScope, () =>
         {
-            var intersectPropertyOwnerScope = new IntersectPropertyOwnerScope(wrapperIntersectPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return intersectPropertyOwnerScope;
+            return new IntersectPropertyOwnerScope(wrapperIntersectPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <inheritdoc />
@@ -210,8 +205,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         return Ensure(wrapperLinkedWithPropertyOwnerScope, () =>
         {
-            var linkedWithPropertyOwnerScope = new LinkedWithPropertyOwnerScope(wrapperLinkedWithPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return linkedWithPropertyOwnerScope;
+            return new LinkedWithPropertyOwnerScope(wrapperLinkedWithPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <inheritdoc />
@@ -219,8 +213,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         return Ensure(wrapperUnionPropertyOwnerScope, () =>
         {
-            var unionPropertyOwnerScope = new UnionPropertyOwnerScope(wrapperUnionPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return unionPropertyOwnerScope;
+            return new UnionPropertyOwnerScope(wrapperUnionPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <inheritdoc />
@@ -228,8 +221,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
     {
         return Ensure(wrapperNamedPropertyOwnerScope, () =>
         {
-            var namedPropertyOwnerScope = new NamedPropertyOwnerScope(wrapperNamedPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
-            return namedPropertyOwnerScope;
+            return new NamedPropertyOwnerScope(wrapperNamedPropertyOwnerScope, this, _subscriptionsManager, _objectIdMapper, _registry);
         });
     }
     /// <summary>
@@ -272,8 +264,7 @@ public partial class FullMdmFactory : IFullMdmFactory, IWrappingFactory
         return Ensure(objectIdentifier, () =>
         {
             // The unit wrapper is created only when the value wrapper is not already cached.
-            var res = new DoublePropertyValue(wrapperDoublePropertyValue, this, _registry, _subscriptionsManager, _objectIdMapper, objectIdentifier, CreateMeasureUnit(measureUnit));
-            return res;
+            return new DoublePropertyValue(wrapperDoublePropertyValue, this, _registry, _subscriptionsManager, _objectIdMapper, objectIdentifier, CreateMeasureUnit(measureUnit));
         });
     }
 

@@ -290,8 +290,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public bool CanRealizeContract(IContract contract) {
 
-            var _mresult = WrapperGroup.CanRealizeContract(contract?.WrapperContract);
-            return _mresult;
+            return WrapperGroup.CanRealizeContract(contract?.WrapperContract);
         }
 
         /// <summary>
@@ -299,8 +298,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public bool CanDerealizeContract(IContract contract) {
 
-            var _mresult = WrapperGroup.CanDerealizeContract(contract?.WrapperContract);
-            return _mresult;
+            return WrapperGroup.CanDerealizeContract(contract?.WrapperContract);
         }
 
         /// <summary>
@@ -308,8 +306,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
         /// </summary>
         public bool Realizes(IContract contract) {
 
-            var _mresult = WrapperGroup.Realizes(contract?.WrapperContract);
-            return _mresult;
+            return WrapperGroup.Realizes(contract?.WrapperContract);
         }
 
         /// <summary>
@@ -351,20 +348,17 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public IEnumerable<T> GetEnumerable<T>() where T : class, IPropertyOwner {
             // Enumeration is delegated to the scope registry with this group as the scope root.
-            var _mresult = Registry.PropertyOwnerScopeRegistry.GetEnumerable<T>(WrapperGroup);
-            return _mresult;
+            return Registry.PropertyOwnerScopeRegistry.GetEnumerable<T>(WrapperGroup);
         }
 
         public Enums.Protection GetProtection() {
             // The value is cast numerically, so the two protection enums must share their
             // underlying values.
-            var _mresult = (Enums.Protection) WrapperGroup.GetProtection();
-            return _mresult;
+            return (Enums.Protection) WrapperGroup.GetProtection();
         }
 
         public IModelCollection<T> ToCollection<T>() where T : class, IPropertyOwner {
-            var _mresult = Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperGroup);
-            return _mresult;
+            return Registry.PropertyOwnerScopeRegistry.ToCollection<T>(WrapperGroup);
         }
 
         public override Func<IModelCollection<Wrapper.Common.Extensions.Model.IModelObject>> WrapperItems {

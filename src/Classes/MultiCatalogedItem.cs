@@ -88,15 +88,13 @@ internal class MultiCatalogedItem : ApiObject, IMultiCatalogedItem, IPropertyVal
         // A null link is forwarded as null to the model, so the model decides how to handle a
         // missing argument.
         var wrapperLinkInstance = WrapperMultiCatalogedItem.GetLinkInstance(link?.WrapperLink);
-        var linkInstance = _factory.Create(wrapperLinkInstance) as ILinkInstance;
-        return linkInstance;
+        return _factory.Create(wrapperLinkInstance) as ILinkInstance;
     }
 
     public ILink GetLink(ILinkDefinitionEnd linkDefinitionEnd)
     {
         var wrapperLink = WrapperMultiCatalogedItem.GetLink(linkDefinitionEnd?.WrapperLinkDefinitionEnd);
-        var link = _factory.Create(wrapperLink) as ILink;
-        return link;
+        return _factory.Create(wrapperLink) as ILink;
     }
 
     /// <summary>

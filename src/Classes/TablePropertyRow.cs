@@ -224,8 +224,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
 
         public bool DerealizeContract(IContract contract)
         {
-            var item = Registry.PropertyOwnerBehavior.DerealizeContract(WrapperTablePropertyRow, contract);
-            return item;
+            return Registry.PropertyOwnerBehavior.DerealizeContract(WrapperTablePropertyRow, contract);
         }
 
         public void AddDynamicProperty(IContractPropertySource contractPropertySource)

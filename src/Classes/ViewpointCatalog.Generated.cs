@@ -166,8 +166,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     
         public string GetEffectiveClassId()
         {
-            var result = WrapperViewpointCatalog.GetEffectiveClassId();
-            return result;
+            return WrapperViewpointCatalog.GetEffectiveClassId();
         }
                     
         /// <summary>
@@ -183,8 +182,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     
         public bool CanAddAppointedFormula(IFormulaTargetQualifier formulaTargetQualifier, IFormula formula)
         {
-            var result = WrapperViewpointCatalog.CanAddAppointedFormula(formulaTargetQualifier?.WrapperFormulaTargetQualifier, formula?.WrapperFormula);
-            return result;
+            return WrapperViewpointCatalog.CanAddAppointedFormula(formulaTargetQualifier?.WrapperFormulaTargetQualifier, formula?.WrapperFormula);
         }
                     
         /// <summary>
@@ -205,8 +203,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                     
         public bool Contains(IPropertyOwner propertyOwner)
         {
-            var result = WrapperViewpointCatalog.Contains(propertyOwner?.WrapperPropertyOwner);
-            return result;
+            return WrapperViewpointCatalog.Contains(propertyOwner?.WrapperPropertyOwner);
         }
 
         /// <summary>

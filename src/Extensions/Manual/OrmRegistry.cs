@@ -73,8 +73,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Extensions.Manual
         /// <returns>Административные функции базы данных.</returns>
         public IDatabaseTools CreateDatabaseTools(IDriver driver)
         {
-            var databaseTools = DatabaseToolsFactory.Create(driver);
-            return databaseTools;
+            return DatabaseToolsFactory.Create(driver);
         }
 
         /// <summary>

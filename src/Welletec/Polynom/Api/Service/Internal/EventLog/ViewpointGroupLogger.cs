@@ -34,8 +34,7 @@ namespace Welletec.Polynom.Api.Service.Internal.EventLog
         {
             var viewpointCatalog = (IViewpointCatalog)baseGroup.BaseCatalog;
             var reference = viewpointCatalog.Reference;
-            var referenceId = ((IAbleToHaveId) reference).Id;
-            return referenceId;
+            return ((IAbleToHaveId) reference).Id;
         }
 
         public override void LogPropertyEditing<TValue, TCatalogNode>(Action<TCatalogNode, TValue, TValue> propertyEditingAction, TCatalogNode catalogNode, string displayPropertyName, TValue oldValue, TValue newValue)
