@@ -419,8 +419,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             ClassificationItemCopyingOptions FromFullMdm(ClassificationItemCopyingOptions options)
         {
             // Each public copying option is translated member by member into the core enum. A
-            // combination of flags is translated flag by flag, and an unmapped value throws
-            // ArgumentOutOfRangeException. Adding an option to one enum means adding a case here.
+            // combination of flags is translated flag by flag by EnumConverter, as for documents and
+            // elements. Adding an option to one enum means adding a case here.
             return options switch
             {
                 ClassificationItemCopyingOptions.None => global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.
@@ -452,31 +452,8 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                 ClassificationItemCopyingOptions.ElementViewpointsAsCopies => global::Welletec.Polynom.Wrapper.
                     Properties.Extensions.Model.StandardReferences.
                     ClassificationItemCopyingOptions.ElementViewpointsAsCopies,
-                _ => FromCombinedFullMdm(options)
+                _ => options.FromClassificationItemCopyingOptions()
             };
-        }
-
-        private static global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.
-            ClassificationItemCopyingOptions FromCombinedFullMdm(ClassificationItemCopyingOptions options)
-        {
-            var result = global::Welletec.Polynom.Wrapper.Properties.Extensions.Model.StandardReferences.
-                ClassificationItemCopyingOptions.None;
-            var covered = ClassificationItemCopyingOptions.None;
-            foreach (ClassificationItemCopyingOptions flag in Enum.GetValues(typeof(ClassificationItemCopyingOptions)))
-            {
-                if (flag != ClassificationItemCopyingOptions.None && flag != options && (options & flag) == flag)
-                {
-                    result |= FromFullMdm(flag);
-                    covered |= flag;
-                }
-            }
-
-            if (covered != options)
-            {
-                throw new ArgumentOutOfRangeException(nameof(options), options, null);
-            }
-
-            return result;
         }
 
         /// <summary>
