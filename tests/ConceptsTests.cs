@@ -84,9 +84,10 @@ public class ConceptsTests
         var vanePump = pump.CreateSubConcept("Vane pump", "VP");
 
         var flowSource = pump.CreatePropertySource(flow);
-        var vanesSource = vanePump.CreatePropertySource(vanes);
+        var vanesSource = vanePump.CreatePropertySource(vanes, storageType: ObjectStorageType.Transient);
 
         Assert.Same(pump, flowSource.OwnerContract);
+        Assert.Equal((ObjectStorageType.Persistent, ObjectStorageType.Transient), (flowSource.StorageType, vanesSource.StorageType));
         Assert.Equal(new[] { flowSource, vanesSource }, vanePump.AllPropertySources);
         Assert.Equal(new[] { flowSource }, pump.AllPropertySources);
         var inherited = vanePump.GetConceptPropertySource(flow);

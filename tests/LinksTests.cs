@@ -503,7 +503,7 @@ public class LinksTests
         definition.CreateComparingConditionDefinition("Thread", "THREAD", isMandatory: false);
         var diameter = objects.PropDefCatalog.CreatePropDefGroup("Sizes").CreateDoublePropertyDefinition("Diameter", "DIAM");
         var fastening = objects.CreateConcept("Fastening", "FST");
-        fastening.CreatePropertySource(diameter, end);
+        Assert.Equal(ObjectStorageType.Transient, fastening.CreatePropertySource(diameter, end, storageType: ObjectStorageType.Transient).StorageType);
         var bolt = bolts.CreateElement("M8x40");
         var nut = nuts.CreateElement("M8");
         var m10 = nuts.CreateElement("M10");

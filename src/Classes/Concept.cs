@@ -379,7 +379,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
             var wrapperPropertySource = ConceptLogger.LogAddingPropertySource(_ =>
                       WrapperContract.CreatePropertySource(
                           definition?.WrapperPropertyDefinition,
-                          CoreObjectStorageType.Default),
+                          storageType.FromObjectStorageType()),
                   WrapperContract);
 
             return Registry.Factory.CreatePropertySource(wrapperPropertySource);
@@ -396,7 +396,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                         WrapperContract.CreatePropertySource(
                             linkDefinitionEnd?.WrapperLinkDefinitionEnd,
                             definition?.WrapperPropertyDefinition,
-                            CoreObjectStorageType.Default),
+                            storageType.FromObjectStorageType()),
                     WrapperContract);
 
             return Registry.Factory.CreatePropertySource(wrapperPropertySource);
@@ -413,7 +413,7 @@ namespace Welletec.Polynom.Wrapper.FullMdm.Classes
                          WrapperContract.CreatePropertySource(
                              linkDefinitionEnd?.WrapperLinkDefinitionEnd,
                              linkedConceptPropertySource?.WrapperConceptPropertySource,
-                             CoreObjectStorageType.Default),
+                             storageType.FromObjectStorageType()),
                      WrapperContract);
 
             return Registry.Factory.CreatePropertySource(wrapperPropertySource);
